@@ -1,0 +1,58 @@
+using System.Xml.Linq;
+using SkiaSharp;
+using Alerts;
+using Support;
+
+namespace Svg.Elements
+{
+    class PolylineElement : SvgElement2
+    {
+        public PolylineElement(ElementRegistry _doc, XElement _element, SvgElement2 _parrent, int _index) : base(_doc, _element, _parrent, _index)
+        {
+            this.ElementName = StringTable.PolylineTagName();
+        }
+
+        /// <summary>
+        /// Pairs coordinates the same way as a polygon. An odd trailing value is ignored.
+        /// </summary>
+        public SKPoint[] GetPoints()
+        {
+            int l = this.Style.Points.Length;
+            SKPoint[] points = new SKPoint[l/2];
+            int j = 0;
+            l = points.Length * 2;
+            for (int i = 0; i < l; i += 2)
+            {
+                points[j] = new SKPoint(this.Style.Points[i], this.Style.Points[i + 1]);
+                ++j;
+            }
+            return points;
+        }
+
+        /// <summary>
+        /// Unlike a polygon, a polyline's outline is left open.
+        /// </summary>
+        public override SKPath BuildPath()
+        {
+            SKPath path = new SKPath();
+            SKPoint[] points = this.GetPoints();
+            if (points.Length == 0)
+            {
+                return path;
+            }
+            path.MoveTo(points[0].X, points[0].Y);
+            for (int i = 1; i < points.Length; ++i)
+            {
+                SKPoint point = points[i];
+                path.LineTo(point.X, point.Y);
+            }
+            return path;
+        }
+
+        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        {
+            this.RenderGeometry(_canv, _paint);
+        }
+
+    }
+}
