@@ -147,7 +147,7 @@ namespace App.Views
         /// Controls are built lazily on first activation. Every activation then reloads the status
         /// from saved settings and the catalog.
         /// </summary>
-        public override void OnActivated3()
+        public override void OnActivated()
         {
 
             if (itemControl == null)

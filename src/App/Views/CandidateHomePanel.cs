@@ -173,7 +173,7 @@ namespace App.Views
             mCustomizeButton.Click += OnCustomizeButtonClick;
         }
 
-        public override void OnShown()
+        public override void OnActivated()
         {
             // Views are built lazily on first show only; later shows skip construction and just
             // reload the table, so handlers and menus are wired exactly once.
@@ -686,7 +686,7 @@ namespace App.Views
         }
         #endregion
 
-        public override string GetTitle()
+        public override string GetName()
         {
             return StringTable.GetString2335();
         }

@@ -181,7 +181,7 @@ namespace App.Views
 			editButton.Click += ShowEditMenu;
 		}
 
-        public override void OnLoaded()
+        public override void OnActivated()
         {
 
             // The layout is built once on first load; later loads only reload the list.
@@ -769,7 +769,7 @@ namespace App.Views
 
 		}
 
-        public override string GetTitle()
+        public override string GetName()
         {
             return StringTable.ModuleKey();
         }

@@ -337,9 +337,9 @@ namespace App.Views
             
             modal.ShowDialog(itemControl.FindForm());
         }
-        public override void Load()
+        public override void OnActivated()
         {
-            // The controls are built only on the first Load; later loads just reload the data, so
+            // The controls are built only on the first OnActivated; later loads just reload the data, so
             // handlers and the repository callback are not registered twice.
             if(this.itemControl == null)
                 this.initControls();
@@ -483,7 +483,7 @@ namespace App.Views
             modal.ShowDialog(itemControl.FindForm());
         }
 
-        public override string GetModuleName()
+        public override string GetName()
         {
             return StringTable.qhc();
         }

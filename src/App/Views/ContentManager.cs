@@ -102,7 +102,7 @@ namespace App.Views
             this.contentList.NotifyChanged();
         }
 
-        public override void Activate()
+        public override void OnActivated()
         {
             if (this.itemControl == null) this.BuildControl();
             this.Refresh();

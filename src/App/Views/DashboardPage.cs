@@ -30,7 +30,7 @@ namespace App.Views
         }
 
         /// <summary>
-        /// Built lazily on the first Activate. It also registers the stats callback, so it must run
+        /// Built lazily on the first OnActivated. It also registers the stats callback, so it must run
         /// only once.
         /// </summary>
         private void Init()
@@ -88,7 +88,7 @@ namespace App.Views
             // Registered after the tiles exist, because UpdatePanel indexes into tiles.
             DashboardStats.Register(StringTable.DashboardName(), UpdatePanel);
         }
-        public override void Activate()
+        public override void OnActivated()
         {
             if (itemControl == null)
             {

@@ -22,7 +22,7 @@ namespace App.Views
         }
 
         /// <summary>
-        /// Runs only once, on first activation, because OnActivated2 calls it only while
+        /// Runs only once, on first activation, because OnActivated calls it only while
         /// itemControl is still null.
         /// </summary>
         void BuildLayout()
@@ -99,7 +99,7 @@ namespace App.Views
             return cs;
         }
 
-        public override void OnActivated2()
+        public override void OnActivated()
         {
             if (itemControl == null)
             {

@@ -204,7 +204,7 @@ namespace App.Views
             editButton.Click += new EventHandler(ShowEditMenu);
         }
 
-        public override void OnLoad()
+        public override void OnActivated()
         {
             // The view is built only once; later loads just reload the data.
             if (itemControl == null)
@@ -312,7 +312,7 @@ namespace App.Views
         }
         /// <summary>
         /// Reads the label from the filters dictionary, so ResetFilters must have run first.
-        /// BuildView does this before the first OnLoad reaches here. When silent is true, no status
+        /// BuildView does this before the first OnActivated reaches here. When silent is true, no status
         /// item is shown and failures give no dialog.
         /// </summary>
         private void LoadData(bool silent = true)

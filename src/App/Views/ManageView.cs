@@ -185,7 +185,7 @@ namespace App.Views {
 			};
 			
 			// The refresh period is read in seconds and turned into milliseconds for the Forms
-			// timer. OnActivate reads it again, so a changed setting takes effect on the next
+			// timer. OnActivated reads it again, so a changed setting takes effect on the next
 			// activation.
 			ServerSettings set = new ServerSettings(true);
 			refreshTimer = new Timer {
@@ -207,7 +207,7 @@ namespace App.Views {
 		/// The layout is built only once; each activation then rereads the refresh interval,
 		/// restarts the timer and asks for fresh data.
 		/// </summary>
-		public override void OnActivate() {
+		public override void OnActivated() {
 			if (itemControl == null)
 				BuildLayout();
 			

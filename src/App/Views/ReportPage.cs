@@ -133,7 +133,7 @@ namespace App.Views
             AnalyzeMenu.AddSubmenuItem(StringTable.GetSendText(), Resources.send, menuDict, new Action<string>(OnSendOptionSelected));
         }
 
-        public override void ShowContent()
+        public override void OnActivated()
         {
             // Builds the controls once, on first show. Later shows only reload.
             if (itemControl == null) BuildPage();
@@ -395,7 +395,7 @@ namespace App.Views
         void LoadResults(bool reComputeFlag = true)
         {
             // Requires ResetQuery to have run first, or the title key is missing and the lookup
-            // throws. BuildPage calls it before the first ShowContent reload.
+            // throws. BuildPage calls it before the first OnActivated reload.
             string sessionTitle = QueryParams[StringTable.GetString139()].ToString();
             FilterDropdown.SelectedLabel().Text = sessionTitle;
             ResultProcessor processor = new ResultProcessor();
@@ -656,7 +656,7 @@ namespace App.Views
             ResultsView.SetResults(filtered_results);
         }
 
-        public override string GetTitle()
+        public override string GetName()
         {
             return StringTable.GetResultsText();
         }

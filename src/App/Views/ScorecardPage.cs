@@ -137,7 +137,7 @@ namespace App.Views
             analyzeMenu.AddSubmenuItem(StringTable.SendMenuText(), Resources.send, imgMap, (string paramMenu) => onCommunicationMenu(paramMenu));
         }
 
-        public override void Activate()
+        public override void OnActivated()
         {
             // The menus and grid are built lazily on the first activation only. Each later
             // activation just reloads the data.
@@ -603,7 +603,7 @@ namespace App.Views
             scorecardGrid.SetScorecards(listScorecard);
         }
 
-        public override string GetTitle()
+        public override string GetName()
         {
             return StringTable.PageTitle();
         }

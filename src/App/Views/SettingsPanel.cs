@@ -18,7 +18,7 @@ using Panel = System.Windows.Forms.Panel;
 namespace App.Views
 {
     /// <summary>
-    /// Settings tab. Controls are created on first LoadSettings, and values are re-read from
+    /// Settings tab. Controls are created on first OnActivated, and values are re-read from
     /// ServerSettings on every load.
     /// </summary>
     class SettingsPanel : PageItemBase
@@ -278,7 +278,7 @@ namespace App.Views
         /// Controls are built only once, while values are reloaded from ServerSettings each time
         /// the tab loads.
         /// </summary>
-        public override void LoadSettings()
+        public override void OnActivated()
         {
             if (itemControl == null)
             {

@@ -39,7 +39,7 @@ namespace App.Views
         public SmsForm(string name, Image image) : base(name, image) { }
 
         /// <summary>
-        /// Builds the controls once; OnFormShown calls it only while itemControl is null, so the
+        /// Builds the controls once; OnActivated calls it only while itemControl is null, so the
         /// event handlers are attached a single time.
         /// </summary>
         void BuildLayout()
@@ -161,7 +161,7 @@ namespace App.Views
             deleteButton.Click += (sender, args) => { ConfirmDelete(); };
         }
 
-        public override void OnFormShown()
+        public override void OnActivated()
         {
             if (itemControl == null)
             {

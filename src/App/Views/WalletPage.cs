@@ -37,7 +37,7 @@ namespace App.Views
 
         /// <summary>
         /// Builds the controls and the menus for choosing a server. It ends by setting the default
-        /// "recent" filter without loading anything; the first load happens in OnActivated4 through
+        /// "recent" filter without loading anything; the first load happens in OnActivated through
         /// Reload.
         /// </summary>
         public void BuildLayout()
@@ -139,7 +139,7 @@ namespace App.Views
         /// <summary>
         /// Builds the layout lazily on first activation, then reloads on every activation.
         /// </summary>
-        public override void OnActivated4()
+        public override void OnActivated()
         {
             if(itemControl == null)
             {
