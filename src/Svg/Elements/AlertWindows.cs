@@ -610,9 +610,9 @@ namespace Svg.Elements
 		
 			public abstract string GetName();
 		
-			public Control ItemControl
+			public Control ItemControl()
 			{
-				get { return itemControl; }
+				return itemControl;
 			}
 
 			public string Label
