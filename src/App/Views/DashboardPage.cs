@@ -53,7 +53,7 @@ namespace App.Views
 
             tiles[StringTable.ScorecardTitle()] = new InfoCard(StringTable.ScorecardTitle(), Properties.Resources.scorecard, ThemeColors.ReplyColor, () => PageNavigator.NavigateToPage(StringTable.ScorecardTitle(), StringTable.OverviewTab(), true));
 
-            tiles[StringTable.LectureTitle()] = new InfoCard(StringTable.LectureTitle(), Properties.Resources.lecture, ThemeColors.ReplyColor, () => PageNavigator.NavigateToPage(StringTable.ScorecardTitle(), StringTable.OverviewTab(), true));
+            tiles[StringTable.LectureTitle()] = new InfoCard(StringTable.LectureTitle(), Properties.Resources.lecture, ThemeColors.ReplyColor, () => PageNavigator.NavigateToPage(StringTable.LectureTitle(), StringTable.OverviewTab(), true));
 
             tiles[StringTable.ComputerTitle()] = new InfoCard(StringTable.ComputerTitle(), Properties.Resources.computer, ThemeColors.DeleteColor, () => PageNavigator.NavigateToPage(StringTable.ComputerTitle(), StringTable.OverviewTab(), true));
 
