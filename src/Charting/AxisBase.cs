@@ -215,16 +215,16 @@ namespace Charting {
         protected SKPaint GetLabelPaint() {
             // The label paint is filled from the viewport's text settings on every call, so
             // changes in the viewport apply at the next draw.
-            labelPaint.Typeface = plotArea.TitleFont();
-            labelPaint.TextSize = plotArea.TitleSize();
-            labelPaint.Color = plotArea.TextColor();
+            labelPaint.Typeface = plotArea.TitleFont;
+            labelPaint.TextSize = plotArea.TitleSize;
+            labelPaint.Color = plotArea.TextColor;
             return labelPaint;
         }
 
         protected SKPaint GetTitlePaint() {
-            titlePaint.Typeface = plotArea.LabelFont();
-            titlePaint.TextSize = plotArea.LabelSize();
-            titlePaint.Color = plotArea.TextColor();
+            titlePaint.Typeface = plotArea.LabelFont;
+            titlePaint.TextSize = plotArea.LabelSize;
+            titlePaint.Color = plotArea.TextColor;
             return titlePaint;
         }
 

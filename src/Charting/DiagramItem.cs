@@ -13,6 +13,8 @@ namespace Charting {
         /// </summary>
         public void Render(SKCanvas grp, DiagramViewport grid, GridAxis horPos, AxisRenderer verPos) { this.Draw(grp, grid, horPos, verPos); }
 
+        protected abstract void Draw(SKCanvas grp, DiagramViewport grid, GridAxis horPos, AxisRenderer verPos);
+
         /// <summary>
         /// The bounds methods take the X axis range; DiagramPanel combines these results into the
         /// overall extent.

@@ -14,6 +14,8 @@ namespace Charting {
         //객체 목록 관리용
         List<DiagramItem> items;
         DiagramViewport viewport;
+        GridAxis edm;
+        AxisRenderer edn;
         //테두리
         protected SKColor backColor;
         protected SKColor foreColor;

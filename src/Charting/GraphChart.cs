@@ -84,13 +84,13 @@ namespace Charting
         {
             // Sets a default 1000 by 800 viewport and a symmetric -6 to 6 range with step 2 on
             // both axes, so a chart renders with sensible axes before any range is set.
-            this.PlotArea.Viewport.efw(new SKRect(0f, 0f, 1000f, 800f));
+            this.PlotArea.Viewport.Bounds = new SKRect(0f, 0f, 1000f, 800f);
             this.PlotArea.ApplyTheme(true);
-            this.PlotArea.YAxis.dyo(new AxisRange(StringTable.GetString11(), -6f, 6f, 2f));
-            this.PlotArea.XAxis.dyo(new AxisRange(StringTable.GetString11(), -6f, 6f, 2f));
-            this.PlotArea.YAxis.dyo(false);
-            this.PlotArea.XAxis.dyo(false);
-            this.PlotArea.Viewport.efx(true);
+            this.PlotArea.YAxis.SetData(new AxisRange(StringTable.GetString11(), -6f, 6f, 2f));
+            this.PlotArea.XAxis.SetData(new AxisRange(StringTable.GetString11(), -6f, 6f, 2f));
+            this.PlotArea.YAxis.ShowGridLines = false;
+            this.PlotArea.XAxis.ShowGridLines = false;
+            this.PlotArea.Viewport.IsEnabled = true;
         }
 
         /// <summary>
@@ -101,10 +101,10 @@ namespace Charting
         /// <param name="axisfontsize">粗体字体大小</param>
         public void SetFonts(string fontfamily, int fontsize = 16, int axisfontsize = 18)
         {
-            this.PlotArea.Viewport.efw(SKTypeface.FromFamilyName(fontfamily, SKFontStyle.Normal));
-            this.PlotArea.Viewport.efw(fontsize);
-            this.PlotArea.Viewport.efx(SKTypeface.FromFamilyName(fontfamily, SKFontStyle.Bold));
-            this.PlotArea.Viewport.efx(axisfontsize);
+            this.PlotArea.Viewport.LabelFont = SKTypeface.FromFamilyName(fontfamily, SKFontStyle.Normal);
+            this.PlotArea.Viewport.LabelSize = fontsize;
+            this.PlotArea.Viewport.TitleFont = SKTypeface.FromFamilyName(fontfamily, SKFontStyle.Bold);
+            this.PlotArea.Viewport.TitleSize = axisfontsize;
         }
 
         /// <summary>
@@ -128,10 +128,10 @@ namespace Charting
             item.Max = rangeend;
             // The existing axis label is carried over, since the new range object would otherwise
             // replace it.
-            item.Label = this.PlotArea.XAxis.dyx();
+            item.Label = this.PlotArea.XAxis.Unit;
             // This method and its labels act on XAxis even though the name says Y; the X/Y naming
             // is swapped throughout this class and callers rely on it as is.
-            this.PlotArea.XAxis.dyo(item);
+            this.PlotArea.XAxis.SetData(item);
         }
 
         /// <summary>
@@ -149,10 +149,10 @@ namespace Charting
             AxisRange item = AxisRange.CreateNiceRange(rangestart, rangeend, steps, true);
             item.Min = rangestart;
             item.Max = rangeend;
-            item.Label = this.PlotArea.YAxis.dyx();
+            item.Label = this.PlotArea.YAxis.Unit;
             // Writes to YAxis although the method is named AddXRange; keep the pairing consistent
             // with AddYRange.
-            this.PlotArea.YAxis.dyo(item);
+            this.PlotArea.YAxis.SetData(item);
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace Charting
         /// <param name="name"></param>
         public void AddYLabel(string name)
         {
-            this.PlotArea.XAxis.dyo(name);
+            this.PlotArea.XAxis.Unit = name;
         }
 
         /// <summary>
@@ -170,7 +170,7 @@ namespace Charting
         /// <param name="name"></param>
         public void AddXLabel(string name)
         {
-            this.PlotArea.YAxis.dyo(name);
+            this.PlotArea.YAxis.Unit = name;
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Charting
         /// <param name="steps"></param>
         public void FitVertical(float scaley = 1f, float zoomscale = float.MaxValue, float steps = 10f)
         {
-            SKRect realRange = PlotArea.ItemBounds;
+            SKRect realRange = PlotArea.ItemBounds();
             float num = realRange.Top;
             float num2 = realRange.Bottom;
             // Scales the span about its centre: with top 0, bottom 10 and scale 1.5 the extra is
@@ -217,7 +217,7 @@ namespace Charting
         /// <param name="steps"></param>
         public void FitHorizontal(float scalex = 1f, float zoomscale = float.MaxValue, float steps = 10f)
         {
-            SKRect realRange = PlotArea.ItemBounds;
+            SKRect realRange = PlotArea.ItemBounds();
             float left = realRange.Left;
             float right = realRange.Right;
             // Same centred scaling as FitVertical, applied to the left and right bounds.

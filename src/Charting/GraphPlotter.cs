@@ -22,22 +22,22 @@ namespace Charting
 
         private void Initialize()
         {
-            Model().Viewport().Bounds(new SKRect(0f, 0f, 1000f, 800f));
+            Model().Viewport.Bounds = new SKRect(0f, 0f, 1000f, 800f);
             Model().ApplyTheme(true);
-            Model().YAxis().Range(new AxisRange(Support.StringTable.GetString11(), -6f, 6f, 2f));
-            Model().XAxis().Range(new AxisRange(Support.StringTable.GetString11(), -6f, 6f, 2f));
-            Model().YAxis().ShowGrid(false);
-            Model().XAxis().ShowGrid(false);
-            Model().XAxis().ShowLine(false);
-            Model().Viewport().Visible(true);
+            Model().YAxis.SetData(new AxisRange(Support.StringTable.GetString11(), -6f, 6f, 2f));
+            Model().XAxis.SetData(new AxisRange(Support.StringTable.GetString11(), -6f, 6f, 2f));
+            Model().YAxis.ShowGridLines = false;
+            Model().XAxis.ShowGridLines = false;
+            Model().XAxis.ShowAxisLine = false;
+            Model().Viewport.IsEnabled = true;
         }
 
         public void SetFontFamily(string fontFamily, int labelSize = 10, int titleSize = 12)
         {
-            Model().Viewport().LabelTypeface(SKTypeface.FromFamilyName(fontFamily, SKFontStyle.Normal));
-            Model().Viewport().LabelTextSize(labelSize);
-            Model().Viewport().TitleTypeface(SKTypeface.FromFamilyName(fontFamily, SKFontStyle.Bold));
-            Model().Viewport().TitleTextSize(titleSize);
+            Model().Viewport.LabelFont = SKTypeface.FromFamilyName(fontFamily, SKFontStyle.Normal);
+            Model().Viewport.LabelSize = labelSize;
+            Model().Viewport.TitleFont = SKTypeface.FromFamilyName(fontFamily, SKFontStyle.Bold);
+            Model().Viewport.TitleSize = titleSize;
         }
 
         public void SetXRange(float min, float max, float ticks = 10f)
@@ -50,10 +50,10 @@ namespace Charting
             AxisRange range = AxisRange.CreateNiceRange(min, max, ticks);
             // The nice range is computed for tick spacing, then its bounds are overwritten with
             // the exact requested min and max.
-            range.Min(min);
-            range.Max(max);
-            range.Label(Model().XAxis().Title());
-            Model().XAxis().Range(range);
+            range.Min = min;
+            range.Max = max;
+            range.Label = Model().XAxis.Unit;
+            Model().XAxis.SetData(range);
         }
 
         public void SetYRange(float min, float max, float ticks = 10f)
@@ -63,25 +63,25 @@ namespace Charting
                 ticks = 10f;
             }
             AxisRange range = AxisRange.CreateNiceRange(min, max, ticks);
-            range.Min(min);
-            range.Max(max);
-            range.Label(Model().YAxis().Title());
-            Model().YAxis().Range(range);
+            range.Min = min;
+            range.Max = max;
+            range.Label = Model().YAxis.Unit;
+            Model().YAxis.SetData(range);
         }
 
         public void SetXTitle(string title)
         {
-            Model().XAxis().Title(title);
+            Model().XAxis.Unit = title;
         }
 
         public void SetYTitle(string title)
         {
-            Model().YAxis().Title(title);
+            Model().YAxis.Unit = title;
         }
 
         public void SetTitle(string title)
         {
-            Model().Caption(title);
+            Model().Caption = title;
         }
 
         public void PlotSeries(string kind, List<string> labels, List<string> values)
@@ -104,11 +104,11 @@ namespace Charting
             if (values.Count != 0)
             {
                 BarSeries bars = new BarSeries(values);
-                model.Items().Add(bars);
+                model.Items.Add(bars);
                 // Bars sit at positions 1..Count, so the axis runs from 0 to Count+1 to leave half
                 // a slot of margin on each side.
-                AxisRange range = new AxisRange(Model().XAxis().Title(), 0f, values.Count + 1, 1f);
-                Model().XAxis().Range(range);
+                AxisRange range = new AxisRange(Model().XAxis.Unit, 0f, values.Count + 1, 1f);
+                Model().XAxis.SetData(range);
                 SKRect bounds = bars.GetBounds9(range);
                 // The y range is 20% higher than the tallest bar so it does not touch the top
                 // edge.
@@ -120,7 +120,7 @@ namespace Charting
                 {
                     list.Add(i + 1);
                 }
-                model.XAxis().TickLabels(list, labels);
+                model.XAxis.SetTicks(list, labels);
             }
         }
 
@@ -132,11 +132,11 @@ namespace Charting
             if (values.Count != 0)
             {
                 PieSeries pie = new PieSeries(values, labels);
-                pie.StrokeWidth(0f);
-                pie.Alpha(200);
-                model.Items().Add(pie);
-                Model().XAxis().Visible(false);
-                Model().YAxis().Visible(false);
+                pie.StrokeWidth = 0f;
+                pie.Alpha = 200;
+                model.Items.Add(pie);
+                Model().XAxis.ShowLabels = false;
+                Model().YAxis.ShowLabels = false;
             }
         }
 
@@ -145,17 +145,17 @@ namespace Charting
             if (values.Count != 0)
             {
                 HistogramSeries histogram = new HistogramSeries(values, binCount);
-                histogram.Color(PaletteColors.GetPaletteColor(0));
-                model.Items().Add(histogram);
+                histogram.BarColor = PaletteColors.GetPaletteColor(0);
+                model.Items.Add(histogram);
                 AxisRange range = AxisRange.CreateNiceRange((float)values.Min(), (float)values.Max(), 10f);
-                range.Label(Model().XAxis().Title());
-                Model().XAxis().Range(range);
-                int value = histogram.Bins().Max();
+                range.Label = Model().XAxis.Unit;
+                Model().XAxis.SetData(range);
+                int value = histogram.Bins.Max();
                 // The count axis is set from the fullest bin, then replaced below by the range
                 // derived from the series bounds.
-                AxisRange countRange = AxisRange.CreateNiceRange(0f, value, 8f, interpolating: false);
-                countRange.Label(Model().YAxis().Title());
-                Model().YAxis().Range(countRange);
+                AxisRange countRange = AxisRange.CreateNiceRange(0f, value, 8f, avoidminus: false);
+                countRange.Label = Model().YAxis.Unit;
+                Model().YAxis.SetData(countRange);
                 SKRect bounds = histogram.GetBounds9(range);
                 SetYRange(0f, bounds.Bottom * 1.2f);
             }

@@ -23,7 +23,7 @@ namespace App.Views
         /// <summary>
         /// Nothing is drawn when labels are hidden, so hiding labels also hides the grid and ticks.
         /// </summary>
-        protected override void Draw(SkiaSharp.SKCanvas canvas)
+        protected override void DrawAxis(SkiaSharp.SKCanvas canvas)
         {
             if (!ShowLabels)
             {
@@ -176,7 +176,7 @@ namespace App.Views
             }
         }
 
-        protected override void DrawTickLabels(SkiaSharp.SKCanvas canvas)
+        protected override void DrawLabels(SkiaSharp.SKCanvas canvas)
         {
             if (!ShowLabels)
             {
@@ -318,17 +318,17 @@ namespace App.Views
         /// Turns a screen Y into value units measured from the origin; it is positive above the
         /// origin.
         /// </summary>
-        public override float ValueToOffset(float position)
+        public override float GetPosition(float position)
         {
             return (plotArea.Origin.Y - position) / GetIntervalLength();
         }
 
-        public override void ApplyOptions(AxisRange range)
+        public override void SetData(AxisRange range)
         {
             unit = range.Label;
             // plotLength is clamped to at least 1 px, so a large tick count cannot make a zero
             // step. Example: height 400 with 8 ticks gives 50 px.
-            plotLength = Math.Max(1f, plotArea.Bounds.Height / range.ExactTickCount);
+            plotLength = Math.Max(1f, plotArea.Bounds.Height / range.ExactTickCount());
             tickInterval = range.Step;
             // The origin is placed so that the bottom edge shows range.Min. This must come after
             // plotLength and tickInterval are set, because GetIntervalLength is read here.
@@ -336,7 +336,7 @@ namespace App.Views
             plotArea.Origin = new SkiaSharp.SKPoint(plotArea.Origin.X, originY);
         }
 
-        public override AxisRange GetOptions()
+        public override AxisRange GetData()
         {
             AxisRange range = new AxisRange(StringTable.GetString11(), -2f, 8f, 1f);
             range.Label = unit;
@@ -350,7 +350,7 @@ namespace App.Views
             return range;
         }
 
-        public override float GetRequiredWidth()
+        public override float GetExtent()
         {
             string zeroText = StringTable.GetString51();
             SkiaSharp.SKSize labelSize = SvgUtilities.MeasureText(DefaultLabel, GetLabelPaint());

@@ -115,7 +115,7 @@ namespace App.Views
             paint.StrokeWidth = this.OutlineWidth;
             return paint;
         }
-        protected override void DrawSeries(SKCanvas canvas, DiagramViewport cartesian, GridAxis drawingInfo, AxisRenderer layout)
+        protected override void Draw(SKCanvas canvas, DiagramViewport cartesian, GridAxis drawingInfo, AxisRenderer layout)
         {
             if(this.Values.Count == 0)
             {
@@ -147,7 +147,7 @@ namespace App.Views
                 if(paint2 != null) { canvas.DrawRect(rect, paint2); }
             }
         }
-        public override void DrawPreview(SKCanvas canvas, SKRect legendArea)
+        public override void Draw(SKCanvas canvas, SKRect legendArea)
         {
             if(this.Values.Count == 0)
             {
@@ -163,7 +163,7 @@ namespace App.Views
         /// <summary>
         /// With no data this returns (0,0), which still pulls the axis range toward the origin.
         /// </summary>
-        public override SKPoint GetMaxPoint2(AxisRange info)
+        public override SKPoint GetMaxPoint(AxisRange info)
         {
             if(this.Values.Count == 0 || this.Positions.Count == 0)
             {
@@ -173,7 +173,7 @@ namespace App.Views
             float y = this.Values.Max();
             return new SKPoint(x, y);
         }
-        public override SKPoint GetMinPoint2(AxisRange info)
+        public override SKPoint GetMinPoint(AxisRange info)
         {
             if(this.Values.Count == 0 || this.Positions.Count == 0)
             {
@@ -183,7 +183,7 @@ namespace App.Views
             float y = this.Values.Min();
             return new SKPoint(x, y);
         }
-        public override SKRect GetBounds6(AxisRange info)
+        public override SKRect GetBounds9(AxisRange info)
         {
             if(this.Values.Count == 0 || this.Positions.Count == 0)
             {

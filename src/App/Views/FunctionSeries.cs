@@ -40,7 +40,7 @@ namespace App.Views
             this.Function = value;
         }
 
-        protected override List<List<SKPoint>> SampleFunction(AxisRange coords)
+        protected override List<List<SKPoint>> BuildSegments(AxisRange coords)
         {
             if(this.Function == null) { return new List<List<SKPoint>>(); }
 

@@ -11,6 +11,8 @@ namespace App.Views
 {
     partial class FunctionSeries2 : SeriesRenderer
     {
+        Func<float, float, float> ehh;
+        int ehi, ehj, ehk, ehl;
         public Func<float, float, float> Function
         {
             get { return ehh; }
@@ -43,7 +45,7 @@ namespace App.Views
             this.Function = a;
         }
 
-        protected override List<List<SKPoint>> BuildPaths(AxisRange a)
+        protected override List<List<SKPoint>> BuildSegments(AxisRange a)
         {
             return new List<List<SKPoint>>();
         }
@@ -53,7 +55,7 @@ namespace App.Views
         /// and returns their union as the data bounds. The y search spans ±5 times the larger
         /// absolute end, so a range of -2..3 searches y from -15 to 15.
         /// </summary>
-        public override SKRect GetBounds8(AxisRange a)
+        public override SKRect GetBounds9(AxisRange a)
         {
             float[] i = new float[] { float.MaxValue, float.MaxValue, float.MinValue, float.MinValue };
 
@@ -125,7 +127,7 @@ namespace App.Views
             }
 
             // Shading is drawn before the curve so the line stays on top.
-            if (!get_ShadeDirection().Equals(GraphShadeDirection.None))
+            if (!ShadeDirection.Equals(GraphShadeDirection.None))
             {
                 this.DrawShading(a, p, e);
             }
@@ -163,7 +165,7 @@ namespace App.Views
                 }
             }
             closed = true;
-            var a = strokeColor.WithAlpha((byte)get_FillAlpha());
+            var a = strokeColor.WithAlpha((byte)FillAlpha);
             var paint = new SKPaint()
             {
                 Color = a,
@@ -173,7 +175,7 @@ namespace App.Views
 
             var b = xform.Bounds;
 
-            var gsd = get_ShadeDirection();
+            var gsd = ShadeDirection;
             // The viewport's IsActive flag swaps which side counts as less or greater.
             if (gsd.Equals(GraphShadeDirection.LessThan) && xform.IsActive ||
                 gsd.Equals(GraphShadeDirection.GreaterThan) && !xform.IsActive)

@@ -13,7 +13,7 @@ namespace App.Views
         {
         }
 
-        protected override void DrawGridLines(SKCanvas canvas)
+        protected override void DrawAxis(SKCanvas canvas)
         {
             DiagramViewport cart = this.plotArea;
             SKPoint origin = cart.Origin;
@@ -115,7 +115,7 @@ namespace App.Views
                 canvas.DrawLine(start, end, axisPaint);
             }
         }
-        protected override void DrawTickLabels(SKCanvas canvas)
+        protected override void DrawLabels(SKCanvas canvas)
         {
             DiagramViewport cart = this.plotArea;
             SKPoint origin = cart.Origin;
@@ -231,7 +231,7 @@ namespace App.Views
         /// </summary>
         /// <param name="x"></param>
         /// <returns></returns>
-        public override float PositionToValue(float x)
+        public override float GetPosition(float x)
         {
             DiagramViewport cart = this.plotArea;
             // Pixels are converted to axis units. With the origin at 100px and 50px per unit,
@@ -242,7 +242,7 @@ namespace App.Views
         /// <summary>
         /// 解析图
         /// </summary>
-        public override void ApplyRange(AxisRange val)
+        public override void SetData(AxisRange val)
         {
             this.unit = val.Label;
             // plotLength is the pixel width of one major tick interval. It is at least 1 so the
@@ -257,13 +257,13 @@ namespace App.Views
             float newLeft = oldLeft - this.GetIntervalLength() * val.Min;
             this.plotArea.Origin = new SKPoint(newLeft, this.plotArea.Origin.Y);
         }
-        public override AxisRange CreateRange()
+        public override AxisRange GetData()
         {
 
             AxisRange val = new AxisRange(StringTable.GetString11(), -2, 8, 1);
             val.Label = this.unit;
             val.Step = (float)Math.Round(this.tickInterval, 5);
-            // This is the reverse of ApplyRange: the value at the left border becomes Min, and Max
+            // This is the reverse of SetData: the value at the left border becomes Min, and Max
             // adds the visible width measured in tick intervals.
             float start = (this.plotArea.Bounds.Left - this.plotArea.Origin.X) / this.GetIntervalLength();
             val.Min = (float)Math.Round(start, 4, MidpointRounding.AwayFromZero);
@@ -273,7 +273,7 @@ namespace App.Views
             return val;
         }
 
-        public override float MeasureLabelHeight()
+        public override float GetExtent()
         {
             string s = StringTable.GetString51();
             SKSize siz = SvgUtilities.MeasureText(s, this.plotArea.GetTitlePaint());

@@ -8,6 +8,17 @@ namespace App.Views
 {
     internal partial class HistogramSeries : DiagramItem
     {
+        private int binCount;
+        private float binWidth;
+        private int[] bins;
+        private List<string> labels;
+        private float minValue;
+        private float maxValue;
+        private float heightScale;
+        private SKColor barColor;
+        private SKColor outlineColor;
+        private float outlineWidth;
+
         /// <summary>
         /// Setting these properties only stores the value; Bins is rebuilt only by ComputeBins.
         /// </summary>
@@ -143,7 +154,7 @@ namespace App.Views
             return paint;
         }
 
-        protected override void DrawBars(SkiaSharp.SKCanvas canvas, DiagramViewport viewport, GridAxis xAxis, AxisRenderer yAxis)
+        protected override void Draw(SkiaSharp.SKCanvas canvas, DiagramViewport viewport, GridAxis xAxis, AxisRenderer yAxis)
         {
             if (Bins.Length == 0)
             {
@@ -171,7 +182,7 @@ namespace App.Views
             }
         }
 
-        public override void DrawPreview(SkiaSharp.SKCanvas canvas, SkiaSharp.SKRect bounds)
+        public override void Draw(SkiaSharp.SKCanvas canvas, SkiaSharp.SKRect bounds)
         {
             if (Bins.Length == 0)
             {
@@ -188,7 +199,7 @@ namespace App.Views
             }
         }
 
-        public override SKPoint GetMinPoint3(AxisRange range)
+        public override SKPoint GetMinPoint(AxisRange range)
         {
             if (Bins.Length == 0)
             {
@@ -199,7 +210,7 @@ namespace App.Views
             return new SKPoint(MinValue, minHeight);
         }
 
-        public override SKPoint GetMaxPoint3(AxisRange range)
+        public override SKPoint GetMaxPoint(AxisRange range)
         {
             if (Bins.Length == 0)
             {
@@ -209,7 +220,7 @@ namespace App.Views
             return new SKPoint(MaxValue, maxHeight);
         }
 
-        public override SKRect GetExtent(AxisRange range)
+        public override SKRect GetBounds9(AxisRange range)
         {
             if (Bins.Length == 0)
             {

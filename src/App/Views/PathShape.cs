@@ -81,7 +81,7 @@ namespace App.Views
     /// <param name="drawingArea">The drawing area.</param>
     /// <param name="xAxis">The x axis.</param>
     /// <param name="yAxis">The y axis.</param>
-    protected override void DrawSeries(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
+    protected override void Draw(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
     {
       SKPaint fillPaint = this.fillPaint;
       fillPaint.Color = FillColor;
@@ -112,7 +112,7 @@ namespace App.Views
     /// </summary>
     /// <param name="canvas">The canvas.</param>
     /// <param name="drawingArea">The drawing area.</param>
-    public override void DrawBounds(SKCanvas canvas, SKRect drawingArea)
+    public override void Draw(SKCanvas canvas, SKRect drawingArea)
     {
       SKPaint fillPaint = this.fillPaint;
       fillPaint.Color = FillColor;
@@ -132,7 +132,7 @@ namespace App.Views
     /// </summary>
     /// <param name="plotRange">The plot range.</param>
     /// <returns></returns>
-    public override SKPoint GetBottomRight(AxisRange plotRange)
+    public override SKPoint GetMaxPoint(AxisRange plotRange)
     {
       // Transforming by the identity matrix leaves the path's points unchanged.
       Path.Transform(SKMatrix.Identity);
@@ -145,7 +145,7 @@ namespace App.Views
     /// </summary>
     /// <param name="plotRange">The plot range.</param>
     /// <returns></returns>
-    public override SKPoint GetTopLeft(AxisRange plotRange)
+    public override SKPoint GetMinPoint(AxisRange plotRange)
     {
       Path.Transform(SKMatrix.Identity);
       SKRect bounds = GetBounds9(plotRange);
@@ -157,7 +157,7 @@ namespace App.Views
     /// </summary>
     /// <param name="plotRange">The plot range.</param>
     /// <returns></returns>
-    public override SKRect GetBounds10(AxisRange plotRange)
+    public override SKRect GetBounds9(AxisRange plotRange)
     {
       Path.Transform(SKMatrix.Identity);
       // GetBounds reports false for an empty path; an all-zero rectangle is returned then instead

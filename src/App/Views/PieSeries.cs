@@ -8,6 +8,12 @@ namespace App.Views
 {
     partial class PieSeries : DiagramItem
     {
+        List<float> ehw;
+        List<string> ehx;
+        string[] ehy;
+        SKColor ehz;
+        float eia;
+        byte eib;
 
         public List<float> Values
         {
@@ -131,24 +137,24 @@ namespace App.Views
             paint.Color = cl;
         }
 
-        public override void DrawBackground(SKCanvas Ae, SKRect a)
+        public override void Draw(SKCanvas Ae, SKRect a)
         {
 
         }
 
-        public override SKPoint GetSizeHint(AxisRange range)
+        public override SKPoint GetMaxPoint(AxisRange range)
         {
             var a = range.Max;
             return new SKPoint(a, a);
         }
 
-        public override SKPoint GetMinimumHint(AxisRange range)
+        public override SKPoint GetMinPoint(AxisRange range)
         {
             var a = range.Min;
             return new SKPoint(a, a);
         }
 
-        public override SKRect GetBoundsHint(AxisRange range)
+        public override SKRect GetBounds9(AxisRange range)
         {
             var a = range.Min;
             var b = range.Max;

@@ -8,6 +8,8 @@ namespace App.Views
 {
     partial class PointSeries : SeriesRenderer
     {
+        protected List<SKPoint> ehs;
+
         /// <summary>
         /// Returns the live list, so callers that change it change the series.
         /// </summary>
@@ -138,7 +140,7 @@ namespace App.Views
         /// <summary>
         /// The stored list is returned as the single path; its order is the drawing order.
         /// </summary>
-        protected override List<List<SKPoint>> BuildPaths(AxisRange a)
+        protected override List<List<SKPoint>> BuildSegments(AxisRange a)
         {
             return new List<List<SKPoint>>()
             { ehs };

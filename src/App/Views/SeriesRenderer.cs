@@ -173,7 +173,7 @@ namespace App.Views {
         /// First maps data points to screen runs, then draws the shade, then the lines, then the
         /// markers, so markers sit on top of lines and lines on top of the shade.
         /// </summary>
-        protected override void DrawSeries(SKCanvas canvas, DiagramViewport viewport, GridAxis gridAxis, AxisRenderer axisRenderer) {
+        protected override void Draw(SKCanvas canvas, DiagramViewport viewport, GridAxis gridAxis, AxisRenderer axisRenderer) {
             var fill = fillPaint;
             var border = hoverPaint;
 
@@ -195,8 +195,8 @@ namespace App.Views {
                     }
                     // Screen Y runs downward, so data Y is subtracted from the origin. Example:
                     // scale (2,3), origin (10,100), point (5,4) gives screen (20,88).
-                    float screenX = x * viewport.Scale().X + viewport.Origin().X;
-                    float screenY = viewport.Origin().Y - y * viewport.Scale().Y;
+                    float screenX = x * viewport.Scale.X + viewport.Origin.X;
+                    float screenY = viewport.Origin.Y - y * viewport.Scale.Y;
                     screenSegments[screenSegments.Count - 1].Add(new SKPoint(screenX, screenY));
                     pointCount++;
                 }
@@ -240,7 +240,7 @@ namespace App.Views {
                             SKRect markerRect = new SKRect(left, top, pointSize + borderWidth + left, pointSize + borderWidth + top);
                             // A marker is drawn only if its whole circle, including the border,
                             // fits inside the viewport. Markers cut by the edge are left out.
-                            if (viewport.Bounds().Contains(markerRect)) {
+                            if (viewport.Bounds.Contains(markerRect)) {
                                 // The ring is drawn first and the smaller fill circle on top, so
                                 // only BorderWidth/2 of ring shows around it.
                                 canvas.DrawCircle(x, y, (pointSize + borderWidth) / 2f, border);
@@ -259,7 +259,7 @@ namespace App.Views {
         /// draws nothing.
         /// </summary>
         protected void DrawShade(SKCanvas canvas, List<SKPoint> points, SKColor color, DiagramViewport viewport) {
-            var bounds = viewport.Bounds();
+            var bounds = viewport.Bounds;
             var shadeColor = color.WithAlpha((byte)FillAlpha);
 
             var paint = new SKPaint {
@@ -276,12 +276,12 @@ namespace App.Views {
                 path.LineTo(point);
             }
 
-            if (ShadeDirection.Equals(GraphShadeDirection.LessThan) && viewport.IsActive()
-                || ShadeDirection.Equals(GraphShadeDirection.GreaterThan) && !viewport.IsActive()) {
+            if (ShadeDirection.Equals(GraphShadeDirection.LessThan) && viewport.IsActive
+                || ShadeDirection.Equals(GraphShadeDirection.GreaterThan) && !viewport.IsActive) {
                 path.LineTo(bounds.Right, bounds.Bottom);
                 path.LineTo(bounds.Left, bounds.Bottom);
-            } else if (ShadeDirection.Equals(GraphShadeDirection.GreaterThan) && viewport.IsActive()
-                || ShadeDirection.Equals(GraphShadeDirection.LessThan) && !viewport.IsActive()) {
+            } else if (ShadeDirection.Equals(GraphShadeDirection.GreaterThan) && viewport.IsActive
+                || ShadeDirection.Equals(GraphShadeDirection.LessThan) && !viewport.IsActive) {
                 path.LineTo(bounds.Right, bounds.Top);
                 path.LineTo(bounds.Left, bounds.Top);
             } else {
@@ -323,7 +323,7 @@ namespace App.Views {
         /// The swatch is a marker at the centre of the rect and a horizontal line across its full
         /// width.
         /// </summary>
-        public override void DrawLegend(SKCanvas canvas, SKRect rect) {
+        public override void Draw(SKCanvas canvas, SKRect rect) {
             var fill = fillPaint;
             var border = hoverPaint;
 
@@ -348,7 +348,7 @@ namespace App.Views {
         /// An empty run list gives (0,0). If every point is non-finite, the result stays
         /// (float.MaxValue, float.MaxValue).
         /// </summary>
-        public override SKPoint GetMinimum(AxisRange range) {
+        public override SKPoint GetMinPoint(AxisRange range) {
             List<List<SKPoint>> segments = BuildSegments(range);
 
             if (segments.Count == 0)
@@ -372,7 +372,7 @@ namespace App.Views {
         /// An empty run list gives (0,0). If every point is non-finite, the result stays
         /// (float.MinValue, float.MinValue).
         /// </summary>
-        public override SKPoint GetMaximum(AxisRange range) {
+        public override SKPoint GetMaxPoint(AxisRange range) {
             List<List<SKPoint>> segments = BuildSegments(range);
 
             if (segments.Count == 0)
@@ -396,7 +396,7 @@ namespace App.Views {
         /// Bounds in data space. An empty run list gives an empty rect; runs with only non-finite
         /// points give an inverted rect from MaxValue to MinValue.
         /// </summary>
-        public override SKRect GetBounds7(AxisRange range) {
+        public override SKRect GetBounds9(AxisRange range) {
             float minX = float.MaxValue;
             float maxX = float.MinValue;
             float minY = float.MaxValue;

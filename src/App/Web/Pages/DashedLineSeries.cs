@@ -55,7 +55,7 @@ namespace App.Web.Pages
       LineColor = SKColor.Empty;
       UseStepping = true;
       StrokeCap = SKStrokeCap.Round;
-      Coordinates = new List<SKPoint>();
+      ehs = new List<SKPoint>();
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ namespace App.Web.Pages
       LineColor = SKColor.Empty;
       UseStepping = true;
       StrokeCap = SKStrokeCap.Round;
-      Coordinates = coords;
+      ehs = coords;
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ namespace App.Web.Pages
     /// <param name="drawingArea">The drawing area.</param>
     /// <param name="xAxis">The x axis.</param>
     /// <param name="yAxis">The y axis.</param>
-    protected override void DrawSeries2(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
+    protected override void Draw(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
     {
       SKPaint verticalLinePaint = GetPaint();
       SKPaint pathLinePaint = new SKPaint();

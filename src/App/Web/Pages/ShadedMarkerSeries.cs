@@ -69,7 +69,7 @@ namespace App.Web.Pages
     /// </summary>
     /// <param name="range">The range.</param>
     /// <returns></returns>
-    protected override List<List<SKPoint>> CreateSegments(AxisRange range)
+    protected override List<List<SKPoint>> BuildSegments(AxisRange range)
     {
       return new List<List<SKPoint>>();
     }
@@ -81,7 +81,7 @@ namespace App.Web.Pages
     /// <param name="drawingArea">The drawing area.</param>
     /// <param name="xAxis">The x axis.</param>
     /// <param name="yAxis">The y axis.</param>
-    protected override void DrawSeries3(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
+    protected override void Draw(SKCanvas canvas, DiagramViewport drawingArea, GridAxis xAxis, AxisRenderer yAxis)
     {
       AxisRange xRange = xAxis.GetData();
 

@@ -44,7 +44,7 @@ namespace App.Web.Pages
         /// Each point becomes a vertical stem running from the X-axis baseline (Origin.Y) up or
         /// down to its value.
         /// </summary>
-        protected override void DrawStems(SKCanvas canvas, DiagramViewport cartesian, GridAxis drawingInfo, AxisRenderer layout)
+        protected override void Draw(SKCanvas canvas, DiagramViewport cartesian, GridAxis drawingInfo, AxisRenderer layout)
         {
             SKPaint linePaint = this.fillPaint;
             SKPaint ptsPaint = this.hoverPaint;
