@@ -302,12 +302,12 @@ namespace App.Services {
             var attemptHistogram = new Charting.GraphPlotter();
             // The histogram splits the scores into 10 bins.
             attemptHistogram.AddHistogram(scores, 10);
-            attemptHistogram.Model().XAxis().SetTitle(subject + " Score");
-            attemptHistogram.Model().YAxis().SetTitle("Frequency");
+            attemptHistogram.Model().XAxis.Unit = subject + " Score";
+            attemptHistogram.Model().YAxis.Unit = "Frequency";
             // Layout is measured at the same 800x400 size used for rendering, so the image fits
             // its bounds.
-            var rect = attemptHistogram.Model().Measure(800f, 400f, 0.8f);
-            var bitmap = Alerts.DrawingConversions.ToBitmap(attemptHistogram.Model().Render(rect, 800, 400, 1f));
+            var rect = attemptHistogram.Model().FitContent(800f, 400f, 0.8f);
+            var bitmap = Alerts.DrawingConversions.ToBitmap(attemptHistogram.Model().RenderBitmap(rect, 800, 400, 1f));
             var histogram = "<div;><img src=\"" + CustomGraphics.Image2Base64String(bitmap, true) + "\" /></div>";
 
             var html = Charting.HtmlTemplates.WrapLink(string.Concat(
