@@ -372,13 +372,13 @@ namespace Alerts
             }
             isSettled = false;
             this.originalScreenRect = canvas.GetClippedBounds();
-            this.originalCanvasMatrix = canvas.Style.cuu();
+            this.originalCanvasMatrix = canvas.Style.GetTransform();
 
             if (canvas.HasParent())
             {
                 // The parent's computed matrix acts as the camera. Without a parent, identity is
                 // used so the camera terms below have no effect.
-                originalCameraMatrix = canvas.Parent.ComputedStyle.cuu();
+                originalCameraMatrix = canvas.Parent.ComputedStyle.GetTransform();
             }
             else
             {
@@ -483,12 +483,12 @@ namespace Alerts
             initialToScreenMat = initialToScreenMat.PreConcat(moveMatrix);
             initialToScreenMat = initialToScreenMat.PreConcat(originalCameraMatrix);
             newCanvasRectangle = newCanvasRectangle.PostConcat(initialToScreenMat);
-            canvas.Style.cte = newCanvasRectangle;
+            canvas.Style.Transform = newCanvasRectangle;
 
             // set the computed matrix
             var newCameraMat = MatrixHelper.CopyMatrix(originalCameraMatrix);
             newCameraMat = newCameraMat.PreConcat(newCanvasRectangle);
-            canvas.ComputedStyle.cte = newCameraMat;
+            canvas.ComputedStyle.Transform = newCameraMat;
             #endregion
             Progress?.Invoke(number, framesLength);
 

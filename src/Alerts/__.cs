@@ -79,21 +79,21 @@ namespace Alerts
         }
         public float GetWidth()
         {
-            return this.root.Style.csk;
+            return this.root.Style.Width;
         }
         public float GetHeight()
         {
-            return this.root.Style.csl;
+            return this.root.Style.Height;
         }
         public SKRect GetAlignedRect(float width,float height,Welnora.SVGraphics.SVGContentAlignment alignment)
         {
-            float viewWidth = this.root.Style.csk;
-            float viewHeight = this.root.Style.csl;
+            float viewWidth = this.root.Style.Width;
+            float viewHeight = this.root.Style.Height;
             return SvgUtilities.ComputeAlignedRect(viewWidth, viewHeight, width, height, alignment);
         }
         public void ApplyAlignment(float width,float height,Welnora.SVGraphics.SVGContentAlignment alignment)
         {
-            this.Registry.RootElement.Style.cte = this.GetAlignmentMatrix(width, height, alignment);
+            this.Registry.RootElement.Style.Transform = this.GetAlignmentMatrix(width, height, alignment);
         }
         public void ResetAlignment()
         {
@@ -106,7 +106,7 @@ namespace Alerts
         public SKMatrix GetAlignmentMatrix(float width,float height,Welnora.SVGraphics.SVGContentAlignment alignment)
         {
             SKRect rect = this.GetAlignedRect(width, height, alignment);
-            float viewWidth = this.root.Style.csk;
+            float viewWidth = this.root.Style.Width;
             float scale = rect.Width / viewWidth;
             return MatrixHelper.PostTranslate(SKMatrix.CreateScale(scale, scale), rect.Left, rect.Top);
         }
@@ -134,31 +134,31 @@ namespace Alerts
         /// <summary>
         /// The order matters: scale, then the caller's transform, then a shift that pre-applies the
         /// root's offset. The viewBox fit is combined in before this matrix, and both go in through
-        /// cuk.
+        /// ApplyTransform.
         /// </summary>
         public void Render(SKCanvas canvas,int width,int height,Welnora.SVGraphics.SVGContentAlignment alignment,List<SvgElement2> extras,SKMatrix transform)
         {
             this.IsRendering(true);
             SKRect rect = this.GetAlignedRect(width, height, alignment);
-            float viewWidth = this.root.Style.csk;
-            float viewHeight = this.root.Style.csl;
+            float viewWidth = this.root.Style.Width;
+            float viewHeight = this.root.Style.Height;
             float scaleX = rect.Width / viewWidth;
             float scaleY = rect.Height / viewHeight;
-            ViewBoxTransform viewBox = this.root.Style.ctg;
+            ViewBoxTransform viewBox = this.root.Style.ViewBox;
             // The root transform is saved here and restored after drawing. Without the restore,
             // each call would stack its matrix onto the previous one.
-            SKMatrix saved = this.Registry.RootElement.Style.cte;
+            SKMatrix saved = this.Registry.RootElement.Style.Transform;
             SKMatrix matrix = SKMatrix.CreateScale(scaleX, scaleY);
             matrix = matrix.PostConcat(transform);
-            if (this.root.Style.csr != 0 || this.root.Style.css != 0)
+            if (this.root.Style.X != 0 || this.root.Style.Y != 0)
             {
-                matrix = MatrixHelper.PreTranslate(matrix, -this.root.Style.csr, -this.root.Style.css);
+                matrix = MatrixHelper.PreTranslate(matrix, -this.root.Style.X, -this.root.Style.Y);
             }
             if (viewBox != null)
             {
-                this.Registry.RootElement.Style.cuk(viewBox.ComputeFitMatrix(viewWidth, viewHeight));
+                this.Registry.RootElement.Style.ApplyTransform(viewBox.ComputeFitMatrix(viewWidth, viewHeight));
             }
-            this.Registry.RootElement.Style.cuk(matrix);
+            this.Registry.RootElement.Style.ApplyTransform(matrix);
             SKCanvas target = canvas;
             this.root.Render(target, this.paint);
             if (extras != null)
@@ -169,7 +169,7 @@ namespace Alerts
             {
                 this.DrawElements(this.extraElements, target, matrix);
             }
-            this.Registry.RootElement.Style.cte = saved;
+            this.Registry.RootElement.Style.Transform = saved;
             // Recomputes the child transforms from the restored root, so hit tests after rendering
             // see the untouched tree.
             this.root.UpdateTransformTree();
@@ -195,20 +195,20 @@ namespace Alerts
         {
             this.IsRendering(true);
             SKRect rect = this.GetAlignedRect(width, height, alignment);
-            float viewWidth = this.root.Style.csk;
-            float viewHeight = this.root.Style.csl;
+            float viewWidth = this.root.Style.Width;
+            float viewHeight = this.root.Style.Height;
             float scaleX = rect.Width / viewWidth;
             float scaleY = rect.Height / viewHeight;
-            ViewBoxTransform viewBox = this.root.Style.ctg;
-            SKMatrix saved = this.Registry.RootElement.Style.cte;
+            ViewBoxTransform viewBox = this.root.Style.ViewBox;
+            SKMatrix saved = this.Registry.RootElement.Style.Transform;
             SKMatrix matrix = SKMatrix.CreateScale(scaleX, scaleY);
             matrix = MatrixHelper.PostTranslate(matrix, rect.Left, rect.Top);
             matrix = matrix.PostConcat(transform);
             if (viewBox != null)
             {
-                this.Registry.RootElement.Style.cuk(viewBox.ComputeFitMatrix(viewWidth, viewHeight));
+                this.Registry.RootElement.Style.ApplyTransform(viewBox.ComputeFitMatrix(viewWidth, viewHeight));
             }
-            this.Registry.RootElement.Style.cuk(matrix);
+            this.Registry.RootElement.Style.ApplyTransform(matrix);
             SKCanvas target = canvas;
             this.root.Render(target, this.paint);
             if (extras != null)
@@ -219,7 +219,7 @@ namespace Alerts
             {
                 this.DrawElements(this.extraElements, target, matrix);
             }
-            this.Registry.RootElement.Style.cte = saved;
+            this.Registry.RootElement.Style.Transform = saved;
             this.root.UpdateTransformTree();
             this.IsRendering(false);
         }
@@ -248,8 +248,8 @@ namespace Alerts
             }
             // The root transform is temporarily replaced and then restored, so hit testing leaves
             // rendering state unchanged.
-            SKMatrix saved = this.root.Style.cte;
-            this.root.Style.cte = matrix;
+            SKMatrix saved = this.root.Style.Transform;
+            this.root.Style.Transform = matrix;
             this.root.UpdateTransformTree();
             pending.Add(this.Registry.RootElement);
             while (pending.Count > 0)
@@ -266,13 +266,13 @@ namespace Alerts
                     pending.AddRange(current.Children);
                 }
             }
-            this.root.Style.cte = saved;
+            this.root.Style.Transform = saved;
             this.root.UpdateTransformTree();
             return hit;
         }
         public void ResetMatrix()
         {
-            this.Registry.RootElement.Style.cte = SKMatrix.CreateIdentity();
+            this.Registry.RootElement.Style.Transform = SKMatrix.CreateIdentity();
         }
         public static SKPath BuildPath(List<SvgElement2> elements)
         {
@@ -334,11 +334,11 @@ namespace Alerts
             {
                 // Each element's transform is swapped in, drawn and restored, and the tree is
                 // refreshed on both sides so its children follow.
-                SKMatrix saved = element.Style.cte;
-                element.Style.cuk(matrix);
+                SKMatrix saved = element.Style.Transform;
+                element.Style.ApplyTransform(matrix);
                 element.UpdateTransformTree();
                 element.Render(canvas,paint);
-                element.Style.cte = saved;
+                element.Style.Transform = saved;
                 element.UpdateTransformTree();
             }
         }
@@ -350,10 +350,10 @@ namespace Alerts
         {
             foreach (SvgElement2 element in elements)
             {
-                SKMatrix saved = element.Style.cte;
-                element.Style.cuk(matrix);
+                SKMatrix saved = element.Style.Transform;
+                element.Style.ApplyTransform(matrix);
                 element.Render(canvas,this.paint);
-                element.Style.cte = saved;
+                element.Style.Transform = saved;
             }
         }
     }

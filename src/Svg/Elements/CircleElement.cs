@@ -22,7 +22,7 @@ namespace Svg.Elements
             ElementName = StringTable.GetString726();
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             /// <summary>
             /// Create path
@@ -34,7 +34,7 @@ namespace Svg.Elements
             return re;
         }
 
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             RenderGeometry(canvas, paint);
         }

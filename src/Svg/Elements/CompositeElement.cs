@@ -25,7 +25,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             // Gradients, use references, patterns and paint servers add no outline, so they are
             // skipped when building the combined path.
@@ -73,7 +73,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             List<SvgElement2> ordered = new List<SvgElement2>(Children);
             // Children are drawn in order of their Rotate value, lowest first, so a higher value

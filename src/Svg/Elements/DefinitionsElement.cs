@@ -16,12 +16,12 @@ namespace Svg.Elements
             this.IsRenderable = false;
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             return new SKPath();
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             foreach (SvgElement2 child in this.Children)
             {

@@ -24,7 +24,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath re = new SKPath();
             // The bounding box goes from the centre minus the radius to the centre plus the
@@ -41,7 +41,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             RenderGeometry(canvas, paint);
         }

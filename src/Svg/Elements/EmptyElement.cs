@@ -29,7 +29,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             // A new empty path is returned each time, so callers that skip empty paths leave this
             // element out.
@@ -39,7 +39,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
         }
     }

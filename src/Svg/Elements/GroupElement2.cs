@@ -34,7 +34,7 @@ namespace Svg.Elements
             }
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath path = new SKPath();
             foreach (SvgElement2 currele in this.Children)
@@ -72,7 +72,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             List<SvgElement2> list = new List<SvgElement2>(this.Children);
            

@@ -11,6 +11,8 @@ namespace Svg.Elements
     /// </summary>
     internal partial class ImageElement : SvgElement2
     {
+        private SKBitmap bitmap;
+
         /// <summary>
         /// Graphics block image
         /// </summary>
@@ -52,7 +54,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath re = new SKPath();
             SKRect m_rect = GetBounds4();
@@ -63,7 +65,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             paint.Reset();
             paint.IsAntialias = true;

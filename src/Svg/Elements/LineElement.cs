@@ -24,7 +24,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             // A straight open segment from (X1, Y1) to (X2, Y2), with no closing edge.
             SKPath path = new SKPath();
@@ -36,7 +36,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             // Fill, stroke and transform handling are left to the shared geometry rendering.
             RenderGeometry(canvas, paint);

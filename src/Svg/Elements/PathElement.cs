@@ -177,7 +177,7 @@ namespace Svg.Elements
         /// nextX/nextY track the absolute current point. controlX2/controlY2 keep the last control
         /// point, which the S and T commands reflect.
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath path = new SKPath();
             float MoveToXpre = 0;
@@ -354,7 +354,7 @@ namespace Svg.Elements
                 SKPath path = new SKPath();
                 path.ArcTo(rect, sA, eA, false);
                 SKMatrix matrix = SKMatrix.CreateRotationDegrees(angle, rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
-                path.Transform(ref matrix);
+                path.Transform(matrix);
                 _path.AddPath(path);
             }
                 
@@ -423,7 +423,7 @@ namespace Svg.Elements
             return Math.Sign(x1 * y2 - y1 * x2) * Math.Acos(Math.Max(-1, Math.Min(1, m3 / (m1 * m2))));
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             this.RenderGeometry(_canv, _paint);
         }

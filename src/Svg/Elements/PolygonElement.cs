@@ -34,7 +34,7 @@ namespace Svg.Elements
         /// A polygon closes its outline back to the first point. An empty point list gives an empty
         /// path.
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath path = new SKPath();
             SKPoint[] points = this.GetPoints();
@@ -52,7 +52,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             this.RenderGeometry(_canv, _paint);
         }

@@ -32,7 +32,7 @@ namespace Svg.Elements
         /// <summary>
         /// Unlike a polygon, a polyline's outline is left open.
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath path = new SKPath();
             SKPoint[] points = this.GetPoints();
@@ -49,7 +49,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             this.RenderGeometry(_canv, _paint);
         }

@@ -20,7 +20,7 @@ namespace Svg.Elements
         /// <summary>
         /// RadiusX and RadiusY round the corners. Zero gives sharp corners.
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath path = new SKPath();
             SKRect rect = this.GetBounds5();
@@ -28,7 +28,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             this.RenderGeometry(_canv, _paint);
         }

@@ -11,6 +11,8 @@ namespace Svg.Elements
     /// </summary>
     internal partial class RectangleElement : SvgElement2
     {
+        private Action<SKCanvas, SKPaint, SKRect> drawCallback;
+
         /// <summary>
         /// Graphics rectangle
         /// </summary>
@@ -43,7 +45,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath re = new SKPath();
             SKRect m_rect = GetBounds3();
@@ -54,7 +56,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             // The shared paint is reset first, so settings from the previous element do not carry
             // over into the callback.

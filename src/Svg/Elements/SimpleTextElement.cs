@@ -52,7 +52,7 @@ namespace Svg.Elements
         /// <summary>
         /// Empty text gives an empty path. The glyph outlines are placed at the X and Y origin.
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             
             SKPath path = new SKPath();
@@ -66,7 +66,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             
             this.RenderGeometry(_canv, _paint);            

@@ -49,12 +49,12 @@ namespace Svg.Elements
             return this.rules.ContainsKey(_selector);
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             return new SKPath();
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
         }
     }

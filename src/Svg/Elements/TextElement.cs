@@ -52,7 +52,7 @@ namespace Svg.Elements
             return new SKPoint(this.Style.X, this.Style.Y);
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             
             SKPath path = new SKPath();
@@ -77,7 +77,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             if (this.Children.Count > 0)
             {

@@ -16,7 +16,7 @@ namespace Svg.Elements
             this.ElementName = StringTable.UseTagName();
         }
 
-        public override SvgElement CloneStyle()
+        public override SvgElement GetStyle()
         {
             SvgElement style = this.Document.GetElement(this.Style.FillRule.Substring(1)).Style.Clone();
             style.InheritRawAttributes(this.Style);
@@ -25,7 +25,7 @@ namespace Svg.Elements
             return style;
         }
 
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SvgElement2 target = this.Document.GetElement(this.Style.FillRule.Substring(1));
             SvgElement style = this.GetStyle();
@@ -38,7 +38,7 @@ namespace Svg.Elements
             return path;
         }
 
-        public override void Draw(SKCanvas _canv, SKPaint _paint)
+        public override void RenderContent(SKCanvas _canv, SKPaint _paint)
         {
             SvgElement2 target = this.Document.GetElement(this.Style.FillRule.Substring(1));
             SvgElement style = this.GetStyle();
