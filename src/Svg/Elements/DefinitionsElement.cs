@@ -6,7 +6,7 @@ using Support;
 namespace Svg.Elements
 {
     /// <summary>
-    /// Not drawn on its own, but Draw still renders every child when it is called.
+    /// Not drawn on its own, but RenderContent still renders every child when it is called.
     /// </summary>
     class DefinitionsElement : SvgElement2
     {

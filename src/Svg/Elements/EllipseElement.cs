@@ -51,7 +51,7 @@ namespace Svg.Elements
         /// </summary>
         public SKRect GetBounds2()
         {
-            // Uses the same numbers as BuildPath, so these bounds always match the drawn oval.
+            // Uses the same numbers as GetPath, so these bounds always match the drawn oval.
             var m_x = Style.CenterX - Style.RadiusX;
             var m_y = Style.CenterY - Style.RadiusY;
             var m_width = Style.RadiusX * 2f;

@@ -29,7 +29,7 @@ namespace Svg.Elements
         /// </summary>
         public void SetDrawCallback(Action<SKCanvas, SKPaint, SKRect> callback)
         {
-            // Without a callback, Draw paints nothing, because the rectangle has no fill of its
+            // Without a callback, RenderContent paints nothing, because the rectangle has no fill of its
             // own.
             drawCallback = callback;
         }
