@@ -73,6 +73,18 @@ namespace TestCentre.Tests
         }
 
         [Fact]
+        public void ViewBoxIsFittedIntoTheRootSize()
+        {
+            SvgRenderer renderer = Parse();
+            renderer.GetRootElement().Style.ViewBox = new ViewBoxTransform("0 0 50 50");
+            using (SKBitmap bitmap = renderer.RenderToBitmap(100, 100))
+            {
+                Assert.Equal(SKColors.Navy, bitmap.GetPixel(70, 55));
+                Assert.Equal(0, bitmap.GetPixel(15, 25).Alpha);
+            }
+        }
+
+        [Fact]
         public void AnimatorMovesElementToTargetAtLastFrame()
         {
             SvgElement2 root = Parse().GetRootElement();
