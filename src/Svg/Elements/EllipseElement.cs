@@ -24,7 +24,7 @@ namespace Svg.Elements
         /// <summary>
         /// Create path
         /// </summary>
-        public override SKPath BuildPath()
+        public override SKPath GetPath()
         {
             SKPath re = new SKPath();
             // The bounding box goes from the centre minus the radius to the centre plus the
@@ -41,7 +41,7 @@ namespace Svg.Elements
         /// <summary>
         /// Draw graphics element
         /// </summary>
-        public override void Draw(SKCanvas canvas, SKPaint paint)
+        public override void RenderContent(SKCanvas canvas, SKPaint paint)
         {
             RenderGeometry(canvas, paint);
         }
@@ -51,7 +51,7 @@ namespace Svg.Elements
         /// </summary>
         public SKRect GetBounds2()
         {
-            // Uses the same numbers as BuildPath, so these bounds always match the drawn oval.
+            // Uses the same numbers as GetPath, so these bounds always match the drawn oval.
             var m_x = Style.CenterX - Style.RadiusX;
             var m_y = Style.CenterY - Style.RadiusY;
             var m_width = Style.RadiusX * 2f;
