@@ -151,7 +151,7 @@ namespace Charting
                     if (result.HasKey(Support.StringTable.oig()))
                     {
                         var temp_item = new Dictionary<string, string>();
-                        temp_item = result.jpb<Dictionary<string, string>>(Support.StringTable.oig());
+                        temp_item = result.GetValue<Dictionary<string, string>>(Support.StringTable.oig());
 
                         if (temp_item.ContainsKey(Support.StringTable.ovb()))
                             this.infoType = ServerSetup.ApplyCentreTokens(temp_item[Support.StringTable.ovb()]);

@@ -176,9 +176,9 @@ namespace App.Services {
                 // name is used for the file part.
                 parameters[_.field_photo_file] = Path.GetFileNameWithoutExtension(content);
                 UploadFile file = new UploadFile();
-                file.SetPath(content);
-                file.SetName(Path.GetFileNameWithoutExtension(content));
-                file.SetContentType(_.attachment_scores_zip);
+                file.FilePath = content;
+                file.Name = Path.GetFileNameWithoutExtension(content);
+                file.ContentType = _.attachment_scores_zip;
                 new ServerApi().UploadBatch(new List<UploadFile>() { file }, parameters, OnBatchPosted);
 
                 // The archive is deleted whatever the outcome. Tests are marked as posted and

@@ -87,7 +87,7 @@ namespace App.Services
                 callback?.Invoke(response.IsSuccess(), response.GetMessageText());
                 return;
             }
-            Dictionary<string, object> data = response.jpb<Dictionary<string, object>>(StringTable.oig());
+            Dictionary<string, object> data = response.GetValue<Dictionary<string, object>>(StringTable.oig());
             List<Dictionary<string, object>> rows = JsonListHelper.ParseList<Dictionary<string, object>>(data, StringTable.qrq());
             // The old items and quantities are dropped only after a successful response.
             items.Clear();

@@ -76,7 +76,11 @@ namespace App.Services
                 }
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
+                // The stand-in of the online service (stubs/OnlineService.cs) serves ServerApi for the run.
+                var onlineService = new Stubs.OnlineService(ServerApi.ServiceUrl, StringTable.GetSuccessKey(), StringTable.GetString50(), StringTable.GetDataKey());
+                onlineService.Start();
                 Application.Run(new TestCentre.SplashForm());
+                onlineService.Stop();
             }
         }
     }

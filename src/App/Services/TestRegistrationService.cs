@@ -339,7 +339,7 @@ namespace App.Services
                 request.PostObject(dictionary, delegate (ApiResponse response) {
                     if (response.IsSuccess())
                     {
-                        TestTableRepository.AssignLicenses(response.jpb<Dictionary<string, string>>(Support.StringTable.oig()), callback);
+                        TestTableRepository.AssignLicenses(response.GetValue<Dictionary<string, string>>(Support.StringTable.oig()), callback);
                     }
                     else
                     {

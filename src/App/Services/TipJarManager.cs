@@ -255,7 +255,7 @@ namespace App.Services
                     {
                         k.Dismiss();
 
-                        Dictionary<string, string> data = response.GetData<Dictionary<string, string>>(StringTable.Data());
+                        Dictionary<string, string> data = response.GetValue<Dictionary<string, string>>(StringTable.Data());
                         ShowExternalLink(response.GetMessageText(), data);
                         return;
                     }
