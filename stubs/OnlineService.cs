@@ -92,7 +92,14 @@ namespace Stubs
                 using (StreamReader reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
                     body = reader.ReadToEnd();
                 JObject answer;
-                lock (gate) answer = Answer(context.Request.Url.AbsolutePath.Trim('/'), context.Request.ContentType, body);
+                try
+                {
+                    lock (gate) answer = Answer(context.Request.Url.AbsolutePath.Trim('/'), context.Request.ContentType, body);
+                }
+                catch (Exception e)
+                {
+                    answer = Reply(false, "Unreadable request: " + e.Message, null, null);
+                }
                 byte[] bytes = Encoding.UTF8.GetBytes(answer.ToString(Formatting.None));
                 context.Response.ContentType = "application/json";
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
