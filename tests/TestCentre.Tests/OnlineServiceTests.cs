@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using App.Services;
 using Support;
 using Xunit;
@@ -94,6 +95,29 @@ namespace TestCentre.Tests
             service.Versions["CLIENT_PLATFORM"] = "9.1.0";
             ApiResponse response = Call((api, done) => api.PostEmpty(done));
             Assert.Equal("9.1.0", response.GetValue<Dictionary<string, object>>("result")["CLIENT_PLATFORM"]);
+        }
+
+        /// <summary>The dialogs touch their controls in the callbacks.</summary>
+        [Fact]
+        public void AnswerComesBackOnTheCallingUiThread()
+        {
+            int uiThread = 0, callbackThread = -1;
+            Thread thread = new Thread(() =>
+            {
+                uiThread = Thread.CurrentThread.ManagedThreadId;
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                new ServerApi().PostEmpty(response =>
+                {
+                    callbackThread = Thread.CurrentThread.ManagedThreadId;
+                    Application.ExitThread();
+                });
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(30000));
+            Assert.Equal(uiThread, callbackThread);
         }
 
         /// <summary>
