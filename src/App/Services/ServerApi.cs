@@ -9,10 +9,10 @@ namespace App.Services
     /// <summary>
     /// Client of the online service: accounts, credits, licences, SMS and e-mail sending,
     /// notifications and the update check. Each call posts JSON to the service address followed by
-    /// the call's name, with its data under the data key and any password under the key the
-    /// account forms post the password under.
-    /// RestHelper runs the request on a BackgroundWorker, so the callback runs back on the thread
-    /// that made the call (the UI thread for the dialogs). A null callback is allowed.
+    /// the call's name, with its data under the data key and any password under the key the account
+    /// forms post the password under. RestHelper runs the request on a BackgroundWorker, so the
+    /// callback runs back on the thread that made the call (the UI thread for the dialogs). A null
+    /// callback is allowed.
     /// </summary>
     class ServerApi
     {
