@@ -57,7 +57,7 @@ namespace App.Services
         /// </summary>
         public static void RefreshCache(Action<OperationResult> callback)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (TestCentreContext context = new TestCentreContext())
                 {
@@ -75,7 +75,7 @@ namespace App.Services
 
         public static void UpdateSms(SmsTable sms, Action<OperationResult> callback)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (TestCentreContext context = new TestCentreContext())
                 {
@@ -99,7 +99,7 @@ namespace App.Services
 
         public static void AddSms(string name, string sender, string message, Action<OperationResult> callback)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (TestCentreContext context = new TestCentreContext())
                 {
@@ -131,7 +131,7 @@ namespace App.Services
 
         public static void DeleteSms(string name, Action<OperationResult> callback)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (TestCentreContext context = new TestCentreContext())
                 {

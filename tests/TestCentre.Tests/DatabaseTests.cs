@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
+using App.Services;
+using TestCentre;
+using Xunit;
+
+namespace TestCentre.Tests
+{
+    /// <summary>
+    /// Starts the program's database server once, on a fresh data folder and a free port, and
+    /// stops it after the last test of the collection.
+    /// </summary>
+    public class DatabaseFixture : IDisposable
+    {
+        public DatabaseFixture()
+        {
+            AppConfig.DataRoot = Path.Combine(Path.GetTempPath(), "tc-db-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            AppConfig.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            AppConfig.Initialize();
+            ServerManager.GetInstance().Running = true;
+        }
+
+        public void Dispose()
+        {
+            ServerManager.GetInstance().Shutdown();
+            Directory.Delete(AppConfig.DataRoot, true);
+        }
+    }
+
+    [CollectionDefinition("Database")]
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    {
+    }
+
+    [Collection("Database")]
+    public class DatabaseTests
+    {
+        private static OperationResult Await(Action<Action<OperationResult>> call)
+        {
+            var done = new TaskCompletionSource<OperationResult>();
+            call(result => done.SetResult(result));
+            Assert.True(done.Task.Wait(30000));
+            return done.Task.Result;
+        }
+
+        private static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        [Fact]
+        public void FirstStartMakesTheSchemaAndTheServerGoesOnline()
+        {
+            Assert.True(ServerManager.GetInstance().AreServersRunning());
+            Assert.True(SettingsCache.LoadSettings());
+            Assert.True(DbHelper.TableExists("test_info"));
+            Assert.True(DbHelper.ColumnExists("settings", "key"));
+            Assert.False(DbHelper.TableExists("no_such_table"));
+        }
+
+        [Fact]
+        public void CandidatesAreAddedFoundAndUpdated()
+        {
+            string regno = Unique("REG/");
+            Assert.True(CandidateRepository.AddCandidate(new CandidateTable { Regno = regno, Name = "Ada" }).IsSuccess());
+            var found = (CandidateTable)CandidateRepository.FindCandidate(regno).GetPayload();
+            Assert.Equal("Ada", found.Name);
+
+            Assert.True(Await(cb => CandidateRepository.UpdateCandidateAsync(new CandidateTable { Regno = regno, Name = "Ada L" }, cb)).IsSuccess());
+            Assert.Equal("Ada L", ((CandidateTable)CandidateRepository.FindCandidate(regno).GetPayload()).Name);
+            Assert.Contains(CandidateRepository.GetAllCandidates(), c => c.Regno == regno);
+        }
+
+        [Fact]
+        public void AMissingRecordIsReportedAsAFailedResult()
+        {
+            var missing = CandidateRepository.FindCandidate(Unique("NONE-"));
+            Assert.False(missing.IsSuccess());
+            Assert.Null(missing.GetPayload());
+            Assert.False(Await(cb => CandidateRepository.UpdateCandidateAsync(new CandidateTable { Regno = Unique("NONE-") }, cb)).IsSuccess());
+            Assert.Null(TestTableRepository.FindTestByCode(Unique("NONE-")));
+        }
+
+        [Fact]
+        public void TestsAreScheduledAndFoundByRegnoBatchAndDateRange()
+        {
+            string batch = Unique("B"), a = Unique("A"), b = Unique("B");
+            var tests = new List<TestTable>
+            {
+                new TestTable { Code = Unique("T"), Regno = a, BatchNo = batch, ContentCode = "c1" },
+                new TestTable { Code = Unique("T"), Regno = b, BatchNo = batch, ContentCode = "c2" },
+            };
+            Assert.True(Await(cb => TestTableRepository.AddTests(tests, cb)).IsSuccess());
+
+            var byRegno = (List<TestTable>)Await(cb => TestTableRepository.QueryByRegno(a.ToLower(), cb)).GetPayload();
+            Assert.Equal(tests[0].Code, byRegno.Single().Code);
+            Assert.Equal(2, ((List<TestTable>)Await(cb => TestTableRepository.QueryByBatchNos(new List<string> { batch }, cb)).GetPayload()).Count);
+
+            int now = (int)TimeConverter.PhpNowTimestamp();
+            var inRange = (List<TestTable>)Await(cb => TestTableRepository.QueryByEntryDateRange(now - 60, now + 60, cb)).GetPayload();
+            Assert.Contains(inRange, t => t.Code == tests[1].Code);
+            var searched = (List<TestTable>)Await(cb => TestTableRepository.SearchTests(new List<string>(), batch, null, "c2", now - 60, now + 60, cb)).GetPayload();
+            Assert.Equal(b, searched.Single().Regno);
+            Assert.Equal(tests[1].Regno, TestTableRepository.FindTestByCode(tests[1].Code.ToLower()).Regno);
+        }
+
+        [Fact]
+        public void ResultsAreStoredAndListed()
+        {
+            string regno = Unique("R"), code = Unique("TC\\");
+            ResultService.AddRange(new[] { new ResultTable { Regno = regno, TestCode = code, Data = "{}", ClassName = "JSS1" } });
+            Assert.Equal(regno, ResultService.FindByTestCode(code).Regno);
+            Assert.Single(ResultService.ListByRegno(regno));
+            var found = (List<ResultTable>)Await(cb => ResultService.SearchAsync(new List<string> { regno }, "jss1", null, 0, 0, cb)).GetPayload();
+            Assert.Equal(code, found.Single().TestCode);
+        }
+
+        [Fact]
+        public void ScorecardsAreCreatedAndFound()
+        {
+            string code = Unique("SC");
+            Assert.True(ScorecardService2.InsertScorecard(new ScorecardTable { Code = code, Regno = "R1", Subject = "Maths" }).IsSuccess());
+            Assert.False(ScorecardService2.InsertScorecard(new ScorecardTable { Code = code }).IsSuccess());
+            Assert.Equal("Maths", ScorecardService2.FindByCode(code.ToLower()).Subject);
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndRead()
+        {
+            string key = Unique("k");
+            Assert.True(SettingsCache.SaveSetting(key, 42L));
+            Assert.True(SettingsCache.SaveSetting(key, 43L));
+            Assert.True(SettingsCache.LoadSettings());
+            Assert.Equal(43L, SettingsCache.GetLongSetting(key));
+        }
+
+        [Fact]
+        public void SmsTemplatesAreAddedAndRemoved()
+        {
+            string name = Unique("Welcome");
+            Assert.True(Await(cb => SmsManager.AddSms(name, "Centre", "Hello {name}", cb)).IsSuccess());
+            Assert.False(Await(cb => SmsManager.AddSms(name.ToUpper(), "Centre", "again", cb)).IsSuccess());
+            Assert.True(SmsManager.SmsByName.ContainsKey(name));
+            Assert.True(Await(cb => SmsManager.DeleteSms(name, cb)).IsSuccess());
+            Assert.False(Await(cb => SmsManager.DeleteSms(name, cb)).IsSuccess());
+        }
+    }
+}
