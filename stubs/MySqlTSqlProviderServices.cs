@@ -86,7 +86,8 @@ namespace MySql.Data.EntityFramework
             {
                 return tree;
             }
-            return new DbQueryCommandTree(query.MetadataWorkspace, query.DataSpace, rewritten, true, query.UseDatabaseNullSemantics, query.DisableFilterOverProjectionSimplificationForCustomFunctions);
+            // Not validated: the new function is in no metadata workspace.
+            return new DbQueryCommandTree(query.MetadataWorkspace, query.DataSpace, rewritten, false, query.UseDatabaseNullSemantics, query.DisableFilterOverProjectionSimplificationForCustomFunctions);
         }
 
         public override DbExpression Visit(DbFunctionExpression expression)

@@ -115,7 +115,7 @@ namespace TestCentre.Tests
         [Fact]
         public void ResultsAreStoredAndListed()
         {
-            string regno = Unique("R"), code = Unique("TC\\");
+            string regno = Unique("R\\"), code = Unique("TC\\");
             ResultService.AddRange(new[] { new ResultTable { Regno = regno, TestCode = code, Data = "{}", ClassName = "JSS1" } });
             Assert.Equal(regno, ResultService.FindByTestCode(code).Regno);
             Assert.Single(ResultService.ListByRegno(regno));
@@ -130,6 +130,25 @@ namespace TestCentre.Tests
             Assert.True(ScorecardService2.InsertScorecard(new ScorecardTable { Code = code, Regno = "R1", Subject = "Maths" }).IsSuccess());
             Assert.False(ScorecardService2.InsertScorecard(new ScorecardTable { Code = code }).IsSuccess());
             Assert.Equal("Maths", ScorecardService2.FindByCode(code.ToLower()).Subject);
+        }
+
+        [Fact]
+        public void LecturesAreAddedAndFoundByRegnoCodeAndLicence()
+        {
+            string regno = Unique("L");
+            var licensed = new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Cells", License = "key" };
+            var open = new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Genes" };
+            Assert.True(Await(cb => LectureRepository.ProcessCandidates(new List<LectureTable> { licensed, open }, cb)).IsSuccess());
+
+            Assert.Equal(2, LectureRepository.FindLecturesByRegno(regno).Count);
+            Assert.Equal("Genes", LectureRepository.FindLectureByCode(open.Code.ToUpper()).Subject);
+            var onlyLicensed = (List<LectureTable>)Await(cb => LectureRepository.ProcessFilteredRegnos(new List<string> { regno }, "bio", "True", 0, 0, cb)).GetPayload();
+            Assert.Equal(licensed.Code, onlyLicensed.Single().Code);
+
+            var added = new LectureTable { Regno = Unique("L"), ContentCode = "chem", Subject = "Acids" };
+            Assert.True(LectureRepository.AddLecture(added).IsSuccess());
+            Assert.False(LectureRepository.AddLecture(new LectureTable { Regno = added.Regno, ContentCode = "chem", Subject = "Acids" }).IsSuccess());
+            Assert.Equal(added.Regno, LectureRepository.FindLectureByCode(added.Code).Regno);
         }
 
         [Fact]
