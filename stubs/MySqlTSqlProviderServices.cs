@@ -50,17 +50,6 @@ namespace MySql.Data.EntityFramework
             }
             return CreateCommandDefinition(command);
         }
-
-        protected override bool DbDatabaseExists(DbConnection connection, int? commandTimeout, StoreItemCollection storeItemCollection)
-        {
-            using (MySqlConnection open = new MySqlConnection(new MySqlConnectionStringBuilder(connection.ConnectionString) { Database = "" }.ConnectionString))
-            using (MySqlCommand command = new MySqlCommand("SELECT COUNT(*) FROM information_schema.schemata WHERE schema_name = @name", open))
-            {
-                command.Parameters.AddWithValue("@name", connection.Database);
-                open.Open();
-                return System.Convert.ToInt32(command.ExecuteScalar()) > 0;
-            }
-        }
     }
 
     /// <summary>

@@ -67,6 +67,23 @@ namespace TestCentre.Tests
         }
 
         [Fact]
+        public void ARestartKeepsTheDataAndListenersHearEachChange()
+        {
+            string key = Unique("k");
+            Assert.True(SettingsCache.SaveSetting(key, 7L));
+            var heard = new List<bool>();
+            ServerManager manager = ServerManager.GetInstance();
+            manager.AddStateListener(() => heard.Add(manager.AreServersRunning()));
+
+            manager.Running = false;
+            Assert.False(SettingsCache.LoadSettings());
+            manager.Running = true;
+            Assert.True(SettingsCache.LoadSettings());
+            Assert.Equal(7L, SettingsCache.GetLongSetting(key));
+            Assert.Equal(new[] { false, true }, heard);
+        }
+
+        [Fact]
         public void CandidatesAreAddedFoundAndUpdated()
         {
             string regno = Unique("REG/");

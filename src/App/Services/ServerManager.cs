@@ -133,8 +133,9 @@ namespace App.Services
             if (!process.WaitForExit(StartTimeout))
             {
                 process.Kill();
-                process.WaitForExit();
             }
+            // Without a timeout the wait also lets the Exited listeners finish.
+            process.WaitForExit();
         }
 
         private void WriteIni()
