@@ -127,6 +127,7 @@ namespace TestCentre.Tests
             var searched = (List<TestTable>)Await(cb => TestTableRepository.SearchTests(new List<string>(), batch, null, "c2", now - 60, now + 60, cb)).GetPayload();
             Assert.Equal(b, searched.Single().Regno);
             Assert.Equal(tests[1].Regno, TestTableRepository.FindTestByCode(tests[1].Code.ToLower()).Regno);
+            Assert.Single((List<TestTable>)Await(cb => TestTableRepository.LoadRecentTests(cb, 1)).GetPayload());
         }
 
         [Fact]
