@@ -49,17 +49,17 @@ namespace App.Services
         /// </summary>
         public static void GetByRegnoAndMaterialCodesAsync(string regno, List<string> material_codes, Action<List<TestCentre.LectureActivityTable>> action)
         {
-            BackgroundRunner.RunInBackground(() => GetByRegnoAndMaterialCodes(regno, material_codes), action);
+            Alerts.BackgroundRunner.RunInBackground(() => GetByRegnoAndMaterialCodes(regno, material_codes), action);
         }
 
         public static void GetByMaterialCodeAsync(string lecture_code, Action<List<TestCentre.LectureActivityTable>> action)
         {
-            BackgroundRunner.RunInBackground(() => GetByLectureCode(lecture_code), action);
+            Alerts.BackgroundRunner.RunInBackground(() => GetByLectureCode(lecture_code), action);
         }
 
         public static void GetByMaterialCodeAsync(string material_code, Action<TestCentre.LectureActivityTable> action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var db_ = new TestCentreContext())
                 {
@@ -72,7 +72,7 @@ namespace App.Services
 
         public static void GetByMaterialCodesAsync(List<string> material_codes, Action<List<TestCentre.LectureActivityTable>> action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var db_ = new TestCentreContext())
                 {
@@ -83,7 +83,7 @@ namespace App.Services
 
         public static void GetAllAsync(Action<List<TestCentre.LectureActivityTable>> action)
         {
-            BackgroundRunner.RunInBackground(() => GetAll(), action);
+            Alerts.BackgroundRunner.RunInBackground(() => GetAll(), action);
         }
 
         public static void SaveActivityAsync(TestCentre.LectureActivityTable material, Action action)
@@ -95,7 +95,7 @@ namespace App.Services
 
         public static void GetByMaterialCodesAsync(List<TestCentre.LectureActivityTable> materials, Action action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var db_ = new TestCentreContext())
                 {
@@ -140,13 +140,13 @@ namespace App.Services
 
         public static void SaveActivitiesInBackground(List<TestCentre.LectureActivityTable> materials, Action action)
         {
-            BackgroundRunner.RunInBackground(() => SaveActivities(materials), action);
+            Alerts.BackgroundRunner.RunInBackground(() => SaveActivities(materials), action);
         }
 
         public static void GetOrCreateActivityAsync(string lecture_code, string regno, string content_code, LectureMaterial item, Action<TestCentre.LectureActivityTable> action)
         {
 
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var database = new TestCentreContext())
                 {
@@ -163,7 +163,7 @@ namespace App.Services
                     }
                     var m = new TestCentre.LectureActivityTable()
                     {
-                        Subject = item.Topic().Name(),
+                        Subject = item.Topic().Name,
                         MaterialCode = id,
                         LectureCode = lecture_code,
                         Regno = regno,
@@ -185,7 +185,7 @@ namespace App.Services
 
         public static void GetOrCreateActivitiesAsync(string lecture_code, string regno, string content_code, List<LectureMaterial> items, Action<Dictionary<LectureMaterial, TestCentre.LectureActivityTable>> action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var database = new TestCentreContext())
                 {
@@ -204,7 +204,7 @@ namespace App.Services
                         }
                         var m = new TestCentre.LectureActivityTable()
                         {
-                            Subject = ci.Topic().Name(),
+                            Subject = ci.Topic().Name,
                             MaterialCode = id,
                             LectureCode = lecture_code,
                             Regno = regno,
@@ -232,7 +232,7 @@ namespace App.Services
 
         public static void UpsertActivitiesAsync(List<TestCentre.LectureActivityTable> materials, Action action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 using (var database = new TestCentreContext())
                 {
@@ -253,7 +253,7 @@ namespace App.Services
 
         public static void GetScoreSummariesAsync(string lecture_code, Dictionary<string, List<LectureMaterial>> team_key_items, Action<Dictionary<string, ResultStatistics>> action)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 var result = new Dictionary<string, ResultStatistics>();
                 var material_team = new Dictionary<string, string>();
@@ -395,8 +395,8 @@ namespace App.Services
                         // Page views and watch time come from the stored state data rather than
                         // from table columns.
                         var progress = new LearningProgress(led_material.StateData);
-                        stat.HintCount += progress.PageViewCount();
-                        stat.ElapsedSeconds += progress.WatchTime();
+                        stat.HintCount += progress.PageViewCount;
+                        stat.ElapsedSeconds += progress.WatchTime;
 
                         // Test scores are added only when the material also has an activity
                         // record, so a test row alone contributes nothing.
@@ -419,7 +419,7 @@ namespace App.Services
         public static void BuildSummaryAsync(string lecture_code, TestFolder bundle, Action<ResultStatistics> action)
         {
             // A null callback is allowed, and the summary is then built and discarded.
-            BackgroundRunner.RunInBackground(() => BuildSummary(lecture_code, bundle), stat => action?.Invoke(stat));
+            Alerts.BackgroundRunner.RunInBackground(() => BuildSummary(lecture_code, bundle), stat => action?.Invoke(stat));
         }
 
         

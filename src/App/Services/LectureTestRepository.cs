@@ -75,7 +75,7 @@ namespace App.Services
         /// </summary>
         public static void LoadLecturesByCodes(string specifiedLectureCode, List<string> materialCode, Action<List<LectureTestTable>> after)
         {
-            BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
+            Alerts.BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
@@ -87,7 +87,7 @@ namespace App.Services
 
         public static void LoadLectureByMaterial(string lectureCode, Action<List<LectureTestTable>> after)
         {
-            BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
+            Alerts.BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
@@ -102,7 +102,7 @@ namespace App.Services
         /// </summary>
         public static void LoadLectureByMaterial(string materialCode, Action<LectureTestTable> callback)
         {
-            BackgroundRunner.RunInBackground<LectureTestTable>(() =>
+            Alerts.BackgroundRunner.RunInBackground<LectureTestTable>(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
@@ -116,7 +116,7 @@ namespace App.Services
 
         public static void LoadLecturesByMaterials(List<string> materialCodes, Action<List<LectureTestTable>> callback)
         {
-            BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
+            Alerts.BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
@@ -128,7 +128,7 @@ namespace App.Services
 
         public static void LoadAllLectures(Action<List<LectureTestTable>> callback)
         {
-            BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
+            Alerts.BackgroundRunner.RunInBackground<List<LectureTestTable>>(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
@@ -151,7 +151,7 @@ namespace App.Services
         /// </summary>
         public static void LoadLecturesByMaterials(List<LectureTestTable> datas, Action after)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
         
                 using (TestCentreContext db = new TestCentreContext())
@@ -209,7 +209,7 @@ namespace App.Services
 
         public static void SaveLecturesAsync(List<LectureTestTable> downloaded, Action after)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 SaveLectures(downloaded);
             }, after);
@@ -217,7 +217,7 @@ namespace App.Services
 
         public static void LoadOrCreateLecture(string lectureCode, string regno, string contentCode, LectureMaterial material, Action<LectureTestTable> after, Action<LectureTestTable> newRecord)
         {
-            BackgroundRunner.RunInBackground<LectureTestTable>(() =>
+            Alerts.BackgroundRunner.RunInBackground<LectureTestTable>(() =>
             {
                 using (TestCentreContext db = new TestCentreContext())
                 {
@@ -258,7 +258,7 @@ namespace App.Services
 
         public static void UpdateLecture(LectureTestTable data, Action after)
         {
-            BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
 
                 using (TestCentreContext db = new TestCentreContext())
