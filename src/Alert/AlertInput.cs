@@ -4,6 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using Support;
+using Alerts;
 
 namespace Alert
 {

@@ -1,4 +1,5 @@
 using System;
+using App.Services;
 using System.Collections.Generic;
 using Support;
 using Svg.Elements;

@@ -672,7 +672,7 @@ namespace Alerts
         {
             TextInputPanel txb = ControlFactory.CreateOptionField(placeholder, 260, 80, 4);
             txb.ValueValidator(validator);
-            txb.Input().Text = text;
+            txb.Input.Text = text;
             AddControl(txb, widthPercentage, sdock_up, name);
             return txb;
         }
@@ -681,7 +681,7 @@ namespace Alerts
             DropDownField comboBox = ControlFactory.CreateDropDownField(placeholder, 260, 80, 4);
             comboBox.ValueValidator(validator);
 
-            ComboBox ctl = comboBox.Input() as ComboBox;
+            ComboBox ctl = comboBox.Input as ComboBox;
 
             if (options != null)
                 ctl.Items.AddRange(options.ToArray());

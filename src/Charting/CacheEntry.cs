@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using Support;
 using System;
 using System.Collections.Generic;
+using App.Services;
 
 namespace Charting
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Support;
+using App.Services;
 
 namespace Charting
 {

@@ -5,6 +5,7 @@ using System.Text;
 using System.Net;
 using Support;
 using Alerts;
+using App.Services;
 
 namespace Charting
 {

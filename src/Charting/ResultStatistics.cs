@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Support;
+using App.Services;
 
 namespace Charting
 {

@@ -5,6 +5,7 @@ using NiceViews;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using Support;
+using Alerts;
 namespace Charting {
     class SvgIconButton {
         /// <summary>

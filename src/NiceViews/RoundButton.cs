@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
+using Alerts;
 using System.Drawing.Drawing2D;
 
 namespace NiceViews

@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using SkiaSharp;
 using System.Drawing.Text;
+using Alerts;
 
 namespace NiceViews
 {

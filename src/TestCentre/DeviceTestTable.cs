@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
+using App.Services;
 
 namespace TestCentre
 {

@@ -3,6 +3,7 @@ namespace TestCentre
     using System;
     using System.Collections.Generic;
     using System.ComponentModel.DataAnnotations.Schema;
+    using App.Services;
 
 
     [Table("lecture_info")]

@@ -2,6 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Lib;
 using Support;
+using Alerts;
 
 namespace App.Services
 {

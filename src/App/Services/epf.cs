@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Web;
 using System.Windows.Forms;
+using Alerts;
 
 namespace App.Services {
     /// <summary>

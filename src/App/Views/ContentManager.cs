@@ -6,6 +6,7 @@ using NiceViews;
 using System.Windows.Forms;
 using Lib;
 using App.Services;
+using Alerts;
 
 namespace App.Views
 {

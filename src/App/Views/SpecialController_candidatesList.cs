@@ -6,6 +6,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using TestCentre;
+using Alerts;
+using App.Services;
 
 namespace App.Views {
     internal class CandidateListPanel : Alerts.PageSource {

@@ -8,6 +8,7 @@ namespace Svg.Elements
     /// </summary>
     internal partial class LengthValidator : ValidationRule
     {
+        private int minLength, maxLength;
         /// <summary>
         /// Creates a length validation rule
         /// </summary>
@@ -28,7 +29,7 @@ namespace Svg.Elements
         /// <summary>
         /// Passes when the length is between minLength and maxLength, both ends included.
         /// </summary>
-        public override bool Validate(string input)
+        public override bool IsValid(string input)
         {
             /// <summary>
             /// Does not take beginning and ending spaces into account during detection

@@ -10,6 +10,8 @@ namespace Svg.Elements
     /// </summary>
     internal partial class ListValidator : ValidationRule
     {
+        private string[] values;
+        private bool exclude;
         /// <summary>
         /// Creates a list validation rule
         /// </summary>
@@ -26,7 +28,7 @@ namespace Svg.Elements
             exclude = excludeListed;
         }
 
-        public override bool Validate(string input)
+        public override bool IsValid(string input)
         {
             /// <summary>
             /// Does not take beginning and ending spaces into account during detection

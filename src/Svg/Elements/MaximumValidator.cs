@@ -8,6 +8,7 @@ namespace Svg.Elements
     /// </summary>
     internal partial class MaximumValidator : ValidationRule
     {
+        private double maximum;
         /// <summary>
         /// Creates a maximum value validation rule
         /// </summary>
@@ -20,7 +21,7 @@ namespace Svg.Elements
             maximum = max;
         }
 
-        public override bool Validate(string input)
+        public override bool IsValid(string input)
         {
             bool re = false;
             // A value that does not parse fails with the not-a-number message instead of the

@@ -8,6 +8,7 @@ namespace Svg.Elements
     /// </summary>
     internal partial class RangeValidator : ValidationRule
     {
+        private double minimum, maximum;
         /// <summary>
         /// Creates a value range validation rule
         /// </summary>
@@ -25,7 +26,7 @@ namespace Svg.Elements
             maximum = max;
         }
 
-        public override bool Validate(string input)
+        public override bool IsValid(string input)
         {
             bool re = false;
             // Input that does not parse as a number fails with its own message before the range is

@@ -9,6 +9,8 @@ namespace Svg.Elements
     /// </summary>
     internal partial class RegexValidator : ValidationRule
     {
+        private string pattern;
+        private Regex regex;
         /// <summary>
         /// Creates a regular expression validation rule
         /// </summary>
@@ -25,7 +27,7 @@ namespace Svg.Elements
         /// Returns true when the pattern matches anywhere in the input; if the pattern is not
         /// anchored, a partial match is enough.
         /// </summary>
-        public override bool Validate(string input)
+        public override bool IsValid(string input)
         {
             /// <summary>
             /// Does not take beginning and ending spaces into account during detection
