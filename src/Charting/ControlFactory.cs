@@ -328,14 +328,14 @@ namespace Charting
         public static ImageTextButton CreateAlignedItem(string text, System.Drawing.Image image, ItemAlignment alignment, string toolTip = "", int size = 26)
         {
             var item = new ImageTextButton(text, image, size);
-            item.NormalBackColor(ThemeColors.SecondaryBackground);
-            item.ActiveBackColor(ThemeColors.AccentBase);
-            item.NormalForeColor(Color.WhiteSmoke);
-            item.ActiveForeColor(Color.White);
-            item.Font(AppFonts.BaseBoldFont);
-            item.Alignment(alignment);
-            item.ToolTipText(toolTip);
-            item.ItemHeight(36);
+            item.NormalBackColor = ThemeColors.SecondaryBackground;
+            item.ActiveBackColor = ThemeColors.AccentBase;
+            item.NormalForeColor = Color.WhiteSmoke;
+            item.ActiveForeColor = Color.White;
+            item.Font = AppFonts.BaseBoldFont;
+            item.Alignment = alignment;
+            item.ToolTipText = toolTip;
+            item.ItemHeight = 36;
             item.Draw();
             return item;
         }
@@ -343,13 +343,13 @@ namespace Charting
         public static ImageTextHoverButton CreateAlternateItem(string text, System.Drawing.Image image, ItemAlignment alignment, string toolTip = "", int size = 26)
         {
             var item = new ImageTextHoverButton(text, image, size);
-            item.NormalBackColor(ThemeColors.AccentBase);
-            item.ActiveBackColor(ThemeColors.SecondaryBackground);
-            item.NormalForeColor(Color.WhiteSmoke);
-            item.ActiveForeColor(Color.White);
-            item.Font(AppFonts.BaseBoldFont);
-            item.Alignment(alignment);
-            item.ToolTipText(toolTip);
+            item.NormalBackColor = ThemeColors.AccentBase;
+            item.ActiveBackColor = ThemeColors.SecondaryBackground;
+            item.NormalForeColor = Color.WhiteSmoke;
+            item.ActiveForeColor = Color.White;
+            item.Font = AppFonts.BaseBoldFont;
+            item.Alignment = alignment;
+            item.ToolTipText = toolTip;
             item.Draw();
             return item;
         }
@@ -357,13 +357,13 @@ namespace Charting
         public static ToggleSwitch CreateCompactItem(string text, ItemAlignment alignment, string toolTip = "", int size = 26)
         {
             var item = new ToggleSwitch(text, size);
-            item.NormalBackColor(ThemeColors.AccentBase);
-            item.ActiveBackColor(ThemeColors.SecondaryBackground);
-            item.NormalForeColor(Color.WhiteSmoke);
-            item.ActiveForeColor(Color.White);
-            item.Font(AppFonts.BaseBoldFont);
-            item.Alignment(alignment);
-            item.ToolTipText(toolTip);
+            item.NormalBackColor = ThemeColors.AccentBase;
+            item.ActiveBackColor = ThemeColors.SecondaryBackground;
+            item.NormalForeColor = Color.WhiteSmoke;
+            item.ActiveForeColor = Color.White;
+            item.Font = AppFonts.BaseBoldFont;
+            item.Alignment = alignment;
+            item.ToolTipText = toolTip;
             item.Draw();
             return item;
         }
@@ -385,14 +385,14 @@ namespace Charting
         public static FilledTextBox CreateDialogButton(Control target, string text, int width, int fillPercent, int left = NoOffset)
         {
             var box = new FilledTextBox(target);
-            box.FillPercent(fillPercent);
+            box.FillPercent = fillPercent;
             box.Text = text;
             box.Font = AppFonts.BaseFont;
             box.ForeColor = Color.Black;
             box.Width = width;
             box.Height = 36;
-            box.CornerRadius(10);
-            box.FillColor(ThemeColors.FooterColor);
+            box.CornerRadius = 10;
+            box.FillColor = ThemeColors.FooterColor;
             box.Margin = new System.Windows.Forms.Padding(4);
             box.Left = left;
             return box;
@@ -593,17 +593,17 @@ namespace Charting
         public static TwoToneBar CreateHeaderBar(string text, int width = 400, int height = 40, int percent = 30)
         {
             var bar = new TwoToneBar();
-            bar.LeftText(text);
+            bar.LeftText = text;
             bar.Width = width;
             bar.Height = height;
-            bar.LeftColor(ThemeColors.FooterColor);
-            bar.LeftTextColor(Color.Black);
-            bar.RightColor(ThemeColors.BaseBackground);
-            bar.RightTextColor(Color.Black);
-            bar.Percent(percent);
+            bar.LeftColor = ThemeColors.FooterColor;
+            bar.LeftTextColor = Color.Black;
+            bar.RightColor = ThemeColors.BaseBackground;
+            bar.RightTextColor = Color.Black;
+            bar.Percent = percent;
             bar.Font = AppFonts.BaseFont;
             // The corner radius is a quarter of the bar height.
-            bar.CornerRadius(height / 4);
+            bar.CornerRadius = height / 4;
             return bar;
         }
 
@@ -691,7 +691,7 @@ namespace Charting
                 Text = text,
                 ForeColor = foreColor
             };
-            tag.FillColor(fillColor);
+            tag.FillColor = fillColor;
             tag.Font = font;
             // Width adds twice the text height as horizontal room for the rounded ends. Text 50
             // wide and 14 high gives 78.

@@ -10,6 +10,8 @@ using Charting;
 using App.Services;
 using Svg.Elements;
 using App.Views;
+using PageNavigator = Svg.Elements.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace TestCentre
 {

@@ -11,6 +11,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using TestCentre;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services {
     /// <summary>

@@ -15,6 +15,8 @@ using Alerts;
 using Charting;
 using App.Services;
 using TestCentre;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 
 

@@ -8,6 +8,7 @@ using Alerts;
 using App.Views;
 using Support;
 using TestCentre;
+using ControlFactory = Charting.ControlFactory;
 using Properties = TestCentre.Properties;
 
 namespace App.Services

@@ -9,6 +9,7 @@ using Charting;
 using Support;
 using Svg.Elements;
 using TestCentre;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

@@ -13,6 +13,8 @@ using NiceViews;
 using Support;
 using Svg.Elements;
 using TestCentre;
+using PageNavigator = Svg.Elements.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

@@ -9,6 +9,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using TestCentre;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services {
     /// <summary>

@@ -9,6 +9,7 @@ using Alerts;
 using Charting;
 using Support;
 using Svg.Elements;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

@@ -14,6 +14,8 @@ using System.Linq;
 using System.Windows.Forms;
 using TestCentre;
 using TestCentre.Properties;
+using PageNavigator = Svg.Elements.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

@@ -11,6 +11,8 @@ using Charting;
 using Svg.Elements;
 using TestCentre;
 using TestCentre.Properties;
+using PageNavigator = Svg.Elements.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

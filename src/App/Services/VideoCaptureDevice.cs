@@ -15,6 +15,7 @@ using Support;
 using Alerts;
 using Charting;
 using App.Views;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

@@ -12,6 +12,9 @@ using NiceViews;
 using Support;
 using Svg.Elements;
 using TestCentre;
+using PageNavigator = Alerts.PageNavigator;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -10,6 +10,9 @@ using Charting;
 using App.Services;
 using Support;
 using Svg.Elements;
+using PageNavigator = Alerts.PageNavigator;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -11,6 +11,7 @@ using NiceViews;
 using Support;
 using Svg.Elements;
 using TestCentre;
+using ControlFactory = Charting.ControlFactory;
 using Properties = TestCentre.Properties;
 
 namespace App.Views

@@ -15,6 +15,8 @@ using System.IO;
 using Support;
 using TestCentre;
 using TestCentre.Properties;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -14,6 +14,8 @@ using Alerts;
 using Charting;
 using App.Services;
 using Svg.Elements;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views {
 	/// <summary>

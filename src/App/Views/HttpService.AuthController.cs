@@ -6,6 +6,7 @@ using App.Services;
 using Charting;
 using Support;
 using TestCentre;
+using ReportBuilder = Charting.ReportBuilder;
 
 namespace App.Views
 {

@@ -7,6 +7,7 @@ using System.Drawing;
 using App.Services;
 using Alerts;
 using Support;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -13,6 +13,9 @@ using Support;
 using Svg.Elements;
 using TestCentre;
 using TestCentre.Properties;
+using PageNavigator = Alerts.PageNavigator;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -9,6 +9,8 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using ReportBuilder = Charting.ReportBuilder;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

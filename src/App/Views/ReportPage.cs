@@ -13,6 +13,8 @@ using Support;
 using Alerts;
 using Charting;
 using Svg.Elements;
+using PageNavigator = Alerts.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using TestCentre;
 using TestCentre.Properties;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

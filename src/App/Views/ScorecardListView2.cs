@@ -10,6 +10,7 @@ using Charting;
 using App.Services;
 using Support;
 using Svg.Elements;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -13,6 +13,8 @@ using Alerts;
 using Charting;
 using App.Services;
 using Svg.Elements;
+using PageNavigator = Alerts.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

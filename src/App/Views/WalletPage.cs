@@ -8,6 +8,8 @@ using App.Services;
 using Charting;
 using Support;
 using Svg.Elements;
+using PageNavigator = Alerts.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {

@@ -16,6 +16,7 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {

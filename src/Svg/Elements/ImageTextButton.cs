@@ -18,8 +18,8 @@ namespace Svg.Elements
 
             // The icon size is set before the image is assigned, and itemHeight is read next for
             // the control's height.
-            IconSize(Ht);
-            Image(img);
+            IconSize = Ht;
+            Image = img;
 
             itemControl = new Control
             {
@@ -107,7 +107,7 @@ namespace Svg.Elements
                 // top is at (ht - height) / 2 in integer pixels, so height 26 and a 16-pixel image
                 // give 5.
                 gr.DrawImage(
-                    LayoutEnabled() ?
+                    LayoutEnabled ?
                     CustomGraphics.Tint(image, currentForeColor)
                     : image, new PointF(x, (ht - image.Height) / 2));
                 x += image.Width;
@@ -127,7 +127,7 @@ namespace Svg.Elements
             gr.Dispose();
         }
 
-        public override void Redraw()
+        public override void Draw()
         {
             // Returns early once the control is gone, so drawing never targets a disposed handle.
             if (itemControl == null || itemControl.IsDisposed)

@@ -16,10 +16,10 @@ namespace Svg.Elements
         {
             text = Txt;
 
-            IconSize(Ht);
-            Image(img);
+            IconSize = Ht;
+            Image = img;
             // With layout disabled, the image is drawn in its own colours rather than tinted.
-            LayoutEnabled(false);
+            LayoutEnabled = false;
 
             itemControl = new Control
             {
@@ -52,7 +52,7 @@ namespace Svg.Elements
         /// </summary>
         private void _MouseLeave(object sender, EventArgs e)
         {
-            if (!IsClickable())
+            if (!IsClickable)
                 return;
             
             isHighlighted = false;
@@ -65,7 +65,7 @@ namespace Svg.Elements
         /// </summary>
         private void _MouseEnter(object sender, EventArgs e)
         {
-            if (!IsClickable())
+            if (!IsClickable)
                 return;
 
             isHighlighted = true;
@@ -104,7 +104,7 @@ namespace Svg.Elements
                 // The image is centred vertically using integer division; it is tinted only if
                 // layout is enabled.
                 gr.DrawImage(
-                    LayoutEnabled() ?
+                    LayoutEnabled ?
                     CustomGraphics.Tint(image, currentForeColor)
                     : image, new PointF(x, (ht - image.Height) / 2));
                 x += image.Width;
@@ -122,7 +122,7 @@ namespace Svg.Elements
             gr.Dispose();
         }
 
-        public override void Redraw()
+        public override void Draw()
         {
             // Queues a repaint and then paints immediately through a new Graphics.
             itemControl.Invalidate();

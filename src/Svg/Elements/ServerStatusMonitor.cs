@@ -4,6 +4,8 @@ using Charting;
 using Support;
 using System;
 using System.Windows.Forms;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {

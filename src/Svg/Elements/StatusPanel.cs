@@ -3,6 +3,7 @@ using App.Services;
 using Charting;
 using Support;
 using System.Collections.Generic;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {

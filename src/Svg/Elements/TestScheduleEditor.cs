@@ -12,6 +12,8 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {

@@ -12,6 +12,10 @@ namespace Svg.Elements
     /// </summary>
     internal partial class ToggleSwitch : FlowItem
     {
+        private int knobInset;
+        private string onText, offText;
+        private Color offColor, onColor, knobColor;
+        private bool isChecked;
         /// <summary>
         /// Inset of the slide button inside the switch track
         /// </summary>
@@ -160,7 +164,7 @@ namespace Svg.Elements
             /// <summary>
             /// Set icon size
             /// </summary>
-            IconSize(size);
+            IconSize = size;
 
             /// <summary>
             /// Control interface display
@@ -184,8 +188,6 @@ namespace Svg.Elements
 
         private void OnControlClick(object sender, System.EventArgs e)
         {
-            // A click calls Toggle, not Toggle2, so the flip of isChecked depends on what Toggle
-            // does for this item.
             Toggle();
         }
 
@@ -193,7 +195,7 @@ namespace Svg.Elements
         /// Flips the state first and then runs the base toggle, so the base code sees the new
         /// value.
         /// </summary>
-        public override void Toggle2()
+        public override void Toggle()
         {
             isChecked = !isChecked;
             base.Toggle();
@@ -236,8 +238,8 @@ namespace Svg.Elements
             width = leftPadding;
             // The track is 2.2 times as wide as it is tall, so an icon size of 26 gives a 57 by 26
             // track.
-            trackWidth = (int)(IconSize() * 2.2);
-            trackHeight = IconSize();
+            trackWidth = (int)(IconSize * 2.2);
+            trackHeight = IconSize;
             width += trackWidth;
             textWidth = 0;
             if (!string.IsNullOrEmpty(text))
@@ -305,10 +307,10 @@ namespace Svg.Elements
             // The state text is placed on the side away from the knob: left-aligned when on,
             // right-aligned when off.
             Rectangle textRect = new Rectangle(Checked ? margin + bounds.X : bounds.X, bounds.Y, bounds.Width - margin, bounds.Height);
-            TextRenderer.DrawText(graphics, caption, Font(), textRect, currentForeColor, Color.Transparent, (Checked ? TextFormatFlags.Left : TextFormatFlags.Right) | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPadding);
+            TextRenderer.DrawText(graphics, caption, Font, textRect, currentForeColor, Color.Transparent, (Checked ? TextFormatFlags.Left : TextFormatFlags.Right) | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPadding);
         }
 
-        public override void Redraw()
+        public override void Draw()
         {
             if (itemControl == null || itemControl.IsDisposed)
             {
