@@ -1,6 +1,5 @@
 using Alerts;
 using Svg.Elements;
-using Microsoft.WindowsAPICodePack.Shell;
 using Newtonsoft.Json;
 using Support;
 using System;

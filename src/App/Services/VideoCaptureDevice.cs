@@ -8,7 +8,6 @@ using System.IO;
 using System.Linq;
 using DAL;
 
-using AForge.Video.DirectShow;
 using HttpWorker;
 using Newtonsoft.Json;
 using Support;

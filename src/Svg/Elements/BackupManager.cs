@@ -1,5 +1,4 @@
 using System;
-using AForge.Video.DirectShow;
 using Ionic.Zip;
 using Lib;
 using Newtonsoft.Json;
