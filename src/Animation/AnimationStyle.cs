@@ -10,6 +10,10 @@ namespace Animation
     public class AnimationStyle
     {
         public enum SlidePath { Vertical, Horizontal, Diagonal };
+        /// <summary>
+        /// Direction values for the constructors' direction argument.
+        /// </summary>
+        public static class SlideDirection { public const int LeftToRight = 1; }
 
         protected PictureBox canvas;
         protected Image firstPage;

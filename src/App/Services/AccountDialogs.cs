@@ -1,12 +1,10 @@
 using Lib;
 using NiceViews;
-using NiceViews.Containers;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using TestCentre;
-using TestCentre.Controls;
 using TestCentre.Properties;
 
 namespace App.Services

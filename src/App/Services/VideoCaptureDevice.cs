@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using DAL;
 
-using HttpWorker;
 using Newtonsoft.Json;
 using Support;
 using Alerts;

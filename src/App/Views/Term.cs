@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using Charting;
 using Svg.Elements;
-using system.extra;
 
 namespace App.Views
 {

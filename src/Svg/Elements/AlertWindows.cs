@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using Newtonsoft.Json;
 using Animation;
 using NiceViews;
-using NiceViews.drawing;
-using NiceViews.utilities;
 using Support;
 using Alerts;
 using Charting;
@@ -225,9 +223,9 @@ namespace Svg.Elements
             set { tag = value; }
         }
 
-        public ContextMenuStrip ContextMenu
+        public ContextMenuStrip ContextMenu()
         {
-            get { return contextMenu; }
+            return contextMenu;
         }
 
         public ContextMenuBuilder()
@@ -381,24 +379,24 @@ namespace Svg.Elements
         private Label selectedLabel = null;
         private ContextMenuBuilder menuBuilder = null;
 
-        public Panel Panel
+        public Panel Panel()
         {
-            get { return panel; }
+            return panel;
         }
 
-        public RoundButton ToggleButton
+        public RoundButton ToggleButton()
         {
-            get { return toggleButton; }
+            return toggleButton;
         }
 
-        public Label SelectedLabel
+        public Label SelectedLabel()
         {
-            get { return selectedLabel; }
+            return selectedLabel;
         }
 
-        public ContextMenuBuilder MenuBuilder
+        public ContextMenuBuilder MenuBuilder()
         {
-            get { return menuBuilder; }
+            return menuBuilder;
         }
 
         private List<RoundButton> buttons = new List<RoundButton>();
@@ -490,7 +488,7 @@ namespace Svg.Elements
             pages = new List<PageDefinition>();
 
             sectionGroup = new SectionGroup();
-            sectionGroup.ChangePageHeader(true);
+            sectionGroup.AllowMultipleOpen = true;
             headerHost.Controls.Add(sectionGroup.GetPanel());
 
             instance = this;
@@ -542,8 +540,8 @@ namespace Svg.Elements
         }
 
         public void SelectItem(int ii, int ib, bool expand=false) {
-            Section tp = sectionGroup.GetSections()[ii];
-            if(expand && !tp.IsExpanded()) tp.Toggle();
+            Section tp = sectionGroup.Sections[ii];
+            if(expand && !tp.IsExpanded) tp.Toggle();
             tp.GetItem(ib).OnSelect();
         }
         

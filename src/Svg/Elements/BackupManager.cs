@@ -275,7 +275,7 @@ namespace Svg.Elements
             Action<string> reportProgress = text => parent.Invoke(new MethodInvoker(() =>
             {
                 FlowItem item = StatusPanel.GetInstance().GetItem(progressHandle);
-                item.Text(text);
+                item.Text = text;
                 item.Draw();
             }));
             App.Services.BackgroundRunner.RunInBackground(() =>

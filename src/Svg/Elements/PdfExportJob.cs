@@ -27,6 +27,7 @@ namespace Svg.Elements
 
         private int currentPage;
         private int spareCount;
+        private ImageTextHoverButton progressDialog;
 
         public PdfExportJob(int count, Func<int,
             System.Collections.Generic.Dictionary<string, string>> func,
@@ -56,7 +57,7 @@ namespace Svg.Elements
             }
             else
             {
-                progressDialog.Text(Support.StringTable.GetDownloadingBrowserText());
+                progressDialog.Text = Support.StringTable.GetDownloadingBrowserText();
                 progressDialog.Draw();
                 isTaskDone = await DownloadBrowserAsync();
 
@@ -214,7 +215,7 @@ namespace Svg.Elements
 
         private void UpdateProgress()
         {
-            progressDialog.Text(string.Format(Support.StringTable.GetExportProgressFormat(), currentPage, pageCount));
+            progressDialog.Text = string.Format(Support.StringTable.GetExportProgressFormat(), currentPage, pageCount);
             progressDialog.Draw();
         }
     }

@@ -124,7 +124,7 @@ namespace Svg.Elements
                 FlowItem progress = StatusPanel.GetInstance().GetItem(loadingKey);
                 if (progress != null)
                 {
-                    progress.Text(string.Format(StringTable.GetProgressFormat(), this.count));
+                    progress.Text = string.Format(StringTable.GetProgressFormat(), this.count);
                     progress.Draw();
                 }
                 BackgroundRunner.RunInBackground<OperationResult>(new Func<OperationResult>(delegate () {

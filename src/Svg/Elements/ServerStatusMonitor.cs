@@ -4,6 +4,7 @@ using Charting;
 using Support;
 using System;
 using System.Windows.Forms;
+using CandidateRepository = App.Services.CandidateRepository;
 using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
@@ -32,20 +33,14 @@ namespace Svg.Elements
 
         public event Action<bool> StateChanged;
 
-        public FlowContainer GetPanel
+        public FlowContainer GetPanel()
         {
-            get
-            {
-                return this.antennaGroup;
-            }
+            return this.antennaGroup;
         }
 
-        public ToggleSwitch ServerToggle
+        public ToggleSwitch ServerToggle()
         {
-            get
-            {
-                return this.nameDynamicItem;
-            }
+            return this.nameDynamicItem;
         }
 
         public ImageTextHoverButton StatusLabel
@@ -56,20 +51,14 @@ namespace Svg.Elements
             }
         }
 
-        public ImageTextHoverButton LogoLabel
+        public ImageTextHoverButton LogoLabel()
         {
-            get
-            {
-                return this.serverIconItem;
-            }
+            return this.serverIconItem;
         }
 
-        public FlowItem NotificationItem
+        public FlowItem NotificationItem()
         {
-            get
-            {
-                return this.notificationItem;
-            }
+            return this.notificationItem;
         }
 
         public ServerStatusMonitor()

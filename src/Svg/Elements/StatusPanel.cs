@@ -35,12 +35,9 @@ namespace Svg.Elements
             }
         }
 
-        public FlowContainer Panel
+        public FlowContainer Panel()
         {
-            get
-            {
-                return this.antennaGroup;
-            }
+            return this.antennaGroup;
         }
 
         /* CONSTRUCTORS/DESTRUCTORS */

@@ -12,6 +12,7 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
+using CandidateRepository = App.Services.CandidateRepository;
 using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
@@ -188,7 +189,7 @@ namespace Svg.Elements
             vc = dialog;
 
             FieldValidator questionValidator = new FieldValidator(StringTable.GetString2135(), false, true);
-            questionValidator.CaseSensitive(false);
+            questionValidator.CaseSensitive = false;
             questionValidator.AddRule(new RegexValidator(StringTable.GetString2136(), StringTable.GetString11()));
 
             for (int i = 0; i < speicalTestStudentQuantity; i++)
