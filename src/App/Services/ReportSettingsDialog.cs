@@ -66,10 +66,10 @@ namespace App.Services {
 			ModalForm modal = ControlFactory.CreateModal(ModalSize.MEDIUM, ModalSize.LARGE);
 			modal.Title = StringTable.GetSummaryTitle();
 
-			ComboBox contentBox = modal.AddComboField(StringTable.GetContentLabel(), contentCodes, 1, contentCodes[0], false, StringTable.GetString11()).GetComboBox();
-			ComboBox subjectBox = modal.AddComboField(StringTable.GetSubjectLabel(), new List<string>(), 1, StringTable.GetString11(), false, StringTable.GetString11()).GetComboBox();
-			ComboBox seasonBox = modal.AddComboField(StringTable.GetSeasonLabel(), new List<string>(), 1, StringTable.GetString11(), false, StringTable.GetString11()).GetComboBox();
-			ComboBox modeBox = modal.AddComboField(StringTable.GetModeLabel(), new List<string>() { StringTable.GetModeOption0(), StringTable.GetModeOption1(), StringTable.GetModeOption2() }, 1, StringTable.GetModeOption0(), false, StringTable.GetString11()).GetComboBox();
+			ComboBox contentBox = modal.AddComboField(StringTable.GetContentLabel(), contentCodes, 1, contentCodes[0], false, StringTable.GetString11()).AsComboBox();
+			ComboBox subjectBox = modal.AddComboField(StringTable.GetSubjectLabel(), new List<string>(), 1, StringTable.GetString11(), false, StringTable.GetString11()).AsComboBox();
+			ComboBox seasonBox = modal.AddComboField(StringTable.GetSeasonLabel(), new List<string>(), 1, StringTable.GetString11(), false, StringTable.GetString11()).AsComboBox();
+			ComboBox modeBox = modal.AddComboField(StringTable.GetModeLabel(), new List<string>() { StringTable.GetModeOption0(), StringTable.GetModeOption1(), StringTable.GetModeOption2() }, 1, StringTable.GetModeOption0(), false, StringTable.GetString11()).AsComboBox();
 
 			// Subjects come from the current content code; selecting index 0 raises the subject
 			// handler, which in turn fills the seasons.

@@ -175,8 +175,8 @@ namespace App.Services
                         {
                             action(true);
                         }
-                        ServerStatusMonitor.GetInstance().LogoLabel().SetText(settings.BusinessName);
-                        ServerStatusMonitor.GetInstance().LogoLabel().UpdateLogo();
+                        ServerStatusMonitor.GetInstance().LogoLabel().Text = settings.BusinessName;
+                        ServerStatusMonitor.GetInstance().LogoLabel().Draw();
                         // Posted only after a successful save, to push the new business details.
                         new ServerApi().PostEmpty(null);
                         return;

@@ -323,7 +323,7 @@ namespace App.Services {
             form.Title = title;
             var status = new Alerts.FieldValidator("Analysis", false, true);
             status.AddRule(new Svg.Elements.MinimumValidator(0d, ""));
-            var inputBox = form.AddTextField("Minimum Score", 1f, Support.StringTable.GetString51(), false, "", status).GetTextBox();
+            var inputBox = form.AddTextField("Minimum Score", 1f, Support.StringTable.GetString51(), false, "", status).InnerTextBox();
             form.AddCancelButton(Support.StringTable.GetString138());
             form.AnimateOnClose = false;
             form.PrependButton("Analyze", null, (eobj, eargs) => {

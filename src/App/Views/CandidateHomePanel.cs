@@ -217,7 +217,7 @@ namespace App.Views
                 // Splits on the shared separator with empty entries dropped, so a trailing
                 // separator adds no regno; each remaining regno is looked up by indexer, relying
                 // on the validator to have rejected unknown ones.
-                string[] regnos = regnoField.GetText().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries);
+                string[] regnos = regnoField.DisplayValue().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries);
                 // Text is read before Dismiss so the field value is still available.
                 dialog.Dismiss();
 
@@ -247,13 +247,13 @@ namespace App.Views
             var groupField = dialog.AddComboField(StringTable.GetString1416(), groups, 1f, StringTable.GetString11(), false, StringTable.GetString11(), null);
             // Selects the first group so GetValue never returns empty; the empty case is handled
             // above by a message and return.
-            groupField.GetField().SelectedIndex = 0;
+            groupField.AsComboBox().SelectedIndex = 0;
 
             dialog.Title = StringTable.GetString2131();
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                string group = groupField.GetValue();
+                string group = groupField.Value();
                 dialog.Dismiss();
                 List<CandidateTable> candidates = ServiceLocator.GetSyncService().GetCandidatesByClass(new string[] { group });
                 BackgroundRunner.RunInBackground(() => DisplayList(candidates), 500);
@@ -420,13 +420,13 @@ namespace App.Views
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                if (string.IsNullOrEmpty(tf.GetValue())) return;
+                if (string.IsNullOrEmpty(tf.Value())) return;
 
                 dialog.Dismiss();
                 // Reset must come before setting the key below, otherwise UpdateFilterData would
                 // wipe the value just assigned.
                 UpdateFilterData(StringTable.GetString2961());
-                FilterData[StringTable.GetString1160()] = tf.GetValue().ToUpper();
+                FilterData[StringTable.GetString1160()] = tf.Value().ToUpper();
                 OnFilterButtonClick(false);
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.Title = StringTable.GetString2370();
@@ -440,24 +440,24 @@ namespace App.Views
 
             var dp = dialog.AddComboField(StringTable.GetString1416(), repository.GetClassNames(false), 1f, StringTable.GetString11(), false, StringTable.GetString11(), null);
             // With no groups the dialog is returned from without being shown.
-            if (dp.GetField().Items.Count == 0)
+            if (dp.AsComboBox().Items.Count == 0)
             {
                 return;
             }
-            dp.GetField().SelectedIndex = 0;
+            dp.AsComboBox().SelectedIndex = 0;
 
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                if (string.IsNullOrEmpty(dp.GetValue())) return;
+                if (string.IsNullOrEmpty(dp.Value())) return;
 
                 dialog.Dismiss();
-                string[] groups = new string[] { dp.GetValue() };
+                string[] groups = new string[] { dp.Value() };
                 List<string> regnos = ServiceLocator.GetSyncService().GetRegnosByClass(groups);
                 // The group is turned into an explicit list of regnos, joined with the same
                 // separator AddCandidate splits on; an empty group gives an empty string, the same
                 // as no filter.
-                UpdateFilterData(string.Concat(StringTable.GetString2962(), dp.GetValue(), StringTable.GetString2929()));
+                UpdateFilterData(string.Concat(StringTable.GetString2962(), dp.Value(), StringTable.GetString2929()));
                 FilterData[StringTable.GetString1160()] = string.Join(StringTable.GetString33(), regnos);
                 OnFilterButtonClick(false);
             }, StringTable.GetString11(), StringTable.GetString11());
@@ -477,19 +477,19 @@ namespace App.Views
 
             var dp = dialog.AddComboField(StringTable.GetString1627(), options, 1f, StringTable.GetString11(), false, StringTable.GetString11(), null);
             // With no stored links the dialog is returned from without being shown.
-            if (dp.GetField().Items.Count == 0)
+            if (dp.AsComboBox().Items.Count == 0)
             {
                 return;
             }
-            dp.GetField().SelectedIndex = 0;
+            dp.AsComboBox().SelectedIndex = 0;
 
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                if (string.IsNullOrEmpty(dp.GetValue())) return;
+                if (string.IsNullOrEmpty(dp.Value())) return;
 
                 dialog.Dismiss();
-                string content = dp.GetValue();
+                string content = dp.Value();
                 UpdateFilterData(string.Concat(StringTable.GetString2962(), content, StringTable.GetString2963()));
                 FilterData[StringTable.GetString1619()] = content;
                 OnFilterButtonClick(false);
@@ -507,12 +507,12 @@ namespace App.Views
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                if (string.IsNullOrEmpty(tf.GetValue())) return;
+                if (string.IsNullOrEmpty(tf.Value())) return;
 
                 dialog.Dismiss();
                 // Batch text is trimmed and upper-cased before filtering; pass search upper-cases
                 // without trimming.
-                string batch = tf.GetValue().Trim().ToUpper();
+                string batch = tf.Value().Trim().ToUpper();
                 UpdateFilterData(StringTable.GetString2964());
                 FilterData[StringTable.GetString1788()] = batch;
                 OnFilterButtonClick(false);
@@ -532,10 +532,10 @@ namespace App.Views
             dialog.AddCancelButton(StringTable.GetString138());
             dialog.PrependButton(StringTable.GetString1424(), null, (sender, e) =>
             {
-                if (string.IsNullOrEmpty(dp.GetValue())) return;
+                if (string.IsNullOrEmpty(dp.Value())) return;
 
                 dialog.Dismiss();
-                string status = dp.GetValue();
+                string status = dp.Value();
                 UpdateFilterData(string.Concat(StringTable.GetString2327(), status, StringTable.GetString2965()));
                 FilterData[StringTable.GetString1692()] = status;
                 OnFilterButtonClick(false);
@@ -588,16 +588,16 @@ namespace App.Views
                 dialog.Dismiss();
                 // Only indexes above 1 count as a real group; the first two entries mean no group
                 // filter and leave the value empty.
-                string selectedGroup = group.GetField().SelectedIndex > 1 ? group.GetValue() : StringTable.GetString11();
+                string selectedGroup = group.AsComboBox().SelectedIndex > 1 ? group.Value() : StringTable.GetString11();
                 // Splitting an empty field still yields one empty entry, so the joined list can
                 // begin with a separator even when no regnos were typed.
-                List<string> regnos = searchField.GetValue().Trim().Split(new char[] { ',' }).ToList();
+                List<string> regnos = searchField.Value().Trim().Split(new char[] { ',' }).ToList();
                 if (!string.IsNullOrEmpty(selectedGroup))
                 {
                     regnos.AddRange(ServiceLocator.GetSyncService().GetRegnosByClass(new string[] { selectedGroup }));
                 }
-                string batch = tf.GetValue().Trim().ToUpper();
-                string status = statusDp.GetValue();
+                string batch = tf.Value().Trim().ToUpper();
+                string status = statusDp.Value();
                 // From is taken at the start of its day and to at the end of its day, so picking
                 // the same date for both covers that whole day.
                 int from = TimeConverter.ToPhpDateOnly(p2.Value);

@@ -227,7 +227,7 @@ namespace App.Views
 
 			   // Splitting with RemoveEmptyEntries drops blanks left by doubled or trailing
 			   // separators.
-			   string[] regnos = regnoField.GetText().Split(new string[]{StringTable.GetString33()}, StringSplitOptions.RemoveEmptyEntries);
+			   string[] regnos = regnoField.DisplayValue().Split(new string[]{StringTable.GetString33()}, StringSplitOptions.RemoveEmptyEntries);
 			   // The modal is dismissed before the work is queued, and AddCandidates runs half a
 			   // second later in the background.
 			   modal.Dismiss();
@@ -271,14 +271,14 @@ namespace App.Views
 			
 			var groupField = modal.AddComboField(StringTable.GroupLabel(), groups,
                 1.0f, StringTable.GetString11(), false, StringTable.GetString11(), null);
-			var comboBox = groupField.GetComboBox();
+			var comboBox = groupField.AsComboBox();
 
 			comboBox.SelectedIndex = 0;
 			modal.Title = StringTable.AddCandidatesTitle();
 			modal.AddCancelButton(StringTable.GetString138());
 			modal.PrependButton(StringTable.ConfirmText(), null, (sender, e) =>
            {
-			   string group = groupField.GetValue();
+			   string group = groupField.Value();
 			   modal.Dismiss();
 			   
 			   
@@ -420,7 +420,7 @@ namespace App.Views
 			
 			var codeField = modal.AddComboField(StringTable.CodeLabel(), codes,
                 1.0f, StringTable.GetString11(), false, StringTable.GetString11(), null);
-			var comboBox = codeField.GetComboBox();
+			var comboBox = codeField.AsComboBox();
 			// An empty combo returns before SelectedIndex is set, because index 0 would be out of
 			// range.
 			if (comboBox.Items.Count == 0)
@@ -431,13 +431,13 @@ namespace App.Views
 			modal.AddCancelButton(StringTable.GetString138());
 			modal.PrependButton(StringTable.ConfirmText(), null, (sender, e) =>
            {
-           	if (string.IsNullOrEmpty(codeField.GetValue()))
+           	if (string.IsNullOrEmpty(codeField.Value()))
            	{
            		return;
            	}
            	modal.Dismiss();
 
-			string code = codeField.GetValue();
+			string code = codeField.Value();
 			   
            	// ResetFilter clears every other criterion before the code is set, so filters never
            	// combine across menu choices.
@@ -465,7 +465,7 @@ namespace App.Views
 			modal.AddCancelButton(StringTable.GetString138());
 			modal.PrependButton(StringTable.ConfirmText(), null, (sender, e) =>
            {
-				if (string.IsNullOrEmpty(regnoField.GetValue()))
+				if (string.IsNullOrEmpty(regnoField.Value()))
 				{
 					return;
 				}
@@ -475,7 +475,7 @@ namespace App.Views
 				ResetFilter((StringTable.RegnoFilterTitle()));
 				// Registration numbers are upper-cased before filtering, so matching assumes
 				// stored numbers are upper-case.
-				filter[StringTable.RegnosKey()] = regnoField.GetValue().ToUpper();
+				filter[StringTable.RegnosKey()] = regnoField.Value().ToUpper();
 			   
 			   
 				LoadCandidates(false);
@@ -499,7 +499,7 @@ namespace App.Views
             
 			var groupField = modal.AddComboField(StringTable.GroupLabel(), groups,
                 1.0f, StringTable.GetString11(), false, StringTable.GetString11(), null);
-			var comboBox = groupField.GetComboBox();
+			var comboBox = groupField.AsComboBox();
 			// Same guard as the code filter: an empty class list closes nothing and shows no
 			// dialog.
 			if (comboBox.Items.Count == 0)
@@ -510,18 +510,18 @@ namespace App.Views
 			modal.AddCancelButton(StringTable.GetString138());
 			modal.PrependButton(StringTable.ConfirmText(), null, (sender, e) =>
            {
-           	if (string.IsNullOrEmpty(groupField.GetValue()))
+           	if (string.IsNullOrEmpty(groupField.Value()))
            	{
            		return;
            	}
            	modal.Dismiss();
 			
-			string[] selectedGroups = new string[]{groupField.GetValue()};
+			string[] selectedGroups = new string[]{groupField.Value()};
            	
 			   
 			   List<string> regnos = repository.GetRegnosByClass(selectedGroups);
            	
-			   ResetFilter((StringTable.FilterPrefix() + groupField.GetValue() + StringTable.GroupSuffix()));
+			   ResetFilter((StringTable.FilterPrefix() + groupField.Value() + StringTable.GroupSuffix()));
            	// A class filter is turned into the list of its registration numbers; a class with no
            	// members gives an empty string, which is the same value ResetFilter uses for no regno
            	// filter.
@@ -552,12 +552,12 @@ namespace App.Views
 			modal.AddCancelButton(StringTable.GetString138());
 			modal.PrependButton(StringTable.ConfirmText(), null, (sender, e) =>
            {
-           	if (string.IsNullOrEmpty(statusField.GetValue()))
+           	if (string.IsNullOrEmpty(statusField.Value()))
            	{
            		return;
            	}
            	modal.Dismiss();
-           	string status = statusField.GetValue();
+           	string status = statusField.Value();
 
            	ResetFilter( (StringTable.StatusPrefix() + status + StringTable.StatusSuffix() ));
 
@@ -636,19 +636,19 @@ namespace App.Views
 			   // Index 0 and 1 of the class list are treated as "no class", so only indexes above
 			   // 1 narrow by class; this depends on GetClassNames(true) putting two leading
 			   // entries before real class names.
-			   string group = groupField.GetComboBox().SelectedIndex > 1 ? groupField.GetValue() : StringTable.GetString11();
+			   string group = groupField.AsComboBox().SelectedIndex > 1 ? groupField.Value() : StringTable.GetString11();
 			   // Splitting on a comma while the stored filter is joined with GetString33 means
 			   // typed registration numbers are re-joined with that separator; an empty box yields
 			   // one empty entry, which is still joined in.
-			   List<string> regnos = regnoField.GetValue().Trim().Split(',').ToList();
+			   List<string> regnos = regnoField.Value().Trim().Split(',').ToList();
 			   if (!string.IsNullOrEmpty(group))
 			   {
 				   regnos.AddRange(ServiceLocator.GetSyncService().GetRegnosByClass(new string[]{group}));
 			   }
 				
            	
-			   string code = codeField.GetValue();
-			   string status = statusField.GetValue();
+			   string code = codeField.Value();
+			   string status = statusField.Value();
 			   if (status.Length > 0)
 			   {
 				   // Status is stored as "True" or "False" text; a blank choice stays empty, which

@@ -119,8 +119,8 @@ namespace App.Views
             {
                 image.Save(logoPath, System.Drawing.Imaging.ImageFormat.Png);
                 logoPicture.Image = image;
-                ServerStatusMonitor.GetInstance().LogoLabel().SetLogo(image);
-                ServerStatusMonitor.GetInstance().LogoLabel().UpdateLogo();
+                ServerStatusMonitor.GetInstance().LogoLabel().Image = image;
+                ServerStatusMonitor.GetInstance().LogoLabel().Draw();
             }
             catch
             {

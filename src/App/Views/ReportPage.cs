@@ -189,7 +189,7 @@ namespace App.Views
             }
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
             fm.Title = StringTable.GetSubjectAnalysisText();
-            var singleSelectCtrl = fm.AddComboField(StringTable.GetSubjectText(), subjects, 1F, subjects[0], false, StringTable.GetString11(), null).GetComboBox();
+            var singleSelectCtrl = fm.AddComboField(StringTable.GetSubjectText(), subjects, 1F, subjects[0], false, StringTable.GetString11(), null).AsComboBox();
             fm.AddCancelButton(StringTable.GetString138());
             fm.AnimateOnClose = false;
             fm.PrependButton(StringTable.GetAnalyzeActionText(), null, delegate (object p1, EventArgs p2)
@@ -487,7 +487,7 @@ namespace App.Views
         {
             string title = StringTable.GetByNameTitle();
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
-            var nameElementCtrl = fm.AddTextField(StringTable.GetNameText(), 1F, StringTable.GetString11(), false, StringTable.GetString11(), null).GetTextBox();
+            var nameElementCtrl = fm.AddTextField(StringTable.GetNameText(), 1F, StringTable.GetString11(), false, StringTable.GetString11(), null).InnerTextBox();
 
             AutoCompleteStringCollection studentNames = new AutoCompleteStringCollection();
             foreach (CandidateTable ri in CandidateRepository.CandidatesByRegno.Values)
@@ -604,7 +604,7 @@ namespace App.Views
         void SearchByCustomDate()
         {
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.LARGE);
-            fm.AddTextField(StringTable.GetRegnoText(), 1F, StringTable.GetString11(), false, StringTable.GetRegnoKey(), null).SetHint(StringTable.GetRegnoHintText());
+            fm.AddTextField(StringTable.GetRegnoText(), 1F, StringTable.GetString11(), false, StringTable.GetRegnoKey(), null).Caption(StringTable.GetRegnoHintText());
 
             List<string> batches = ServiceLocator.GetSyncService().GetGroups(false);
             // The group field is added only when groups exist. Without it, CollectValues has no

@@ -440,7 +440,7 @@ namespace App.Views
         {
             String title = StringTable.CandidateFilterTitle();
             ModalForm form = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
-            TextBox nameBox = form.AddTextField(StringTable.CandidateNameLabel(), 1f, StringTable.GetString11(), false, StringTable.GetString11(), null).InputBox();
+            TextBox nameBox = form.AddTextField(StringTable.CandidateNameLabel(), 1f, StringTable.GetString11(), false, StringTable.GetString11(), null).InnerTextBox();
             AutoCompleteStringCollection names = new AutoCompleteStringCollection();
             foreach (CandidateTable candidate in CandidateRepository.CandidatesByRegno.Values)
             {
@@ -553,7 +553,7 @@ namespace App.Views
         private void filterTime()
         {
             ModalForm form = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.LARGE);
-            form.AddTextField(StringTable.RegnoLabel(), 1f, StringTable.GetString11(), false, StringTable.RegnoKey(), null).SetPlaceholder(StringTable.RegnoOptionalHint());
+            form.AddTextField(StringTable.RegnoLabel(), 1f, StringTable.GetString11(), false, StringTable.RegnoKey(), null).Caption(StringTable.RegnoOptionalHint());
             List<string> sessions = ServiceLocator.GetSyncService().GetSessionNames(false);
             if (sessions.Count > 0)
             {
