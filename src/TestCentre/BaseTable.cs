@@ -38,7 +38,7 @@ namespace TestCentre
             Type type = GetType();
             foreach (FieldValidator validator in validations)
             {
-                PropertyInfo property = type.GetProperty(validator.Label(), BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
+                PropertyInfo property = type.GetProperty(validator.Label, BindingFlags.IgnoreCase | BindingFlags.Instance | BindingFlags.Public);
                 if (property != null)
                 {
                     object value = property.GetValue(this);
@@ -46,7 +46,7 @@ namespace TestCentre
                     {
                         if (!validator.Validate(value.ToString()))
                         {
-                            return new KeyValuePair<string, object>(validator.Label(), value);
+                            return new KeyValuePair<string, object>(validator.Label, value);
                         }
                         // Earlier fields are already transformed when a later field fails, so a
                         // failed run can leave the object partly changed.

@@ -245,9 +245,9 @@ namespace App.Services
         Control GetTestItem(string caption, string detail, string imgname, float pct, string caption_outer)
         {
             var item = new RoundedImagePanel();
-            item.CornerRadius(item_spacing);
-            item.BackColor(Color.WhiteSmoke);
-            item.BorderWidth(0);
+            item.CornerRadius = item_spacing;
+            item.BackColor = Color.WhiteSmoke;
+            item.BorderWidth = 0;
             var label_caption = Charting.ControlFactory.CreateCaptionLabel(caption, item_spacing, item_spacing, 100, 40, AppFonts.BaseBoldFont);
             label_caption.AutoSize = true;
             label_caption.ForeColor = ThemeColors.SecondaryBackground;
@@ -305,7 +305,7 @@ namespace App.Services
             // background on the rounded panel.
             foreach (Control control in item.Controls)
             {
-                control.BackColor = item.BackColor();
+                control.BackColor = item.BackColor;
 
             }
 

@@ -114,10 +114,10 @@ namespace App.Services
 
             }, null);
 
-            modal.ItemWeight(0.5f);
+            modal.ItemWeight = 0.5f;
             // At least one subject must be checked, so the callback never gets an empty selection.
-            modal.MinSelections(1);
-            modal.ShowSelectAll(true);
+            modal.MinSelections = 1;
+            modal.ShowSelectAll = true;
             modal.ShowDialog(NiceViews.ModalSize.MEDIUM, NiceViews.ModalSize.LARGE);
         }
 
@@ -208,11 +208,11 @@ namespace App.Services
                 });
             }, null);
 
-            views.ItemWeight(0.5f);
-            views.MinSelections(1);
-            views.ShowSelectAll(true);
-            views.LockedOptions(locked_items);
-            views.SelectedOptions(items);
+            views.ItemWeight = 0.5f;
+            views.MinSelections = 1;
+            views.ShowSelectAll = true;
+            views.LockedOptions = locked_items;
+            views.SelectedOptions = items;
             views.ShowDialog(NiceViews.ModalSize.MEDIUM, NiceViews.ModalSize.LARGE);
 
         }

@@ -67,9 +67,9 @@ namespace App.Services
             {
                 this.RequestLectureTables(moduleCode, selectedFields);
             }, null);
-            checkListDialog.ItemWeight(0.5f);
-            checkListDialog.MinSelections(1);
-            checkListDialog.ShowSelectAll(true);
+            checkListDialog.ItemWeight = 0.5f;
+            checkListDialog.MinSelections = 1;
+            checkListDialog.ShowSelectAll = true;
             checkListDialog.ShowDialog(NiceViews.ModalSize.MEDIUM, NiceViews.ModalSize.LARGE);
         }
 

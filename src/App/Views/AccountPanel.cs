@@ -170,8 +170,8 @@ namespace App.Views
             TestCentre.ServerSettings serverSettings = new TestCentre.ServerSettings(true);
 
 
-            barAccountName.RightText(serverSettings.AccountName);
-            barAccountEmail.RightText(serverSettings.AccountEmail);
+            barAccountName.RightText = serverSettings.AccountName;
+            barAccountEmail.RightText = serverSettings.AccountEmail;
 
             if (serverSettings.IsAccountActive())
             {
@@ -190,7 +190,7 @@ namespace App.Views
                 var input = quantityBars[s_key];
                 // The format string comes from the string table, so number formatting can be
                 // changed without touching this code.
-                input.RightText(instance.Quantities()[s_key].ToString(Support.StringTable.GetString1510()));
+                input.RightText = instance.Quantities()[s_key].ToString(Support.StringTable.GetString1510());
                 input.Invalidate();
             }
         }

@@ -60,7 +60,7 @@ namespace App.Views
 
         private void OnClick(object sender, EventArgs e)
         {
-            Section().ayl();
+            Section.ayl();
         }
 
         private void Draw(Graphics graphics)

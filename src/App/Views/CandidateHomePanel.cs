@@ -129,9 +129,9 @@ namespace App.Views
 
             // Final view box
             mNavigator = new PageNavigator() { Width = 100, Height = 50, Top = mFilterBox.Panel().Bottom + 4, Left = elementPad };
-            mNavigator.ItemDirection(FlowDirection.LeftToRight);
+            mNavigator.ItemDirection = FlowDirection.LeftToRight;
             mTableView = new TestCardList();
-            mNavigator.Source(mTableView);
+            mNavigator.Source = mTableView;
 
             itemControl.Controls.Add(mNavigator);
             // Navigator and filter box are resized from the panel size, keeping the list filling

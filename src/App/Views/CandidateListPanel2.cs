@@ -151,9 +151,9 @@ namespace App.Views
                 Top = filterPanel.Panel().Bottom + 4,
                 Left = spacing
             };
-            navigator.ItemDirection(FlowDirection.LeftToRight);
+            navigator.ItemDirection = FlowDirection.LeftToRight;
             this.listView = new CandidateListView();
-            navigator.Source(listView);
+            navigator.Source = listView;
 
             itemControl.Controls.Add(navigator);
 

@@ -123,9 +123,9 @@ namespace App.Views
             bottomView.Height = 50;
             bottomView.Top = groupView.Panel().Bottom + 4;
             bottomView.Left = height;
-            bottomView.ItemDirection(FlowDirection.LeftToRight);
+            bottomView.ItemDirection = FlowDirection.LeftToRight;
             candidateView = new CandidateListPanel();
-            bottomView.Source(candidateView);
+            bottomView.Source = candidateView;
             itemControl.Controls.Add(bottomView);
             itemControl.Resize += delegate (object sender, EventArgs e) {
                 bottomView.Width = itemControl.Width - bottomView.Left - height;

@@ -88,7 +88,7 @@ namespace App.Views
                 Left = margin
             };
 
-            this.navigator.ItemDirection(System.Windows.Forms.FlowDirection.LeftToRight);
+            this.navigator.ItemDirection = System.Windows.Forms.FlowDirection.LeftToRight;
 
             this.itemControl.Controls.Add(this.navigator);
             this.itemControl.Resize += (object m, EventArgs n) =>
@@ -99,7 +99,7 @@ namespace App.Views
 
             ServiceLocator.GetApiService().Reload();
             this.contentList = new DeviceGroupList(ServiceLocator.GetApiService());
-            this.navigator.Source(this.contentList);
+            this.navigator.Source = this.contentList;
             this.contentList.NotifyChanged();
         }
 

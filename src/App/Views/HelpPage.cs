@@ -44,14 +44,14 @@ namespace App.Views
             // Tokens are replaced before rendering, so ServerSetup.LoadProductInfo must already
             // have run to build tokenPattern.
             Alerts.TemplateRenderer deInfo = new Alerts.TemplateRenderer(ServerSetup.ReplaceTokens(TestCentre.Properties.Resources.about_info));
-            LinkLabel serverInfoLabel = CreateInfoLabel(deInfo.Result());
+            LinkLabel serverInfoLabel = CreateInfoLabel(deInfo.Result);
             LinkRouter azServerCopy = LinkRouter.GetInstance();
             // Each cached block key is the start offset of its text in the rendered result, and
             // the link covers that block's text length. Each block gets its own router token, so
             // clicking it replays that block's data.
-            foreach (int start in deInfo.BlockCache().Keys)
+            foreach (int start in deInfo.BlockCache.Keys)
             {
-                Dictionary<string, string> e = deInfo.BlockCache()[start];
+                Dictionary<string, string> e = deInfo.BlockCache[start];
                 string code = azServerCopy.CreateLinkToken(e);
                 string text = e[StringTable.GetString731()];
                 serverInfoLabel.Links.Add(start, text.Length, code);

@@ -41,8 +41,8 @@ namespace App.Views
 
 			RoundedLabel checkIcon = new RoundedLabel();
 			// The icon colour distinguishes credit transactions from all others.
-			checkIcon.FillColor(outlet.IsCredit() ? ThemeColors.SendColor : ThemeColors.EditColor);
-			checkIcon.BorderWidth(0);
+			checkIcon.FillColor = outlet.IsCredit() ? ThemeColors.SendColor : ThemeColors.EditColor;
+			checkIcon.BorderWidth = 0;
 			checkIcon.Width = iconWidth;
 			checkIcon.Height = iconWidth;
 			checkIcon.Left = iconMargin;

@@ -172,10 +172,10 @@ namespace App.Views {
 			deviceList = new DeviceListPanel();
 			navigator = new PageNavigator { Width = 100, Height = 50, Top = dropdown.Panel().Bottom + 4, Left = margin };
 			
-			navigator.ItemDirection(FlowDirection.LeftToRight);
-			navigator.PageSize(10);
+			navigator.ItemDirection = FlowDirection.LeftToRight;
+			navigator.PageSize = 10;
 			
-			navigator.Source(deviceList);
+			navigator.Source = deviceList;
 			itemControl.Controls.Add(navigator);
 			
 			// Keeps the navigator filling the rest of the panel and the dropdown spanning its
@@ -319,9 +319,9 @@ namespace App.Views {
 					testingCount++;
 			}
 
-			totalBar.RightText(totalCount.ToString());
-			connectedBar.RightText(connectedCount.ToString());
-			testingBar.RightText(testingCount.ToString());
+			totalBar.RightText = totalCount.ToString();
+			connectedBar.RightText = connectedCount.ToString();
+			testingBar.RightText = testingCount.ToString();
 			ApplyFilter(true);
 		}
 

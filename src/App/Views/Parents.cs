@@ -76,7 +76,7 @@ namespace App.Views
             flowPanel.Controls.Add(logoButton);
             logoButton.Click += OnChangeLogoClick;
             clientBar = ControlFactory.CreateHeaderBar(settings.ClientProductName, barWidth, barHeight, 60);
-            clientBar.RightText(StringTable.ClientVersionPrefix() + settings.ClientVersion);
+            clientBar.RightText = StringTable.ClientVersionPrefix() + settings.ClientVersion;
             // The larger top margin sets the client section apart from the settings above it.
             clientBar.Margin = new Padding(margin.Left, 40, margin.Right, margin.Bottom);
             flowPanel.Controls.Add(clientBar);
@@ -151,13 +151,13 @@ namespace App.Views
                 TwoToneBar bar = headerBars[key];
                 TestCentre.SettingsTable setting = SettingsCache.FindSetting(key);
                 if (setting != null)
-                    bar.RightText(setting.Value);
+                    bar.RightText = setting.Value;
             }
             ServerSettings settings = new ServerSettings(true);
             // The stored interval is shown as text, so the box shows whatever the settings hold,
             // even if that value is not one of the options.
             refreshIntervalBox.Text = settings.RefreshInterval.ToString();
-            clientBar.RightText(StringTable.ClientVersionPrefix() + settings.ClientVersion);
+            clientBar.RightText = StringTable.ClientVersionPrefix() + settings.ClientVersion;
         }
         void DownloadClient()
         {

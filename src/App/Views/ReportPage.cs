@@ -108,9 +108,9 @@ namespace App.Views
             // Positioned under the dropdown panel. The navigator pages ResultsView ten items at a
             // time.
             ResultsNavigator = new PageNavigator() { Width = 100, Height = 50, Top = FilterDropdown.Panel().Bottom + 4, Left = TOP_LEFT };
-            ResultsNavigator.ItemDirection(FlowDirection.LeftToRight);
-            ResultsNavigator.PageSize(10);
-            ResultsNavigator.Source(ResultsView);
+            ResultsNavigator.ItemDirection = FlowDirection.LeftToRight;
+            ResultsNavigator.PageSize = 10;
+            ResultsNavigator.Source = ResultsView;
             itemControl.Controls.Add(ResultsNavigator);
             // Keeps the navigator filling the panel below the dropdown, with the same left and
             // right margin.

@@ -345,14 +345,14 @@ namespace App.Views
 
             SmsTable sms = SmsManager.SmsByName[name];
             messageLabel.Text = sms.Message;
-            senderBar.RightText(sms.Sender);
+            senderBar.RightText = sms.Sender;
             TemplateFiller filler = ServiceLocator.GetSmsPlaceholders();
             // The preview is filled with the current placeholder values, and the segment count is
             // taken from the filled text, not the raw template, since the filled text is what gets
             // sent.
             string filled = filler.FillTemplate(sms.Message, filler.ResolvedValues());
             previewLabel.Text = filled;
-            segmentBar.RightText(filler.CountSmsSegments(filled).ToString());
+            segmentBar.RightText = filler.CountSmsSegments(filled).ToString();
         }
 
         void ShowPlaceholderReport()
