@@ -10,6 +10,11 @@ namespace App.Views
 {
     internal partial class ArrowTextButton : SectionHeader
     {
+        private Color CurrentColor, TextColor, HoverColor, NormalColor;
+        private string Label2;
+        private Image Icon2, ArrowDownIcon, ArrowRightIcon, ArrowIcon;
+        private static int IconLeft;
+
         public ArrowTextButton(string text, Image icon)
         {
             CurrentColor = Color.Green;
@@ -24,7 +29,7 @@ namespace App.Views
             CurrentColor = NormalColor;
         }
 
-        public override Control CreateControl3()
+        public override Control CreateControl()
         {
             TextColor = ThemeColors.BlackText;
             Control control = new Control
@@ -60,7 +65,7 @@ namespace App.Views
 
         private void OnClick(object sender, EventArgs e)
         {
-            Section.ayl();
+            Section.Toggle();
         }
 
         private void Draw(Graphics graphics)
@@ -78,14 +83,14 @@ namespace App.Views
             graphics.Dispose();
         }
 
-        public override void SetExpanded(bool expanded)
+        public override void ApplyState(bool expanded)
         {
             ArrowIcon = expanded ? ArrowDownIcon : ArrowRightIcon;
             isActive = expanded;
             UpdateLayout();
         }
 
-        public override void Refresh()
+        public override void UpdateLayout()
         {
             if (control == null)
             {

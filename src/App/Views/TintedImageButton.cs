@@ -9,6 +9,16 @@ namespace App.Views
 {
     internal partial class TintedImageButton : SectionItem
     {
+        private Color TextColor, DisabledColor, SelectedColor, NormalColor, HoverColor, CurrentColor;
+        private string Label2;
+        private Image Icon2;
+        private static int IconLeft, IconGap, SelectedWidth;
+
+        public string Caption
+        {
+            get { return Label2; }
+        }
+
         public TintedImageButton(string text, Image icon, EventHandler handler)
         {
             TextColor = ThemeColors.BlackAccent;
@@ -22,7 +32,7 @@ namespace App.Views
             CurrentColor = NormalColor;
         }
 
-        public override Control CreateControl2()
+        public override Control CreateControl()
         {
             Control control = new Control
             {
@@ -82,7 +92,7 @@ namespace App.Views
             graphics.Dispose();
         }
 
-        public override void Refresh()
+        public override void UpdateLayout()
         {
             if (control == null) return;
             control.Invalidate();
@@ -90,7 +100,7 @@ namespace App.Views
             Draw(graphics);
         }
 
-        public override void SetSelected(bool selected)
+        public override void ApplyState(bool selected)
         {
             isSelected = selected;
             if (selected)

@@ -498,13 +498,13 @@ namespace Svg.Elements
             pages.Add(page);
 
             ArrowTextButton ss = new ArrowTextButton(page.Title, page.Icon);
-            ss.SetWidth(headerHost.Width - 20);
+            ss.ExpandedHeight = headerHost.Width - 20;
 
             Section tp = new Section(ss);
             for(int i=0;i<page.ItemCount; i++)
             {
                 TintedImageButton tfi = new TintedImageButton(page.GetItemTitle(i), page.GetItemIcon(i), OnItemClick);
-                tfi.SetWidth(headerHost.Width - 20);
+                tfi.ExpandedHeight = headerHost.Width - 20;
                 tp.AddItem(tfi);
             }
 
