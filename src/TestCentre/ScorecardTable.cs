@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
 using App.Services;
 using Support;
+using App.Services;
 
 namespace TestCentre
 {

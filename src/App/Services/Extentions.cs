@@ -7,14 +7,13 @@ using System.Text.RegularExpressions;
 using System.Drawing;
 using System.IO;
 using System.IO.Compression;
-using ExtentionMethods;
-using DAL;
-using HttpWorker;
 using Support;
 using Alerts;
 using Charting;
 using App.Services;
 using TestCentre;
+using BackgroundRunner = Alerts.BackgroundRunner;
+using ControlFactory = Charting.ControlFactory;
 
 
 

@@ -6,15 +6,13 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using DAL;
 
-using AForge.Video.DirectShow;
-using HttpWorker;
 using Newtonsoft.Json;
 using Support;
 using Alerts;
 using Charting;
 using App.Views;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Services
 {

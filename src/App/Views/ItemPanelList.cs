@@ -7,6 +7,7 @@ using System.Drawing;
 using App.Services;
 using Alerts;
 using Support;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {
@@ -40,8 +41,8 @@ namespace App.Views
 
 			RoundedLabel checkIcon = new RoundedLabel();
 			// The icon colour distinguishes credit transactions from all others.
-			checkIcon.FillColor(outlet.IsCredit() ? ThemeColors.SendColor : ThemeColors.EditColor);
-			checkIcon.BorderWidth(0);
+			checkIcon.FillColor = outlet.IsCredit() ? ThemeColors.SendColor : ThemeColors.EditColor;
+			checkIcon.BorderWidth = 0;
 			checkIcon.Width = iconWidth;
 			checkIcon.Height = iconWidth;
 			checkIcon.Left = iconMargin;

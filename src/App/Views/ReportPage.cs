@@ -13,6 +13,8 @@ using Support;
 using Alerts;
 using Charting;
 using Svg.Elements;
+using PageNavigator = Alerts.PageNavigator;
+using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views
 {
@@ -106,9 +108,9 @@ namespace App.Views
             // Positioned under the dropdown panel. The navigator pages ResultsView ten items at a
             // time.
             ResultsNavigator = new PageNavigator() { Width = 100, Height = 50, Top = FilterDropdown.Panel().Bottom + 4, Left = TOP_LEFT };
-            ResultsNavigator.ItemDirection(FlowDirection.LeftToRight);
-            ResultsNavigator.PageSize(10);
-            ResultsNavigator.Source(ResultsView);
+            ResultsNavigator.ItemDirection = FlowDirection.LeftToRight;
+            ResultsNavigator.PageSize = 10;
+            ResultsNavigator.Source = ResultsView;
             itemControl.Controls.Add(ResultsNavigator);
             // Keeps the navigator filling the panel below the dropdown, with the same left and
             // right margin.
@@ -187,7 +189,7 @@ namespace App.Views
             }
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
             fm.Title = StringTable.GetSubjectAnalysisText();
-            var singleSelectCtrl = fm.AddComboField(StringTable.GetSubjectText(), subjects, 1F, subjects[0], false, StringTable.GetString11(), null).GetComboBox();
+            var singleSelectCtrl = fm.AddComboField(StringTable.GetSubjectText(), subjects, 1F, subjects[0], false, StringTable.GetString11(), null).AsComboBox();
             fm.AddCancelButton(StringTable.GetString138());
             fm.AnimateOnClose = false;
             fm.PrependButton(StringTable.GetAnalyzeActionText(), null, delegate (object p1, EventArgs p2)
@@ -485,7 +487,7 @@ namespace App.Views
         {
             string title = StringTable.GetByNameTitle();
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
-            var nameElementCtrl = fm.AddTextField(StringTable.GetNameText(), 1F, StringTable.GetString11(), false, StringTable.GetString11(), null).GetTextBox();
+            var nameElementCtrl = fm.AddTextField(StringTable.GetNameText(), 1F, StringTable.GetString11(), false, StringTable.GetString11(), null).InnerTextBox();
 
             AutoCompleteStringCollection studentNames = new AutoCompleteStringCollection();
             foreach (CandidateTable ri in CandidateRepository.CandidatesByRegno.Values)
@@ -602,7 +604,7 @@ namespace App.Views
         void SearchByCustomDate()
         {
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.LARGE);
-            fm.AddTextField(StringTable.GetRegnoText(), 1F, StringTable.GetString11(), false, StringTable.GetRegnoKey(), null).SetHint(StringTable.GetRegnoHintText());
+            fm.AddTextField(StringTable.GetRegnoText(), 1F, StringTable.GetString11(), false, StringTable.GetRegnoKey(), null).Caption(StringTable.GetRegnoHintText());
 
             List<string> batches = ServiceLocator.GetSyncService().GetGroups(false);
             // The group field is added only when groups exist. Without it, CollectValues has no

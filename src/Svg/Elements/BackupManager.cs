@@ -1,5 +1,4 @@
 using System;
-using AForge.Video.DirectShow;
 using Ionic.Zip;
 using Lib;
 using Newtonsoft.Json;
@@ -16,6 +15,7 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {
@@ -275,7 +275,7 @@ namespace Svg.Elements
             Action<string> reportProgress = text => parent.Invoke(new MethodInvoker(() =>
             {
                 FlowItem item = StatusPanel.GetInstance().GetItem(progressHandle);
-                item.Text(text);
+                item.Text = text;
                 item.Draw();
             }));
             App.Services.BackgroundRunner.RunInBackground(() =>

@@ -3,6 +3,7 @@ using App.Services;
 using Charting;
 using Support;
 using System.Collections.Generic;
+using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
 {
@@ -34,12 +35,9 @@ namespace Svg.Elements
             }
         }
 
-        public FlowContainer Panel
+        public FlowContainer Panel()
         {
-            get
-            {
-                return this.antennaGroup;
-            }
+            return this.antennaGroup;
         }
 
         /* CONSTRUCTORS/DESTRUCTORS */
