@@ -99,7 +99,7 @@ namespace Charting
                 string key = (IsLatex() ? Support.StringTable.GetString897() : Support.StringTable.GetString896());
                 // The whole source is rendered each time, not just the part being written, so rows
                 // are successive snapshots of the complete formula.
-                string text = (IsLatex() ? TextConverter.ReplaceMarkedSymbols(source.ToLatex()) : source.ToString());
+                string text = (IsLatex() ? TextConverter.ReplaceMarkedSymbols(source.ToPlainText()) : source.ToString());
                 text = Prefix() + text + Suffix();
                 // Only the last row is compared, so a repeat of an earlier non-adjacent snapshot
                 // is still added.

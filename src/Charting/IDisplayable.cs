@@ -7,5 +7,7 @@ namespace Charting
     interface IDisplayable
     {
         string ToString();
+
+        string ToPlainText();
     }
 }

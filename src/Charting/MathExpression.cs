@@ -459,11 +459,11 @@ namespace Charting
                         new Expression2(new Term(CreateInstance()))
                     });
                     Expression2 product = new Expression2();
-                    product.Terms().AddRange(Exponent().Clone().Terms());
-                    product = product.Multiply(new Expression2(new Term(logFuncValue.DifferentiateChain(variable))), required: true);
+                    product.Terms.AddRange(Exponent().Clone().Terms);
+                    product = product.Multiply(new Expression2(new Term(logFuncValue.DifferentiateChain(variable))), append: true);
                     Expression2 logProduct = new Expression2();
-                    logProduct.Terms().Add(new Term(logFuncValue.Clone()));
-                    logProduct = logProduct.Multiply(Exponent().GetPartOf(variable), required: true);
+                    logProduct.Terms.Add(new Term(logFuncValue.Clone()));
+                    logProduct = logProduct.Multiply(Exponent().GetPartOf(variable), append: true);
                     product = product.Add3(logProduct);
                     return new ExpressionWrapper(value.Multiply(product));
                 }
@@ -477,7 +477,7 @@ namespace Charting
                     new Expression2(new Term(CreateInstance()))
                 });
                 Expression2 logProduct2 = new Expression2();
-                logProduct2.Terms().Add(new Term(logFuncValue2.Clone()));
+                logProduct2.Terms.Add(new Term(logFuncValue2.Clone()));
                 logProduct2 = logProduct2.Multiply(Exponent().GetPartOf(variable));
                 return new ExpressionWrapper(value2.Multiply(logProduct2));
             }
@@ -499,15 +499,15 @@ namespace Charting
             if (IsVariable())
             {
                 VariableTerm variable = (VariableTerm)result;
-                string text = variable.Name();
+                string text = variable.Name;
                 if (values.ContainsKey(text))
                 {
-                    result = variable.Substitute(values[text]);
+                    result = variable.SubstituteValue(values[text]);
                 }
             }
             else if (result is ExpressionWrapper)
             {
-                ((ExpressionWrapper)result).Inner().Evaluate(values);
+                ((ExpressionWrapper)result).Inner.Evaluate(values);
             }
             if (result.HasCoefficient())
             {

@@ -22,28 +22,28 @@ namespace Charting
         public static string ConsumeLeadingText(string text, Svg.Elements.NamedConstant target)
         {
             Match match = LeadingTextPattern.Match(text);
-            target.Name(match.Groups[1].Value);
+            target.Name = match.Groups[1].Value;
             return match.Groups[2].Value;
         }
 
         public static string ConsumeLeadingNumber(string text, App.Views.NumberConstant target)
         {
             Match match = NumberPattern.Match(text);
-            target.Value(System.Convert.ToDouble(match.Groups[1].Value));
+            target.Value = System.Convert.ToDouble(match.Groups[1].Value);
             return match.Groups[2].Value;
         }
 
         public static string ConsumeLeadingPlainText(string text, App.Views.VariableTerm target)
         {
             Match match = TextBracketPattern.Match(text);
-            target.Name(match.Groups[1].Value);
+            target.Name = match.Groups[1].Value;
             return match.Groups[2].Value;
         }
 
         public static string ConsumeLeadingOperand(string text, App.Views.ExpressionWrapper target)
         {
             string[] parts = SplitFirstGroup(text);
-            target.Inner(new App.Views.Expression2(NormalizeGroups(parts[0])));
+            target.Inner = new App.Views.Expression2(NormalizeGroups(parts[0]));
             return parts[1];
         }
 
@@ -618,7 +618,7 @@ namespace Charting
         public static string[] OpenDelimiters = new string[] { StringTable.GetString696(), StringTable.GetString772(), StringTable.GetString165() };
         public static string[] CloseDelimiters = new string[] { StringTable.GetString174(), StringTable.GetString222(), StringTable.GetString166() };
         public static string[] RemovedSymbols = new string[] { StringTable.GetString884(), StringTable.GetString885(), StringTable.GetString886(), StringTable.GetString887(), StringTable.GetString79(), StringTable.GetString278() };
-        public static string[] ReservedSymbols = new string[] { StringTable.GetString888(), StringTable.GetString889(), StringTable.GetString890(), StringTable.GetString891() };
+        public static string[] UngroupedFunctions = new string[] { StringTable.GetString888(), StringTable.GetString889(), StringTable.GetString890(), StringTable.GetString891() };
 
     }
 }

@@ -56,7 +56,7 @@ namespace App.Views
             {
                 term.SetNegative();
             }
-            term.Factors.Add((new NumberConstant(Math.Abs(value))));
+            term.Factors().Add((new NumberConstant(Math.Abs(value))));
             Terms.Add(term);
         }
 
@@ -126,28 +126,28 @@ namespace App.Views
                 if (TextConverter.IsRootForm(text))
                 {
                     NamedConstant constant = new NamedConstant();
-                    term.Factors.Add(constant);
+                    term.Factors().Add(constant);
                     text = TextConverter.ConsumeLeadingFlag(text, constant);
                     text = TextConverter.ConsumeLeadingText(text, constant);
                 }
                 else if (TextConverter.IsLogForm(text))
                 {
                     NumberConstant number = new NumberConstant();
-                    term.Factors.Add(number);
+                    term.Factors().Add(number);
                     text = TextConverter.ConsumeLeadingFlag(text, number);
                     text = TextConverter.ConsumeLeadingNumber(text, number);
                 }
                 else if (TextConverter.IsTrigForm(text))
                 {
                     VariableTerm variable = new VariableTerm();
-                    term.Factors.Add(variable);
+                    term.Factors().Add(variable);
                     text = TextConverter.ConsumeLeadingFlag(text, variable);
                     text = TextConverter.ConsumeLeadingPlainText(text, variable);
                 }
                 else if (TextConverter.IsPowerForm(text))
                 {
                     ExpressionWrapper wrapper = new ExpressionWrapper();
-                    term.Factors.Add(wrapper);
+                    term.Factors().Add(wrapper);
                     text = TextConverter.ConsumeLeadingFlag(text, wrapper);
                     text = TextConverter.ConsumeLeadingOperand(text, wrapper);
                 }
@@ -155,13 +155,13 @@ namespace App.Views
                 {
                     // A marker with no factor to attach to is dropped as one character. Otherwise
                     // it sets the exponent or coefficient of the most recent factor.
-                    if (term.Factors.Count == 0)
+                    if (term.Factors().Count == 0)
                     {
                         text = text.Substring(1);
                     }
                     else
                     {
-                        text = ApplyExponentAndSubscript(text, term.Factors[term.Factors.Count - 1]);
+                        text = ApplyExponentAndSubscript(text, term.Factors()[term.Factors().Count - 1]);
                     }
                 }
                 else if (TextConverter.IsAbsForm(text))
@@ -208,56 +208,56 @@ namespace App.Views
                     }
                     // Arguments are split on the entry-33 separator, and each piece is parsed as
                     // its own expression.
-                    List<Expression2> arguments = TextConverter.SplitGroup(TextConverter.NormalizeGroups(parts[0]), StringTable.GetString33()).Select(y => new Expression2(y)).ToList();
+                    List<Expression2> arguments = TextConverter.SplitOutsideGroups(TextConverter.NormalizeGroups(parts[0]), StringTable.GetString33()).Select(y => new Expression2(y)).ToList();
                     function.Arguments.AddRange(arguments);
                     // The reciprocal flag is read from the throwaway prefix constant, which exists
                     // only to receive the leading flag.
-                    function.IsReciprocal = prefix.IsReciprocal;
-                    term.Factors.Add(function);
+                    function.IsReciprocal(prefix.IsReciprocal());
+                    term.Factors().Add(function);
                     text = parts[1];
                 }
                 else if (TextConverter.BackupGroupedCommandPattern.Match(text).Success)
                 {
                     // A text constant starts a new term unless the current term is still empty.
-                    if (term.Factors.Count > 0)
+                    if (term.Factors().Count > 0)
                     {
                         term = new Term();
                         Terms.Add(term);
                     }
                     TextConstant textConstant = new TextConstant();
-                    term.Factors.Add(textConstant);
+                    term.Factors().Add(textConstant);
                     text = TextConverter.ConsumeLeadingFlag(text, textConstant);
                     Match match = TextConverter.BackupGroupedCommandPattern.Match(text);
-                    textConstant.SetText(match.Groups[2].Value);
+                    textConstant.Text = match.Groups[2].Value;
                     text = match.Groups[3].Value;
                 }
                 else
                 {
                     string symbol = text[0].ToString();
                     // This character renames the last factor's symbol instead of adding a factor.
-                    if (symbol.Equals(StringTable.GetString797()) && term.Factors.Count > 0)
+                    if (symbol.Equals(StringTable.GetString797()) && term.Factors().Count > 0)
                     {
-                        term.Factors[term.Factors.Count - 1].Symbol = symbol;
+                        term.Factors()[term.Factors().Count - 1].Symbol(symbol);
                         text = text.Substring(1);
                     }
-                    else if (symbol.Equals(StringTable.GetString572()) && term.Factors.Count > 0)
+                    else if (symbol.Equals(StringTable.GetString572()) && term.Factors().Count > 0)
                     {
-                        MathExpression last = term.Factors[term.Factors.Count - 1];
+                        MathExpression last = term.Factors()[term.Factors().Count - 1];
                         // The last factor is wrapped in place, so the factorial applies only to
                         // the factor just before it.
-                        term.Factors[term.Factors.Count - 1] = new FactorialFuncValue(last);
+                        term.Factors()[term.Factors().Count - 1] = new FactorialFuncValue(last);
                         text = text.Substring(1);
                     }
                     else
                     {
                         // Any other character becomes a term of its own, and a fresh empty term
                         // follows it. Empty terms can therefore remain after parsing.
-                        if (term.Factors.Count > 0)
+                        if (term.Factors().Count > 0)
                         {
                             term = new Term();
                             Terms.Add(term);
                         }
-                        term.Factors.Add(new TextConstant(text[0].ToString()));
+                        term.Factors().Add(new TextConstant(text[0].ToString()));
                         term = new Term();
                         Terms.Add(term);
                         text = text.Substring(1);
@@ -279,7 +279,7 @@ namespace App.Views
                 if (text.Length > 0)
                 {
                     string[] parts = TextConverter.SplitFirstTerm(text);
-                    expression.Exponent = new Expression2(TextConverter.NormalizeGroups(parts[0]));
+                    expression.Exponent(new Expression2(TextConverter.NormalizeGroups(parts[0])));
                     text = parts[1];
                 }
             }
@@ -289,7 +289,7 @@ namespace App.Views
                 if (text.Length > 0)
                 {
                     string[] parts = TextConverter.SplitFirstTerm(text);
-                    expression.Coefficient = new Expression2(TextConverter.NormalizeGroups(parts[0]));
+                    expression.Coefficient(new Expression2(TextConverter.NormalizeGroups(parts[0])));
                     text = parts[1];
                 }
             }
@@ -613,8 +613,8 @@ namespace App.Views
                     // A divisor with several terms cannot be split across terms, so each term gets
                     // its own cloned reciprocal wrapper.
                     ExpressionWrapper exp = new ExpressionWrapper(expr.Clone());
-                    exp.IsReciprocal = true;
-                    term.Factors.Add(exp);
+                    exp.IsReciprocal(true);
+                    term.Factors().Add(exp);
                 }
             }
             return sb;
@@ -635,10 +635,10 @@ namespace App.Views
             // The base is cloned before wrapping, so the power never aliases this instance's
             // terms.
             ExpressionWrapper wrapper = new ExpressionWrapper(Clone());
-            wrapper.Exponent = expr.Clone();
+            wrapper.Exponent(expr.Clone());
             Expression2 result = new Expression2();
             Term term = new Term();
-            term.Factors.Add(wrapper);
+            term.Factors().Add(wrapper);
             result.Terms.Add(term);
             if (append)
             {

@@ -27,7 +27,7 @@ namespace App.Views
             Inner = expression;
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             // A single factor needs no brackets. Anything else is wrapped in the bracket strings
             // so precedence is kept when it is placed inside a larger term.
@@ -38,7 +38,7 @@ namespace App.Views
             return string.Concat(StringTable.GetString697(), Inner.ToString(), StringTable.GetString174());
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             if (Inner.IsSingleFactor())
             {
@@ -47,32 +47,32 @@ namespace App.Views
             return string.Concat(StringTable.GetString697(), Inner.ToPlainText(), StringTable.GetString174());
         }
 
-        public override string ToFormattedString(int level)
+        public override string FormatLatex(int level)
         {
             string result = GetLatexPrefix();
-            PrepareFormat();
+            NormalizeExponent();
             // The groups are normalised only for one positive term with no operand.
             if (Inner.Terms.Count == 1 && Inner.Terms[0].IsPositive() && !HasAnyOperand())
             {
                 result = TextConverter.NormalizeGroups(result);
             }
-            if (Exponent != null)
+            if (Exponent() != null)
             {
-                result = string.Concat(result, StringTable.GetString894(), Exponent.ToPlainText(), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString894(), Exponent().ToPlainText(), StringTable.GetString222());
             }
-            if (Coefficient != null)
+            if (Coefficient() != null)
             {
-                result = string.Concat(result, StringTable.GetString895(), Coefficient.ToPlainText(), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString895(), Coefficient().ToPlainText(), StringTable.GetString222());
             }
             return result;
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Inner.GetConstantValue();
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Inner.Evaluate(values);
         }
@@ -124,17 +124,17 @@ namespace App.Views
         /// </summary>
         public List<ExpressionWrapper> SplitPowers()
         {
-            if (HasExponent() && Exponent.IsPositiveInteger())
+            if (HasExponent() && Exponent().IsPositiveInteger())
             {
                 List<ExpressionWrapper> parts = new List<ExpressionWrapper>();
-                int count = Exponent.ToInteger();
+                int count = Exponent().ToInteger();
                 // The exponent is cleared on this instance before cloning, so the clones do not
                 // carry it. This instance is also left without its exponent.
-                base.Exponent = null;
+                base.Exponent(null);
                 for (int index = 0; index < count; index++)
                 {
                     ExpressionWrapper part = Clone() as ExpressionWrapper;
-                    part.Exponent = null;
+                    part.Exponent(null);
                     parts.Add(part);
                 }
                 return parts;

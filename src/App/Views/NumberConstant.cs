@@ -31,22 +31,22 @@ namespace App.Views
             Value = Convert.ToDouble(value);
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             return Value.ToString();
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             return Value.ToString();
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Value;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Value;
         }
@@ -89,24 +89,24 @@ namespace App.Views
         /// a constant exponent into the value when there is no coefficient. For example, 2^3
         /// becomes 8.
         /// </summary>
-        public override MathExpression Simplify(int level, FormulaRenderer renderer)
+        public override MathExpression Write(int level, FormulaRenderer renderer)
         {
             WriteDisplayPart(level, renderer);
             renderer.AppendEntry(level);
             if (HasExponent())
             {
-                Exponent.ExpandRecursive(level + 1, renderer);
+                Exponent().ExpandRecursive(level + 1, renderer);
                 renderer.AppendEntry(level);
             }
             if (HasCoefficient())
             {
-                Coefficient.ExpandRecursive(level + 1, renderer);
+                Coefficient().ExpandRecursive(level + 1, renderer);
                 renderer.AppendEntry(level);
             }
-            if (HasExponent() && !HasCoefficient() && Exponent.AllTermsSimple())
+            if (HasExponent() && !HasCoefficient() && Exponent().AllTermsSimple())
             {
-                Value = Math.Pow(Value, Exponent.GetConstantValue());
-                base.Exponent = null;
+                Value = Math.Pow(Value, Exponent().GetConstantValue());
+                base.Exponent(null);
             }
             return this;
         }

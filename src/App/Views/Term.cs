@@ -149,7 +149,7 @@ namespace App.Views
             return this.Format(0);
         }
 
-        public string ToPlainString()
+        public string ToPlainText()
         {
             return FormatTerms(0);
         }
@@ -570,7 +570,7 @@ namespace App.Views
                 return new List<Term>() { this };
             }
 
-            var expression = ((ExpressionWrapper)factor).Inner().Clone();
+            var expression = ((ExpressionWrapper)factor).Inner.Clone();
 
             // A negative sign on the wrapper is pushed into the inner terms before flattening, so
             // it is not lost.
@@ -581,7 +581,7 @@ namespace App.Views
 
             expression.FlattenTerms();
 
-            return expression.Terms();
+            return expression.Terms;
         }
 
         public override bool Equals(object obj)
@@ -781,7 +781,7 @@ namespace App.Views
             {
                 if (factor is ExpressionWrapper)
                 {
-                    flattened.AddRange(((ExpressionWrapper)factor).GetFactors());
+                    flattened.AddRange(((ExpressionWrapper)factor).SplitPowers());
                 }
                 else
                 {
@@ -818,7 +818,7 @@ namespace App.Views
                     }
                     else
                     {
-                        _ls.Add(((ExpressionWrapper)factor).Inner());
+                        _ls.Add(((ExpressionWrapper)factor).Inner);
                     }
                 }
                 else
@@ -829,7 +829,7 @@ namespace App.Views
                     }
                     else
                     {
-                        _fs.Add(((ExpressionWrapper)factor).Inner());
+                        _fs.Add(((ExpressionWrapper)factor).Inner);
                     }
                 }
             }
@@ -861,9 +861,9 @@ namespace App.Views
 
             Expression2 result = new Expression2();
 
-            if (_d.Terms().Count > 0)
+            if (_d.Terms.Count > 0)
             {
-                result.Terms().AddRange(_d.Terms());
+                result.Terms.AddRange(_d.Terms);
             }
             else
             {
@@ -872,7 +872,7 @@ namespace App.Views
                 result = new Expression2(1);
             }
 
-            if (_r.Terms().Count > 0)
+            if (_r.Terms.Count > 0)
             {
                 result = result.Divide(_r, false);
             }
@@ -982,7 +982,7 @@ namespace App.Views
             {
                 Expression2 sum = new Expression2(this.ConstantValue() + other.ConstantValue());
 
-                return sum.Terms()[0];
+                return sum.Terms[0];
             }
 
             if (!this.SameVariables(other))
@@ -1117,7 +1117,7 @@ namespace App.Views
                         product.Factors().Add(_t);
                     }
                 }
-                _u.Terms().Add(product);
+                _u.Terms.Add(product);
             }
             
             return new ExpressionWrapper(_u);
@@ -1143,7 +1143,7 @@ namespace App.Views
 
             first.Factors().Add(DifferentiateFactors(numerator, variable));
 
-            difference.Terms().Add(first);
+            difference.Terms.Add(first);
 
             Term second = new Term();
             // The second term carries the minus of the quotient rule; its factors are N and D' in
@@ -1154,7 +1154,7 @@ namespace App.Views
 
             second.Factors().Add(DifferentiateFactors(denominator, variable));
 
-            difference.Terms().Add(second);
+            difference.Terms.Add(second);
 
             // D squared is built from a fresh clone so that squaring cannot alter the factors
             // already placed in the first term.
@@ -1180,7 +1180,7 @@ namespace App.Views
 
             first.Factors().Add(DifferentiateFactors(factors, variable));
 
-            numerator.Terms().Add(first);
+            numerator.Terms.Add(first);
 
             ExpressionWrapper square = new ExpressionWrapper(new Expression2(below.Clone()).Power(new Expression2(2), false));
 

@@ -27,22 +27,22 @@ namespace App.Views
             Name = variableName;
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             return Name;
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             return Name;
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             // A missing name gives NaN instead of throwing, so partial assignments still evaluate.
             if (values.ContainsKey(Name))
@@ -99,14 +99,14 @@ namespace App.Views
             }
             // Any other value type leaves result null, and this line then throws
             // NullReferenceException.
-            result.IsReciprocal = IsReciprocal;
+            result.IsReciprocal(IsReciprocal());
             if (HasCoefficient())
             {
-                result.Coefficient = Coefficient;
+                result.Coefficient(Coefficient());
             }
             if (HasExponent())
             {
-                result.Exponent = Exponent;
+                result.Exponent(Exponent());
             }
             return result;
         }
@@ -132,7 +132,7 @@ namespace App.Views
             {
                 // The derivative of x or x^1 is 1. With any other exponent this returns the bare
                 // variable.
-                if (!HasExponent() || Exponent.IsOne())
+                if (!HasExponent() || Exponent().IsOne())
                 {
                     return new NumberConstant(1d);
                 }

@@ -42,22 +42,22 @@ namespace Svg.Elements
             Name = constantName;
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             return Name;
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             return Name;
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Value;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Value;
         }

@@ -28,12 +28,12 @@ namespace Svg.Elements
             Text = content;
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             return Text;
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             return Text;
         }
@@ -42,12 +42,12 @@ namespace Svg.Elements
         /// NaN marks the text as non-numeric, and the NaN spreads through any arithmetic that uses
         /// it.
         /// </summary>
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return double.NaN;
         }

@@ -20,7 +20,7 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             // With no arguments only the function name is rendered.
             if (Arguments.Count == 0)
@@ -30,16 +30,16 @@ namespace Welnora.Mathsolver.Functions
             return string.Concat(StringTable.GetString2903(), Arguments[0].ToPlainText(), StringTable.GetString2904());
         }
 
-        public override string ToFormattedString(int level)
+        public override string FormatLatex(int level)
         {
             string result = GetLatexPrefix();
-            if (Coefficient != null)
+            if (Coefficient() != null)
             {
-                result = string.Concat(result, StringTable.GetString895(), TextConverter.NormalizeGroups(Coefficient.ToPlainText()), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString895(), TextConverter.NormalizeGroups(Coefficient().ToPlainText()), StringTable.GetString222());
             }
-            if (Exponent != null)
+            if (Exponent() != null)
             {
-                result = string.Concat(result, StringTable.GetString894(), TextConverter.NormalizeGroups(Exponent.ToPlainText()), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString894(), TextConverter.NormalizeGroups(Exponent().ToPlainText()), StringTable.GetString222());
             }
             return result;
         }
@@ -47,12 +47,12 @@ namespace Welnora.Mathsolver.Functions
         /// <summary>
         /// Only the first argument is used. An empty list throws ArgumentOutOfRangeException.
         /// </summary>
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Math.Abs(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Math.Abs(Arguments[0].Evaluate(values));
         }

@@ -20,12 +20,12 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Math.Acos(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Math.Acos(Arguments[0].Evaluate(values));
         }
@@ -42,11 +42,11 @@ namespace Welnora.Mathsolver.Functions
             // the inner derivative (chain rule).
             Term term = new Term();
             term.SetSign(StringTable.GetString8());
-            term.Factors.Add(new NumberConstant(1d));
+            term.Factors().Add(new NumberConstant(1d));
             Expression2 radicand = new Expression2(string.Format(StringTable.GetString2905(), Arguments[0]));
             SqrtFuncValue root = new SqrtFuncValue(new List<Expression2> { radicand });
-            root.IsReciprocal = true;
-            term.Factors.Add(root);
+            root.IsReciprocal(true);
+            term.Factors().Add(root);
             return new ExpressionWrapper(new Expression2(term).Multiply(Arguments[0].GetPartOf(variable), false));
         }
     }

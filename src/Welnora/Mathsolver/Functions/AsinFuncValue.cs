@@ -20,12 +20,12 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Math.Asin(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Math.Asin(Arguments[0].Evaluate(values));
         }
@@ -39,11 +39,11 @@ namespace Welnora.Mathsolver.Functions
             // Builds 1 times the reciprocal of the square root, with no minus sign as in acos,
             // then multiplies it by the inner derivative.
             Term term = new Term();
-            term.Factors.Add(new NumberConstant(1d));
+            term.Factors().Add(new NumberConstant(1d));
             Expression2 radicand = new Expression2(string.Format(StringTable.GetString2905(), Arguments[0]));
             SqrtFuncValue root = new SqrtFuncValue(new List<Expression2> { radicand });
-            root.IsReciprocal = true;
-            term.Factors.Add(root);
+            root.IsReciprocal(true);
+            term.Factors().Add(root);
             return new ExpressionWrapper(new Expression2(term).Multiply(Arguments[0].GetPartOf(variable), false));
         }
     }

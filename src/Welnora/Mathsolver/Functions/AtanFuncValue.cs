@@ -21,7 +21,7 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             if (Arguments.Count == 2)
             {
@@ -30,7 +30,7 @@ namespace Welnora.Mathsolver.Functions
             return Math.Atan(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             if (Arguments.Count == 2)
             {
@@ -51,10 +51,10 @@ namespace Welnora.Mathsolver.Functions
             // multiplies it by the inner derivative.
             Term term = new Term();
             term.SetSign(StringTable.GetString8());
-            term.Factors.Add(new NumberConstant(1d));
+            term.Factors().Add(new NumberConstant(1d));
             ExpressionWrapper denominator = new ExpressionWrapper(new Expression2(string.Format(StringTable.GetString2906(), Arguments[0])));
-            denominator.IsReciprocal = true;
-            term.Factors.Add(denominator);
+            denominator.IsReciprocal(true);
+            term.Factors().Add(denominator);
             return new ExpressionWrapper(new Expression2(term).Multiply(Arguments[0].GetPartOf(variable), false));
         }
     }

@@ -21,7 +21,7 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             double angle = Arguments[0].GetConstantValue();
             if (IsFirstArgumentVariable())
@@ -31,7 +31,7 @@ namespace Welnora.Mathsolver.Functions
             return Math.Cos(angle);
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             double angle = Arguments[0].Evaluate(values);
             if (IsFirstArgumentVariable())
@@ -53,7 +53,7 @@ namespace Welnora.Mathsolver.Functions
             Term term = new Term();
             term.SetSign(StringTable.GetString8());
             SinFuncValue sine = new SinFuncValue(new List<Expression2> { argument.Clone() });
-            term.Factors.Add(sine);
+            term.Factors().Add(sine);
             return new ExpressionWrapper(new Expression2(term).Multiply(argument.GetPartOf(variable), false));
         }
     }

@@ -19,12 +19,12 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return Math.Cosh(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return Math.Cosh(Arguments[0].Evaluate(values));
         }
@@ -38,7 +38,7 @@ namespace Welnora.Mathsolver.Functions
             }
             Term term = new Term();
             SinhFuncValue hyperbolicSine = new SinhFuncValue(new List<Expression2> { argument.Clone() });
-            term.Factors.Add(hyperbolicSine);
+            term.Factors().Add(hyperbolicSine);
             return new ExpressionWrapper(new Expression2(term).Multiply(argument.GetPartOf(variable), false));
         }
     }

@@ -20,17 +20,17 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return double.NaN;
         }
 
-        public override string ToFormattedString(int level)
+        public override string FormatLatex(int level)
         {
             // Renders as a matrix only when there are at least three arguments and the first two
             // are positive integers. Otherwise the generic display is used.
@@ -39,13 +39,13 @@ namespace Welnora.Mathsolver.Functions
                 return FormatDisplay(level);
             }
             string result = TextConverter.FormatMatrix(Arguments, StringTable.GetString2907());
-            if (Coefficient != null)
+            if (Coefficient() != null)
             {
-                result = string.Concat(result, StringTable.GetString895(), TextConverter.NormalizeGroups(Coefficient.ToPlainText()), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString895(), TextConverter.NormalizeGroups(Coefficient().ToPlainText()), StringTable.GetString222());
             }
-            if (Exponent != null)
+            if (Exponent() != null)
             {
-                result = string.Concat(result, StringTable.GetString894(), TextConverter.NormalizeGroups(Exponent.ToPlainText()), StringTable.GetString222());
+                result = string.Concat(result, StringTable.GetString894(), TextConverter.NormalizeGroups(Exponent().ToPlainText()), StringTable.GetString222());
             }
             return result;
         }

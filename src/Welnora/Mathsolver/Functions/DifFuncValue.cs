@@ -27,12 +27,12 @@ namespace Welnora.Mathsolver.Functions
             Arguments.AddRange(arguments);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return double.NaN;
         }
@@ -47,7 +47,7 @@ namespace Welnora.Mathsolver.Functions
             return Differentiate(variable);
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             string name = GetName();
             if (Arguments.Count == 0)
@@ -57,7 +57,7 @@ namespace Welnora.Mathsolver.Functions
             return string.Concat(name, StringTable.GetString773(), string.Join(StringTable.GetString33(), Arguments.Select(argument => argument.ToPlainText())), StringTable.GetString222());
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             string name = GetName();
             if (Arguments.Count == 0)
@@ -67,12 +67,12 @@ namespace Welnora.Mathsolver.Functions
             return string.Concat(name, string.Join(StringTable.GetString33(), Arguments.Select(argument => argument.ToString())));
         }
 
-        public override string ToFormattedString(int level)
+        public override string FormatLatex(int level)
         {
             return ToDebugString(level);
         }
 
-        public override string ToMarkupString(int level)
+        public override string FormatDisplay(int level)
         {
             return ToAnnotatedString(level);
         }
@@ -88,7 +88,7 @@ namespace Welnora.Mathsolver.Functions
             {
                 return true;
             }
-            if (HasExponent() && !Exponent.IsPositiveInteger())
+            if (HasExponent() && !Exponent().IsPositiveInteger())
             {
                 return false;
             }
@@ -126,7 +126,7 @@ namespace Welnora.Mathsolver.Functions
         /// Evaluates the derivative numerically. A constant argument returns 0, and a reciprocal
         /// flag inverts the result.
         /// </summary>
-        public override double BindParameters(Dictionary<string, double> values)
+        public override double EvaluateWith(Dictionary<string, double> values)
         {
             Expression2 argument = Arguments[0];
             if (argument.AllTermsSimple())
@@ -138,14 +138,14 @@ namespace Welnora.Mathsolver.Functions
             Expression2 derivative = Derive(argument, variable, GetDerivativeOrder());
             ApplyAssignments(derivative, variable, assignments);
             double result = derivative.Evaluate(values);
-            if (IsReciprocal)
+            if (IsReciprocal())
             {
                 result = 1d / result;
             }
             return result;
         }
 
-        public override MathExpression Substitute(Dictionary<string, object> values)
+        public override MathExpression Evaluate(Dictionary<string, object> values)
         {
             if (Arguments.Count == 0)
             {
@@ -160,17 +160,17 @@ namespace Welnora.Mathsolver.Functions
             Dictionary<string, object> remaining = new Dictionary<string, object>(values);
             if (values.ContainsKey(variable))
             {
-                Coefficient = new Expression2(string.Concat(variable, StringTable.GetString173(), values[variable].ToString()));
+                Coefficient(new Expression2(string.Concat(variable, StringTable.GetString173(), values[variable].ToString())));
                 remaining.Remove(variable);
             }
             argument.Evaluate(remaining);
             if (HasCoefficient())
             {
-                Coefficient.Evaluate(remaining);
+                Coefficient().Evaluate(remaining);
             }
             if (HasExponent())
             {
-                Exponent.Evaluate(remaining);
+                Exponent().Evaluate(remaining);
             }
             return this;
         }
@@ -187,10 +187,10 @@ namespace Welnora.Mathsolver.Functions
             assignments = new Dictionary<string, Expression2>();
             if (HasCoefficient())
             {
-                assignments = Coefficient.ParseAssignments();
-                if (Coefficient.IsSingleSymbol())
+                assignments = Coefficient().ParseAssignments();
+                if (Coefficient().IsSingleSymbol())
                 {
-                    variable = Coefficient.ToString();
+                    variable = Coefficient().ToString();
                 }
                 else if (assignments.Count > 0)
                 {
@@ -206,7 +206,7 @@ namespace Welnora.Mathsolver.Functions
 
         private int GetDerivativeOrder()
         {
-            return HasExponent() ? Exponent.ToInteger() : 1;
+            return HasExponent() ? Exponent().ToInteger() : 1;
         }
 
         /// <summary>
@@ -231,9 +231,9 @@ namespace Welnora.Mathsolver.Functions
             Dictionary<string, object> values = new Dictionary<string, object>();
             // A coefficient with no assignments that is not a bare symbol is used as the value of
             // the variable.
-            if (assignments.Count == 0 && !Coefficient.IsSingleSymbol())
+            if (assignments.Count == 0 && !Coefficient().IsSingleSymbol())
             {
-                values[variable] = Coefficient.Clone();
+                values[variable] = Coefficient().Clone();
             }
             else if (assignments.Count > 0)
             {

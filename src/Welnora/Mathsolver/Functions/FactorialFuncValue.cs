@@ -25,17 +25,17 @@ namespace Welnora.Mathsolver.Functions
         /// </summary>
         public FactorialFuncValue(MathExpression operand)
         {
-            bool reciprocal = operand.IsReciprocal;
-            operand.IsReciprocal = false;
+            bool reciprocal = operand.IsReciprocal();
+            operand.IsReciprocal(false);
             Term term = new Term(operand);
             Arguments.Add(new Expression2(term));
-            IsReciprocal = reciprocal;
+            IsReciprocal(reciprocal);
         }
 
         /// <summary>
         /// Written in postfix form, with the symbol after the argument.
         /// </summary>
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             string symbol = StringTable.GetString573();
             if (Arguments.Count == 0)
@@ -45,7 +45,7 @@ namespace Welnora.Mathsolver.Functions
             return string.Concat(Arguments[0].ToPlainText(), symbol);
         }
 
-        public override string ToExpressionString()
+        public override string GetPrefix()
         {
             string symbol = StringTable.GetString573();
             if (Arguments.Count == 0)
@@ -55,12 +55,12 @@ namespace Welnora.Mathsolver.Functions
             return string.Concat(Arguments[0].ToString(), symbol);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return GammaFunctions.Factorial(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> values)
+        public override double Evaluate(Dictionary<string, double> values)
         {
             return GammaFunctions.Factorial(Arguments[0].Evaluate(values));
         }
@@ -75,7 +75,7 @@ namespace Welnora.Mathsolver.Functions
             // The derivative is u! times the bracketed digamma expression times u′ (chain rule).
             Term term = new Term();
             FactorialFuncValue factorial = new FactorialFuncValue(new List<Expression2> { argument.Clone() });
-            term.Factors.Add(factorial);
+            term.Factors().Add(factorial);
             string text = argument.ToString();
             Expression2 digamma = new Expression2(string.Concat(new string[]
             {
@@ -84,7 +84,7 @@ namespace Welnora.Mathsolver.Functions
                 StringTable.GetString2911(), text,
                 StringTable.GetString2912()
             }));
-            term.Factors.Add(new ExpressionWrapper(digamma));
+            term.Factors().Add(new ExpressionWrapper(digamma));
             return new ExpressionWrapper(new Expression2(term).Multiply(argument.GetPartOf(variable), false));
         }
     }

@@ -34,17 +34,17 @@ namespace Welnora.Mathsolver.Functions
             // Start from the table default so the name is set even before SetName runs.
             _name = StringTable.GetString11();
             SetName(name);
-            this.Arguments().AddRange(ps);
+            this.Arguments.AddRange(ps);
         }
 
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             // A named function has no known body, so it has no number with or without bindings.
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             return double.NaN;
         }
@@ -54,16 +54,16 @@ namespace Welnora.Mathsolver.Functions
             return false;
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
-            return StringTable.GetString18() + GetName2() + StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.FunctionRight();
+            return StringTable.GetString18() + GetName2() + StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.FunctionRight();
         }
-        public override string ToAlternateText()
+        public override string GetPrefix()
         {
-            return GetName2() + StringTable.VarStart() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToString())) + StringTable.GetString174();
+            return GetName2() + StringTable.VarStart() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToString())) + StringTable.GetString174();
         }
 
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             string s = StringTable.GetString18() + GetName2();
             if (Coefficient() != null)
@@ -76,15 +76,15 @@ namespace Welnora.Mathsolver.Functions
             }
             // With no arguments the result is the bare name plus any sub- and superscript, with no
             // bracket pair.
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return s;
             }
-            s += StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.FunctionRight();
+            s += StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.FunctionRight();
             return s;
         }
 
-        public override MathExpression Differentiate2(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // The derivative stays an unknown function of the same name, with the arguments
             // SubstituteArguments returns for projName.
@@ -92,7 +92,7 @@ namespace Welnora.Mathsolver.Functions
         }
 
 
-        public override bool IsProgressed()
+        public override bool CanBeConstant()
         {
             return false;
         }

@@ -18,7 +18,7 @@ namespace Welnora.Mathsolver.Functions
         }
         public IntFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
 
@@ -28,11 +28,11 @@ namespace Welnora.Mathsolver.Functions
         {
             // Canonical means exactly one argument, at most one variable, simple terms once that
             // variable is set to 1, and simple bounds.
-            if (Arguments().Count != 1)
+            if (Arguments.Count != 1)
             {
                 return false;
             }
-            var p = Arguments()[0];
+            var p = Arguments[0];
             var vars = p.GetVariableNames();
             if (vars.Count > 1)
             {
@@ -62,10 +62,10 @@ namespace Welnora.Mathsolver.Functions
             return EvaluateWith(new Dictionary<string, double>());
         }
 
-        public override double BindParameters(Dictionary<string, double> kv)
+        public override double EvaluateWith(Dictionary<string, double> kv)
         {
             // Work on a clone so binding the caller's values does not change the stored integrand.
-            Expression2 p = Arguments()[0].Clone();
+            Expression2 p = Arguments[0].Clone();
             Dictionary<string, object> dvar = new Dictionary<string, object>();
             foreach (var k in kv.Keys)
             {

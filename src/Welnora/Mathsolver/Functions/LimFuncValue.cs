@@ -17,61 +17,61 @@ namespace Welnora.Mathsolver.Functions
         }
         public LimFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
-        public override double ComputeValue2(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             return double.NaN;
         }
-        public override MathExpression Differentiate4(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             return new LimFuncValue(SubstituteArguments(projName));
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             // With no arguments only the name is shown, with no empty brackets.
             string baseStr = GetName();
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return baseStr;
             }
-            return baseStr + StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.GetString222();
+            return baseStr + StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.GetString222();
         }
 
-        public override string ToAlternateText()
+        public override string GetPrefix()
         {
             string baseStr = GetName();
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return baseStr;
             }
-            return baseStr + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToString()));
+            return baseStr + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToString()));
         }
 
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             return ToDebugString(ignoreFromLevel);
         }
 
-        public override string ToAlternateTextWithPrecedence(int ignoreFromLevel)
+        public override string FormatDisplay(int ignoreFromLevel)
         {
             return ToAnnotatedString(ignoreFromLevel);
         }
 
         public override bool IsCanonical()
         {
-            if (Arguments().Count != 1)
+            if (Arguments.Count != 1)
             {
                 return false;
             }
-            var p = Arguments()[0];
+            var p = Arguments[0];
             var vars = p.GetVariableNames();
             if (vars.Count > 1)
             {
@@ -122,9 +122,9 @@ namespace Welnora.Mathsolver.Functions
             return EvaluateWith(new Dictionary<string, double>());
         }
 
-        public override double BindParameters(Dictionary<string, double> kv)
+        public override double EvaluateWith(Dictionary<string, double> kv)
         {
-            Expression2 p = Arguments()[0];
+            Expression2 p = Arguments[0];
             // A constant argument short-cuts to its value, and the reciprocal flag is then not
             // applied.
             if (p.AllTermsSimple())

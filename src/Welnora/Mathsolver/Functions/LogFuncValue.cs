@@ -18,10 +18,10 @@ namespace Welnora.Mathsolver.Functions
         }
         public LogFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             double baser = System.Math.E;
             if (HasCoefficient())
@@ -29,27 +29,27 @@ namespace Welnora.Mathsolver.Functions
                 baser = Coefficient().GetConstantValue();
             }
             // Math.Log(a, b) gives NaN for a base of 1 or a negative argument.
-            return System.Math.Log(Arguments()[0].GetConstantValue(), baser);
+            return System.Math.Log(Arguments[0].GetConstantValue(), baser);
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             double baser = System.Math.E;
             if (HasCoefficient())
             {
                 baser = Coefficient().Evaluate(kv);
             }
-            return System.Math.Log(Arguments()[0].Evaluate(kv), baser);
+            return System.Math.Log(Arguments[0].Evaluate(kv), baser);
         }
 
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             string s = StringTable.LogName();
             if (Coefficient() != null)
             {
                 s += StringTable.DownStart() + TextConverter.NormalizeGroups(Coefficient().ToPlainText()) + StringTable.GetString222();
             }
-            s += StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.FunctionRight();
+            s += StringTable.FunctionMiddle() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.FunctionRight();
             // The exponent wraps the whole log, so it renders as the power of log(x) and not of x.
             if (Exponent() != null)
             {
@@ -58,11 +58,11 @@ namespace Welnora.Mathsolver.Functions
             return s;
         }
 
-        public override MathExpression Differentiate5(string projName)
+        public override MathExpression Differentiate(string projName)
         {
 
             // The derivative is u'/u, times the coefficient when there is one.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
             // The derivative is 0 when the argument does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
             {

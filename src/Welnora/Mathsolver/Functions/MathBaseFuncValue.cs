@@ -33,7 +33,7 @@ namespace Welnora.Mathsolver.Functions
             return funcname;
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             string name = this.GetName();
             if (this.Arguments.Count == 0)
@@ -43,7 +43,7 @@ namespace Welnora.Mathsolver.Functions
             return name + StringTable.qgb() + string.Join(StringTable.GetString33(), this.Arguments.Select(x => x.ToPlainText())) + StringTable.qgc();
         }
 
-        public override string ToPlainString()
+        public override string GetPrefix()
         {
             string name = this.GetName();
             if (this.Arguments.Count == 0)
@@ -53,16 +53,16 @@ namespace Welnora.Mathsolver.Functions
             return name + StringTable.nwc() + string.Join(StringTable.GetString33(), this.Arguments.Select(x => x.ToString())) + StringTable.GetString174();
         }
 
-        public override string ToFormattedString(int order)
+        public override string FormatLatex(int order)
         {
             string function = StringTable.GetString18() + this.GetName();
-            if (this.Coefficient != null)
+            if (this.Coefficient() != null)
             {
-                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient().ToPlainText()) + StringTable.GetString222();
             }
-            if (this.Exponent != null)
+            if (this.Exponent() != null)
             {
-                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent().ToPlainText()) + StringTable.GetString222();
             }
             if (this.Arguments.Count == 0)
             {
@@ -163,7 +163,7 @@ namespace Welnora.Mathsolver.Functions
         /// Equal only when the runtime types match and the arguments are equal pairwise in the same
         /// order; coefficient and exponent are not compared.
         /// </summary>
-        public override bool Equals2(object obj)
+        public override bool IsSameKind(object obj)
         {
             if (obj == null || obj.GetType() != this.GetType())
             {
@@ -185,7 +185,7 @@ namespace Welnora.Mathsolver.Functions
             return true;
         }
 
-        public override void Accept(int offset, FormulaRenderer treenode)
+        public override void WriteDisplayPart(int offset, FormulaRenderer treenode)
         {
             var c = this.Arguments.Count;
             for (int i = 0; i < c; i++)
@@ -221,13 +221,13 @@ namespace Welnora.Mathsolver.Functions
         protected string ToDebugString(int optype)
         {
             string function = StringTable.GetString18() + this.GetName();
-            if (this.Coefficient != null)
+            if (this.Coefficient() != null)
             {
-                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient().ToPlainText()) + StringTable.GetString222();
             }
-            if (this.Exponent != null)
+            if (this.Exponent() != null)
             {
-                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent().ToPlainText()) + StringTable.GetString222();
             }
             if (this.Arguments.Count == 0)
             {
@@ -241,13 +241,13 @@ namespace Welnora.Mathsolver.Functions
         {
             var funcname = this.GetName();
             string expression = funcname;
-            if (Exponent != null)
+            if (Exponent() != null)
             {
-                expression += StringTable.GetString175() + Exponent.ToString() + StringTable.GetString174();
+                expression += StringTable.GetString175() + Exponent().ToString() + StringTable.GetString174();
             }
-            if (Coefficient != null)
+            if (Coefficient() != null)
             {
-                expression += StringTable.GetString176() + Coefficient.ToString() + StringTable.GetString174();
+                expression += StringTable.GetString176() + Coefficient().ToString() + StringTable.GetString174();
             }
             if (this.Arguments.Count > 0)
             {
@@ -255,7 +255,7 @@ namespace Welnora.Mathsolver.Functions
             }
             // A reciprocal always gets its prefix; otherwise a positive optype gets the sign
             // prefix.
-            if (!IsReciprocal)
+            if (!IsReciprocal())
             {
                 if (optype > 0)
                 {
@@ -273,7 +273,7 @@ namespace Welnora.Mathsolver.Functions
         /// 验证项目是否有效
         /// </summary>
         /// <returns></returns>
-        public override bool IsValid()
+        public override bool CanBeConstant()
         {
             if (this.Arguments.Count == 0)
             {

@@ -17,27 +17,27 @@ namespace Welnora.Mathsolver.Functions
         }
         public MatrixFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             return double.NaN;
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             return double.NaN;
         }
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             // Fewer than three arguments, or counts that are not positive integers, fall back to
             // the generic display.
-            if (Arguments().Count < 3 || !Arguments()[0].IsPositiveInteger() || !Arguments()[1].IsPositiveInteger())
+            if (Arguments.Count < 3 || !Arguments[0].IsPositiveInteger() || !Arguments[1].IsPositiveInteger())
             {
                 return FormatDisplay(ignoreFromLevel);
             }
-            string r = TextConverter.FormatMatrix(Arguments(), StringTable.MatrixSeparator());
+            string r = TextConverter.FormatMatrix(Arguments, StringTable.MatrixSeparator());
             if (Coefficient() != null)
             {
                 r += StringTable.DownStart() + TextConverter.NormalizeGroups(Coefficient().ToPlainText()) + StringTable.GetString222();
@@ -48,7 +48,7 @@ namespace Welnora.Mathsolver.Functions
             }
             return r;
         }
-        public override MathExpression Differentiate6(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // A matrix is differentiated entry by entry through SubstituteArguments, so the row
             // and column counts go through it too.

@@ -16,32 +16,32 @@ namespace Welnora.Mathsolver.Functions
         }
         public RoundFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             double digit = 0;
-            if (Arguments().Count > 1)
+            if (Arguments.Count > 1)
             {
-                digit = Arguments()[1].GetConstantValue();
+                digit = Arguments[1].GetConstantValue();
             }
             // The digit count is truncated to int; Math.Round throws when the count is outside
             // 0..15.
-            return System.Math.Round(Arguments()[0].GetConstantValue(), (int)digit);
+            return System.Math.Round(Arguments[0].GetConstantValue(), (int)digit);
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             double digit = 0;
-            if (Arguments().Count > 1)
+            if (Arguments.Count > 1)
             {
-                digit = Arguments()[1].Evaluate(kv);
+                digit = Arguments[1].Evaluate(kv);
             }
             // Math.Round uses banker's rounding by default, so 2.5 rounds to 2.
-            return System.Math.Round(Arguments()[0].Evaluate(kv), (int)digit);
+            return System.Math.Round(Arguments[0].Evaluate(kv), (int)digit);
         }
-        public override MathExpression Differentiate7(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // Rounding is kept symbolically and only SubstituteArguments applies to its arguments.
             return new RoundFuncValue(SubstituteArguments(projName));

@@ -17,12 +17,12 @@ namespace Welnora.Mathsolver.Functions
         }
         public SinFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
-            double val = Arguments()[0].GetConstantValue();
+            double val = Arguments[0].GetConstantValue();
 
             if (IsFirstArgumentVariable())
             {
@@ -32,9 +32,9 @@ namespace Welnora.Mathsolver.Functions
             return System.Math.Sin(val);
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
-            double val = Arguments()[0].Evaluate(kv);
+            double val = Arguments[0].Evaluate(kv);
 
             if (IsFirstArgumentVariable())
             {
@@ -43,10 +43,10 @@ namespace Welnora.Mathsolver.Functions
             return System.Math.Sin(val);
         }
 
-        public override MathExpression Differentiate8(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // Chain rule: d sin(u) = cos(u)·u'.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
             // The derivative is 0 when the argument does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
             {

@@ -15,23 +15,23 @@ namespace Welnora.Mathsolver.Functions
         }
         public SinhFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
-            return System.Math.Sinh(Arguments()[0].GetConstantValue());
+            return System.Math.Sinh(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
-            return System.Math.Sinh(Arguments()[0].Evaluate(kv));
+            return System.Math.Sinh(Arguments[0].Evaluate(kv));
         }
 
-        public override MathExpression Differentiate9(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // Chain rule: d sinh(u) = cosh(u)·u'.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
             // The derivative is 0 when u does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
             {

@@ -16,25 +16,25 @@ namespace Welnora.Mathsolver.Functions
         }
         public SqrtFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 // With no arguments a placeholder is shown, not an empty root.
                 return StringTable.FunctionEmpty();
             }
             if (HasAnyOperand())
             {
-                return StringTable.SqrtLatexLeft() + Arguments()[0].ToPlainText() + StringTable.SqrtLatexRight();
+                return StringTable.SqrtLatexLeft() + Arguments[0].ToPlainText() + StringTable.SqrtLatexRight();
             }
-            return StringTable.SqrtStart() + Arguments()[0].ToPlainText() + StringTable.GetString222();
+            return StringTable.SqrtStart() + Arguments[0].ToPlainText() + StringTable.GetString222();
         }
 
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             // The typeset text has only the prefix, sub- and superscript, and no argument.
             string baseStr = GetLatexPrefix();
@@ -50,21 +50,21 @@ namespace Welnora.Mathsolver.Functions
             return baseStr;
         }
 
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
             // A negative argument gives NaN.
-            return System.Math.Sqrt(Arguments()[0].GetConstantValue());
+            return System.Math.Sqrt(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
-            return System.Math.Sqrt(Arguments()[0].Evaluate(kv));
+            return System.Math.Sqrt(Arguments[0].Evaluate(kv));
         }
-        public override MathExpression Differentiate10(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // The derivative is (1/2)·1/sqrt(u)·u'. For example, with u = x at x = 4 the value is
             // 0.25.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
 
             // The derivative is 0 when u does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))

@@ -17,19 +17,19 @@ namespace Welnora.Mathsolver.Functions
         }
         public SumFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
 
 
 
-        public override double Evaluate()
+        public override double GetBaseValue()
         {
             // The plain Evaluate overloads give NaN, so a number only comes through GetValue or
             // BindParameters.
             return double.NaN;
         }
 
-        public override double Evaluate2(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
             return double.NaN;
         }
@@ -41,11 +41,11 @@ namespace Welnora.Mathsolver.Functions
 
         public override bool IsCanonical()
         {
-            if (Arguments().Count != 1)
+            if (Arguments.Count != 1)
             {
                 return false;
             }
-            var p = Arguments()[0];
+            var p = Arguments[0];
             var vars = p.GetVariableNames();
             if (vars.Count > 1)
             {
@@ -100,9 +100,9 @@ namespace Welnora.Mathsolver.Functions
             return true;
         }
 
-        public override double BindParameters(Dictionary<string, double> kv)
+        public override double EvaluateWith(Dictionary<string, double> kv)
         {
-            Expression2 p = Arguments()[0];
+            Expression2 p = Arguments[0];
             // A constant summand returns its value once and is not multiplied by the number of
             // terms; the reciprocal flag is skipped too.
             if (p.AllTermsSimple())
@@ -146,39 +146,39 @@ namespace Welnora.Mathsolver.Functions
             return re;
         }
 
-        public override MathExpression Differentiate3(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             return new SumFuncValue(SubstituteArguments(projName));
         }
 
-        public override MathExpression SubstituteVariable(string projName)
+        public override MathExpression DifferentiateChain(string projName)
         {
             // Substituting a variable goes through Differentiate, so a sum is handled the same way
             // as a derivative.
             return Differentiate(projName);
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             string baseStr = GetName();
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return baseStr;
             }
-            return baseStr + StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.GetString222();
+            return baseStr + StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.GetString222();
         }
 
-        public override string ToPlainString2()
+        public override string GetPrefix()
         {
             string baseStr = GetName();
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return baseStr;
             }
-            return baseStr + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToString()));
+            return baseStr + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToString()));
         }
 
-        public override string ToFormattedString(int ignoreFromLevel)
+        public override string FormatLatex(int ignoreFromLevel)
         {
             string baseStr = StringTable.GetString18() + GetName();
             if (Coefficient() != null)
@@ -189,15 +189,15 @@ namespace Welnora.Mathsolver.Functions
             {
                 baseStr += StringTable.SupStart() + TextConverter.NormalizeGroups(Exponent().ToPlainText()) + StringTable.GetString222();
             }
-            if (Arguments().Count == 0)
+            if (Arguments.Count == 0)
             {
                 return baseStr;
             }
-            baseStr += StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToPlainText())) + StringTable.GetString222();
+            baseStr += StringTable.ParaStart() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToPlainText())) + StringTable.GetString222();
             return baseStr;
         }
 
-        public override string ToAnnotatedString2(int ignoreFromLevel)
+        public override string FormatDisplay(int ignoreFromLevel)
         {
             string baseStr = GetName();
             if (Exponent() != null)
@@ -208,9 +208,9 @@ namespace Welnora.Mathsolver.Functions
             {
                 baseStr += StringTable.GetString176() + Coefficient().ToString() + StringTable.GetString174();
             }
-            if (Arguments().Count > 0)
+            if (Arguments.Count > 0)
             {
-                baseStr += StringTable.VarStart() + string.Join(StringTable.GetString33(), Arguments().Select(p => p.ToString())) + StringTable.GetString174();
+                baseStr += StringTable.VarStart() + string.Join(StringTable.GetString33(), Arguments.Select(p => p.ToString())) + StringTable.GetString174();
             }
             // A leading reciprocal marker wins; otherwise a prefix is added only when
             // ignoreFromLevel is positive.

@@ -15,11 +15,11 @@ namespace Welnora.Mathsolver.Functions
         }
         public TanFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
-            double val = Arguments()[0].GetConstantValue();
+            double val = Arguments[0].GetConstantValue();
 
             if (IsFirstArgumentVariable())
             {
@@ -30,9 +30,9 @@ namespace Welnora.Mathsolver.Functions
             return System.Math.Tan(val);
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
-            double val = Arguments()[0].Evaluate(kv);
+            double val = Arguments[0].Evaluate(kv);
 
             if (IsFirstArgumentVariable())
             {
@@ -41,10 +41,10 @@ namespace Welnora.Mathsolver.Functions
             return System.Math.Tan(val);
         }
 
-        public override MathExpression Differentiate11(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // The derivative is u'/cos²(u), built as 1·cos(u)^-2·u'.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
             // The derivative is 0 when u does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
             {

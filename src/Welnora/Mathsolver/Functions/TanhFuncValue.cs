@@ -18,22 +18,22 @@ namespace Welnora.Mathsolver.Functions
 
         public TanhFuncValue(List<Expression2> paras)
         {
-            this.Arguments().AddRange(paras);
+            this.Arguments.AddRange(paras);
         }
-        public override double ComputeValue()
+        public override double GetBaseValue()
         {
-            return System.Math.Tanh(Arguments()[0].GetConstantValue());
+            return System.Math.Tanh(Arguments[0].GetConstantValue());
         }
 
-        public override double ComputeValue(Dictionary<string, double> kv)
+        public override double Evaluate(Dictionary<string, double> kv)
         {
-            return System.Math.Tanh(Arguments()[0].Evaluate(kv));
+            return System.Math.Tanh(Arguments[0].Evaluate(kv));
         }
 
-        public override MathExpression Differentiate12(string projName)
+        public override MathExpression Differentiate(string projName)
         {
             // The derivative is (1 − tanh²(u))·u', which is sech²(u) written without a sech node.
-            Expression2 mu = Arguments()[0];
+            Expression2 mu = Arguments[0];
             // The derivative is 0 when u does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
             {
@@ -48,7 +48,7 @@ namespace Welnora.Mathsolver.Functions
             sechp.Factors().Add(tanh);
             // The 1 and the signed tanh² term form a single sum, which is then multiplied by u'.
             var up = new Expression2(1d);
-            up.Terms().Add(sechp);
+            up.Terms.Add(sechp);
             return new ExpressionWrapper(up.Multiply(mu.GetPartOf(projName), false));
         }
     }

@@ -29,7 +29,7 @@ namespace Welnora.Mathsolver.Functions
             return Arguments.Count > 0 && Arguments[0].GetFirstNonEmptyText().Equals(StringTable.nzz());
         }
 
-        public override string ToFormattedString(int order)
+        public override string FormatLatex(int order)
         {
             // Uses the short type name with the same nine-character cut as GetName, but without
             // the leading prefix the base formatting adds.
@@ -37,13 +37,13 @@ namespace Welnora.Mathsolver.Functions
             string funcname = tname[tname.Length - 1].ToLower();
             funcname = funcname.Substring(0, funcname.Length - 9);
             string function = funcname;
-            if (this.Coefficient != null)
+            if (this.Coefficient() != null)
             {
-                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.ods() + TextConverter.NormalizeGroups(Coefficient().ToPlainText()) + StringTable.GetString222();
             }
-            if (this.Exponent != null)
+            if (this.Exponent() != null)
             {
-                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent.ToPlainText()) + StringTable.GetString222();
+                function += StringTable.odr() + TextConverter.NormalizeGroups(Exponent().ToPlainText()) + StringTable.GetString222();
             }
             if (this.Arguments.Count == 0)
             {

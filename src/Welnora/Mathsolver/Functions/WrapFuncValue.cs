@@ -27,12 +27,12 @@ namespace Welnora.Mathsolver.Functions
         /// <summary>
         /// Always NaN, so a wrapper cannot be plotted or evaluated to a number.
         /// </summary>
-        public override double Evaluate()
+        public override double GetBaseValue()
         {
             return Double.NaN;
         }
 
-        public override double Evaluate2(Dictionary<string, double> dict)
+        public override double Evaluate(Dictionary<string, double> dict)
         {
             return Double.NaN;
         }
@@ -40,17 +40,17 @@ namespace Welnora.Mathsolver.Functions
         /// <summary>
         /// Returns a wrapper of a copy of the first argument; throws when there are no arguments.
         /// </summary>
-        public override MathExpression Differentiate3(string x)
+        public override MathExpression Differentiate(string x)
         {
             return new ExpressionWrapper(Arguments[0].Clone());
         }
 
-        public override MathExpression SubstituteVariable(string x)
+        public override MathExpression DifferentiateChain(string x)
         {
             return this.Differentiate(x);
         }
 
-        public override string ToString2()
+        public override string GetLatexPrefix()
         {
             string function = this.GetName();
             if (this.Arguments.Count == 0)
@@ -63,7 +63,7 @@ namespace Welnora.Mathsolver.Functions
             return function;
         }
 
-        public override string ToPlainString2()
+        public override string GetPrefix()
         {
             string function = this.GetName();
             if (this.Arguments.Count == 0)
@@ -76,12 +76,12 @@ namespace Welnora.Mathsolver.Functions
         }
 
 
-        public override string ToFormattedString(int order)
+        public override string FormatLatex(int order)
         {
             return ToDebugString(order);
         }
 
-        public override string ToAnnotatedString2(int order)
+        public override string FormatDisplay(int order)
         {
             return ToAnnotatedString(order);
         }

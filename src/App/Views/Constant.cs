@@ -1,0 +1,31 @@
+using App.Views;
+using Charting;
+using Support;
+
+namespace system.extra
+{
+    /// <summary>
+    /// The solver's own tokens that Term reads by name. The term signs are Term's sign constants;
+    /// the fraction and times texts are the forms TextConverter reads back: a fraction is the
+    /// marker that ExpandNestedGroups expands followed by two brace groups, and a times mark is
+    /// the multiplication flag of ConsumeLeadingFlag.
+    /// </summary>
+    internal static class Constant
+    {
+        public const string NEGATIVE = Term.PlusSign;
+
+        public const string NEGATIVE_2 = Term.MinusSign;
+
+        public const string NEGATIVE_OR = Term.PlusMinusSign;
+
+        public static readonly string EMPTY = StringTable.GetString11();
+
+        public static readonly string OPEN_CALC = StringTable.GetString773() + TextConverter.GroupDelimiters[1][0];
+
+        public static readonly string MIDDLE_CALC = TextConverter.GroupDelimiters[1][1] + TextConverter.GroupDelimiters[1][0];
+
+        public static readonly string CLOSE_CALC = TextConverter.GroupDelimiters[1][1];
+
+        public static readonly string TIMES_ = StringTable.GetString186();
+    }
+}
