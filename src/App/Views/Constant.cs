@@ -1,5 +1,4 @@
 using App.Views;
-using Charting;
 using Support;
 
 namespace system.extra
@@ -7,8 +6,8 @@ namespace system.extra
     /// <summary>
     /// The solver's own tokens that Term reads by name. The term signs are Term's sign constants;
     /// the fraction and times texts are the forms TextConverter reads back: a fraction is the
-    /// marker that ExpandNestedGroups expands followed by two brace groups, and a times mark is
-    /// the multiplication flag of ConsumeLeadingFlag.
+    /// marker that ExpandNestedGroups expands followed by two brace groups (the 772/222 pair of
+    /// GroupDelimiters), and a times mark is the multiplication flag of ConsumeLeadingFlag.
     /// </summary>
     internal static class Constant
     {
@@ -20,11 +19,11 @@ namespace system.extra
 
         public static readonly string EMPTY = StringTable.GetString11();
 
-        public static readonly string OPEN_CALC = StringTable.GetString773() + TextConverter.GroupDelimiters[1][0];
+        public static readonly string OPEN_CALC = StringTable.GetString773() + StringTable.GetString772();
 
-        public static readonly string MIDDLE_CALC = TextConverter.GroupDelimiters[1][1] + TextConverter.GroupDelimiters[1][0];
+        public static readonly string MIDDLE_CALC = StringTable.GetString222() + StringTable.GetString772();
 
-        public static readonly string CLOSE_CALC = TextConverter.GroupDelimiters[1][1];
+        public static readonly string CLOSE_CALC = StringTable.GetString222();
 
         public static readonly string TIMES_ = StringTable.GetString186();
     }
