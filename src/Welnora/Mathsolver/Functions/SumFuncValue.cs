@@ -25,7 +25,7 @@ namespace Welnora.Mathsolver.Functions
         public override double GetBaseValue()
         {
             // The plain Evaluate overloads give NaN, so a number only comes through GetValue or
-            // BindParameters.
+            // EvaluateWith.
             return double.NaN;
         }
 
