@@ -101,22 +101,20 @@ namespace TestCentre.Tests
         [Fact]
         public void AnswerComesBackOnTheCallingUiThread()
         {
-            int uiThread = 0, callbackThread = -1;
-            Thread thread = new Thread(() =>
+            int uiThread = Thread.CurrentThread.ManagedThreadId, callbackThread = -1;
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var timeout = new System.Windows.Forms.Timer { Interval = 30000 };
+            timeout.Tick += delegate { Application.ExitThread(); };
+            timeout.Start();
+            new ServerApi().PostEmpty(response =>
             {
-                uiThread = Thread.CurrentThread.ManagedThreadId;
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-                new ServerApi().PostEmpty(response =>
-                {
-                    callbackThread = Thread.CurrentThread.ManagedThreadId;
-                    Application.ExitThread();
-                });
-                Application.Run();
+                callbackThread = Thread.CurrentThread.ManagedThreadId;
+                Application.ExitThread();
             });
-            thread.IsBackground = true;
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.Start();
-            Assert.True(thread.Join(30000));
+            Application.Run();
+            timeout.Dispose();
+            SynchronizationContext.SetSynchronizationContext(previous);
             Assert.Equal(uiThread, callbackThread);
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Text;
 using Charting;
 using Svg.Elements;
+using system.extra;
 
 namespace App.Views
 {
