@@ -1,5 +1,3 @@
-using AForge.Video;
-using AForge.Video.DirectShow;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;

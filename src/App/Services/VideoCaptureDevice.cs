@@ -6,10 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using DAL;
 
-using AForge.Video.DirectShow;
-using HttpWorker;
 using Newtonsoft.Json;
 using Support;
 using Alerts;
@@ -261,19 +258,19 @@ namespace App.Services
 			try
 			{
 				TestCentre.DeviceTable device = DeviceRepository.CreateDevice(JsonListHelper.GetValue<Dictionary<String, Object>>(payloadData, AssetInfoChineseX.AssetHashKeyTest));
-				if (requestType.Equals(AssetInfoX.asc_test))
+				if (requestType.Equals(TestType))
 				{
 					return new DeviceRequestHandler(device).Execute(token, payloadData);
 				}
-				if (requestType.Equals(AssetInfoChineseX.AssetHashKeyTest))
+				if (requestType.Equals(SettingsType))
 				{
 					return new SettingsRequestHandler(device).Execute(token, payloadData);
 				}
-				if (requestType.Equals(AssetInfoChineseX.AssetHashKeyRefresh))
+				if (requestType.Equals(RefreshType))
 				{
 					return new TestResultRequestHandler(device).Execute(token, payloadData);
 				}
-				if (requestType.Equals(AssetInfoX.asc_lecture))
+				if (requestType.Equals(LectureType))
 				{
 					return new LectureRequestHandler(device).Execute(token, payloadData);
 				}

@@ -12,6 +12,12 @@ namespace App.Views
 {
     internal partial class ApiRequestHandler : ResourceHandler
     {
+        private Dictionary<string, object> parameters;
+        private string[] arguments;
+        private string commandName;
+
+        public Dictionary<string, object> RequestParameters => parameters;
+
         public string[] GetArguments()
         {
             return arguments;
@@ -50,7 +56,7 @@ namespace App.Views
             SetArguments(GetArguments().ToList().GetRange(1, num - 1).ToArray());
         }
 
-        public override string GetBody()
+        public override string GetFilePath()
         {
             return StringTable.GetString11();
         }

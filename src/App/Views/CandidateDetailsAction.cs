@@ -13,7 +13,7 @@ namespace App.Views
 
         public override Dictionary<string, object> BuildResult()
         {
-            string objValue = mtb.parameters[StringTable.onx()].ToString().ToUpper();
+            string objValue = UploadRequestStore.RequestParameters[StringTable.onx()].ToString().ToUpper();
             var dictionary = new Dictionary<string, object>();
             ServiceLocator.GetSyncService();
             if (!CandidateRepository.CandidatesByRegno.ContainsKey(objValue))
@@ -31,7 +31,7 @@ namespace App.Views
             if (list.Count > 0)
             {
                 testTable = list[0];
-                if (testTable.IsPending() && testTable.HasAccreditation() && !testTable.IsAccredited() && mtb.parameters.ContainsKey(StringTable.rau()) && mtb.parameters[StringTable.rau()].ToString().Equals(StringTable.GetString56()))
+                if (testTable.IsPending() && testTable.HasAccreditation() && !testTable.IsAccredited() && UploadRequestStore.RequestParameters.ContainsKey(StringTable.rau()) && UploadRequestStore.RequestParameters[StringTable.rau()].ToString().Equals(StringTable.GetString56()))
                 {
                     testTable.Accredited = 1;
                     TestTableRepository.TryUpdateTest(testTable);

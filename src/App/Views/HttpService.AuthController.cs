@@ -15,7 +15,7 @@ namespace App.Views
         {
         }
 
-        public override Dictionary<string, object> Dispatch(string requestPath, Dictionary<string, object> paramMap)
+        public override Dictionary<string, object> Handle(string requestPath, Dictionary<string, object> paramMap)
         {
             if (requestPath.Equals(StringTable.PrepareTestRequest(), StringComparison.OrdinalIgnoreCase))
             {
@@ -90,7 +90,7 @@ namespace App.Views
                     break;
                 }
                 session = store.LoadSession(test.Code);
-                if (session != null && session.Submitted())
+                if (session != null && session.Submitted)
                 {
                     store.SubmitTest(test, StringTable.SubmitSource());
                 }
@@ -113,22 +113,22 @@ namespace App.Views
                 return result;
             }
 
-            DeviceTestRepository.IncrementPreviewCount(testRecord, Device());
-            if (!string.IsNullOrEmpty(testRecord.LastDeviceCode) && !testRecord.LastDeviceCode.Equals(Device().Code))
+            DeviceTestRepository.IncrementPreviewCount(testRecord, Device);
+            if (!string.IsNullOrEmpty(testRecord.LastDeviceCode) && !testRecord.LastDeviceCode.Equals(Device.Code))
             {
                 result[StringTable.StatusKey()] = false;
                 result[StringTable.GetString50()] = StringTable.TestOnOtherDeviceMessage();
                 var noticeData = new Dictionary<string, string>();
                 noticeData[StringTable.NoticeTypeKey()] = StringTable.DeviceConflictNotice();
                 string notice = string.Concat(new string[] {
-                    StringTable.CandidatePrefix(), regno, StringTable.OnDevicePart(), Device().Name,
-                    StringTable.SeatPart(), Device().SeatNumber, StringTable.IpPart(), Device().Ip, StringTable.ConflictSuffix()
+                    StringTable.CandidatePrefix(), regno, StringTable.OnDevicePart(), Device.Name,
+                    StringTable.SeatPart(), Device.SeatNumber, StringTable.IpPart(), Device.Ip, StringTable.ConflictSuffix()
                 });
                 PushNotification.ShowOnUiThread(StringTable.DeviceConflictTitle(), notice, noticeData, false);
                 return result;
             }
 
-            Subject2 subject = ServiceLocator.GetApiService().FindSubject(testRecord.ContentCode);
+            Subject2 subject = ServiceLocator.GetApiService().FindLink(testRecord.ContentCode);
             if (subject == null)
             {
                 result[StringTable.StatusKey()] = false;
@@ -137,8 +137,8 @@ namespace App.Views
                 noticeData[StringTable.NoticeCategoryKey()] = StringTable.MissingContentNotice();
                 string notice = string.Concat(new string[] {
                     StringTable.CandidatePrefix(), regno, StringTable.ContentPart(), testRecord.ContentCode,
-                    StringTable.DevicePart(), Device().Name, StringTable.SeatPart(), Device().SeatNumber,
-                    StringTable.IpPart(), Device().Ip, StringTable.ContentHintPart(), testRecord.ContentCode, StringTable.ContentHintSuffix()
+                    StringTable.DevicePart(), Device.Name, StringTable.SeatPart(), Device.SeatNumber,
+                    StringTable.IpPart(), Device.Ip, StringTable.ContentHintPart(), testRecord.ContentCode, StringTable.ContentHintSuffix()
                 });
                 PushNotification.ShowOnUiThread(StringTable.MissingContentTitle(), notice, noticeData, false);
                 return result;
@@ -149,7 +149,7 @@ namespace App.Views
             testInfo.Code = testRecord.Code;
             testInfo.CandidateName = candidate.Name;
             testInfo.Duration = testRecord.Duration;
-            testInfo.ExamTitle = string.Concat(subject.Parent.Title, subject.GetIsUnlocked() ? StringTable.UnlockedSuffix() : StringTable.GetString11());
+            testInfo.ExamTitle = string.Concat(subject.Parent.Name, subject.GetIsUnlocked() ? StringTable.UnlockedSuffix() : StringTable.GetString11());
             testInfo.Regno = testRecord.Regno;
             testInfo.ShuffleQuestion = testRecord.IsShuffleQuestion();
             testInfo.ShuffleOption = testRecord.IsShuffleOption();
@@ -161,12 +161,12 @@ namespace App.Views
 
             if (session != null)
             {
-                foreach (Quiz quiz in session.Sections().Values)
+                foreach (Quiz quiz in session.Sections.Values)
                 {
                     questionCounts[quiz.SubjectName] = quiz.GetItemCount();
                 }
                 testInfo.SubjectQuestionMap = questionCounts;
-                testRecord.LastDeviceCode = Device().Code;
+                testRecord.LastDeviceCode = Device.Code;
                 TestTableRepository.TryUpdateTest(testRecord);
                 resultData[StringTable.TestInfoKey()] = testInfo;
                 resultData[StringTable.SessionKey()] = session.ToDictionary(true);
@@ -178,20 +178,20 @@ namespace App.Views
                 return result;
             }
 
-            session = store.CreateSession(testRecord, testSettings.Mode());
+            session = store.CreateSession(testRecord, testSettings.Mode);
             if (session == null)
             {
                 result[StringTable.StatusKey()] = false;
                 result[StringTable.GetString50()] = StringTable.ContentNotFoundMessage();
                 return result;
             }
-            foreach (Quiz quiz in session.Sections().Values)
+            foreach (Quiz quiz in session.Sections.Values)
             {
                 questionCounts[quiz.SubjectName] = quiz.GetItemCount();
             }
             store.SaveSession(testRecord.Code, session, true);
             testInfo.SubjectQuestionMap = questionCounts;
-            testRecord.LastDeviceCode = Device().Code;
+            testRecord.LastDeviceCode = Device.Code;
             TestTableRepository.TryUpdateTest(testRecord);
             resultData[StringTable.TestInfoKey()] = testInfo;
             resultData[StringTable.SessionKey()] = session.ToDictionary(true);
@@ -217,10 +217,10 @@ namespace App.Views
                 var store = new SubmissionStore();
                 store.RemoveEntry(testCode);
             }
-            Device().LastTestCode = StringTable.GetString11();
+            Device.LastTestCode = StringTable.GetString11();
             testRecord.LastDeviceCode = StringTable.GetString11();
             TestTableRepository.TryUpdateTest(testRecord);
-            DeviceRepository.UpsertDevice(Device());
+            DeviceRepository.UpsertDevice(Device);
 
             result[StringTable.StatusKey()] = true;
             result[StringTable.GetString50()] = StringTable.GetString53();
@@ -236,10 +236,10 @@ namespace App.Views
 
             var testCode = inArgs[StringTable.TestCodeKey()].ToString();
             TestTable testRecord = TestTableRepository.FindTestByCode(testCode);
-            testRecord.LastDeviceCode = Device().Code;
-            Device().LastTestCode = testCode;
-            Device().LastRegno = testRecord.Regno;
-            Device().OngoingExam = 1;
+            testRecord.LastDeviceCode = Device.Code;
+            Device.LastTestCode = testCode;
+            Device.LastRegno = testRecord.Regno;
+            Device.OngoingExam = 1;
             testRecord.Status = TestTable.ONGOING_STATUS;
 
             try
@@ -253,8 +253,8 @@ namespace App.Views
             }
             catch (Exception) { }
             TestTableRepository.TryUpdateTest(testRecord);
-            DeviceRepository.UpsertDevice(Device());
-            DeviceTestRepository.IncrementStartCount(testRecord, Device());
+            DeviceRepository.UpsertDevice(Device);
+            DeviceTestRepository.IncrementStartCount(testRecord, Device);
 
             result[StringTable.StatusKey()] = true;
             result[StringTable.GetString50()] = StringTable.GetString53();
@@ -269,11 +269,11 @@ namespace App.Views
             resultData[StringTable.ServerSettingsKey()] = ServerSettings.GetInstance().ToArray();
 
             TestTable testRecord = TestTableRepository.FindTestByCode(inArgs[StringTable.TestCodeKey()].ToString());
-            Device().LastRegno = testRecord.Regno;
-            Device().LastTestCode = StringTable.GetString11();
-            Device().OngoingExam = 0;
-            DeviceRepository.UpsertDevice(Device());
-            DeviceTestRepository.IncrementLogoutCount(testRecord, Device());
+            Device.LastRegno = testRecord.Regno;
+            Device.LastTestCode = StringTable.GetString11();
+            Device.OngoingExam = 0;
+            DeviceRepository.UpsertDevice(Device);
+            DeviceTestRepository.IncrementLogoutCount(testRecord, Device);
             if (testRecord.HasSubmitted())
             {
                 result[StringTable.StatusKey()] = true;
@@ -282,7 +282,7 @@ namespace App.Views
             }
 
             var store = new SubmissionStore();
-            var answers = JsonListHelper.ReadValue<Dictionary<string, object>>(inArgs, StringTable.AnswersKey());
+            var answers = JsonListHelper.GetValue<Dictionary<string, object>>(inArgs, StringTable.AnswersKey());
             try
             {
                 if (!store.SaveData(testRecord.Code, answers))
@@ -327,7 +327,7 @@ namespace App.Views
             }
 
             var store = new SubmissionStore();
-            var sessionData = JsonListHelper.ReadValue<Dictionary<string, object>>(inArgs, StringTable.AnswersKey());
+            var sessionData = JsonListHelper.GetValue<Dictionary<string, object>>(inArgs, StringTable.AnswersKey());
             try
             {
                 if (inArgs.ContainsKey(StringTable.CandidateImageKey()))
@@ -342,7 +342,7 @@ namespace App.Views
             try
             {
                 var session = new ExamSession(sessionData);
-                if (!session.HasSections())
+                if (!session.HasSections)
                 {
                     result[StringTable.StatusKey()] = false;
                     result[StringTable.GetString50()] = StringTable.EmptySessionMessage();
@@ -360,12 +360,12 @@ namespace App.Views
                     result[StringTable.GetString50()] = StringTable.SubmitFailedMessage();
                     return result;
                 }
-                Device().TestCount++;
-                Device().LastRegno = testRecord.Regno;
-                Device().LastTestCode = StringTable.GetString11();
-                Device().OngoingExam = 0;
-                DeviceRepository.UpsertDevice(Device());
-                DeviceTestRepository.IncrementSubmitCount(testRecord, Device());
+                Device.TestCount++;
+                Device.LastRegno = testRecord.Regno;
+                Device.LastTestCode = StringTable.GetString11();
+                Device.OngoingExam = 0;
+                DeviceRepository.UpsertDevice(Device);
+                DeviceTestRepository.IncrementSubmitCount(testRecord, Device);
                 result[StringTable.StatusKey()] = true;
                 result[StringTable.GetString50()] = StringTable.SubmittedMessage();
                 return result;
@@ -451,7 +451,7 @@ namespace App.Views
             }
 
             var renderedSheets = new Dictionary<string, string>();
-            foreach (string subject in session.SectionKeys())
+            foreach (string subject in session.SectionKeys)
             {
                 string renderedSheet = ReportBuilder.BuildTestSection(session, subject, results.Regno, true);
                 renderedSheets[subject] = renderedSheet;

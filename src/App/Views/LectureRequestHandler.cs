@@ -71,7 +71,7 @@ namespace App.Views
       List<LectureTable> lectures = LectureRepository.FindLecturesByRegno(regno);
       List<LectureTable> availableLectures = new List<LectureTable>();
       // Only lectures whose content code is a known subject are offered to the device.
-      Dictionary<string, Subject> subjects = ServiceLocator.GetApiService().GetSubjects();
+      Dictionary<string, Subject> subjects = ServiceLocator.GetApiService().Entries();
 
       foreach (LectureTable lecture in lectures)
       {

@@ -7,6 +7,11 @@ namespace App.Views
 {
     internal partial class SignedRequestHandler : ResourceHandler
     {
+        private string Secret;
+        private string Body;
+        private string UserName;
+        private string AuthToken;
+
         public SignedRequestHandler(HttpRequestMessage request, string userName, string secret) : base(request)
         {
             Secret = StringTable.GetString11();
@@ -17,7 +22,7 @@ namespace App.Views
             Body = request.Content.ReadAsStringAsync().Result;
         }
 
-        public override string CreateContent()
+        public override string GetFilePath()
         {
             ApiRequest apiRequest = new ApiRequest(true, AuthToken, UserName, Secret, Body);
             return apiRequest.ToJson();

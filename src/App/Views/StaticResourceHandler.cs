@@ -10,6 +10,9 @@ namespace App.Views
 {
     internal partial class StaticResourceHandler : ResourceHandler
     {
+        private Dictionary<string, string[]> MimeTypesByCategory;
+        private Dictionary<string, string> ExtensionAliases;
+
         public StaticResourceHandler(HttpRequestMessage request) : base(request)
         {
             MimeTypesByCategory = new Dictionary<string, string[]>();
@@ -22,9 +25,9 @@ namespace App.Views
             MimeTypesByCategory[StringTable.ram()] = FontTypes;
         }
 
-        public override string GetRelativePath()
+        public override string GetFilePath()
         {
-            return LocalPath.Substring(1).Replace(StringTable.GetString17(), StringTable.GetString18());
+            return LocalPath.Substring(1).Replace(StringTable.GetString17(), Path.DirectorySeparatorChar.ToString());
         }
 
         public override string GetContentType()

@@ -34,7 +34,7 @@ namespace App.Views
                 Alerts.FieldValidator efile = Alerts.FieldValidator.CreateContentCode(Support.StringTable.GetContentCodeLabel(), false);
                 if (!efile.Validate(mergedRequest))
                 {
-                    response[Support.StringTable.GetString50()] = efile.ErrorMessage();
+                    response[Support.StringTable.GetString50()] = efile.ErrorMessage;
                     return response;
                 }
                 else

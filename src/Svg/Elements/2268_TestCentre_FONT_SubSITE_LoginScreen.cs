@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net.Http;
 using Charting;
 using App.Services;
-using TestCentre.Dialog;
 using System.Web.Http;
 
 namespace Svg.Elements
@@ -64,6 +63,8 @@ namespace Svg.Elements
 
     abstract partial class ApiActionBase
     {
+        protected App.Views.ApiRequestHandler UploadRequestStore;
+
         public abstract Dictionary<string, object> BuildResult();
 
         public ApiActionBase(App.Views.ApiRequestHandler request)
@@ -268,9 +269,9 @@ namespace App.Views
 
             // A missing post key throws here, in the constructor, before IsComplete runs. Regno is
             // uppercased so the lookup ignores case. The code and subject are only trimmed.
-            regno             = request.PostData[Support.StringTable.GetRegnoKey()].ToString().ToUpper();
-            accessCode        = request.PostData[Support.StringTable.GetScorecardAccessKey()].ToString().Trim();
-            subject           = request.PostData[Support.StringTable.GetSubjectKey()].ToString().Trim();
+            regno             = request.RequestParameters[Support.StringTable.GetRegnoKey()].ToString().ToUpper();
+            accessCode        = request.RequestParameters[Support.StringTable.GetScorecardAccessKey()].ToString().Trim();
+            subject           = request.RequestParameters[Support.StringTable.GetSubjectKey()].ToString().Trim();
         }
 
         public bool IsComplete()

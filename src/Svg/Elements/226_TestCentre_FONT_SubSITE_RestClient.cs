@@ -5,7 +5,6 @@ using System.Text;
 using System.Net.Http;
 using Charting;
 using App.Services;
-using TestCentre.Dialog;
 
 namespace Svg.Elements
 {

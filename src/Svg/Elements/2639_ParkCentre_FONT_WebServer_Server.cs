@@ -104,6 +104,7 @@ namespace TestCentre.Web
             appBuilder.Use<SimpleSessionMiddleware>();
 
             HttpConfiguration config = new HttpConfiguration();
+            config.MapHttpAttributeRoutes();
 
             Microsoft.Owin.FileSystems.PhysicalFileSystem fsFont = new Microsoft.Owin.FileSystems.PhysicalFileSystem(Support.StringTable.GetFontFolder());
             Microsoft.Owin.StaticFiles.FileServerOptions optsFont = new Microsoft.Owin.StaticFiles.FileServerOptions

@@ -18,7 +18,7 @@ namespace App.Web.Pages
             return StringTable.GetString11();
         }
 
-        public override string RenderPage()
+        public override string GetFilePath()
         {
             string text = string.Join(StringTable.pbd(), GetLocalPath().Split(new[] { StringTable.GetString17() }, StringSplitOptions.RemoveEmptyEntries).Select((string part) => Common.Capitalize(part)));
             string text2 = StringTable.GetString11();
@@ -35,7 +35,7 @@ namespace App.Web.Pages
                 {
                     string text4 = PageResources.GetExaminerHeader();
                     string text5 = PageResources.GetScorecardExaminerGrade();
-                    string text6 = ServiceLocator.GetApiService().FindLink(scorecardTable.ContentCode).fbj.Name + StringTable.rfv() + scorecardTable.Subject;
+                    string text6 = ServiceLocator.GetApiService().FindLink(scorecardTable.ContentCode).Parent.Name + StringTable.rfv() + scorecardTable.Subject;
                     CandidateTable candidateTable = CandidateRepository.CandidatesByRegno[scorecardTable.Regno];
                     string text7 = StringTable.rav();
                     if (candidateTable.HasPhoto())
