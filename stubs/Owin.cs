@@ -161,6 +161,8 @@ namespace Owin
                 }
             }
             request.Properties[System.Net.Http.OwinHttpRequestMessageExtensions.OwinContextKey] = context;
+            // Read by Web API's error detail policy (LocalOnly by default).
+            request.Properties["MS_IsLocal"] = new Lazy<bool>(() => http.Request.IsLocal);
 
             using (HttpResponseMessage response = await invoker.SendAsync(request, System.Threading.CancellationToken.None))
             {
@@ -385,9 +387,13 @@ namespace Microsoft.Owin.Hosting
                 {
                     http = await listener.GetContextAsync();
                 }
-                catch (Exception)
+                catch (Exception) when (listener.IsListening)
                 {
                     continue;
+                }
+                catch (Exception)
+                {
+                    return;
                 }
                 var unused = Task.Run(async () =>
                 {
@@ -418,6 +424,8 @@ namespace Microsoft.Owin.Hosting
 
             public void Dispose()
             {
+                // Stop first: Mono's Close alone leaves IsListening true.
+                listener.Stop();
                 listener.Close();
             }
         }
