@@ -1,5 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
 using App.Services;
+using Newtonsoft.Json;
+using Support;
 using Xunit;
 
 namespace TestCentre.Tests
@@ -26,5 +33,47 @@ namespace TestCentre.Tests
             Assert.Equal(new[] { 3 }, remote);
             Assert.Equal(new[] { 3 }, local);
         }
+
+#if WEB_SERVER_IN_BUILD // Svg/Elements/2639_ParkCentre_FONT_WebServer_Server.cs is not in the build yet: drop this line and its #endif then.
+        [Fact]
+        public void ServerHostServesAMountedFileAndRefusesAnUnknownRestfulLocation()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            string fonts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.GetFontFolder());
+            Directory.CreateDirectory(fonts);
+            File.WriteAllText(Path.Combine(fonts, "exam.woff"), "woff");
+            string site = "http://127.0.0.1:" + port + "/";
+            string fontMount = site + StringTable.GetFontRequestPath().TrimStart('/') + "/";
+
+            var host = new Svg.Elements.ServerHost(port);
+            host.Start();
+            try
+            {
+                using (var client = new HttpClient())
+                {
+                    HttpResponseMessage font = client.GetAsync(fontMount + "exam.woff").Result;
+                    Assert.Equal(HttpStatusCode.OK, font.StatusCode);
+                    Assert.Equal("woff", font.Content.ReadAsStringAsync().Result);
+                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(fontMount + "missing.woff").Result.StatusCode);
+
+                    // The location holds a 'b' so that the path split also leaves it an argument under
+                    // the placeholder of the hidden separator (GetString17).
+                    HttpResponseMessage refused = client.PostAsync(site + "restful/bogus/x", new StringContent("{}")).Result;
+                    Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
+                    Assert.Contains(refused.Headers.GetValues("Set-Cookie"), c => c.StartsWith(StringTable.GetSessionCookieName() + "="));
+                    var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(refused.Content.ReadAsStringAsync().Result);
+                    Assert.Equal(false, answer[StringTable.pij()]);
+                    Assert.Equal(StringTable.raq(), answer[StringTable.GetString50()]);
+                }
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+#endif
     }
 }
