@@ -154,6 +154,15 @@ namespace App.Services
             return this.entries.ContainsKey(code);
         }
 
+        /// <summary>
+        /// Whether a device with this code is registered; the device is the payload when it is.
+        /// </summary>
+        public OperationResult CheckDevice(string code)
+        {
+            var device = DeviceRepository.FindDeviceByCode(code);
+            return new OperationResult(device != null, device == null ? Support.StringTable.GetDeviceResultMessage() : Support.StringTable.GetString53(), device);
+        }
+
         public Dictionary<string, Charting.Subject> GetEntriesWithParts()
         {
             Dictionary<string, Charting.Subject> lst = new Dictionary<string, Charting.Subject>();
