@@ -21,8 +21,8 @@ namespace App.Services
         }
 
         /// <summary>
-        /// Saves the notification (a row with the same hash is replaced), then publishes the unread
-        /// count. The result goes to done when given.
+        /// Saves the notification as a new row, then publishes the unread count. The result goes to
+        /// done when given.
         /// </summary>
         public static void hhn(NotifyTable table, Action<OperationResult> done)
         {
@@ -32,7 +32,6 @@ namespace App.Services
             {
                 using (TestCentreContext db = new TestCentreContext())
                 {
-                    db.NotifyTable.RemoveRange(db.NotifyTable.Where(row => row.Hash == table.Hash));
                     db.NotifyTable.Add(table);
                     db.SaveChanges();
                     unread = db.NotifyTable.Count(row => row.Read == 0);
