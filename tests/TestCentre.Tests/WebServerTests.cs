@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -52,7 +53,7 @@ namespace TestCentre.Tests
             host.Start();
             try
             {
-                using (var client = new HttpClient())
+                using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
                 {
                     HttpResponseMessage font = client.GetAsync(fontMount + "exam.woff").Result;
                     Assert.Equal(HttpStatusCode.OK, font.StatusCode);
@@ -67,12 +68,26 @@ namespace TestCentre.Tests
                     var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(refused.Content.ReadAsStringAsync().Result);
                     Assert.Equal(false, answer[StringTable.pij()]);
                     Assert.Equal(StringTable.raq(), answer[StringTable.GetString50()]);
+
+                    // A session cookie the server issued is kept; an unknown one is replaced.
+                    string cookie = refused.Headers.GetValues("Set-Cookie").First().Split(';')[0];
+                    Assert.False(Get(client, fontMount + "exam.woff", cookie).Headers.Contains("Set-Cookie"));
+                    string bogus = StringTable.GetSessionCookieName() + "=bogus";
+                    string issued = Get(client, fontMount + "exam.woff", bogus).Headers.GetValues("Set-Cookie").First();
+                    Assert.DoesNotContain("=bogus", issued);
                 }
             }
             finally
             {
                 host.Stop();
             }
+        }
+
+        private static HttpResponseMessage Get(HttpClient client, string url, string cookie)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, url);
+            request.Headers.Add("Cookie", cookie);
+            return client.SendAsync(request).Result;
         }
 #endif
     }
