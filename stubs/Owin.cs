@@ -4,6 +4,9 @@
 // 226_TestCentre_FONT_SubSITE_RestClient.cs), in their namespaces. It serves over System.Net.HttpListener:
 // middleware run in the order they were added, the file servers answer GET/HEAD under their request path,
 // Web API requests go to System.Web.Http's HttpServer through an HttpMessageInvoker, anything else is 404.
+// WebApp.Start listens on the http(s) URLs of StartOptions; one that is no such URL is passed over, and with
+// none left it listens on StartOptions.Port on every address (ServerHost sets Port from its port field).
+// A request path given without its leading '/' is taken from the root (Katana would refuse it).
 using System;
 using System.Collections.Generic;
 using System.IO;
