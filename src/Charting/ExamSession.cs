@@ -152,14 +152,14 @@ namespace Charting
 		}
 
 		/// <summary>
-		/// Only activated practice and mock sessions, or sessions for which equ() holds, are
+		/// Only activated practice and mock sessions, or pass sessions, are
 		/// graded.
 		/// </summary>
 		public bool IsGraded
 		{
 			get
 			{
-				return this.activated && (this.IsPractice() || this.IsMock() || this.equ());
+				return this.activated && (this.IsPractice() || this.IsMock() || this.IsPass());
 			}
 		}
 
@@ -440,11 +440,16 @@ namespace Charting
 			return this.mode.Equals(Support.StringTable.ojt());
 		}
 
+		public bool IsPass()
+		{
+			return this.mode.Equals(Support.StringTable.ojv());
+		}
+
 		public bool HasPassed()
 		{
-			// Only an activated session for which equ() holds can pass. Any other session reports
+			// Only an activated pass session can pass. Any other session reports
 			// false and builds no score session.
-			bool flag = !this.activated || !this.equ();
+			bool flag = !this.activated || !this.IsPass();
 			bool result;
 			if (flag)
 			{

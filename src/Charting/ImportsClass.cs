@@ -90,10 +90,10 @@ namespace Charting
             string tss = StringTable.oth() + td + StringTable.oti() + td + StringTable.otj() + td + StringTable.otk() + td + StringTable.otl();
             int qno = 0;
 
-            foreach (var key in data.Entries.Keys)
+            foreach (var key in data.Entries().Keys)
             {
                 ++qno;
-                var qh = data.Entries[key];
+                var qh = data.Entries()[key];
 
                 // Score and weight are rounded half away from zero, so 2.5 shows as 3 and not the
                 // banker's 2.
@@ -181,7 +181,7 @@ namespace Charting
                 foreach(var topic in offlineWebServer.GetQuestionKeys())
                 {
                     // Only topics with two or more entries get their own section.
-                    if(offlineWebServer.GetQuestions()[topic].Entries.Count >= 2)
+                    if(offlineWebServer.GetQuestions()[topic].Entries().Count >= 2)
                         mqn = mqn + StringTable.oua() + topic + StringTable.olj() + BuildTopicReport(topic, false) + StringTable.opb();
                 }
             }

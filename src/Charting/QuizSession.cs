@@ -42,18 +42,18 @@ namespace Charting
 
         public QuizSession(ExamSession session)
         {
-            this.title = session.Title();
-            this.timestamp = session.StartedAt();
-            this.owner = session.Code();
-            this.itemTotal = session.Allowance();
+            this.title = session.Title;
+            this.timestamp = session.StartedAt;
+            this.owner = session.Code;
+            this.itemTotal = session.Allowance;
             this.questions = new Dictionary<string, SessionStats>();
-            this.questionKeys = session.SectionKeys();
+            this.questionKeys = session.SectionKeys;
             // Each section's totals are recalculated before they are summed. The field names do
             // not match the getters they read: totalSeconds takes attempts, eventCount takes
             // correct answers, errorCount takes partials, and correctCount takes item counts.
             foreach (string text in this.questionKeys)
             {
-                Quiz quiz = session.Sections()[text];
+                Quiz quiz = session.Sections[text];
                 quiz.RecalculateTotals();
                 this.baseScore += quiz.GetTotalScore();
                 this.totalSeconds += quiz.GetTotalAttempts();
@@ -82,7 +82,7 @@ namespace Charting
             this.questions = new Dictionary<string, SessionStats>();
             // Keys come from the saved dictionary, so their order follows that dictionary rather
             // than the original section order.
-            Dictionary<string, Dictionary<string, object>> dictionary = ExamSession.epv<Dictionary<string, Dictionary<string, object>>>(data, Support.StringTable.omu());
+            Dictionary<string, Dictionary<string, object>> dictionary = Alerts.JsonListHelper.GetValue<Dictionary<string, Dictionary<string, object>>>(data, Support.StringTable.omu());
             this.questionKeys = new List<string>();
             foreach (string text in dictionary.Keys)
             {

@@ -141,7 +141,7 @@ namespace Charting
 
             minutes = Convert.ToInt32(data[StringTable.MinutesKey()]);
 
-            Dictionary<string, double[]> scores = ExamSession.GetValue<Dictionary<string, double[]>>(data, StringTable.EntriesKey());
+            Dictionary<string, double[]> scores = Alerts.JsonListHelper.GetValue<Dictionary<string, double[]>>(data, StringTable.EntriesKey());
             entries = new Dictionary<string, StatEntry>();
             foreach (string key in scores.Keys)
             {
