@@ -52,11 +52,12 @@ namespace Charting
                 long bytesToReceive = (long)eventArgs.TotalBytesToReceive / 1000;
 
                 Alerts.FlowItem item = Svg.Elements.StatusPanel.GetInstance().GetItem(progressId);
-                item.Text =
+                item.Text(
                     string.Format(Support.StringTable.qku(), contentName, bytesToReceive)
                     + Support.StringTable.onb()
                     + percentage.ToString()
-                    + Support.StringTable.qkv();
+                    + Support.StringTable.qkv()
+                );
                 item.Draw();
             }), (args) =>
             {
