@@ -58,8 +58,8 @@ namespace Charting
             string time_content = StringTable.ota() + time;
 
             string time_header = StringTable.GetString11();
-            var marks_spents = chartData.ThirdSeries;
-            var times_spents = chartData.FirstSeries;
+            var marks_spents = chartData.ThirdSeries();
+            var times_spents = chartData.FirstSeries();
             // Loops over topics and indexes ThirdSeries and FirstSeries by position, so both need
             // one entry per topic in the same order.
             for (int i = 0; i < topics.Count; ++i)
@@ -69,7 +69,7 @@ namespace Charting
                 double ts = times_spents[i];
                 time_header += string.Format(StringTable.otb(), sq, ts, TimeConverter.Tohms($"{mq}"));
             }
-            time_content = string.Format(time_content, time_header, chartData.FirstLine, chartData.ThirdLine);
+            time_content = string.Format(time_content, time_header, chartData.FirstLine(), chartData.ThirdLine());
 
             return (tlBody + templContent + time_content).Replace(StringTable.otc(), mqn).Replace(StringTable.otd(), StringTable.ote());
         }
@@ -97,9 +97,9 @@ namespace Charting
 
                 // Score and weight are rounded half away from zero, so 2.5 shows as 3 and not the
                 // banker's 2.
-                double pms = Math.Round(qh.Score, 0, MidpointRounding.AwayFromZero);
-                double nms = Math.Round(qh.Weight, 0, MidpointRounding.AwayFromZero);
-                int ls = qh.Count;
+                double pms = Math.Round(qh.Score(), 0, MidpointRounding.AwayFromZero);
+                double nms = Math.Round(qh.Weight(), 0, MidpointRounding.AwayFromZero);
+                int ls = qh.Count();
 
                 tss += string.Format(StringTable.otm(), tl, qno, tl, key, tl, pms, nms, tl, ls);
             }
