@@ -32,7 +32,8 @@ namespace Charting
             {
                 string json = Alerts.CryptoHelper.DecryptAes(File.ReadAllText(file), key);
                 if (json == null) continue;
-                TestFolder folder = new TestFolder(Path.GetFileNameWithoutExtension(file), this);
+                string name = Path.GetFileName(file);
+                TestFolder folder = new TestFolder(name.Substring(0, name.Length - StringTable.osg().Length), this);
                 if (folder.LoadFromData(JsonConvert.DeserializeObject<Dictionary<string, object>>(json)))
                     fjh.Add(folder);
             }
