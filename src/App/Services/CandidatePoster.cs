@@ -114,7 +114,7 @@ namespace App.Services {
                             Code = test.Code,
                             CandidateName = candidate.Name,
                             Duration = test.Duration,
-                            ExamTitle = link.Parent.ExamTitle + (link.GetIsUnlocked() ? _.flag_as_waec : _.empty),
+                            ExamTitle = link.Parent.Name + (link.GetIsUnlocked() ? _.flag_as_waec : _.empty),
                             Regno = test.Regno,
                             ShuffleQuestion = test.IsShuffleQuestion(),
                             ShuffleOption = test.IsShuffleOption(),

@@ -117,7 +117,7 @@ namespace App.Services
                     {
                         String contentCode = license.ContentCode;
                         // The group's display name is the content entry's Topic.
-                        block = new CourseGroup(license.Regno, contentCode, handler.Entries()[contentCode].Topic);
+                        block = new CourseGroup(license.Regno, contentCode, handler.Entries()[contentCode].Name);
                         licenseViews.Add(block);
                     }
                     block.Lectures.Add(license);

@@ -318,7 +318,7 @@ namespace App.Services
         {
             var material_codes = new List<string>();
             var items = bundle.items;
-            var subject = bundle.Name();
+            var subject = bundle.Name;
             foreach (var item in items)
             {
                 material_codes.Add(item.ID());

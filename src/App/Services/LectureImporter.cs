@@ -83,7 +83,7 @@ namespace App.Services
 
                 // Stores the folder's own name, not the typed text, so spacing and other
                 // differences in what was typed are replaced by the name the store gives back.
-                list.Add(course.Name());
+                list.Add(course.Name);
             }
 
             wisdom.Subject = string.Join(StringTable.GetString33(), list);

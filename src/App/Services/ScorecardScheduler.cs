@@ -128,7 +128,7 @@ namespace App.Services
             subjectDropDown.SelectedIndexChanged += new EventHandler(OnSubjectChanged);
 
             // Seasons are not sorted here, so they keep the order FindQuestion returns.
-            List<String> seasons = contentsByCode[selectedContentCode].FindQuestion(selectedSubject).Seasons.ToList();
+            List<String> seasons = contentsByCode[selectedContentCode].FindQuestion(selectedSubject).FileIds.ToList();
 
             seasonDropDown = dialog.AddComboField(StringTable.season(), seasons, 0.5F, seasons[0], false, StringTable.GetString11(), null).AsComboBox();
             LineLabel lblBatch = ControlFactory.CreateLineLabel(StringTable.batch_hyphen(), 100, 0, 0);
@@ -185,7 +185,7 @@ namespace App.Services
         void OnSubjectChanged(object sender, EventArgs e)
         {
             selectedSubject = ((ComboBox)sender).Text;
-            List<string> seasons = contentsByCode[selectedContentCode].FindQuestion(selectedSubject).Seasons.ToList();
+            List<string> seasons = contentsByCode[selectedContentCode].FindQuestion(selectedSubject).FileIds.ToList();
             seasonDropDown.Items.Clear();
             seasonDropDown.Items.AddRange(seasons.ToArray());
             seasonDropDown.Text = seasons[0];

@@ -99,7 +99,7 @@ namespace App.Services
 
             st.ContentCode = st.ContentCode.ToUpper().Replace(StringTable.GetString27(), StringTable.GetString11());
 
-            var dList = ServiceLocator.GetApiService().GetData();
+            var dList = ServiceLocator.GetApiService().GetAllLinks();
 
             if (!st.ContentCode.Contains(StringTable.GetString8()))
             {
@@ -386,7 +386,7 @@ namespace App.Services
         {
             // 检查测试内容是否已经存在
 
-            var d = ServiceLocator.GetApiService().FindContent(sc.ContentCode);
+            var d = ServiceLocator.GetApiService().FindLink(sc.ContentCode);
 
             if (d == null)
             {

@@ -206,7 +206,7 @@ namespace App.Services
 
 		public ExamSession CreateSession(TestTable test, string sessionName)
 		{
-			Subject2 subject = ServiceLocator.GetApiService().grs(test.ContentCode);
+			Subject2 subject = ServiceLocator.GetApiService().FindLink(test.ContentCode);
 			if (subject == null)
 			{
 				return (ExamSession)null;
@@ -234,7 +234,7 @@ namespace App.Services
 				dictionary[str1] = quiz.GetItemCount();
 				dictionaryList.Add(quiz.ToDictionary(true));
 			}
-			return new ExamSession(quizList, test.Duration, sessionName, subject.Parent.ekd + (subject.GetIsUnlocked() ? StringTable.pmm() : StringTable.GetString11()));
+			return new ExamSession(quizList, test.Duration, sessionName, subject.Parent.Name + (subject.GetIsUnlocked() ? StringTable.pmm() : StringTable.GetString11()));
 		}
 
 		public QuizSession DecodeResult(ResultTable result)

@@ -100,7 +100,7 @@ namespace App.Services
             }
 
             test.ContentCode = test.ContentCode.ToUpper().Replace(Support.StringTable.GetString27(), Support.StringTable.GetString11());
-            Dictionary<string, Subject2> dictionary = ServiceLocator.GetApiService().grv();
+            Dictionary<string, Subject2> dictionary = ServiceLocator.GetApiService().GetAllLinks();
             // A content code without the expected marker gets a suffix added before the lookup. A
             // code typed without it can still match a catalogue key.
             if (!test.ContentCode.Contains(Support.StringTable.GetString8()))

@@ -405,7 +405,7 @@ namespace App.Views
 		
 		private void ShowCodeFilterDialog()
 		{
-			List<string> codes = ServiceLocator.GetApiService().GetCodeMap().Keys.ToList();
+			List<string> codes = ServiceLocator.GetApiService().GetEntriesWithParts().Keys.ToList();
 
 			if (codes.Count == 0)
 			{
@@ -616,7 +616,7 @@ namespace App.Views
 
 			var statusField = modal.AddComboField(StringTable.StatusFieldLabel(), statuses, 1.0f, StringTable.GetString11(), false, StringTable.GetString11(), null);
 			
-			List<string> codes = ServiceLocator.GetApiService().GetCodeMap().Keys.ToList();
+			List<string> codes = ServiceLocator.GetApiService().GetEntriesWithParts().Keys.ToList();
 			codes.Insert(0, StringTable.GetString11());
 			var codeField = modal.AddComboField(StringTable.CodeLabel(), codes, 1.0f, StringTable.GetString11(), false, StringTable.GetString11(), null);
 

@@ -374,7 +374,7 @@ namespace App.Views
         }
         private void ShowBatchFilter()
         {
-            var batches = ServiceLocator.GetApiService().gry().Keys.ToList();
+            var batches = ServiceLocator.GetApiService().GetAllLinks().Keys.ToList();
             if (batches.Count == 0)
             {
                 ControlFactory.ShowMessageDialog(StringTable.qss(), StringTable.qpz(), StringTable.GetString11(), null, null);

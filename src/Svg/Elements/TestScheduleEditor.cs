@@ -131,7 +131,7 @@ namespace Svg.Elements
             ModalForm dialog = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.MEDIUM);
 
             // available contents
-            List<string> contentCodeList = ServiceLocator.GetApiService().GetContentMap().Keys.ToList();
+            List<string> contentCodeList = ServiceLocator.GetApiService().GetAllLinks().Keys.ToList();
             // This throws when the content map is empty, so at least one content code must exist
             // before scheduling.
             string selectedContentCode = contentCodeList[0];
@@ -173,7 +173,7 @@ namespace Svg.Elements
         void showSpecialConfigDialog()
         {
             TestRegistrationService registration = TestRegistrationService.GetInstance();
-            Dictionary<string, Subject2> contentMap = ServiceLocator.GetApiService().GetContentMap();
+            Dictionary<string, Subject2> contentMap = ServiceLocator.GetApiService().GetAllLinks();
             // This throws KeyNotFoundException if the content code is not in the current content
             // map.
             Subject2 scheme = contentMap[speicalTestContentCode];
@@ -210,15 +210,15 @@ namespace Svg.Elements
                     seasonField.AsComboBox().Items.Clear();
                     // The season list and question numbers are refilled each time the subject
                     // changes, so they always match the selected subject.
-                    seasonField.AsComboBox().Items.AddRange(scheme.FindQuestion(subjectName).Seasons);
+                    seasonField.AsComboBox().Items.AddRange(scheme.FindQuestion(subjectName).FileIds);
 
                     // This throws if the subject has no seasons, because index 0 then does not
                     // exist.
                     seasonField.AsComboBox().SelectedIndex = 0;
 
                     questionField.AsComboBox().Items.Clear();
-                    questionField.AsComboBox().Items.AddRange(scheme.FindQuestion(subjectName).GetQuestionNumbers());
-                    questionField.AsComboBox().Text = scheme.FindQuestion(subjectName).DefaultQuestionNumber.ToString();
+                    questionField.AsComboBox().Items.AddRange(scheme.FindQuestion(subjectName).GetQuestionCountLabels());
+                    questionField.AsComboBox().Text = scheme.FindQuestion(subjectName).DefaultCount.ToString();
 
                     subjectField.Caption(StringTable.GetString11());
                     subjectField.HasError(false);
