@@ -67,7 +67,7 @@ namespace App.Services
             browser.ScrollBarsEnabled = true;
 
             ModalForm frm = ControlFactory.CreateModal(ModalSize.LARGE, ModalSize.FULL);
-            List<string> types = report.SectionKeys();
+            List<string> types = report.SectionKeys;
             // types[0] throws when the session has no sections, so at least one section key is
             // required.
             ComboBox cb = frm.AddComboField(StringTable.TemplateCaption(), types, 1f, types[0], false, StringTable.GetString11(), null).AsComboBox();

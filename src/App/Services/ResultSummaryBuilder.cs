@@ -55,10 +55,10 @@ namespace App.Services
             foreach (string item in submissionIds)
             {
                 ExamSession session = store.LoadSession(item);
-                if (session != null && session.Sections().ContainsKey(subject))
+                if (session != null && session.Sections.ContainsKey(subject))
                 {
                     num++;
-                    foreach (Question2 item2 in session.Sections()[subject].fcw())
+                    foreach (Question2 item2 in session.Sections[subject].GetItems())
                     {
                         if (Summaries.ContainsKey(item2.Key))
                         {

@@ -163,7 +163,7 @@ namespace App.Services
 			{
 				return false;
 			}
-			if (!session.Submitted())
+			if (!session.Submitted)
 			{
 				session.Activate();
 			}

@@ -18,25 +18,25 @@ namespace App.Services {
         public static int HeadingFontSize2 { get; set; } = 16;
 
         /// <summary>
-        /// Adds one section block per key of Sections(), in that dictionary's enumeration order.
+        /// Adds one section block per key of Sections, in that dictionary's enumeration order.
         /// </summary>
         public static string BuildTestReport(Charting.ExamSession session, string subject) {
             string sect = "";
             //adding subsections
-            foreach (string sc in session.Sections().Keys) {
+            foreach (string sc in session.Sections.Keys) {
                 sect += BuildTestSection(session, sc, subject, false);
             }
 
             return
              "<div class='row " +
-             ReportTitle2 + "'><h3>" + session.Code() + "</h3><h4>" +
+             ReportTitle2 + "'><h3>" + session.Code + "</h3><h4>" +
              subject +
              "</h4>" + sect + "</div>";
         }
 
         public static string BuildTestSection(Charting.ExamSession section, string subsect, string subject, bool withHeader = false) {
-            // Throws if subsect is not a key of Sections().
-            Charting.Quiz testResult = section.Sections()[subsect];
+            // Throws if subsect is not a key of Sections.
+            Charting.Quiz testResult = section.Sections[subsect];
             // Totals are recomputed before the counts below are read, so they match the current
             // items.
             testResult.RecalculateTotals();
@@ -67,7 +67,7 @@ namespace App.Services {
              HeadingFontSize2, ReportTitle2, categories);
             if (withHeader) {
                 resultsTable = string.Format("<div class='row'><h3>{0} - {1}</h3> <h4>{2} - {3}</h4> </div>{4}",
-                 new object[] { HeadingFontSize2, ReportTitle2, section.Code(), subject, resultsTable });
+                 new object[] { HeadingFontSize2, ReportTitle2, section.Code, subject, resultsTable });
             }
 
             return resultsTable;
