@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using App.Services;
 using System.Linq;
 using Alerts;
 using Charting;
@@ -108,6 +110,24 @@ namespace TestCentre.Tests
             catalog.AllowedTopics = "AB12,CD34";
             Assert.True(catalog.IsAllowed("cd34"));
             Assert.False(catalog.IsAllowed("EF56"));
+        }
+
+        [Fact]
+        public void PackageThatDoesNotLoadUnderItsCodeIsRefusedAndRemoveDeletesContent()
+        {
+            Directory.CreateDirectory(Path.Combine(root, StringTable.ozs(), "OLD"));
+            var store = new ContentStore(root);
+            string package = Path.Combine(root, "pkg"), zip = package + StringTable.orq();
+            Directory.CreateDirectory(Path.Combine(package, StringTable.oie()));
+            File.WriteAllText(Path.Combine(package, StringTable.oie(), StringTable.oif()), "not a catalogue");
+            ZipFile.CreateFromDirectory(package, zip);
+
+            store.ImportContent(zip, "MATH");
+            Assert.False(store.ContainsEntry("MATH"));
+            Assert.False(Directory.Exists(store.GetContentPath("MATH")));
+
+            store.RemoveContent("OLD");
+            Assert.False(Directory.Exists(store.GetContentPath("OLD")));
         }
     }
 }
