@@ -208,7 +208,7 @@ namespace App.Services
 
             // Clears the price first, so an invalid or unparsable entry leaves nothing stale on
             // screen.
-            priceInputs.InnerTextBox.TextChanged += new EventHandler(delegate
+            priceInputs.InnerTextBox().TextChanged += new EventHandler(delegate
             {
                 buy.RightText = StringTable.GetString11();
                 costPanel.Text = StringTable.GetString11();
@@ -219,7 +219,7 @@ namespace App.Services
                 }
 
                 int buyTimesAmount = 0;
-                if (int.TryParse(priceInputs.DisplayValue, out buyTimesAmount))
+                if (int.TryParse(priceInputs.DisplayValue(), out buyTimesAmount))
                 {
                     double calc = tipJar.GetDiscountedPrice(serverName, buyTimesAmount) / 100d;
                     int tipAmount = tipJar.GetDiscountPercent(serverName, buyTimesAmount);

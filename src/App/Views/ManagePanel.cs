@@ -113,20 +113,20 @@ namespace App.Views
             /// filter options
             ///
             filterPanel = new DropdownPanel();
-            itemControl.Controls.Add(filterPanel.Panel);
+            itemControl.Controls.Add(filterPanel.Panel());
             // Placed under the button row. The navigator's Top is read from this panel's Bottom,
             // so this position must be set before the navigator is created.
-            filterPanel.Panel.Top = mainFlow.Bottom + padTop;
-            filterPanel.Panel.Left = padTop + padTop/2;
+            filterPanel.Panel().Top = mainFlow.Bottom + padTop;
+            filterPanel.Panel().Left = padTop + padTop/2;
 
-            filterPanel.MenuBuilder.AddItem(StringTable.qpy(), Resources.candidate, ShowAll, Keys.None);
-            filterPanel.MenuBuilder.AddItem(StringTable.qpz(), Resources.password, ShowBatchFilter, Keys.None);
-            filterPanel.MenuBuilder.AddItem(StringTable.qil(), Resources.password, ShowNameFilter, Keys.None);
-            filterPanel.MenuBuilder.AddItem(StringTable.qli(), Resources.group, ShowGroupFilter, Keys.None);
-            filterPanel.MenuBuilder.AddItem(StringTable.qqa(), Resources.status, ShowStatusFilter, Keys.None);
-            filterPanel.MenuBuilder.AddItem(StringTable.qsn(), Resources.batch, ShowStatusFilter, Keys.None);
-            DateRangeMenu.AddPresetItems(filterPanel.MenuBuilder, null, StringTable.paw(), ApplyDateRange);
-            filterPanel.MenuBuilder.AddItem(StringTable.qif(), Resources.filter_edit, ShowSearch, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qpy(), Resources.candidate, ShowAll, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qpz(), Resources.password, ShowBatchFilter, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qil(), Resources.password, ShowNameFilter, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qli(), Resources.group, ShowGroupFilter, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qqa(), Resources.status, ShowStatusFilter, Keys.None);
+            filterPanel.MenuBuilder().AddItem(StringTable.qsn(), Resources.batch, ShowStatusFilter, Keys.None);
+            DateRangeMenu.AddPresetItems(filterPanel.MenuBuilder(), null, StringTable.paw(), ApplyDateRange);
+            filterPanel.MenuBuilder().AddItem(StringTable.qif(), Resources.filter_edit, ShowSearch, Keys.None);
 
             ///
             /// add edit
@@ -136,7 +136,7 @@ namespace App.Views
             editButton.Font = AppFonts.TinyFont;
 
             /// tool tips
-            toolTip.SetToolTip(filterPanel.ToggleButton, StringTable.qqd());
+            toolTip.SetToolTip(filterPanel.ToggleButton(), StringTable.qqd());
             toolTip.SetToolTip(editButton, StringTable.qqe());
             // 
             // export button
@@ -152,7 +152,7 @@ namespace App.Views
             exportMenu.AddItem(StringTable.qll(), Resources.table, ShowTable, Keys.None);
             // The menu's right edge is lined up with the button's right edge: x equals the button
             // width minus the menu width.
-            exportButton.Click += (s, e) => exportMenu.ShowAt(exportButton, new Point(exportButton.Width - exportMenu.ContextMenu.Width, exportButton.Height));
+            exportButton.Click += (s, e) => exportMenu.ShowAt(exportButton, new Point(exportButton.Width - exportMenu.ContextMenu().Width, exportButton.Height));
 
             //
             // create table view
@@ -161,7 +161,7 @@ namespace App.Views
             {
                 Width = 100,
                 Height = 50,
-                Top = filterPanel.Panel.Bottom + 4,
+                Top = filterPanel.Panel().Bottom + 4,
                 Left = padTop
             };
             pageNavigator.ItemDirection = FlowDirection.LeftToRight;
@@ -237,7 +237,7 @@ namespace App.Views
                 // validator was built from the same repository keys, so entries that pass it are
                 // expected to be keys here. An absent key would throw KeyNotFoundException on the
                 // indexer.
-                var regnos = regnoInput.DisplayValue.Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries);
+                var regnos = regnoInput.DisplayValue().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries);
                 // The modal closes first, then creation is started in the background after 500 ms.
                 modal.Dismiss();
                 var candidates = new List<CandidateTable>();
@@ -266,7 +266,7 @@ namespace App.Views
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (s, e) =>
             {
-                var group = groupSelector.Value;
+                var group = groupSelector.Value();
                 modal.Dismiss();
                 var candidates = ServiceLocator.GetSyncService().GetCandidatesByClass(new string[] { group });
                 BackgroundRunner.RunInBackground(() => CreateScorecards(candidates), 500);
@@ -321,7 +321,7 @@ namespace App.Views
         private void LoadData(bool silent = true)
         {
             var filterLabel = filters[StringTable.GetString139()].ToString();
-            filterPanel.SelectedLabel.Text = filterLabel;
+            filterPanel.SelectedLabel().Text = filterLabel;
             var statusId = StringTable.GetString11();
             if (!silent)
             {
@@ -345,7 +345,7 @@ namespace App.Views
                         scorecardList.SetScorecards(scorecards);
                     }
                     // The label shows the filter text followed by the row count.
-                    filterPanel.SelectedLabel.Text = filterLabel + StringTable.rea() + scorecards.Count.ToString(StringTable.pbk()) + StringTable.GetString174();
+                    filterPanel.SelectedLabel().Text = filterLabel + StringTable.rea() + scorecards.Count.ToString(StringTable.pbk()) + StringTable.GetString174();
                     return;
                 }
                 // On failure the list is emptied so rows from the previous filter are not shown
@@ -394,12 +394,12 @@ namespace App.Views
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (s, e) =>
             {
-                if (string.IsNullOrEmpty(radioBtn.Value))
+                if (string.IsNullOrEmpty(radioBtn.Value()))
                 {
                     return;
                 }
                 modal.Dismiss();
-                var batch = radioBtn.Value;
+                var batch = radioBtn.Value();
                 // ResetFilters must come before the batch key is set, because it rewrites that
                 // key.
                 ResetFilters(StringTable.rem() + batch + StringTable.ozq());
@@ -416,14 +416,14 @@ namespace App.Views
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (s, e) =>
             {
-                if (string.IsNullOrEmpty(radioBtn.Value))
+                if (string.IsNullOrEmpty(radioBtn.Value()))
                 {
                     return;
                 }
                 modal.Dismiss();
                 ResetFilters(StringTable.ren());
                 // The name filter is stored in upper case.
-                filters[StringTable.onx()] = radioBtn.Value.ToUpper();
+                filters[StringTable.onx()] = radioBtn.Value().ToUpper();
                 LoadData(false);
             }, StringTable.GetString11(), StringTable.GetString11());
             modal.Title = StringTable.qil();
@@ -442,12 +442,12 @@ namespace App.Views
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (s, e) =>
             {
-                if (string.IsNullOrEmpty(radioBtn.Value))
+                if (string.IsNullOrEmpty(radioBtn.Value()))
                 {
                     return;
                 }
                 modal.Dismiss();
-                string selected = radioBtn.Value;
+                string selected = radioBtn.Value();
                 ResetFilters(StringTable.rem() + selected + StringTable.rdy());
                 filters[StringTable.oxa()] = selected;
                 LoadData(false);
@@ -467,12 +467,12 @@ namespace App.Views
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (s, e) =>
             {
-                if (string.IsNullOrEmpty(radioBtn.Value))
+                if (string.IsNullOrEmpty(radioBtn.Value()))
                 {
                     return;
                 }
                 modal.Dismiss();
-                string selected = radioBtn.Value;
+                string selected = radioBtn.Value();
                 ResetFilters(StringTable.qgu() + selected + StringTable.reo());
                 filters[StringTable.pij()] = selected;
                 LoadData(false);
@@ -522,12 +522,12 @@ namespace App.Views
                 modal.Dismiss();
                 // Only indices above 1 count as a chosen class. Indices 0 and 1 both send
                 // GetString11, which leaves the class filter as reset.
-                var group = groupSelector.AsComboBox().SelectedIndex > 1 ? groupSelector.Value : StringTable.GetString11();
+                var group = groupSelector.AsComboBox().SelectedIndex > 1 ? groupSelector.Value() : StringTable.GetString11();
                 // Codes are split on commas and joined again with the GetString33 separator. An
                 // empty box gives a single empty entry, which joins back to an empty string.
-                var codes = codeInput.Value.Trim().Split(new char[] { ',' }).ToList();
-                var batch = batchInput.Value.Trim().ToUpper();
-                var status = statusSelector.Value;
+                var codes = codeInput.Value().Trim().Split(new char[] { ',' }).ToList();
+                var batch = batchInput.Value().Trim().ToUpper();
+                var status = statusSelector.Value();
                 // The start picker becomes a day-start value and the end picker a day-end value,
                 // so both chosen days fall inside the range.
                 int from = TimeConverter.ToPhpDateOnly(startPicker.Value);

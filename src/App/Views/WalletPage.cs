@@ -67,16 +67,16 @@ namespace App.Views
 
             // Places the selector under the button row, so the button group must be created and
             // sized before this line runs.
-            pageSelector.Panel.Top = buttonGroup.Bottom;
-            pageSelector.Panel.Left = margin;
+            pageSelector.Panel().Top = buttonGroup.Bottom;
+            pageSelector.Panel().Left = margin;
 
-            pageSelector.MenuBuilder.AddItem(StringTable.PrevSessions(), TestCentre.Properties.Resources.recent, FilterByRecent, Keys.None);
-            pageSelector.MenuBuilder.AddItem(StringTable.LicenseSessions(), TestCentre.Properties.Resources.license, FilterByLicense, Keys.None);
-            pageSelector.MenuBuilder.AddItem(StringTable.LedgerSessions(), TestCentre.Properties.Resources.ledger, FilterByLedger, Keys.None);
+            pageSelector.MenuBuilder().AddItem(StringTable.PrevSessions(), TestCentre.Properties.Resources.recent, FilterByRecent, Keys.None);
+            pageSelector.MenuBuilder().AddItem(StringTable.LicenseSessions(), TestCentre.Properties.Resources.license, FilterByLicense, Keys.None);
+            pageSelector.MenuBuilder().AddItem(StringTable.LedgerSessions(), TestCentre.Properties.Resources.ledger, FilterByLedger, Keys.None);
 
-            DateRangeMenu.AddPresetItems(pageSelector.MenuBuilder, null,
+            DateRangeMenu.AddPresetItems(pageSelector.MenuBuilder(), null,
                 StringTable.BalanceHistory(), FilterCustom);
-            pageSelector.MenuBuilder.AddItem(StringTable.CustomFilter(), TestCentre.Properties.Resources.custom_date, FilterByRange, Keys.None);
+            pageSelector.MenuBuilder().AddItem(StringTable.CustomFilter(), TestCentre.Properties.Resources.custom_date, FilterByRange, Keys.None);
             pageSelector.AddButton(refreshButton);
             // Clearing the catalog makes UpdateBalanceSource fetch fresh data instead of filtering
             // the cached items. Because setDefault is false here, progress is shown and any
@@ -87,10 +87,10 @@ namespace App.Views
                 UpdateBalanceSource();
             };
 
-            itemControl.Controls.Add(pageSelector.Panel);
+            itemControl.Controls.Add(pageSelector.Panel());
 
             balanceList = new ItemPanelList();
-            pageNavigator = new PageNavigator() { Width = 100, Height = 50, Top = pageSelector.Panel.Bottom + 4, Left = margin };
+            pageNavigator = new PageNavigator() { Width = 100, Height = 50, Top = pageSelector.Panel().Bottom + 4, Left = margin };
             pageNavigator.ItemDirection = FlowDirection.LeftToRight;
             pageNavigator.PageSize = 10;
             pageNavigator.Source = balanceList;
@@ -201,7 +201,7 @@ namespace App.Views
                     // This runs inside the load callback, so the label and list are updated only
                     // after the data arrives. The values captured above are used even if the
                     // filter changed in the meantime.
-                    pageSelector.SelectedLabel.Text = message;
+                    pageSelector.SelectedLabel().Text = message;
 
                     // Runs even when the load failed, so the list shows whatever the catalog
                     // holds, which may be nothing.
@@ -217,7 +217,7 @@ namespace App.Views
                 return;
             }
 
-            pageSelector.SelectedLabel.Text = message;
+            pageSelector.SelectedLabel().Text = message;
 
             balanceList.SetItems(catalog.Find(serverName, transactionType, fromTime, toTime));
         }

@@ -15,6 +15,7 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
+using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
