@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
 
 namespace Alerts
@@ -88,6 +89,31 @@ namespace Alerts
 
 
             backgroundWorker.RunWorkerAsync();
+        }
+
+        public static void Run(Func<App.Services.OperationResult> execute, Action<App.Services.OperationResult> finish)
+        {
+            BackgroundWorker worker = new BackgroundWorker();
+            worker.DoWork += (sender, args) => {
+                try
+                {
+                    // start async work
+                    args.Result = execute();
+                }
+                catch
+                {
+                    // Any exception from execute becomes a failed result, so finish always gets a
+                    // result and never an exception.
+                    args.Result = new App.Services.OperationResult(false, Support.StringTable.GetWorkFailedMessage());
+                }
+            };
+            worker.RunWorkerCompleted += (sender, args) => {
+                // The finish callback runs before Dispose, so it can still use the result even if
+                // it throws.
+                finish?.Invoke((App.Services.OperationResult) args.Result);
+                worker.Dispose();
+            };
+            worker.RunWorkerAsync();
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
 using System.ComponentModel;
+using Alerts;
 
 namespace App.Services
 {

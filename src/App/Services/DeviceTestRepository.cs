@@ -1,6 +1,7 @@
 using TestCentre;
 using System;
 using System.Linq;
+using Alerts;
 
 namespace App.Services
 {

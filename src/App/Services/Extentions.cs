@@ -12,7 +12,6 @@ using Alerts;
 using Charting;
 using App.Services;
 using TestCentre;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 

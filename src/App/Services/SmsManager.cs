@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Support;
 using TestCentre;
+using Alerts;
 
 namespace App.Services
 {

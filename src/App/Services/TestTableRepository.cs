@@ -50,9 +50,9 @@ namespace App.Services
 
         public static void QueryByRegnos(List<string> regnos, Action<OperationResult> onAction)
         {
-            // The query runs through BackgroundRunner.gzw and its result is handed to onAction. An
+            // The query runs through BackgroundRunner.Run and its result is handed to onAction. An
             // empty match gives a failed result with null data.
-            BackgroundRunner.gzw(() => {
+            BackgroundRunner.Run(() => {
                 using (var db = new TestCentreContext())
                 {
                     var t = db.TestTable.Where(m => regnos.Contains(m.Regno)).OrderByDescending(m => m.EntryDate).ToList();
@@ -67,7 +67,7 @@ namespace App.Services
 
         public static void QueryByBatchNos(List<string> batchNos, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() => {
+            BackgroundRunner.Run(() => {
                 using (var db = new TestCentreContext())
                 {
                     var t = db.TestTable.Where(m => batchNos.Contains(m.BatchNo)).OrderByDescending(m => m.EntryDate).ToList();
@@ -96,7 +96,7 @@ namespace App.Services
 
         public static void QueryByEntryDateRange(int fromDate, int toDate, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() => {
+            BackgroundRunner.Run(() => {
                 using (var db = new TestCentreContext())
                 {
                     var t = db.TestTable.Where(m => m.EntryDate >= fromDate && m.EntryDate <= toDate).OrderByDescending(m => m.EntryDate).ToList();
@@ -111,7 +111,7 @@ namespace App.Services
 
         public static void SearchTests(List<string> regnos, string batchNo, string status, string contentCode, int fromDate, int toDate, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() => {
+            BackgroundRunner.Run(() => {
                 using (var db = new TestCentreContext())
                 {
                     bool noRegnos = regnos.Count == 0;
@@ -162,7 +162,7 @@ namespace App.Services
         }
         public static void LoadRecentTests(Action<OperationResult> onAction, int limit = 1000)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -177,7 +177,7 @@ namespace App.Services
         public static void QueryByCodes(List<string> codes, Action<OperationResult> onAction)
         {
            
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -202,7 +202,7 @@ namespace App.Services
 
         public static void AddTests(List<TestTable> testTables, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -297,7 +297,7 @@ namespace App.Services
 
         public static void UpdateTest(TestTable testTable, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -324,7 +324,7 @@ namespace App.Services
 
         public static void AddNewTests(List<TestTable> testTables, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -379,7 +379,7 @@ namespace App.Services
         
         public static void UpdateTests(List<TestTable> testTables, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -408,7 +408,7 @@ namespace App.Services
 
         public static void RemoveTests(List<TestTable> testTables, Action<OperationResult> onAction)
         {
-            BackgroundRunner.gzw(() =>
+            BackgroundRunner.Run(() =>
             {
                 using (var db = new TestCentreContext())
                 {
@@ -498,7 +498,7 @@ namespace App.Services
             // The keys are copied to an array before the background run so the query's Contains
             // works on a fixed list.
             string[] reg = testLicenses.Keys.ToArray();
-            BackgroundRunner.gzw(()=> {
+            BackgroundRunner.Run(()=> {
                 using (var db = new TestCentreContext())
                 {
                     var l = db.TestTable.Where(m => reg.Contains(m.Code)).ToList();

@@ -13,7 +13,6 @@ using Support;
 using Svg.Elements;
 using TestCentre;
 using PageNavigator = Alerts.PageNavigator;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views

@@ -11,7 +11,6 @@ using App.Services;
 using Support;
 using Svg.Elements;
 using PageNavigator = Alerts.PageNavigator;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views

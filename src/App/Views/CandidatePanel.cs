@@ -15,7 +15,6 @@ using System.IO;
 using Support;
 using TestCentre;
 using TestCentre.Properties;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views

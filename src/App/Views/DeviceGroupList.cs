@@ -14,7 +14,6 @@ using Alerts;
 using Charting;
 using App.Services;
 using Svg.Elements;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views {

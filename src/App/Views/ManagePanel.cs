@@ -14,7 +14,6 @@ using Svg.Elements;
 using TestCentre;
 using TestCentre.Properties;
 using PageNavigator = Alerts.PageNavigator;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views

@@ -9,7 +9,6 @@ using Charting;
 using Support;
 using Svg.Elements;
 using TestCentre;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace App.Views

@@ -16,7 +16,6 @@ using Charting;
 using App.Services;
 using App.Views;
 using TestCentre;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements

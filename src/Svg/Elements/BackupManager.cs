@@ -15,7 +15,6 @@ using Support;
 using Alerts;
 using Charting;
 using App.Services;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
@@ -107,7 +106,7 @@ namespace Svg.Elements
                 dialog.Dismiss();
                 string progressHandle = StatusPanel.GetInstance().AddItem(title, Resources.data_backup, ItemAlignment.Center);
                 string encryptionKey = GetEncryptionKey();
-                App.Services.BackgroundRunner.RunInBackground(() =>
+                Alerts.BackgroundRunner.RunInBackground(() =>
                 {
                     ContentStore contents = ServiceLocator.GetApiService();
                     Charting.CandidateRepository candidates = ServiceLocator.GetSyncService();
@@ -279,7 +278,7 @@ namespace Svg.Elements
                 item.Text = text;
                 item.Draw();
             }));
-            App.Services.BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 ContentStore contents = ServiceLocator.GetApiService();
                 Charting.CandidateRepository candidates = ServiceLocator.GetSyncService();
@@ -758,7 +757,7 @@ namespace Svg.Elements
                 bool clearDevices = devicesCheckBox.Checked;
                 dialog.Dismiss();
                 string progressHandle = StatusPanel.GetInstance().AddItem(title, Resources.delete, ItemAlignment.Center);
-                App.Services.BackgroundRunner.RunInBackground(() =>
+                Alerts.BackgroundRunner.RunInBackground(() =>
                 {
                     ContentStore contents = ServiceLocator.GetApiService();
                     ServiceLocator.GetSyncService();

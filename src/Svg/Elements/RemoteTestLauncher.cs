@@ -11,7 +11,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using TestCentre;
 using TestCentre.Properties;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements

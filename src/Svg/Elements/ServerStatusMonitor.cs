@@ -5,7 +5,6 @@ using Support;
 using System;
 using System.Windows.Forms;
 using CandidateRepository = App.Services.CandidateRepository;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements

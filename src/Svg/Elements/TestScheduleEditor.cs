@@ -13,7 +13,6 @@ using Alerts;
 using Charting;
 using App.Services;
 using CandidateRepository = App.Services.CandidateRepository;
-using BackgroundRunner = Alerts.BackgroundRunner;
 using ControlFactory = Charting.ControlFactory;
 
 namespace Svg.Elements
