@@ -266,7 +266,7 @@ namespace App.Views
                         if (string.IsNullOrEmpty(actionValue))
                         {
                             //update check
-                            UpdateChecker updateChecker = new UpdateChecker(ServerStatusMonitor.GetInstance().GetPanel().GetContainerForm().FindForm());
+                            UpdateChecker updateChecker = new UpdateChecker(ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().FindForm());
                             updateChecker.CheckForUpdates(false);
                         }
                         else
