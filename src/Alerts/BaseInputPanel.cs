@@ -180,7 +180,7 @@ namespace Alerts
         {
             base.OnPaint(e);
             Color lineColor = hasError ? errorColor : focused ? focusColor : idleColor;
-            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, 0, ClientSize.Width, LabelHeight()), focused ? focusColor : ForeColor, TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(0, 0, ClientSize.Width, LabelHeight()), focused ? focusColor : idleColor, TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
             int lineTop = inputControl == null ? LabelHeight() : inputControl.Bottom + 2;
             using (Pen pen = new Pen(lineColor, thickLine || focused ? 2 : 1))
                 e.Graphics.DrawLine(pen, 0, lineTop, ClientSize.Width, lineTop);
