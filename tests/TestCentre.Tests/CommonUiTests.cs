@@ -41,6 +41,8 @@ namespace TestCentre.Tests
                 Application.DoEvents();
                 Assert.True(dialog.Visible);
                 Assert.Same(dialog, name.FindForm());
+                // The second row of fields lies inside the field panel, not cut off below it.
+                Assert.True(password.Top > name.Bottom && password.Bottom <= password.Parent.ClientSize.Height);
                 Assert.True(password.PasswordBox().UseSystemPasswordChar);
 
                 password.PasswordBox().Text = "secret";
