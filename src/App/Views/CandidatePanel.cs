@@ -170,7 +170,7 @@ namespace App.Views
                 if (!modal.ValidateInputs()) {
                     return;
                 }
-                string regno = regnoEdit.__nf4e48e664a603543865edc77();
+                string regno = regnoEdit.Value();
                 // Dismissing the modal and opening the record are wrapped in Invoke because this
                 // action also runs from the LoadAllAsync callback, which may arrive on another
                 // thread.
@@ -194,8 +194,8 @@ namespace App.Views
                     // If the number is still absent after a full reload, the modal stays open and
                     // the field is flagged instead of opening an empty record.
                     if (!App.Services.CandidateRepository.CandidatesByRegno.ContainsKey(regno)) {
-                        regnoEdit.bdw(StringTable.rdv());
-                        regnoEdit.bdu(true);
+                        regnoEdit.Caption(StringTable.rdv());
+                        regnoEdit.HasError(true);
                         return;
                     }
                     showCandidate();
@@ -224,14 +224,14 @@ namespace App.Views
             var textEdit = modal.AddTextField(StringTable.qik(), 1, StringTable.GetString11(), false, StringTable.GetString11(), null);
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (sender, evt) => {
-                if (string.IsNullOrEmpty(textEdit.bdw())) {
+                if (string.IsNullOrEmpty(textEdit.Value())) {
                     return;
                 }
                 modal.Dismiss();
                 // The filter is reset before the typed text is stored, because resetFilter
                 // overwrites that same key with an empty value.
                 this.resetFilter(StringTable.rdw());
-                taskFilter[StringTable.onx()] = textEdit.bdw();
+                taskFilter[StringTable.onx()] = textEdit.Value();
                 this.showAll(true);
             }, StringTable.GetString11(), StringTable.GetString11());
             modal.Title = StringTable.qil();
@@ -244,20 +244,20 @@ namespace App.Views
             Charting.CandidateRepository repository = ServiceLocator.GetSyncService();
             ModalForm modal = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
             var picker = modal.AddComboField(StringTable.oxt(), repository.GetClassNames(false), 1, StringTable.GetString11(), false, StringTable.GetString11(), null);
-            if(picker.bcs().Items.Count == 0) {
+            if(picker.AsComboBox().Items.Count == 0) {
                 return;
             }
             // The first entry is preselected so that pressing the confirm button without touching
             // the list still applies a valid group.
-            picker.bcs().SelectedIndex = 0;
+            picker.AsComboBox().SelectedIndex = 0;
             modal.AddCancelButton(StringTable.GetString138());
             modal.PrependButton(StringTable.oyb(), null, (sender, evt) => { 
-                if (string.IsNullOrEmpty(picker.bdw())) {
+                if (string.IsNullOrEmpty(picker.Value())) {
                     return;
                 }
                 modal.Dismiss();
-                this.resetFilter(StringTable.rdx() + picker.bdw() + StringTable.rdy());
-                taskFilter[StringTable.oxa()] = picker.bdw();
+                this.resetFilter(StringTable.rdx() + picker.Value() + StringTable.rdy());
+                taskFilter[StringTable.oxa()] = picker.Value();
                 this.showAll(true);
             }, StringTable.GetString11(), StringTable.GetString11());
             modal.Title = StringTable.qli();
@@ -297,7 +297,7 @@ namespace App.Views
         {
             string title = StringTable.qln();
             ModalForm modal = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.SMALL);
-            var nameEdit = modal.AddTextField(StringTable.qlo(), 1, StringTable.GetString11(), false, StringTable.GetString11(), null).bev();
+            var nameEdit = modal.AddTextField(StringTable.qlo(), 1, StringTable.GetString11(), false, StringTable.GetString11(), null).InnerTextBox();
             // Autocomplete suggestions come from the cached repository map, so candidates that
             // have not been loaded yet are not suggested.
             AutoCompleteStringCollection strings = new AutoCompleteStringCollection();
