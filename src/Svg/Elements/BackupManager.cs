@@ -106,7 +106,7 @@ namespace Svg.Elements
                 dialog.Dismiss();
                 string progressHandle = StatusPanel.GetInstance().AddItem(title, Resources.data_backup, ItemAlignment.Center);
                 string encryptionKey = GetEncryptionKey();
-                App.Services.BackgroundRunner.RunInBackground(() =>
+                Alerts.BackgroundRunner.RunInBackground(() =>
                 {
                     ContentStore contents = ServiceLocator.GetApiService();
                     Charting.CandidateRepository candidates = ServiceLocator.GetSyncService();
@@ -278,7 +278,7 @@ namespace Svg.Elements
                 item.Text = text;
                 item.Draw();
             }));
-            App.Services.BackgroundRunner.RunInBackground(() =>
+            Alerts.BackgroundRunner.RunInBackground(() =>
             {
                 ContentStore contents = ServiceLocator.GetApiService();
                 Charting.CandidateRepository candidates = ServiceLocator.GetSyncService();
@@ -757,7 +757,7 @@ namespace Svg.Elements
                 bool clearDevices = devicesCheckBox.Checked;
                 dialog.Dismiss();
                 string progressHandle = StatusPanel.GetInstance().AddItem(title, Resources.delete, ItemAlignment.Center);
-                App.Services.BackgroundRunner.RunInBackground(() =>
+                Alerts.BackgroundRunner.RunInBackground(() =>
                 {
                     ContentStore contents = ServiceLocator.GetApiService();
                     ServiceLocator.GetSyncService();
