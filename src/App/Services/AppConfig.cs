@@ -27,6 +27,11 @@ namespace App.Services
         public static string TempFolder = Path.Combine(DataRoot, "Temp");
         public static string LogFolder = Path.Combine(DataRoot, "Log");
         /// <summary>
+        /// The files the centre serves and keeps beside its database: its logo, the client
+        /// programs, the installed content.
+        /// </summary>
+        public static string ServerConfigPath = Path.Combine(DataRoot, "Server");
+        /// <summary>
         /// The update helper that sits beside the program.
         /// </summary>
         public static string DefaultStyle = "Updater.exe";
@@ -43,7 +48,7 @@ namespace App.Services
 
         public static void Initialize()
         {
-            foreach (string folder in new[] { DataRoot, PersonalFolder, ConfigFolder, CacheFolder, TempFolder, LogFolder })
+            foreach (string folder in new[] { DataRoot, PersonalFolder, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath })
                 Directory.CreateDirectory(folder);
             // The first start on this machine is the one that finds no marker; the flag holds for
             // the whole of that run.
