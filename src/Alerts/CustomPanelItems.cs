@@ -434,6 +434,18 @@ namespace Alerts
     class JsonListHelper
     {
         /// <summary>
+        /// The value under the key converted to T, or T's default when the key is absent or null.
+        /// </summary>
+        public static T GetValue<T>(Dictionary<string, object> dictionary, string key)
+        {
+            if (dictionary.ContainsKey(key) && dictionary[key] != null)
+            {
+                return JToken.FromObject(dictionary[key]).ToObject<T>();
+            }
+            return default(T);
+        }
+
+        /// <summary>
         /// Returns null when the key is absent, but an empty list when the value is not a JSON
         /// array or an element fails to convert.
         /// </summary>
@@ -482,6 +494,14 @@ namespace Alerts
                 return new List<T>();
             }
 
+        }
+
+        /// <summary>
+        /// A stored value (a JSON object read back, or the object itself) converted to T.
+        /// </summary>
+        public static T ConvertTo<T>(object value)
+        {
+            return JToken.FromObject(value).ToObject<T>();
         }
     }
 

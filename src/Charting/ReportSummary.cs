@@ -152,7 +152,7 @@ namespace Charting
             totalScore = Convert.ToDouble(data[StringTable.SummaryScoreKey()]);
             itemCount = Convert.ToInt32(data[StringTable.ItemCountKey()]);
 
-            Dictionary<string, Dictionary<string, object>> groups = JsonListHelper.ParseDictionary<Dictionary<string, Dictionary<string, object>>>(data , StringTable.GroupsKey());
+            Dictionary<string, Dictionary<string, object>> groups = JsonListHelper.GetValue<Dictionary<string, Dictionary<string, object>>>(data , StringTable.GroupsKey());
             foreach (string key in groups.Keys)
             {
                 entries[key] = new StatEntry(groups[key]);

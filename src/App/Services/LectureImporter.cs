@@ -191,8 +191,8 @@ namespace App.Services
                 if (response.IsSuccess())
                 {
                     var payload = response.GetValue<Dictionary<string, object>>(StringTable.DataKey());
-                    var licenses = JsonListHelper.ParseObject<Dictionary<string, string>>(payload, StringTable.LicensesKey());
-                    var soft_licenses = JsonListHelper.ParseObject<Dictionary<string, string>>(payload, StringTable.SoftLicensesKey());
+                    var licenses = JsonListHelper.GetValue<Dictionary<string, string>>(payload, StringTable.LicensesKey());
+                    var soft_licenses = JsonListHelper.GetValue<Dictionary<string, string>>(payload, StringTable.SoftLicensesKey());
                     // On success, the licenses returned by the server are stored locally, and done
                     // is called by that sync, not here.
                     LectureRepository.SyncLicenses(licenses, soft_licenses, done);

@@ -95,7 +95,7 @@ namespace App.Services
             ServiceLocator.GetPriceTemplate().GetItemCodes();
             // The quantities map is replaced by the server's map, so codes missing from the
             // response are no longer present.
-            quantities = JsonListHelper.cjp<Dictionary<string, int>>(data, StringTable.qrr());
+            quantities = JsonListHelper.GetValue<Dictionary<string, int>>(data, StringTable.qrr());
             foreach (Dictionary<string, object> row in rows)
             {
                 items.Add(new Transaction(row));

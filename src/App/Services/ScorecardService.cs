@@ -455,7 +455,7 @@ namespace App.Services
             try
             {
 
-                var testPaper = new ReportSession(JsonListHelper.ConvertTo<Dictionary<string, object>>(dict, StringTable.GetPaperKey()));
+                var testPaper = new ReportSession(JsonListHelper.GetValue<Dictionary<string, object>>(dict, StringTable.GetPaperKey()));
 
                 if (!testPaper.AllValid())
                 {

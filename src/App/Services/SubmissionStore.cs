@@ -39,10 +39,10 @@ namespace App.Services
 			FileCache sharedCache = ServiceLocator.CreateSecondaryStorage();
 			try
 			{
-				ExamSession session = new ExamSession(JsonListHelper.cjp<Dictionary<string, object>>(localCache.GetEntry(key).Value()));
+				ExamSession session = new ExamSession(JsonListHelper.ConvertTo<Dictionary<string, object>>(localCache.GetEntry(key).Value()));
 				if (sharedCache.Exists(key))
 				{
-					Dictionary<string, object> progress = JsonListHelper.cjp<Dictionary<string, object>>(sharedCache.GetEntry(key).Value());
+					Dictionary<string, object> progress = JsonListHelper.ConvertTo<Dictionary<string, object>>(sharedCache.GetEntry(key).Value());
 					session.RestoreProgress(progress);
 				}
 				return session;
