@@ -495,6 +495,14 @@ namespace Alerts
             }
 
         }
+
+        /// <summary>
+        /// A stored value (a JSON object read back, or the object itself) converted to T.
+        /// </summary>
+        public static T ConvertTo<T>(object value)
+        {
+            return JToken.FromObject(value).ToObject<T>();
+        }
     }
 
     /// <summary>
