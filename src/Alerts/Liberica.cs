@@ -6,9 +6,9 @@ namespace Alerts
     static class Liberica
     {
         /// <summary>
-        /// The key whose value replaces the placeholder; nothing in the tree names it, so the
-        /// templates written here use "text".
+        /// The key whose value replaces the placeholder. Its text is not known, so it holds its
+        /// own name, as the string table's placeholders do.
         /// </summary>
-        public const string kotlin_uppercase = "text";
+        public const string kotlin_uppercase = "kotlin_uppercase";
     }
 }
