@@ -12,6 +12,7 @@ using Support;
 using Svg.Elements;
 using TestCentre;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 using Properties = TestCentre.Properties;
 
 namespace App.Views

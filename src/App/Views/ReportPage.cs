@@ -15,6 +15,7 @@ using Charting;
 using Svg.Elements;
 using PageNavigator = Alerts.PageNavigator;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {
@@ -543,7 +544,7 @@ namespace App.Views
         {
             string title = StringTable.GetByGroupTitle();
 
-            List<string> batches = ServiceLocator.GetSyncService().GetGroups(false);
+            List<string> batches = ServiceLocator.GetSyncService().GetClassNames(false);
 
             // Stops before building a form, since the combo box below needs batches[0] as its
             // default.
@@ -606,7 +607,7 @@ namespace App.Views
             ModalForm fm = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.LARGE);
             fm.AddTextField(StringTable.GetRegnoText(), 1F, StringTable.GetString11(), false, StringTable.GetRegnoKey(), null).Caption(StringTable.GetRegnoHintText());
 
-            List<string> batches = ServiceLocator.GetSyncService().GetGroups(false);
+            List<string> batches = ServiceLocator.GetSyncService().GetClassNames(false);
             // The group field is added only when groups exist. Without it, CollectValues has no
             // group key and the reset value stays in place.
             if (batches.Count > 0)

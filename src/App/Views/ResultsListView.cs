@@ -12,6 +12,7 @@ using Svg.Elements;
 using TestCentre;
 using TestCentre.Properties;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 using Label = System.Windows.Forms.Label;
 using Message = TestCentre.Properties.Resources;
 using Panel = System.Windows.Forms.Panel;

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using TestCentre;
 using TestCentre.Properties;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {

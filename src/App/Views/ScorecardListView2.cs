@@ -11,6 +11,7 @@ using App.Services;
 using Support;
 using Svg.Elements;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {
@@ -98,7 +99,7 @@ namespace App.Views
             // candidate.
             Image imageBox = TestCentre.Properties.Resources.user;
 
-            var photoPath = ServiceLocator.GetSyncService().GetCandidatePhotoPath(cand);
+            var photoPath = ServiceLocator.GetSyncService().GetPhotoPath(cand);
 
             if (System.IO.File.Exists(photoPath))
             {

@@ -15,6 +15,7 @@ using App.Services;
 using Svg.Elements;
 using PageNavigator = Alerts.PageNavigator;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {
@@ -114,8 +115,8 @@ namespace App.Views
             // its right and bottom edges tied to the panel.
             gridPanel = new PageNavigator() { Width = 100, Height = 50, Top = commandBar.Panel().Bottom + padding / 2, Left = padding };
 
-            gridPanel.ItemDirection(FlowDirection.LeftToRight); gridPanel.PageSize(10);
-            gridPanel.Source(scorecardGrid);
+            gridPanel.ItemDirection = FlowDirection.LeftToRight; gridPanel.PageSize = 10;
+            gridPanel.Source = scorecardGrid;
 
             mainPanel.Controls.Add(gridPanel);
 
@@ -159,7 +160,7 @@ namespace App.Views
         private void showReportSettings()
         {
             ReportSettingsDialog settingsBox = new ReportSettingsDialog(scorecardGrid.GetScorecards(), mainPanel.FindForm());
-            settingsBox.ShowInfo();
+            settingsBox.Show();
         }
 
         private void sendSms()
@@ -489,7 +490,7 @@ namespace App.Views
         private void filterGroup()
         {
             String title = StringTable.SessionFilterTitle();
-            List<string> sessions = ServiceLocator.GetSyncService().GetSessionNames(false);
+            List<string> sessions = ServiceLocator.GetSyncService().GetClassNames(false);
             // With no sessions there is nothing to choose and no default, since sessions[0] is
             // used below. So the dialog is not opened at all.
             if (sessions.Count == 0)
@@ -554,7 +555,7 @@ namespace App.Views
         {
             ModalForm form = ControlFactory.CreateModal(ModalSize.SMALL, ModalSize.LARGE);
             form.AddTextField(StringTable.RegnoLabel(), 1f, StringTable.GetString11(), false, StringTable.RegnoKey(), null).Caption(StringTable.RegnoOptionalHint());
-            List<string> sessions = ServiceLocator.GetSyncService().GetSessionNames(false);
+            List<string> sessions = ServiceLocator.GetSyncService().GetClassNames(false);
             if (sessions.Count > 0)
             {
                 form.AddComboField(StringTable.SessionLabel(), sessions, 1f, sessions[0], false, StringTable.SessionKey(), null);

@@ -10,6 +10,7 @@ using Charting;
 using App.Services;
 using Svg.Elements;
 using ControlFactory = Charting.ControlFactory;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {
@@ -87,7 +88,7 @@ namespace App.Views
 			// Falls back to the bundled placeholder image when the candidate has no photo file on
 			// disk.
 			Image photo = TestCentre.Properties.Resources.user;
-			string photoPath = ServiceLocator.GetSyncService().geu(candidate);
+			string photoPath = ServiceLocator.GetSyncService().GetPhotoPath(candidate);
 
 			if(System.IO.File.Exists(photoPath))
 			{
