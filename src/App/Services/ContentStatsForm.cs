@@ -35,7 +35,7 @@ namespace App.Services
         public void BuildForm()
         {
 
-            string form_text = test_centre.Regno() + StringTable.TitleSeparator() + test_centre.Name() + StringTable.StatsTitleSuffix();
+            string form_text = test_centre.Regno + StringTable.TitleSeparator() + test_centre.Name + StringTable.StatsTitleSuffix();
             // Sizes follow the screen: two thirds of its width and three quarters of its height.
             // On a 1920x1080 screen that gives 1280x810.
             form_width = ScreenMetrics.GetScreenWidth() * 2 / 3;
@@ -120,14 +120,14 @@ namespace App.Services
         void content_code_selector_SelectedIndexChanged(string sender)
         {
             var tests = ServiceLocator.GetApiService();
-            if (!tests.ContainsEntry(test_centre.ContentCode()))
+            if (!tests.ContainsEntry(test_centre.ContentCode))
             {
                 ShowStatistics(StringTable.ContentMissingMessage());
                 return;
             }
 
             var contents = tests.Entries();
-            var content = contents[test_centre.ContentCode()];
+            var content = contents[test_centre.ContentCode];
             if (content.ProtectedStore == null)
             {
                 ShowStatistics(StringTable.ContentNotLoadedMessage());
@@ -144,7 +144,7 @@ namespace App.Services
             // Disabled so no second summary can start until StatisticsFinishedEventHandler enables
             // it again.
             content_code_selector.Enabled = false;
-            LectureActivityRepository.BuildSummaryAsync(test_centre.Key(), course_type, StatisticsFinishedEventHandler);
+            LectureActivityRepository.BuildSummaryAsync(test_centre.Key, course_type, StatisticsFinishedEventHandler);
 
 
 

@@ -124,7 +124,7 @@ namespace App.Services
         // 编辑课程
         public void ShowCandidateEditor(CourseGroup v)
         {
-            string content_code = v.ContentCode();
+            string content_code = v.ContentCode;
 
             var tests = ServiceLocator.GetApiService();
 
@@ -160,7 +160,7 @@ namespace App.Services
                         var w = new LectureTable
                         {
                             ContentCode = content_code,
-                            Regno = v.Regno(),
+                            Regno = v.Regno,
                             Subject = subject
                         };
                         w.Code = LectureRepository.CreateLectureCode(w);
@@ -169,7 +169,7 @@ namespace App.Services
                 }
 
                 var to_remove = new List<LectureTable>();
-                foreach (LectureTable lecture in v.Lectures())
+                foreach (LectureTable lecture in v.Lectures)
                 {
                     if (!subj_checkeds.Contains(lecture.Subject))
                     {
@@ -193,7 +193,7 @@ namespace App.Services
                     {
                         LectureRepository.AddLectures(to_add);
                     }
-                    return new OperationResult(true, v.Regno() + StringTable.LecturesUpdatedSuffix(), null);
+                    return new OperationResult(true, v.Regno + StringTable.LecturesUpdatedSuffix(), null);
                 }, result =>
                 {
                     if (!result.IsSuccess())

@@ -92,16 +92,16 @@ namespace App.Services
                 {
                     // A group counts only when it has the subject and its content code is still
                     // among the entries. Otherwise it is skipped rather than throwing.
-                    if (group.GetSubjects().Contains(selectedColumn) && modulesByCode.ContainsKey(group.ContentCode()))
+                    if (group.GetSubjects().Contains(selectedColumn) && modulesByCode.ContainsKey(group.ContentCode))
                     {
-                        TestFolder folder = modulesByCode[group.ContentCode()].ProtectedStore.FindFolder(selectedColumn);
+                        TestFolder folder = modulesByCode[group.ContentCode].ProtectedStore.FindFolder(selectedColumn);
                         if (folder != null)
                         {
-                            ResultStatistics statistics = LectureActivityRepository.BuildSummary(group.Key(), folder);
+                            ResultStatistics statistics = LectureActivityRepository.BuildSummary(group.Key, folder);
                             Dictionary<string, object> dictionary = new Dictionary<string, object>();
-                            dictionary[StringTable.GetRegnoKey()] = group.Regno();
-                            dictionary[StringTable.GetNameKey()] = CandidateRepository.CandidatesByRegno[group.Regno()].Name;
-                            dictionary[StringTable.GetCourseKey()] = group.Name();
+                            dictionary[StringTable.GetRegnoKey()] = group.Regno;
+                            dictionary[StringTable.GetNameKey()] = CandidateRepository.CandidatesByRegno[group.Regno].Name;
+                            dictionary[StringTable.GetCourseKey()] = group.Name;
                             // The subject caption string doubles as the column key. Summary keys
                             // are copied in afterwards, so a summary key with the same name would
                             // overwrite these.

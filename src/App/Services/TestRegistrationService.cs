@@ -29,7 +29,7 @@ namespace App.Services
         {
             if (string.IsNullOrEmpty(test.Regno))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.phx(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.phx(), row));
             }
 
             // The candidate lookup uses the trimmed, upper-cased registration number, and the row
@@ -37,7 +37,7 @@ namespace App.Services
             test.Regno = test.Regno.Trim().ToUpper();
             if (!CandidateRepository.CandidatesByRegno.ContainsKey(test.Regno))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.phy(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.phy(), row));
             }
 
             if (string.IsNullOrEmpty(test.BatchNo))
@@ -57,12 +57,12 @@ namespace App.Services
             test.Status = TestTable.PENDING_STATUS;
             if (test.ShuffleQuestion < 0 || test.ShuffleQuestion > 1)
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyu(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyu(), row));
             }
 
             if (test.ShuffleOption < 0 || test.ShuffleOption > 1)
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyv(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyv(), row));
             }
 
             if (string.IsNullOrEmpty(test.Accreditation))
@@ -76,12 +76,12 @@ namespace App.Services
             test.Accreditation = test.Accreditation.ToUpper().Trim();
             if (!list.Contains(test.Accreditation))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyw(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyw(), row));
             }
 
             if (string.IsNullOrEmpty(test.ContentCode))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.phz(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.phz(), row));
             }
 
             // An existing code is kept only when the caller asks for it and the value passes the
@@ -119,17 +119,17 @@ namespace App.Services
             var questionNumbers = new List<string>();
             if (string.IsNullOrEmpty(test.Subjects))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyx(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyx(), row));
             }
 
             if (string.IsNullOrEmpty(test.Seasons))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyy(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyy(), row));
             }
 
             if (string.IsNullOrEmpty(test.QuestionNumbers))
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pyz(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pyz(), row));
             }
 
             // All three lists use the same separator and drop empty entries. A value made only of
@@ -139,7 +139,7 @@ namespace App.Services
             questionNumbers = test.QuestionNumbers.Trim().ToUpper().Split(new string[1] { Support.StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
             if (subjects.Count == 0 || seasons.Count == 0 || questionNumbers.Count == 0)
             {
-                return new OperationResult(value: false, string.Format(Support.StringTable.pza(), row));
+                return new OperationResult(false, string.Format(Support.StringTable.pza(), row));
             }
 
             int count = subjects.Count;
@@ -178,7 +178,7 @@ namespace App.Services
 
                 if (!flag)
                 {
-                    return new OperationResult(value: false, string.Format(Support.StringTable.pzb(), text, row));
+                    return new OperationResult(false, string.Format(Support.StringTable.pzb(), text, row));
                 }
 
                 QuestionSet questionSet = subject.FindQuestion(text);
@@ -197,7 +197,7 @@ namespace App.Services
 
                 if (!flag)
                 {
-                    return new OperationResult(value: false, string.Format(Support.StringTable.pzc(), text2, row));
+                    return new OperationResult(false, string.Format(Support.StringTable.pzc(), text2, row));
                 }
 
                 // A question count must be a positive integer or the one keyword accepted here,
@@ -207,12 +207,12 @@ namespace App.Services
                 {
                     if (result < 1)
                     {
-                        return new OperationResult(value: false, string.Format(Support.StringTable.pzd(), result, row));
+                        return new OperationResult(false, string.Format(Support.StringTable.pzd(), result, row));
                     }
                 }
                 else if (!text3.Equals(Support.StringTable.oiz(), StringComparison.OrdinalIgnoreCase))
                 {
-                    return new OperationResult(value: false, string.Format(Support.StringTable.pzd(), result, row));
+                    return new OperationResult(false, string.Format(Support.StringTable.pzd(), result, row));
                 }
             }
 
@@ -252,7 +252,7 @@ namespace App.Services
             test.QuestionNumbers = string.Join(Support.StringTable.GetString33(), questionNumbers);
             test.License = Support.StringTable.GetString11();
             test.EntryDate = (int)TimeConverter.PhpNowTimestamp();
-            return new OperationResult(value: true, Support.StringTable.pif());
+            return new OperationResult(true, Support.StringTable.pif());
         }
 
         /// <summary>
@@ -263,7 +263,7 @@ namespace App.Services
         {
             if (tests.Count == 0)
             {
-                return new OperationResult(value: false, Support.StringTable.pze());
+                return new OperationResult(false, Support.StringTable.pze());
             }
 
             int row = 0;
@@ -273,11 +273,11 @@ namespace App.Services
                 OperationResult result = ValidateTestEntry(item, row);
                 if (!result.IsSuccess())
                 {
-                    return new OperationResult(value: false, result.GetMessage() + Support.StringTable.pih());
+                    return new OperationResult(false, result.GetMessage() + Support.StringTable.pih());
                 }
             }
 
-            return new OperationResult(value: true, Support.StringTable.oxh(), tests);
+            return new OperationResult(true, Support.StringTable.oxh(), tests);
         }
 
         public void ImportTestsFromExcel(string filePath, Action<OperationResult> callback)
@@ -298,9 +298,9 @@ namespace App.Services
                     return;
                 }
 
-                // The batch lookup runs only after every row has validated. It receives the
+                // The rows are saved only after every row has validated. It receives the
                 // normalised rows.
-                TestTableRepository.QueryByBatchNos((List<TestTable>)result.GetPayload(), callback);
+                TestTableRepository.AddTests((List<TestTable>)result.GetPayload(), callback);
             });
         }
 
@@ -313,7 +313,7 @@ namespace App.Services
         {
             if (tests.Count == 0)
             {
-                callback?.Invoke(new OperationResult(value: false, Support.StringTable.pzf()));
+                callback?.Invoke(new OperationResult(false, Support.StringTable.pzf()));
             }
             else
             {

@@ -289,7 +289,7 @@ namespace App.Views
 
             // Saves the validated payload, not the raw list, since validation returns its own list
             // of tests.
-            TestTableRepository.QueryByBatchNos((List<TestTable>)validation.GetPayload(), (result) =>
+            TestTableRepository.AddTests((List<TestTable>)validation.GetPayload(), (result) =>
             {
                 Notifier.ShowNotification(title, validation.GetMessage(), null);
                 if (!result.IsSuccess())

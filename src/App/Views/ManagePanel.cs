@@ -580,7 +580,7 @@ namespace App.Views
         {
             var title = StringTable.qlx();
             // An empty list shows a message and opens no save dialog.
-            if (scorecardList.ItemCount == 0)
+            if (scorecardList.ItemCount() == 0)
             {
                 ControlFactory.ShowMessageDialog(StringTable.qsw(), title, StringTable.GetString11(), null, null);
                 return;
@@ -610,7 +610,7 @@ namespace App.Views
         private void ShowTable()
         {
             var title = StringTable.qlx();
-            if (scorecardList.ItemCount == 0)
+            if (scorecardList.ItemCount() == 0)
             {
                 ControlFactory.ShowMessageDialog(StringTable.qta(), title, StringTable.GetString11(), null, null);
                 return;

@@ -409,7 +409,7 @@ namespace Svg.Elements
                 {
                     test.UpdateWith(testForm);
                 }
-                TestTableRepository.QueryByCodes(testList, calBk);
+                TestTableRepository.UpdateTests(testList, calBk);
                 return;
             }
 
@@ -427,7 +427,7 @@ namespace Svg.Elements
 
                 newTestList.Add(test);
             }
-            TestTableRepository.QueryByBatchNos(newTestList, calBk);
+            TestTableRepository.AddNewTests(newTestList, calBk);
 
         }
 
@@ -502,7 +502,7 @@ namespace Svg.Elements
                     test.Accreditation = newAcc;
                 }
                 string waitingTip = StatusPanel.GetInstance().AddItem(StringTable.GetString2791(), null, ItemAlignment.Center, null);
-                TestTableRepository.QueryByCodes(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
+                TestTableRepository.UpdateTests(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.Title = StringTable.GetString2141();
 
@@ -567,7 +567,7 @@ namespace Svg.Elements
                     test.BatchNo = batchNo;
                 }
                 string waitingTip = StatusPanel.GetInstance().AddItem(StringTable.GetString2791(), null, ItemAlignment.Center, null);
-                TestTableRepository.QueryByCodes(testList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
+                TestTableRepository.UpdateTests(testList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.Title = dialogTitle; // heading
 
@@ -609,7 +609,7 @@ namespace Svg.Elements
                     test.Deadline = toPhpTime(dlgDeadlineList);
                 }
                 string waitingTip = StatusPanel.GetInstance().AddItem(StringTable.GetString2791(), null, ItemAlignment.Center, null);
-                TestTableRepository.QueryByCodes(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
+                TestTableRepository.UpdateTests(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.Title = dialogTitle; // heading
 
@@ -653,7 +653,7 @@ namespace Svg.Elements
                     test.Duration = duration;
                 }
                 string waitingTip = StatusPanel.GetInstance().AddItem(StringTable.GetString2791(), null, ItemAlignment.Center, null);
-                TestTableRepository.QueryByCodes(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
+                TestTableRepository.UpdateTests(targetList, (res) => onUpdateListResult(waitingTip, dialogTitle, res));
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.Title = dialogTitle; // heading
 
@@ -948,7 +948,7 @@ namespace Svg.Elements
                 {
                     test.LastDeviceCode = StringTable.GetString11();
                 }
-                TestTableRepository.QueryByCodes(tests, (res) => ControlFactory.ShowMessageDialog(res.GetMessage(), dialogTitle, StringTable.GetString11(), null, null));
+                TestTableRepository.UpdateTests(tests, (res) => ControlFactory.ShowMessageDialog(res.GetMessage(), dialogTitle, StringTable.GetString11(), null, null));
             }, StringTable.GetString11(), StringTable.GetString11());
             dialog.ShowDialog(win);
         }
