@@ -68,6 +68,11 @@ namespace Charting
             count = Convert.ToInt32(data[StringTable.EntryCountKey()]);
         }
 
+        public string ToHtml()
+        {
+            return "<table border=1 class='result-table' width='100%'><tr><td>" + label + "</td><td>" + score + "</td><td>" + weight + "</td><td>" + count + "</td></tr></table>";
+        }
+
         public double[] ToArray()
         {
             return new double[] { score, weight, count };

@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
@@ -72,7 +73,7 @@ namespace App.Services {
                 }
                 callback?.Invoke(new OperationResult(success, message, null));
             } else {
-                int count = Math.Min(loadingStep, candidates.Count - index);
+                int count = Math.Min(loadingStep, this.candidates.Count - index);
                 List<CandidateTable> candidates = this.candidates.GetRange(index, count);
 
                 // The cursor advances before any awaiting, so the batch counts as consumed even if
@@ -196,7 +197,7 @@ namespace App.Services {
                         foreach (var test in uploadedTests){
                             test.PostedOnline = 1;
                         }
-                        TestTableRepository.QueryByCodes(uploadedTests, null);
+                        TestTableRepository.UpdateTests(uploadedTests, null);
                     }
                     PostNextBatch(callback);
                 }

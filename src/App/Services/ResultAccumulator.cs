@@ -46,6 +46,14 @@ namespace App.Services {
 		}
 
 		/// <summary>
+		/// The item's line across all records: its label and weight with the mean of the values
+		/// as score. Call ComputeStatistics first.
+		/// </summary>
+		public StatEntry GetSummary() {
+			return new StatEntry(Source.Label(), Statistics.Mean(), Source.Weight(), Count);
+		}
+
+		/// <summary>
 		/// Upper-cases only the first character; an empty name after the replacement would make
 		/// Substring throw.
 		/// </summary>

@@ -407,7 +407,7 @@ namespace App.Services
             // 考生信息
             var c = CandidateRepository.CandidatesByRegno[sc.Regno];
 
-            return new ReportSession(subject, sc.Code, c.Name, sc.Regno , d.Parent.Code );
+            return new ReportSession(subject, sc.Code, c.Name, sc.Regno , d.Parent.Name );
         }
 
         /// <summary>

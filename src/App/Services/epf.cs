@@ -122,39 +122,39 @@ namespace App.Services {
         /// </summary>
         public static string BuildResultHtml(Svg.Elements.ItemStatistics itemStats) {
             string question = "<tr><td>Q" + itemStats.DisplayName() + "</td></tr>";
-            question += itemStats.GetRecord().Text;
+            question += itemStats.Record.Text;
 
-            if (itemStats.GetRecord().OptionCount > 1) {
+            if (itemStats.Record.OptionCount > 1) {
                 string options = "";
-                for (int y = 0; y < itemStats.GetRecord().OptionCount; y++) {
-                    options += "<li>" + itemStats.GetRecord().Options[y] + "</li>";
+                for (int y = 0; y < itemStats.Record.OptionCount; y++) {
+                    options += "<li>" + itemStats.Record.Options[y] + "</li>";
                 }
 
                 question += "<tr><td><ul>" + options + "</ul></td></tr>";
-                var userAnswer = char.ConvertFromUtf32(64 + itemStats.GetRecord().GetCorrectIndex());
+                var userAnswer = char.ConvertFromUtf32(64 + itemStats.Record.GetCorrectIndex());
                 question += "<tr><td>User Answer: " + userAnswer + "</td></tr>";
-            } else if (itemStats.GetRecord().OptionCount == 1) {
-                question += "<tr><td>" + itemStats.GetRecord().Options[0] + "</td></tr>";
+            } else if (itemStats.Record.OptionCount == 1) {
+                question += "<tr><td>" + itemStats.Record.Options[0] + "</td></tr>";
             } else {
-                question += "<tr><td>Answer: " + itemStats.GetRecord().CorrectAnswer + "</td></tr>";
+                question += "<tr><td>Answer: " + itemStats.Record.CorrectAnswer + "</td></tr>";
             }
 
             question += string.Format(
-              "<tr><td>Question Code: {0}</td></tr>", itemStats.GetTotal()
+              "<tr><td>Question Code: {0}</td></tr>", itemStats.Code
             );
 
             question += string.Format(
               "<tr><td>HRP: {0} ({1}) [{2}]</td></tr>",
-              itemStats.GetFlagged(), itemStats.GetTotal(), Common.FormatValue(itemStats.PassRate(), 3)
+              itemStats.Flagged, itemStats.Total, Common.FormatValue(itemStats.PassRate(), 3)
             );
 
             question += string.Format(
               "<tr><td>LRP: {0} ({1}) [{2}]</td></tr>",
-              itemStats.GetAboveHalf(), itemStats.GetTotal(), Common.FormatValue(itemStats.AboveHalfRate(), 3)
+              itemStats.AboveHalf, itemStats.Total, Common.FormatValue(itemStats.AboveHalfRate(), 3)
             );
 
             // Answer counts are listed only for multi-option items.
-            if (itemStats.GetRecord().IsMultiOption()) {
+            if (itemStats.Record.IsMultiOption()) {
                 question += "<tr><td>Feedback: " + itemStats.FormatAnswerCounts() + "</td></tr>";
             }
 
@@ -167,11 +167,11 @@ namespace App.Services {
         public static string BuildStatisticsText(ResultAccumulator report) {
             var reportString = new System.Text.StringBuilder();
             reportString.AppendLine("<div class='row'>");
-            reportString.AppendLine("<h4>Test Code: " + report.GetTestCode() + "</h4>");
+            reportString.AppendLine("<h4>Test Code: " + report.GetDisplayName() + "</h4>");
             reportString.AppendLine(report.GetSummary().ToHtml());
             reportString.AppendLine("<table border=1 class='result-table' width='100%'>");
             reportString.AppendLine("<tbody>");
-            var performanceBand = report.GetStatistics();
+            var performanceBand = report.Statistics;
             reportString.AppendLine("<tr>");
             reportString.AppendLine("<th>PL Code</th>");
             // Both rows walk Frequencies() the same way, so each code lines up with its frequency

@@ -142,7 +142,7 @@ namespace App.Views
                 mFilterBox.SetWidth(itemControl.Width);
             };
 
-            TestTableRepository.QueryByRegno(StringTable.GetString2335(), () =>
+            TestTableRepository.RegisterCallback(StringTable.GetString2335(), () =>
             {
                 // The repository callback may arrive off the UI thread, so the refresh is
                 // marshalled through Invoke onto the control's thread before touching any
@@ -760,7 +760,7 @@ namespace App.Views
         {
             CandidatePoster poster = new CandidatePoster();
             // After downloading, the table is reloaded with the current filter kept.
-            poster.DownloadUpdates(OnDownloadUpdateComplete);
+            poster.DownloadSubmissions(OnDownloadUpdateComplete);
         }
 
         private void OnDownloadUpdateComplete()

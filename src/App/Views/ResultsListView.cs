@@ -266,7 +266,7 @@ namespace App.Services
                     {
                         if (Entries.ContainsKey(H.Name()))
                         {
-                            Entries[H.Name()].AddResponse(H);
+                            Entries[H.Name()].Add(H);
                         }
                         else
                         {
@@ -278,7 +278,7 @@ namespace App.Services
                     // only for the items it added.
                     foreach (ResultAccumulator S in Entries.Values)
                     {
-                        S.UpdateScores();
+                        S.ComputeStatistics();
                     }
                 }
             }
@@ -312,7 +312,7 @@ namespace App.Services
             {
                 // Multiplying the comparison by direction flips the order without needing a second
                 // comparer.
-                sorted.Sort((x, y) => direction * x.GetSummary().GetScore().CompareTo(y.GetSummary().GetScore()));
+                sorted.Sort((x, y) => direction * x.GetSummary().Score().CompareTo(y.GetSummary().Score()));
             }
 
             foreach (ResultAccumulator S in sorted)

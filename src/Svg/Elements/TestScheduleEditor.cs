@@ -64,7 +64,7 @@ namespace Svg.Elements
             isUpdateTest = false;
             action = StringTable.GetString2131();
 
-            if (!ServiceLocator.GetApiService().IsAccountActive())
+            if (!ServiceLocator.GetApiService().HasEntries())
             {
                 ControlFactory.ShowMessageDialog(StringTable.GetString1832(), action, StringTable.GetString11(), null, null);
                 return;
@@ -108,7 +108,7 @@ namespace Svg.Elements
 
             this.testList = tmpTestList;
 
-            if (!ServiceLocator.GetApiService().IsAccountActive())
+            if (!ServiceLocator.GetApiService().HasEntries())
             {
                 ControlFactory.ShowMessageDialog(StringTable.GetString1832(), action, StringTable.GetString11(), null, null);
                 return;
