@@ -205,17 +205,17 @@ namespace App.Services
         public void SaveFromPayload(Dictionary<string, object> data, Action<OperationResult> done)
         {
             // Regnos arrive as one separated string. Empty parts are removed and each is trimmed.
-            var regnos = data[StringTable.RegnosKey()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            var regnos = data[StringTable.RegnoKey()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
             var wisdoms = new List<string>();
             foreach (var item in regnos)
             {
                 wisdoms.Add(item.Trim());
             }
 
-            var lectures = data[StringTable.CodeKey()].ToString();
-            var date = data[StringTable.StatusKey()].ToString();
-            int entrance = Convert.ToInt32(data[StringTable.FromDateKey()]);
-            int headcount = Convert.ToInt32(data[StringTable.ToDateKey()]);
+            var lectures = data[StringTable.ContentCodeKey()].ToString();
+            var date = data[StringTable.DateKey()].ToString();
+            int entrance = Convert.ToInt32(data[StringTable.EntranceKey()]);
+            int headcount = Convert.ToInt32(data[StringTable.HeadcountKey()]);
             LectureRepository.ProcessFilteredRegnos(wisdoms, lectures, date, entrance, headcount, done);
         }
         public OperationResult ApplyUpdates(Dictionary<string, object> data)

@@ -11,7 +11,7 @@ namespace App.Services
     {
         public void ApplySubmissionData(System.Collections.Generic.Dictionary<string, object> data, System.Action<OperationResult> callback)
         {
-            List<string> regnoParts = data[StringTable.GetRegnoKey()]
+            List<string> regnoParts = data[StringTable.onx()]
                 .ToString()
                 .Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
             List<string> regnos = new List<string>();
@@ -19,10 +19,10 @@ namespace App.Services
             {
                 regnos.Add(part.Trim());
             }
-            string className = data[StringTable.GetGroupKey()].ToString();
-            string batchNo = data[StringTable.GetBatchKey()].ToString();
-            int start = System.Convert.ToInt32(data[StringTable.GetStartTimeKey()]);
-            int count = System.Convert.ToInt32(data[StringTable.GetEndTimeKey()]);
+            string className = data[StringTable.oxa()].ToString();
+            string batchNo = data[StringTable.pmb()].ToString();
+            int start = System.Convert.ToInt32(data[StringTable.oxb()]);
+            int count = System.Convert.ToInt32(data[StringTable.oxc()]);
             ResultService.SearchAsync(regnos, className, batchNo, start, count, callback);
         }
 
@@ -30,7 +30,7 @@ namespace App.Services
         {
             var newResults = new List<ResultTable>(results);
             var testDurations = new Dictionary<string, KeyValuePair<double, int>>();
-            if (sortKey.Equals(StringTable.GetSortOption2Key()))
+            if (sortKey.Equals(StringTable.olq()))
             {
                 SubmissionStore store = new SubmissionStore();
 
@@ -45,29 +45,29 @@ namespace App.Services
             {
                 int index = 0;
 
-                if (sortKey == StringTable.GetRegnoKey())
+                if (sortKey == StringTable.onx())
                 {
                     index = x.Regno.CompareTo(y.Regno);
                 }
-                else if (sortKey == StringTable.GetGroupKey())
+                else if (sortKey == StringTable.oxa())
                 {
                     index = x.ClassName.CompareTo(y.ClassName);
                 }
-                else if (sortKey == StringTable.GetBatchKey())
+                else if (sortKey == StringTable.pmb())
                 {
                     index = x.BatchNo.CompareTo(y.BatchNo);
                 }
-                else if (sortKey == StringTable.GetSortOption1Key())
+                else if (sortKey == StringTable.omm())
                 {
                     index = y.EntryDate.CompareTo(x.EntryDate);
                 }
-                else if (sortKey == StringTable.GetSortOption4Key())
+                else if (sortKey == StringTable.nur())
                 {
                     var xTable = CandidateRepository.CandidatesByRegno[x.Regno];
                     var yTable = CandidateRepository.CandidatesByRegno[y.Regno];
                     index = xTable.Name.CompareTo(yTable.Name);
                 }
-                else if (sortKey == StringTable.GetSortOption2Key())
+                else if (sortKey == StringTable.olq())
                 {
                     var xDuration = testDurations[x.TestCode];
                     var yDuration = testDurations[y.TestCode];

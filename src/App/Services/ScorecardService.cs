@@ -304,7 +304,7 @@ namespace App.Services
         /// </summary>
         public void SaveScorecards(Dictionary<string, object> data, Action<OperationResult> callback)
         {
-            List<string> regnoList = data[StringTable.onx()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            List<string> regnoList = data[StringTable.GetRegnoKey()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
             List<string> rList = new List<string>();
 
@@ -313,18 +313,18 @@ namespace App.Services
                 rList.Add(item.Trim());
             }
 
-            string className = data.ContainsKey(StringTable.oxa()) ? data[StringTable.oxa()].ToString() : StringTable.GetString11();
+            string className = data.ContainsKey(StringTable.GetClassNameKey()) ? data[StringTable.GetClassNameKey()].ToString() : StringTable.GetString11();
 
-            string bn = data[StringTable.pmb()].ToString();
+            string bn = data[StringTable.GetBnKey()].ToString();
 
-            string status = data[StringTable.pij()].ToString();
+            string status = data[StringTable.GetStatusKey()].ToString();
 
-            string score_go = data[StringTable.pfo()].ToString();
+            string score_go = data[StringTable.GetScoreGoKey()].ToString();
 
 
       
-            int created = Convert.ToInt32(data[StringTable.oxb()]);
-            int updated = Convert.ToInt32(data[StringTable.oxc()]);
+            int created = Convert.ToInt32(data[StringTable.GetCreatedKey()]);
+            int updated = Convert.ToInt32(data[StringTable.GetUpdatedKey()]);
 
 
             ScorecardService2.RunSearch(rList, className, bn, status, score_go , created, updated , callback );
@@ -599,7 +599,7 @@ namespace App.Services
         /// </summary>
         public void SaveResultsBatch( Dictionary<string,object> dict , Action<OperationResult> callback)
         {
-            List<string> regnoList = dict[StringTable.RegnoKey()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            List<string> regnoList = dict[StringTable.GetRegnoKey()].ToString().Split(new string[] { StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
 
             List<string> rList = new List<string>();
 
@@ -608,9 +608,9 @@ namespace App.Services
                 rList.Add(item.Trim());
             }
 
-            string className = dict.ContainsKey(StringTable.SessionKey()) ? dict[StringTable.SessionKey()].ToString() : StringTable.GetString11();
+            string className = dict.ContainsKey(StringTable.GetClassNameKey()) ? dict[StringTable.GetClassNameKey()].ToString() : StringTable.GetString11();
 
-            string bn = dict[StringTable.BatchKey()].ToString();
+            string bn = dict[StringTable.GetBnKey()].ToString();
 
             string score_go = StringTable.GetString11();
 
@@ -619,8 +619,8 @@ namespace App.Services
                 score_go = dict[StringTable.GetScoreGoKey()].ToString();
             }
 
-            int created = Convert.ToInt32(dict[StringTable.StartTimeKey()]);
-            int updated = Convert.ToInt32(dict[StringTable.EndTimeKey()]);
+            int created = Convert.ToInt32(dict[StringTable.GetCreatedKey()]);
+            int updated = Convert.ToInt32(dict[StringTable.GetUpdatedKey()]);
 
             ScorecardService2.RunSearch(rList, className, bn, TestTable.SUBMITTED_STATUS, score_go, created, updated, callback);
         }
@@ -636,7 +636,7 @@ namespace App.Services
 
             Dictionary<string, double> markMapper = new Dictionary<string, double>();
             // Scores are decrypted once up front, keyed by code, rather than on every comparison.
-            if (order.Equals(StringTable.SortKey2()))
+            if (order.Equals(StringTable.GetObliviousOrder()))
             {
                 var ob = new SubmissionStore();
                 foreach ( var sc in result )
@@ -651,30 +651,30 @@ namespace App.Services
             result.Sort((a, b) => {
                 int flag = 0;
 
-                if (order == StringTable.RegnoKey())
+                if (order == StringTable.GetRegnoKey())
                 {
                     flag = a.Regno.CompareTo(b.Regno);
                 }
-                else if (order == StringTable.SessionKey())
+                else if (order == StringTable.GetClassNameKey())
                 {
                     flag = a.ClassName.CompareTo(b.ClassName); 
                 }
-                else if (order == StringTable.BatchKey())
+                else if (order == StringTable.GetBnKey())
                 {
                     flag = a.BatchNo.CompareTo(b.BatchNo);
                 }
-                else if (order == StringTable.SortKey1())
+                else if (order == StringTable.GetNewestOrder())
                 {
                     // b is compared with a so the newest entries come first.
                     flag = b.EntryDate.CompareTo(a.EntryDate);
                 }
-                else if (order == StringTable.SortKey4())
+                else if (order == StringTable.GetNameOrder())
                 {
                     var c1 = CandidateRepository.CandidatesByRegno[a.Regno];
                     var c2 = CandidateRepository.CandidatesByRegno[b.Regno];
                     flag = c1.Name.CompareTo(c2.Name);
                 }
-                else if (order == StringTable.SortKey2())
+                else if (order == StringTable.GetObliviousOrder())
                 {
                     // Reversed so the highest score comes first; duplicate codes share one score
                     // entry.

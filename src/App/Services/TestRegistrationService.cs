@@ -354,18 +354,18 @@ namespace App.Services
         {
             // The registration number parameter is split on the same separator used for subjects
             // and then trimmed. Every other filter key must be present, or the indexer throws.
-            List<string> list = parameters[Support.StringTable.GetString1160()].ToString().Split(new string[1] { Support.StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            List<string> list = parameters[Support.StringTable.onx()].ToString().Split(new string[1] { Support.StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
             List<string> list2 = new List<string>();
             foreach (string item in list)
             {
                 list2.Add(item.Trim());
             }
 
-            string filterA = parameters[Support.StringTable.GetString1788()].ToString();
-            string filterB = parameters[Support.StringTable.GetString1692()].ToString();
-            string filterC = parameters[Support.StringTable.GetString1619()].ToString();
-            int numberA = Convert.ToInt32(parameters[Support.StringTable.GetString1398()]);
-            int numberB = Convert.ToInt32(parameters[Support.StringTable.GetString1399()]);
+            string filterA = parameters[Support.StringTable.pmb()].ToString();
+            string filterB = parameters[Support.StringTable.pij()].ToString();
+            string filterC = parameters[Support.StringTable.pfo()].ToString();
+            int numberA = Convert.ToInt32(parameters[Support.StringTable.oxb()]);
+            int numberB = Convert.ToInt32(parameters[Support.StringTable.oxc()]);
             TestTableRepository.SearchTests(list2, filterA, filterB, filterC, numberA, numberB, callback);
         }
 

@@ -183,15 +183,15 @@ namespace Charting {
             // Each requested regno is upper-cased and trimmed, but the comparison below is exact
             // against the stored Regno. A stored regno with lower-case letters or spaces will
             // never match.
-            var regnos = filter[Support.StringTable.onx()].ToString().Split(new string[] { Support.StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
+            var regnos = filter[Support.StringTable.GetString1159()].ToString().Split(new string[] { Support.StringTable.GetString33() }, StringSplitOptions.RemoveEmptyEntries).ToList();
             var wanted = new List<string>();
             foreach (var regno in regnos) {
                 wanted.Add(regno.ToUpper().Trim());
             }
-            var className = filter[Support.StringTable.oxa()].ToString();
+            var className = filter[Support.StringTable.GetString1395()].ToString();
             // All four filter keys must be present, or the dictionary indexer throws.
-            var fromDate = Convert.ToInt32(filter[Support.StringTable.oxb()]);
-            var toDate = Convert.ToInt32(filter[Support.StringTable.oxc()]);
+            var fromDate = Convert.ToInt32(filter[Support.StringTable.GetString1396()]);
+            var toDate = Convert.ToInt32(filter[Support.StringTable.GetString1397()]);
             var byRegno = wanted.Count > 0;
             var byClass = !string.IsNullOrEmpty(className);
             // A toDate of 0 or less disables the upper bound.
