@@ -44,13 +44,13 @@ namespace App.Services
             foreach (Transaction transaction in items)
             {
                 bool referenceMatches = string.IsNullOrEmpty(reference)
-                    || transaction.Reference().Equals(reference, StringComparison.OrdinalIgnoreCase);
+                    || transaction.Reference.Equals(reference, StringComparison.OrdinalIgnoreCase);
                 bool currencyMatches = string.IsNullOrEmpty(currency)
-                    || transaction.Currency().Equals(currency, StringComparison.OrdinalIgnoreCase);
-                bool afterStart = transaction.Timestamp() >= fromTime;
+                    || transaction.Currency.Equals(currency, StringComparison.OrdinalIgnoreCase);
+                bool afterStart = transaction.Timestamp >= fromTime;
                 // A toTime of zero or below means no upper bound, whereas fromTime is always
                 // applied.
-                bool beforeEnd = toTime <= 0 || transaction.Timestamp() <= toTime;
+                bool beforeEnd = toTime <= 0 || transaction.Timestamp <= toTime;
                 if (referenceMatches && currencyMatches && afterStart && beforeEnd)
                 {
                     result.Add(transaction);

@@ -142,6 +142,7 @@ namespace App.Services
         private Form mainForm;
         Action refreshList;
         FieldValidator buyDialog;
+        RangeValidator filter;
         TestCentre.ServerSettings appServerSettings;
 
         /// <summary>

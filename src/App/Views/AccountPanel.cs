@@ -111,7 +111,7 @@ namespace App.Views
             btnRefresh.Top = lblMaintLIc.Top;
             itemControl.Controls.Add(btnRefresh);
 
-            string[] sLicenses = App.Services.ServiceLocator.GetPriceTemplate().GetProductKeys();
+            string[] sLicenses = App.Services.ServiceLocator.GetPriceTemplate().GetItemCodes();
 
             int iLastBottom = lblMaintLIc.Bottom;
             foreach (var s_key in sLicenses)
@@ -185,7 +185,7 @@ namespace App.Views
             App.Services.ProductCatalog instance = App.Services.ProductCatalog.GetInstance();
            
 
-            foreach (var s_key in App.Services.ServiceLocator.GetPriceTemplate().GetProductKeys())
+            foreach (var s_key in App.Services.ServiceLocator.GetPriceTemplate().GetItemCodes())
             {
                 var input = quantityBars[s_key];
                 // The format string comes from the string table, so number formatting can be

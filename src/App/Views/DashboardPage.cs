@@ -76,7 +76,7 @@ namespace App.Views
             itemControl.Controls.Add(flp);
             foreach (InfoCard tile in tiles.Values)
             {
-                flp.Controls.Add(tile.CardPanel());
+                flp.Controls.Add(tile.CardPanel);
             }
             // Keeps the flow one padding from both sides. For example, a container width of 800
             // gives a flow width of 800 - 16 * 2 = 768.
@@ -126,7 +126,7 @@ namespace App.Views
                     {
                         // prev_name always names an earlier tile here, because an odd index means
                         // at least one tile has already been sized.
-                        tiles[prev_name].CardPanel().Height = tile_height;
+                        tiles[prev_name].CardPanel.Height = tile_height;
                         height = 100;
                     }
                     else

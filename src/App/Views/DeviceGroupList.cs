@@ -254,7 +254,7 @@ namespace App.Views {
 			};
 			
 			PictureBox icon = new PictureBox {
-				Image = a.Tint(Color.Black),
+				Image = CustomGraphics.Tint(a, Color.Black),
 				SizeMode = PictureBoxSizeMode.Zoom,
 				Width = RowHeight,
 				Height = RowHeight

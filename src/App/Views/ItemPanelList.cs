@@ -61,7 +61,7 @@ namespace App.Views
 			lbeDateTime.Top = OutletItemHeight - lbeDateTime.Height - iconMargin;
 			itemPanel.Controls.Add(lbeDateTime);
 
-			Label lblOutletName = ControlFactory.CreateCaptionLabel(outlet.Description(), 0, 0, 0, 0, null);
+			Label lblOutletName = ControlFactory.CreateCaptionLabel(outlet.Description, 0, 0, 0, 0, null);
 			lblOutletName.AutoSize = true;
 			// The name is capped at the print label width and must stop short of both
 			// right-aligned labels, with a margin after the icon.

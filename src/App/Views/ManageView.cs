@@ -130,8 +130,8 @@ namespace App.Views {
 					rangeDialog.Dismiss();
 					// Both pickers are converted to the same seconds-based time used by the other
 					// date filters, then narrowed to int.
-					int start = (int)(pickers[0].Value.ToFileTime().CSharpToPhPTime());
-					int end = (int)(pickers[1].Value.ToFileTime().CSharpToPhPTime());
+					int start = (int)Common.CSharpToPhPTime(pickers[0].Value.ToFileTime());
+					int end = (int)Common.CSharpToPhPTime(pickers[1].Value.ToFileTime());
 
 					// Rounds the start down to midnight of its day and the end up to the last
 					// second of its day, so the range covers both chosen days whole. Example: an
@@ -197,8 +197,8 @@ namespace App.Views {
 			refreshTimer.Tick += OnTimerTick;
 			// Gives the filter dictionary its keys before UpdateCounts can call ApplyFilter.
 			ResetFilter(StringTable.AllDevicesText());
-			// UpdateCounts runs when the lookup finishes and fills the header counts.
-			DeviceRepository.FindDeviceByCodeAsync(StringTable.ManageTitle(), UpdateCounts);
+			// UpdateCounts runs after each successful device refresh and fills the header counts.
+			DeviceRepository.Subscribe(StringTable.ManageTitle(), UpdateCounts);
 		}
 
 		void OnTimerTick(object a, EventArgs e) {

@@ -83,7 +83,7 @@ namespace App.Views
             // failure opens a dialog.
             refreshButton.Click += delegate
             {
-                ProductCatalog.GetInstance().Items.Clear();
+                ProductCatalog.GetInstance().Items().Clear();
                 UpdateBalanceSource();
             };
 
@@ -182,7 +182,7 @@ namespace App.Views
 
             // An empty catalog is taken to mean "not loaded". The refresh button clears it for
             // this reason.
-            if(catalog.Items.Count == 0)
+            if(catalog.Items().Count == 0)
             {
                 // load
                 string loadingControl = StringTable.GetString11();
