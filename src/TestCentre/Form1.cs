@@ -49,8 +49,8 @@ namespace TestCentre
             serverStatusMonitor = ServerStatusMonitor.GetInstance();
             // The tool panel takes the status monitor panel's height. The side panel and content
             // panel are then placed from its Bottom, so these lines must keep this order.
-            this.ToolStripPanel2.Controls.Add(serverStatusMonitor.GetPanel().GetControl());
-            this.ToolStripPanel2.Height = serverStatusMonitor.GetPanel().GetControl().Height;
+            this.ToolStripPanel2.Controls.Add(serverStatusMonitor.GetPanel().GetOuterPanel());
+            this.ToolStripPanel2.Height = serverStatusMonitor.GetPanel().GetOuterPanel().Height;
             this.ToolStripPanel2.Top = this.menuStrip1.Bottom;
             this.MainSplitContainer_Panel1.Top = this.ToolStripPanel2.Bottom;
             this.MainSplitContainer.Top = this.ToolStripPanel2.Bottom;
@@ -83,7 +83,7 @@ namespace TestCentre
 
             // The status panel is added after the designer controls. Its width and top are set
             // only in Form1_Resize.
-            this.Controls.Add(StatusPanel.GetInstance().Panel().GetControl());
+            this.Controls.Add(StatusPanel.GetInstance().Panel().GetOuterPanel());
 
             // Outer keys become submenus under Tutorial. Each inner key is an item's text, and its
             // value goes into Tag for TutorialClickHandler. A null result makes the loop below
@@ -114,7 +114,7 @@ namespace TestCentre
 
             // Only a true state starts the host here. A false state is ignored, and the host is
             // stopped only on close.
-            ServerStatusMonitor.GetInstance().AddStateChanged(new Action<bool>(ServerStatusChanged));
+            ServerStatusMonitor.GetInstance().StateChanged += new Action<bool>(ServerStatusChanged);
             this.menuStrip1.BackColor = ThemeColors.SecondaryBackground;
             this.menuStrip1.Cursor = Cursors.Hand;
 
@@ -132,7 +132,7 @@ namespace TestCentre
 
             Text = ServerSetup.GetProductIdentity();
 
-            this.serverStatusMonitor.NotificationItem().AddClickHandler(new EventHandler(NotificationItem_Click));
+            this.serverStatusMonitor.NotificationItem().Clicked += new EventHandler(NotificationItem_Click);
             RemotingHost.RegisterRequestChannel(RemotingHost.GetDefaultPort());
             SettingsCache.SetLastLaunchTime();
             // Notification counts are refreshed from both the remote and the local channel. Both
@@ -192,15 +192,15 @@ namespace TestCentre
         private void Form1_Resize(object sender, EventArgs e)
         {
             var rc = StatusPanel.GetInstance();
-            var height = rc.Panel().GetControl().Height;
+            var height = rc.Panel().GetOuterPanel().Height;
 
             this.MainSplitContainer_Panel1.Height = ClientSize.Height - MainSplitContainer_Panel1.Top - height;
             this.MainSplitContainer.Height = ClientSize.Height - MainSplitContainer.Top - height;
             this.MainSplitContainer.Width = ClientSize.Width - this.MainSplitContainer.Left;
             this.ToolStripPanel2.Width = ClientSize.Width;
-            rc.Panel().GetControl().Width = ClientSize.Width;
+            rc.Panel().GetOuterPanel().Width = ClientSize.Width;
             // Pins the status panel to the bottom edge after the other panels are sized.
-            rc.Panel().GetControl().Top = ClientSize.Height - height;
+            rc.Panel().GetOuterPanel().Top = ClientSize.Height - height;
 
             ResizeHandler.StretchAllWidth_Resize(this.ToolStripPanel2, null);
             ResizeHandler.StretchAllHeight_Resize(this.MainSplitContainer, null);
@@ -215,8 +215,9 @@ namespace TestCentre
         {
             PageNavigator.GetInstance().SelectItem(0, 0, true);
 
-            // Brings the toggle in line with the current server state once the form is shown.
-            serverStatusMonitor.ServerToggle().SyncState();
+            // Switches the servers on once the form is shown: the toggle starts off, and its click
+            // handler starts the database and the web server.
+            serverStatusMonitor.ServerToggle().Toggle();
 
             if (AppConfig.FirstRun)
             {

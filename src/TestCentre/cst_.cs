@@ -13,5 +13,8 @@ namespace TestCentre
         public const string CONNECT_PORT = "tcp://{0}:{1}/{2}";
         public const string Empty = "";
         public const string Dot = ".";
+        // Hidden texts: the member's own name.
+        public const string ActionTextOk = "ActionTextOk";
+        public const string Text = "Text";
     }
 }

@@ -53,6 +53,12 @@ namespace App.Services
         /// <summary>The folder of the server's client programs (mariadb-install-db).</summary>
         public static string ServerBinPath = "/usr/bin";
 
+        /// <summary>
+        /// The database files that ship beside the program, copied into ServerDataPath on first
+        /// run. None ship here: ServerManager makes the data folder when it finds it empty.
+        /// </summary>
+        public static string ServerRoot = Path.Combine(AppRoot, "Server");
+
         public static string ServerDataPath
         {
             get { return Path.Combine(DataRoot, "Database"); }

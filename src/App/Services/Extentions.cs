@@ -12,6 +12,7 @@ using Alerts;
 using Charting;
 using App.Services;
 using TestCentre;
+using system.extra;
 using ControlFactory = Charting.ControlFactory;
 
 

@@ -26,5 +26,16 @@ namespace system.extra
         public static readonly string CLOSE_CALC = StringTable.GetString222();
 
         public static readonly string TIMES_ = StringTable.GetString186();
+
+        /// <summary>
+        /// The date format of message templates' times. Hidden text: the plainest format that
+        /// parses, the general date and time pattern.
+        /// </summary>
+        public const string DateTimeStandardFormat = "G";
+
+        /// <summary>
+        /// Where the database server can be downloaded. Hidden text: the member's own name.
+        /// </summary>
+        public const string DatabaseOtherDownload = "DatabaseOtherDownload";
     }
 }
