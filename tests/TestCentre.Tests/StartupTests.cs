@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using App.Services;
+using Support;
+using Svg.Elements;
+using Xunit;
+
+namespace TestCentre.Tests
+{
+    /// <summary>
+    /// The start: the reset argument, and the main window over the database that DatabaseFixture
+    /// runs (Form1 switches the servers on at load and stops them when it closes).
+    /// </summary>
+    [Collection("Database")]
+    public class StartupTests
+    {
+        /// <summary>
+        /// While the action runs, a timer closes every other window that opens (modal dialogs,
+        /// message boxes) with the given button index, and returns their titles.
+        /// </summary>
+        static List<string> Answering(Action action, Form keep = null, int button = 0)
+        {
+            var titles = new List<string>();
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != keep && f.Visible).ToList())
+                {
+                    titles.Add(open is Alerts.ModalForm ? ((Alerts.ModalForm)open).Title : open.Text);
+                    Button choice = open.Controls.OfType<Button>().ElementAtOrDefault(button);
+                    if (choice != null) choice.PerformClick();
+                    else open.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return titles;
+        }
+
+        [Fact]
+        public void ResetArgumentRemovesTheDataOnlyWhenConfirmed()
+        {
+            MethodInfo main = typeof(AppConfig).Assembly.GetType("App.Services.Startup").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+            string dataRoot = AppConfig.DataRoot;
+            AppConfig.DataRoot = Path.Combine(Path.GetTempPath(), "tc-reset-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            try
+            {
+                Directory.CreateDirectory(AppConfig.DataRoot);
+                object[] args = { new[] { StringTable.GetResetArgument() } };
+                // The message box's buttons: Yes, No.
+                Assert.Single(Answering(() => main.Invoke(null, args), null, 1));
+                Assert.True(Directory.Exists(AppConfig.DataRoot));
+                Assert.Single(Answering(() => main.Invoke(null, args), null, 0));
+                Assert.False(Directory.Exists(AppConfig.DataRoot));
+            }
+            finally
+            {
+                AppConfig.DataRoot = dataRoot;
+            }
+        }
+
+        [Fact]
+        public void MainWindowAsksForTheCentreOnFirstRunAndEachPageBuildsItsScreen()
+        {
+            AppConfig.FirstRun = true;
+            var form = new Form1();
+            try
+            {
+                // Load selects the home page, switches the servers on and shows the settings
+                // dialog of a first run.
+                List<string> dialogs = Answering(form.Show, form, -1);
+                Assert.Equal(new[] { StringTable.GetString2015() }, dialogs);
+                Assert.True(ServerStatusMonitor.GetInstance().ServerToggle().Checked);
+                Assert.True(ServerManager.GetInstance().AreServersRunning());
+
+                PageNavigator navigator = PageNavigator.GetInstance();
+                var pages = (List<PageDefinition>)typeof(PageNavigator).GetField("pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigator);
+                FieldInfo items = typeof(PageDefinition).GetField("items", BindingFlags.Instance | BindingFlags.NonPublic);
+                Assert.Equal(9, pages.Count);
+                for (int i = 0; i < pages.Count; i++)
+                {
+                    navigator.SelectItem(i, 0, true);
+                    Application.DoEvents();
+                    Assert.NotNull(((List<PageItemBase>)items.GetValue(pages[i]))[0].ItemControl());
+                }
+            }
+            finally
+            {
+                AppConfig.FirstRun = false;
+                form.Close();
+                // Closing stopped the database; the collection's other tests need it.
+                ServerManager.GetInstance().Running = true;
+            }
+        }
+    }
+}
