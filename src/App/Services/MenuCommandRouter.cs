@@ -40,8 +40,7 @@ namespace App.Services
             [StringTable.pkw()] = () => BackupManager.ShowDeleteDialog(Form1.FormInstance),
             [StringTable.pkx()] = () =>
             {
-                // This checks File.Exists on the folder path, which is false for a directory.
-                if (!System.IO.File.Exists(AppConfig.PersonalFolder))
+                if (!System.IO.Directory.Exists(AppConfig.PersonalFolder))
                 {
                     ControlFactory.ShowMessageDialog(StringTable.qry(), StringTable.pym(), StringTable.GetString11(), null, null);
                     return;

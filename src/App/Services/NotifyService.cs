@@ -16,14 +16,16 @@ namespace App.Services
     {
         private static readonly object sync = new object();
         private static readonly Dictionary<string, Action> listeners = new Dictionary<string, Action>();
+        private static bool hooked;
 
         public static void Subscribe(string name, Action callback)
         {
             lock (sync)
             {
-                if (listeners.Count == 0)
+                if (!hooked)
                 {
                     ProgressHub.SubscribeLocal(StringTable.GetNotificationChannel(), RunListeners);
+                    hooked = true;
                 }
                 listeners[name] = callback;
             }
