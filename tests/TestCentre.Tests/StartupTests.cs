@@ -19,16 +19,16 @@ namespace TestCentre.Tests
     public class StartupTests
     {
         /// <summary>
-        /// While the action runs, a timer closes every other window that opens (modal dialogs,
-        /// message boxes) with the given button index, and returns their titles.
+        /// While the action runs, a timer answers every modal window that opens (dialogs, message
+        /// boxes) with its button of the given index, or closes it, and returns their titles.
         /// </summary>
-        static List<string> Answering(Action action, Form keep = null, int button = 0)
+        static List<string> Answering(Action action, int button)
         {
             var titles = new List<string>();
             var timer = new Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f != keep && f.Visible).ToList())
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
                 {
                     titles.Add(open is Alerts.ModalForm ? ((Alerts.ModalForm)open).Title : open.Text);
                     Button choice = open.Controls.OfType<Button>().ElementAtOrDefault(button);
@@ -59,9 +59,9 @@ namespace TestCentre.Tests
                 Directory.CreateDirectory(AppConfig.DataRoot);
                 object[] args = { new[] { StringTable.GetResetArgument() } };
                 // The message box's buttons: Yes, No.
-                Assert.Single(Answering(() => main.Invoke(null, args), null, 1));
+                Assert.Single(Answering(() => main.Invoke(null, args), 1));
                 Assert.True(Directory.Exists(AppConfig.DataRoot));
-                Assert.Single(Answering(() => main.Invoke(null, args), null, 0));
+                Assert.Single(Answering(() => main.Invoke(null, args), 0));
                 Assert.False(Directory.Exists(AppConfig.DataRoot));
             }
             finally
@@ -79,7 +79,7 @@ namespace TestCentre.Tests
             {
                 // Load selects the home page, switches the servers on and shows the settings
                 // dialog of a first run.
-                List<string> dialogs = Answering(form.Show, form, -1);
+                List<string> dialogs = Answering(form.Show, -1);
                 Assert.Equal(new[] { StringTable.GetString2015() }, dialogs);
                 Assert.True(ServerStatusMonitor.GetInstance().ServerToggle().Checked);
                 Assert.True(ServerManager.GetInstance().AreServersRunning());
