@@ -12,8 +12,9 @@ using Xunit;
 namespace TestCentre.Tests
 {
     /// <summary>
-    /// The start: the reset argument, and the main window over the database that DatabaseFixture
-    /// runs (Form1 switches the servers on at load and stops them when it closes).
+    /// The start: the reset argument; the main window over the database that DatabaseFixture runs
+    /// (Form1 switches the servers on at load and stops them when it closes); the message centre
+    /// of its notification bell.
     /// </summary>
     [Collection("Database")]
     public class StartupTests
@@ -101,6 +102,31 @@ namespace TestCentre.Tests
                 form.Close();
                 // Closing stopped the database; the collection's other tests need it.
                 ServerManager.GetInstance().Running = true;
+            }
+        }
+
+        [Fact]
+        public void MessageCentreShowsStoredNotificationsMarksThemReadAndClears()
+        {
+            var pushed = new NotifyTable { Hash = Guid.NewGuid().ToString("N"), Title = "t", Body = "b" };
+            ProgressHub.hhn(pushed, null);
+            List<NotifyTable> stored = null;
+            NotifyService.LoadNotifications(list => stored = list);
+            Assert.False(stored.Single(n => n.Hash == pushed.Hash).IsRead());
+
+            NotificationDialogs.ShowNotifications(null);
+            Alerts.ModalForm centre = Application.OpenForms.OfType<Alerts.ModalForm>().Single(f => f.Title == StringTable.GetNotificationsTitle());
+            try
+            {
+                NotifyService.LoadNotifications(list => stored = list);
+                Assert.True(stored.Single(n => n.Hash == pushed.Hash).IsRead());
+                NotifyService.ClearNotifications(null);
+                NotifyService.LoadNotifications(list => stored = list);
+                Assert.Empty(stored);
+            }
+            finally
+            {
+                centre.Close();
             }
         }
     }
