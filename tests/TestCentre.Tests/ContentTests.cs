@@ -101,6 +101,32 @@ namespace TestCentre.Tests
         }
 
         [Fact]
+        public void AFoldersItemsKeepTheirTagsAndDoneState()
+        {
+            Directory.CreateDirectory(root);
+            string key = CryptoHelper.Sha1Hex("k").Substring(0, 32);
+            Func<string, string, bool, string[], Dictionary<string, object>> item = (id, title, done, tags) => new Dictionary<string, object>
+            {
+                [StringTable.nur()] = id, [StringTable.ons()] = title, [StringTable.osh()] = id, ["completed"] = done, ["tags"] = tags,
+            };
+            var part = new Dictionary<string, object>
+            {
+                [StringTable.osa()] = 2, [StringTable.osl()] = "", [StringTable.ohi()] = "", [StringTable.ojn()] = "Week 1",
+                [StringTable.osb()] = new[] { item("m1", "Cells", true, new[] { "bio", "intro" }), item("m2", "Genes", false, new[] { "bio" }) },
+            };
+            File.WriteAllText(Path.Combine(root, "Week1" + StringTable.osg()), CryptoHelper.EncryptAes(JsonConvert.SerializeObject(part), key));
+
+            TestFolder folder = new SecureVault(root, key).FindFolder("Week1");
+            Assert.Equal(new[] { "Cells", "Genes" }, folder.ItemNames());
+            Assert.Equal(new[] { "bio", "intro" }, folder.GetAllTags());
+            Assert.Single(folder.FindByTag("intro"));
+            Assert.Equal(1, folder.CompletedCount());
+            folder.ResetMatchingItems("cel");
+            Assert.Equal(2, folder.PendingCount());
+            Assert.Equal("m2", folder.FindItem("GENES").ID());
+        }
+
+        [Fact]
         public void PackageIsAllowedOnlyForListedCentres()
         {
             // A catalogue that fails to load keeps an empty allow-list, which lets every centre in.

@@ -180,6 +180,62 @@ namespace TestCentre.Tests
         }
 
         [Fact]
+        public void AFoldersSummaryTalliesItsLecturesTestsAndFinishedActivities()
+        {
+            // A folder of a subject's part as the content's data has it: a lecture and a test.
+            var folder = new Charting.TestFolder(Unique("Week"), null);
+            var lecture = new Dictionary<string, object> { [Support.StringTable.nur()] = Unique("M"), [Support.StringTable.ons()] = "Cells", [Support.StringTable.osh()] = "cells.pdf",
+                ["type"] = "LECTURE", ["lecture"] = new Dictionary<string, object> { ["PageCount"] = 12, ["Duration"] = 600 } };
+            var test = new Dictionary<string, object> { [Support.StringTable.nur()] = Unique("M"), [Support.StringTable.ons()] = "Quiz", [Support.StringTable.osh()] = "quiz",
+                ["type"] = "TEST", ["test"] = new Dictionary<string, object> { ["ObtainableMark"] = 40 } };
+            var data = Newtonsoft.Json.JsonConvert.DeserializeObject<Dictionary<string, object>>(Newtonsoft.Json.JsonConvert.SerializeObject(new Dictionary<string, object>
+            {
+                [Support.StringTable.osa()] = 2, [Support.StringTable.osb()] = new[] { lecture, test },
+                [Support.StringTable.osl()] = "", [Support.StringTable.ohi()] = "", [Support.StringTable.ojn()] = "Week",
+            }));
+            Assert.True(folder.LoadFromData(data));
+
+            string code = Unique("LC");
+            var done = new TaskCompletionSource<LectureActivityTable>();
+            LectureActivityRepository.GetOrCreateActivityAsync(code, "R1", "bio", folder.items[0], done.SetResult);
+            Assert.True(done.Task.Wait(30000));
+            Assert.Equal("LECTURE", done.Task.Result.MaterialType);
+            done.Task.Result.CompletionLevel = 100;
+            var saved = new TaskCompletionSource<bool>();
+            LectureActivityRepository.UpsertActivityAsync(done.Task.Result, () => saved.SetResult(true));
+            Assert.True(saved.Task.Wait(30000));
+
+            var summary = LectureActivityRepository.BuildSummary(code, folder);
+            Assert.Equal(12, summary.RevisitCount);
+            Assert.Equal(600, summary.Percentage);
+            Assert.Equal(40, summary.MarkedCount);
+            Assert.Equal(1, summary.CorrectCount);
+            Assert.Equal(50, summary.QuestionCount);
+        }
+
+        [Fact]
+        public void NotificationsAreMarkedReadAndCleared()
+        {
+            Assert.True(Await(cb => ProgressHub.hhn(new NotifyTable { Hash = Unique("h"), Title = "Update", Body = "b", Category = "OTHER", Action = "[]" }, cb)).IsSuccess());
+            var counts = new List<int>();
+            ProgressHub.SubscribeLocal(Support.StringTable.GetNotificationChannel(), () => ProgressHub.AddNotificationCountListener(counts.Add));
+
+            var loaded = new TaskCompletionSource<List<NotifyTable>>();
+            NotifyService.LoadNotifications(loaded.SetResult);
+            Assert.True(loaded.Task.Wait(30000));
+            NotifyTable first = loaded.Task.Result.First(n => n.Read == 0);
+            first.Read = 1;
+            Assert.True(Await(cb => NotifyService.SaveNotifications(new List<NotifyTable> { first }, cb)).IsSuccess());
+            Assert.Equal(new[] { 0 }, counts);
+            Assert.True(Await(cb => NotifyService.ClearNotifications(cb)).IsSuccess());
+            loaded = new TaskCompletionSource<List<NotifyTable>>();
+            NotifyService.LoadNotifications(loaded.SetResult);
+            Assert.True(loaded.Task.Wait(30000));
+            Assert.Empty(loaded.Task.Result);
+            ProgressHub.DisconnectLocal();
+        }
+
+        [Fact]
         public void SmsTemplatesAreAddedAndRemoved()
         {
             string name = Unique("Welcome");

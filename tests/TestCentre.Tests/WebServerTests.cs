@@ -35,7 +35,6 @@ namespace TestCentre.Tests
             Assert.Equal(new[] { 3 }, local);
         }
 
-#if WEB_SERVER_IN_BUILD // Svg/Elements/2639_ParkCentre_FONT_WebServer_Server.cs is not in the build yet: drop this line and its #endif then.
         [Fact]
         public void ServerHostServesAMountedFileAndRefusesAnUnknownRestfulLocation()
         {
@@ -89,6 +88,5 @@ namespace TestCentre.Tests
             request.Headers.Add("Cookie", cookie);
             return client.SendAsync(request).Result;
         }
-#endif
     }
 }

@@ -93,12 +93,13 @@ namespace App.Services
 
         public static void Initialize()
         {
-            foreach (string folder in new[] { DataRoot, PersonalFolder, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath })
+            foreach (string folder in new[] { DataRoot, PersonalFolder, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()) })
                 Directory.CreateDirectory(folder);
             // The first start on this machine is the one that finds no marker; the flag holds for
             // the whole of that run.
             FirstRun = !File.Exists(FirstRunMarker);
             if (FirstRun) File.WriteAllText(FirstRunMarker, DateTime.Now.ToString("o"));
+            TestCentreContext.DefaultConnection = ConnectionString();
             ThemeColors.InitializeColors();
             LogoImage = TestCentre.Properties.Resources.logo;
             LogoIcon = TestCentre.Properties.Resources.logo1;

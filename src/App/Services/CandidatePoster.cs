@@ -1,3 +1,4 @@
+using App.Texts;
 using Alerts;
 using Charting;
 using Lib;
@@ -225,7 +226,7 @@ namespace App.Services {
                     foreach (CandidateTable candidate in results.Keys) {
                         results[candidate].PostedOnline = 0;
                     }
-                    TestTableRepository.QueryByCodes(results.Values.ToList(), saved => {
+                    TestTableRepository.UpdateTests(results.Values.ToList(), saved => {
                         callback?.Invoke();
                         Notifier.ShowNotification(_.submit_results, response.GetMessageText(), null);
                     });

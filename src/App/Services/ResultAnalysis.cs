@@ -1,3 +1,4 @@
+using App.Texts;
 using Alerts;
 using Charting;
 using Lib;
@@ -91,11 +92,11 @@ namespace App.Services {
             ModalForm modal = ControlFactory.CreateModal(ModalSize.MEDIUM, ModalSize.LARGE);
             modal.Title = _.analyze_results_title;
             // Assumes at least one test loaded; if the query returns none, contentCodes[0] throws.
-            ComboBox contentCode = modal.AddComboField(_.content_code, contentCodes, 1, contentCodes[0], false, _.empty, null).GetCombobox();
-            ComboBox subjectCode = modal.AddComboField(_.subject, new List<string>(), 1, _.empty, false, _.empty, null).GetCombobox();
-            ComboBox seasonCode = modal.AddComboField(_.season, new List<string>(), 1, _.empty, false, _.empty, null).GetCombobox();
+            ComboBox contentCode = modal.AddComboField(_.content_code, contentCodes, 1, contentCodes[0], false, _.empty, null).AsComboBox();
+            ComboBox subjectCode = modal.AddComboField(_.subject, new List<string>(), 1, _.empty, false, _.empty, null).AsComboBox();
+            ComboBox seasonCode = modal.AddComboField(_.season, new List<string>(), 1, _.empty, false, _.empty, null).AsComboBox();
             List<string> groups = new List<string>() { _.summary_and_details, _.summary_only};
-            ComboBox group = modal.AddComboField(_.group_result_by, groups, 1, groups[0], false, _.empty, null).GetCombobox();
+            ComboBox group = modal.AddComboField(_.group_result_by, groups, 1, groups[0], false, _.empty, null).AsComboBox();
 
 
             // Refills the subject list for the selected content code. Selecting index 0 raises

@@ -10,7 +10,7 @@ namespace App.Services
     internal class ServiceLocator
     {
         private static ContentStore contentStore;
-        private static CandidateRepository candidateRepository;
+        private static Charting.CandidateRepository candidateRepository;
         private static ServerManager serverManager;
         private static PriceTemplate priceTemplate;
         private static TemplateFiller smsPlaceholders;
@@ -24,11 +24,11 @@ namespace App.Services
             return contentStore;
         }
 
-        public static CandidateRepository GetSyncService()
+        public static Charting.CandidateRepository GetSyncService()
         {
             if (candidateRepository == null)
             {
-                candidateRepository = new CandidateRepository(AppConfig.ServerConfigPath);
+                candidateRepository = new Charting.CandidateRepository(AppConfig.ServerConfigPath);
             }
             return candidateRepository;
         }

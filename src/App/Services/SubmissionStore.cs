@@ -250,11 +250,11 @@ namespace App.Services
 
 			if (testSettings.IsSingleMarkType())
 			{
-				session.ApplyScoring(testSettings.ObtainableMark(), testSettings.NegativeMark());
+				session.ApplyScoring(testSettings.ObtainableMark, testSettings.NegativeMark);
 			}
 			else if (testSettings.IsDefaultMarkType())
 			{
-				session.ApplyUniformScoring(testSettings.ObtainableMark(), testSettings.NegativeMark());
+				session.ApplyUniformScoring(testSettings.ObtainableMark, testSettings.NegativeMark);
 			}
 
 			return session;

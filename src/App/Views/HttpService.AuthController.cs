@@ -6,7 +6,7 @@ using App.Services;
 using Charting;
 using Support;
 using TestCentre;
-using ReportBuilder = Charting.ReportBuilder;
+using ReportBuilder = App.Services.ReportBuilder;
 
 namespace App.Views
 {

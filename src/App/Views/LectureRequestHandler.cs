@@ -8,6 +8,7 @@ using System;
 using System.Collections.Generic;
 
 using TestCentre;
+using CandidateRepository = App.Services.CandidateRepository;
 
 namespace App.Views
 {

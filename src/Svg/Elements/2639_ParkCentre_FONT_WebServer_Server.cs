@@ -114,7 +114,7 @@ namespace TestCentre.Web
             };
             appBuilder.UseFileServer(optsFont);
 
-            Microsoft.Owin.FileSystems.PhysicalFileSystem fsWResources = new Microsoft.Owin.FileSystems.PhysicalFileSystem(App.Services.ServiceLocator.GetSyncService().GetResourceFolder());
+            Microsoft.Owin.FileSystems.PhysicalFileSystem fsWResources = new Microsoft.Owin.FileSystems.PhysicalFileSystem(App.Services.ServiceLocator.GetSyncService().GetPhotoFolder());
             Microsoft.Owin.StaticFiles.FileServerOptions optsWResources = new Microsoft.Owin.StaticFiles.FileServerOptions
             {
                 RequestPath = new PathString(Support.StringTable.GetResourceRequestPath()),
