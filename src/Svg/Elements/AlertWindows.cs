@@ -483,7 +483,6 @@ namespace Svg.Elements
             this.headerHost = headerHost;
             this.contentHost = contentHost;
 
-            animation = new PageSlide(AnimationStyle.SlideDirection.LeftToRight, AnimationStyle.SlidePath.Diagonal, false);
             pages = new List<PageDefinition>();
 
             sectionGroup = new SectionGroup();
@@ -569,6 +568,9 @@ namespace Svg.Elements
             }
             else
             {
+                // A style holds one run's canvas and frames: a run that ends disposes its last
+                // frame, so a page switch within another's run needs its own style.
+                animation = new PageSlide(AnimationStyle.SlideDirection.LeftToRight, AnimationStyle.SlidePath.Diagonal, false);
                 ControlAnimation aab = new ControlAnimation(contentHost, targ, this.animation, delegate (object sender, EventArgs e) {
                     if(currentPage != null)
                         currentPage.OnItemDeactivated(tfi.GetIndex());
