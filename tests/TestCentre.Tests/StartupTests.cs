@@ -16,8 +16,8 @@ namespace TestCentre.Tests
 {
     /// <summary>
     /// The start: the reset argument; the main window over the database that DatabaseFixture runs
-    /// (Form1 switches the servers on at load and stops them when it closes); the message centre
-    /// of its notification bell.
+    /// (Form1 switches the servers on at load and stops them when it closes), its pages and its
+    /// server toggle; the centre's settings; the message centre of its notification bell.
     /// </summary>
     [Collection("Database")]
     public class StartupTests
