@@ -4,9 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Headers;
 using System.Net.Sockets;
+using System.Threading.Tasks;
+using Alerts;
 using App.Services;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Support;
 using Xunit;
 
@@ -35,17 +39,34 @@ namespace TestCentre.Tests
             Assert.Equal(new[] { 3 }, local);
         }
 
-        [Fact]
-        public void ServerHostServesAMountedFileAndRefusesAnUnknownRestfulLocation()
+        internal static int FreePort()
         {
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            string fonts = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.GetFontFolder());
-            Directory.CreateDirectory(fonts);
-            File.WriteAllText(Path.Combine(fonts, "exam.woff"), "woff");
+            return port;
+        }
+
+        [Fact]
+        public void ServerHostServesAFileFromEachMountAndRefusesAnUnknownRestfulLocation()
+        {
+            int port = FreePort();
             string site = "http://127.0.0.1:" + port + "/";
+            TestCentre.ServerSettings settings = TestCentre.ServerSettings.GetInstance();
+            // Each mount: its request path, the folder it serves, a file there and its type.
+            var mounts = new[]
+            {
+                new[] { StringTable.GetFontRequestPath(), Path.Combine(AppDomain.CurrentDomain.BaseDirectory, StringTable.GetFontFolder()), "exam.woff", "font/woff" },
+                new[] { StringTable.GetResourceRequestPath(), ServiceLocator.GetSyncService().GetPhotoFolder(), "R1.png", "image/png" },
+                new[] { StringTable.GetImageRequestPath(), settings.GetServerImagePath(), "snap.jpg", "image/jpeg" },
+                new[] { StringTable.GetFileRequestPath(), settings.GetServerFilesPath(), "client.apk", "application/vnd.android.package-archive" },
+            };
+            foreach (string[] mount in mounts)
+            {
+                Directory.CreateDirectory(mount[1]);
+                File.WriteAllText(Path.Combine(mount[1], mount[2]), mount[2]);
+            }
             string fontMount = site + StringTable.GetFontRequestPath().TrimStart('/') + "/";
 
             var host = new Svg.Elements.ServerHost(port);
@@ -54,9 +75,13 @@ namespace TestCentre.Tests
             {
                 using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
                 {
-                    HttpResponseMessage font = client.GetAsync(fontMount + "exam.woff").Result;
-                    Assert.Equal(HttpStatusCode.OK, font.StatusCode);
-                    Assert.Equal("woff", font.Content.ReadAsStringAsync().Result);
+                    foreach (string[] mount in mounts)
+                    {
+                        HttpResponseMessage file = client.GetAsync(site + mount[0].TrimStart('/') + "/" + mount[2]).Result;
+                        Assert.Equal(HttpStatusCode.OK, file.StatusCode);
+                        Assert.Equal(mount[3], file.Content.Headers.ContentType.MediaType);
+                        Assert.Equal(mount[2], file.Content.ReadAsStringAsync().Result);
+                    }
                     Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(fontMount + "missing.woff").Result.StatusCode);
 
                     // The location holds a 'b' so that the path split also leaves it an argument under
@@ -79,6 +104,8 @@ namespace TestCentre.Tests
             finally
             {
                 host.Stop();
+                foreach (string[] mount in mounts)
+                    File.Delete(Path.Combine(mount[1], mount[2]));
             }
         }
 
@@ -87,6 +114,174 @@ namespace TestCentre.Tests
             var request = new HttpRequestMessage(HttpMethod.Get, url);
             request.Headers.Add("Cookie", cookie);
             return client.SendAsync(request).Result;
+        }
+    }
+
+    /// <summary>
+    /// The device API (ApiRequest's handlers), played as an exam client over HTTP and over the
+    /// local remoting channel. The handlers' method names and keys are the StringTable's, the same
+    /// getters the client would be built with.
+    /// </summary>
+    [Collection("Database")]
+    public class DeviceApiTests
+    {
+        private static readonly Lazy<RequestRemoteObject> Remote = new Lazy<RequestRemoteObject>(() =>
+        {
+            int port = WebServerTests.FreePort();
+            RemotingHost.RegisterRequestChannel(port);
+            return RemotingHost.ConnectRequest(port);
+        });
+
+        /// <summary>The device map every request carries; the program registers the device from it.</summary>
+        private static readonly Dictionary<string, object> Device = new Dictionary<string, object> { ["Code"] = "DEV1", ["Name"] = "Tab 1", ["Ip"] = "10.0.0.5" };
+
+        /// <summary>ApiRequest's key for a device's encrypted bodies.</summary>
+        private static string Key(string device) => CryptoHelper.Sha1Hex(device + CryptoHelper.Sha1Hex(device) + device).Substring(0, 32);
+
+        private static string Body(Dictionary<string, object> data)
+        {
+            data[AssetInfoChineseX.AssetHashKeyTest] = Device;
+            return JsonConvert.SerializeObject(data);
+        }
+
+        private static Dictionary<string, object> Call(string cls, string method, Dictionary<string, object> data)
+        {
+            return JsonConvert.DeserializeObject<Dictionary<string, object>>(Remote.Value.Process(false, "DEV1", cls, method, Body(data)));
+        }
+
+        private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        /// <summary>A candidate with one scheduled test in the given status; returns the test's code.</summary>
+        private static string Schedule(string regno, string status)
+        {
+            CandidateRepository.AddCandidate(new CandidateTable { Regno = regno, Name = "Ada" });
+            var test = new TestTable { Code = Unique("T"), Regno = regno, ContentCode = "c1", Status = status };
+            var done = new TaskCompletionSource<OperationResult>();
+            TestTableRepository.AddTests(new List<TestTable> { test }, done.SetResult);
+            Assert.True(done.Task.Result.IsSuccess());
+            return test.Code;
+        }
+
+        [Fact]
+        public void ADevicesRequestOverHttpRunsItsHandler()
+        {
+            string code = Schedule(Unique("R"), TestTable.PENDING_STATUS);
+            int port = WebServerTests.FreePort();
+            var host = new Svg.Elements.ServerHost(port);
+            host.Start();
+            try
+            {
+                using (var client = new HttpClient())
+                {
+                    string url = "http://127.0.0.1:" + port + "/client/test/" + StringTable.StartExamRequest();
+                    var start = new HttpRequestMessage(HttpMethod.Post, url)
+                    {
+                        Content = new StringContent(CryptoHelper.EncryptAes(Body(new Dictionary<string, object> { [StringTable.TestCodeKey()] = code }), Key("DEV1")))
+                    };
+                    start.Headers.Authorization = new AuthenticationHeaderValue("Bearer", "DEV1");
+                    // The answer is sent only when the handler's content type (qdn) is the HTML
+                    // type; both are hidden, so only the handler's work is checked here.
+                    client.SendAsync(start).Wait();
+                    Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+
+                    // A request without the device's Authorization header fails in the handler.
+                    Assert.Equal(HttpStatusCode.InternalServerError, client.PostAsync(url, new StringContent("x")).Result.StatusCode);
+                }
+            }
+            finally
+            {
+                host.Stop();
+            }
+        }
+
+        [Fact]
+        public void HandshakeAnswersTheSettingsWithTheDevicesIdEncryptedWithItsKey()
+        {
+            string reply = Remote.Value.Process(true, "DEV1", "settings", StringTable.GetSettingsCommand(), CryptoHelper.EncryptAes(Body(new Dictionary<string, object>()), Key("DEV1")));
+            var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(CryptoHelper.DecryptAes(reply, Key("DEV1")));
+
+            Assert.Equal(true, answer[StringTable.GetSuccessKey()]);
+            var settings = ((JObject)answer[StringTable.GetDataKey()])[StringTable.GetSettingsKey()];
+            Assert.Equal(ServerSettings.GetInstance().RefreshInterval, (int)settings["refreshinterval"]);
+            Assert.True((int)settings[StringTable.GetDeviceIdKey()] > 0);
+        }
+
+        [Fact]
+        public void ExamRequestsFetchStartSaveAndReleaseTheCandidatesTest()
+        {
+            string regno = Unique("R"), code = Schedule(regno, TestTable.PENDING_STATUS);
+            Func<string, Dictionary<string, object>, Dictionary<string, object>> test = (method, data) => Call("test", method, data);
+            var byCode = new Dictionary<string, object> { [StringTable.TestCodeKey()] = code };
+
+            Assert.Equal(StringTable.NoRegnoMessage(), test(StringTable.PrepareTestRequest(), new Dictionary<string, object>())[StringTable.GetString50()]);
+            Assert.Equal(StringTable.CandidateNotFoundMessage(), test(StringTable.PrepareTestRequest(), new Dictionary<string, object> { [StringTable.RegnoKey()] = Unique("N") })[StringTable.GetString50()]);
+            // A test with no licence for this centre is not handed out.
+            Assert.Equal(StringTable.NoTestFoundMessage(), test(StringTable.PrepareTestRequest(), new Dictionary<string, object> { [StringTable.RegnoKey()] = regno })[StringTable.GetString50()]);
+            Assert.Equal(StringTable.NotStartedMessage(), test(StringTable.CompleteExamRequest(), byCode)[StringTable.GetString50()]);
+
+            Assert.Equal(true, test(StringTable.StartExamRequest(), byCode)[StringTable.StatusKey()]);
+            Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+
+            byCode[StringTable.AnswersKey()] = new Dictionary<string, object> { ["Q1"] = "B" };
+            Assert.Equal(true, test(StringTable.SaveAnswersRequest(), byCode)[StringTable.StatusKey()]);
+            Assert.True(new SubmissionStore().ExistsInStores(code) || ServiceLocator.CreateSecondaryStorage().Exists(code));
+
+            Assert.Equal(true, test(StringTable.ReleaseDeviceRequest(), byCode)[StringTable.StatusKey()]);
+            Assert.Equal("", TestTableRepository.FindTestByCode(code).LastDeviceCode);
+            Assert.Equal(StringTable.UnrelatedRequestMessage(), test("none", byCode)[StringTable.GetString50()]);
+        }
+
+        [Fact]
+        public void CorrectionsAreListedOnlyWhenTheCentreAllowsThem()
+        {
+            string regno = Unique("R"), code = Schedule(regno, TestTable.SUBMITTED_STATUS);
+            var byRegno = new Dictionary<string, object> { [StringTable.RegnoKey()] = regno, [StringTable.CodeKey()] = code };
+            Assert.Equal(StringTable.CorrectionDisabledMessage(), Call("test", StringTable.ListCorrectableTestsRequest(), byRegno)[StringTable.GetString50()]);
+
+            ServerSettings.GetInstance().TestEnableCorrectionDownload = true;
+            try
+            {
+                var listed = Call("test", StringTable.ListCorrectableTestsRequest(), byRegno);
+                Assert.Equal(code, (string)((JArray)listed[StringTable.DataKey()]).Single()[StringTable.CodeKey()]);
+                // A script is handed out only for a result of this candidate.
+                Assert.Equal(StringTable.ResultNotFoundMessage(), Call("test", StringTable.CorrectionResultRequest(), byRegno)[StringTable.GetString50()]);
+            }
+            finally
+            {
+                ServerSettings.GetInstance().TestEnableCorrectionDownload = false;
+            }
+        }
+
+        [Fact]
+        public void HeartbeatLecturesDeviceStatusAndLectureUpdates()
+        {
+            string regno = Unique("R"), code = Schedule(regno, TestTable.PENDING_STATUS);
+            var heartbeat = Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = new Dictionary<string, object> { [StringTable.GetTestCodeKey()] = code } });
+            Assert.Equal(true, heartbeat[StringTable.GetSuccessKey()]);
+            Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+
+            var lectures = Call("lecture", StringTable.GetLectureCommand(), new Dictionary<string, object> { [StringTable.GetRegnoKey()] = regno });
+            Assert.Equal(StringTable.GetNoLecturesMessage(), lectures[StringTable.GetString50()]);
+            var status = Call("lecture", StringTable.GetDeviceStatusCommand(), new Dictionary<string, object> { [StringTable.GetDeviceCodeKey()] = Unique("D") });
+            Assert.Equal(false, status[StringTable.GetSuccessKey()]);
+
+            var activity = new LectureActivityTable { Regno = regno, LectureCode = Unique("L"), MaterialCode = "M1", ContentCode = "c1" };
+            var updates = new Dictionary<string, object> { [StringTable.ContentCodeKey()] = "c1", [StringTable.RegnoKey()] = regno, [StringTable.ActivitiesKey()] = new[] { activity } };
+            Assert.Equal(true, Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetSuccessKey()]);
+            Assert.Equal("M1", LectureActivityRepository.GetByRegno(regno).Single().MaterialCode);
+            updates[StringTable.RegnoKey()] = Unique("N");
+            Assert.Equal(StringTable.UnknownCandidateMessage(), Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetString50()]);
+        }
+
+        [Fact]
+        public void ARequestOfAnUnknownKindOrWithoutADeviceCodeIsRefused()
+        {
+            foreach (string answer in new[] { Remote.Value.Process(false, "DEV1", "none", "none", Body(new Dictionary<string, object>())), Remote.Value.Process(false, "", "settings", StringTable.GetSettingsCommand(), Body(new Dictionary<string, object>())) })
+            {
+                var refused = JsonConvert.DeserializeObject<Dictionary<string, object>>(answer);
+                Assert.Equal(false, refused[AssetInfoChineseX.HashKeyAssetMessage]);
+                Assert.Equal(ErrorMessageX.asc_UNKNOWN_REASON, refused[StringTable.GetString50()]);
+            }
         }
     }
 }
