@@ -207,7 +207,7 @@ namespace TestCentre.Tests
         }
 
         [Fact]
-        public void ExamRequestsFetchStartSaveAndReleaseTheCandidatesTest()
+        public void ExamRequestsFetchSaveReleaseAndStartTheCandidatesTest()
         {
             string regno = Unique("R"), code = Schedule(regno, TestTable.PENDING_STATUS);
             Func<string, Dictionary<string, object>, Dictionary<string, object>> test = (method, data) => Call("test", method, data);
@@ -219,15 +219,18 @@ namespace TestCentre.Tests
             Assert.Equal(StringTable.NoTestFoundMessage(), test(StringTable.PrepareTestRequest(), new Dictionary<string, object> { [StringTable.RegnoKey()] = regno })[StringTable.GetString50()]);
             Assert.Equal(StringTable.NotStartedMessage(), test(StringTable.CompleteExamRequest(), byCode)[StringTable.GetString50()]);
 
-            Assert.Equal(true, test(StringTable.StartExamRequest(), byCode)[StringTable.StatusKey()]);
-            Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
-
             byCode[StringTable.AnswersKey()] = new Dictionary<string, object> { ["Q1"] = "B" };
             Assert.Equal(true, test(StringTable.SaveAnswersRequest(), byCode)[StringTable.StatusKey()]);
-            Assert.True(new SubmissionStore().ExistsInStores(code) || ServiceLocator.CreateSecondaryStorage().Exists(code));
-
+            Assert.True(ServiceLocator.CreateSecondaryStorage().Exists(code));
+            // Releasing the device drops what a test that has not started kept.
             Assert.Equal(true, test(StringTable.ReleaseDeviceRequest(), byCode)[StringTable.StatusKey()]);
-            Assert.Equal("", TestTableRepository.FindTestByCode(code).LastDeviceCode);
+            Assert.False(ServiceLocator.CreateSecondaryStorage().Exists(code));
+
+            Assert.Equal(true, test(StringTable.StartExamRequest(), byCode)[StringTable.StatusKey()]);
+            Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+            // Submitting needs the session the fetch handed out (a licensed test with installed content).
+            byCode[StringTable.AnswersKey()] = new Dictionary<string, object>();
+            Assert.StartsWith(StringTable.SubmitErrorPrefix(), (string)test(StringTable.CompleteExamRequest(), byCode)[StringTable.GetString50()]);
             Assert.Equal(StringTable.UnrelatedRequestMessage(), test("none", byCode)[StringTable.GetString50()]);
         }
 
