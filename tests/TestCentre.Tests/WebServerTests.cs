@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
+using System.Runtime.Remoting.Channels;
 using System.Threading.Tasks;
 using Alerts;
 using App.Services;
@@ -122,15 +123,33 @@ namespace TestCentre.Tests
     /// local remoting channel. The handlers' method names and keys are the StringTable's, the same
     /// getters the client would be built with.
     /// </summary>
-    [Collection("Database")]
-    public class DeviceApiTests
+    /// <summary>The program's local request channel, on a free port, closed again after the class.</summary>
+    public class RemotingFixture : IDisposable
     {
-        private static readonly Lazy<RequestRemoteObject> Remote = new Lazy<RequestRemoteObject>(() =>
+        internal readonly RequestRemoteObject Remote;
+
+        public RemotingFixture()
         {
             int port = WebServerTests.FreePort();
             RemotingHost.RegisterRequestChannel(port);
-            return RemotingHost.ConnectRequest(port);
-        });
+            Remote = RemotingHost.ConnectRequest(port);
+        }
+
+        public void Dispose()
+        {
+            ChannelServices.UnregisterChannel(ChannelServices.GetChannel(RemotingHost.TestCentreRequest));
+        }
+    }
+
+    [Collection("Database")]
+    public class DeviceApiTests : IClassFixture<RemotingFixture>
+    {
+        private readonly RequestRemoteObject remote;
+
+        public DeviceApiTests(RemotingFixture fixture)
+        {
+            remote = fixture.Remote;
+        }
 
         /// <summary>The device map every request carries; the program registers the device from it.</summary>
         private static readonly Dictionary<string, object> Device = new Dictionary<string, object> { ["Code"] = "DEV1", ["Name"] = "Tab 1", ["Ip"] = "10.0.0.5" };
@@ -144,9 +163,9 @@ namespace TestCentre.Tests
             return JsonConvert.SerializeObject(data);
         }
 
-        private static Dictionary<string, object> Call(string cls, string method, Dictionary<string, object> data)
+        private Dictionary<string, object> Call(string cls, string method, Dictionary<string, object> data)
         {
-            return JsonConvert.DeserializeObject<Dictionary<string, object>>(Remote.Value.Process(false, "DEV1", cls, method, Body(data)));
+            return JsonConvert.DeserializeObject<Dictionary<string, object>>(remote.Process(false, "DEV1", cls, method, Body(data)));
         }
 
         private static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -197,7 +216,7 @@ namespace TestCentre.Tests
         [Fact]
         public void HandshakeAnswersTheSettingsWithTheDevicesIdEncryptedWithItsKey()
         {
-            string reply = Remote.Value.Process(true, "DEV1", "settings", StringTable.GetSettingsCommand(), CryptoHelper.EncryptAes(Body(new Dictionary<string, object>()), Key("DEV1")));
+            string reply = remote.Process(true, "DEV1", "settings", StringTable.GetSettingsCommand(), CryptoHelper.EncryptAes(Body(new Dictionary<string, object>()), Key("DEV1")));
             var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(CryptoHelper.DecryptAes(reply, Key("DEV1")));
 
             Assert.Equal(true, answer[StringTable.GetSuccessKey()]);
@@ -279,7 +298,7 @@ namespace TestCentre.Tests
         [Fact]
         public void ARequestOfAnUnknownKindOrWithoutADeviceCodeIsRefused()
         {
-            foreach (string answer in new[] { Remote.Value.Process(false, "DEV1", "none", "none", Body(new Dictionary<string, object>())), Remote.Value.Process(false, "", "settings", StringTable.GetSettingsCommand(), Body(new Dictionary<string, object>())) })
+            foreach (string answer in new[] { remote.Process(false, "DEV1", "none", "none", Body(new Dictionary<string, object>())), remote.Process(false, "", "settings", StringTable.GetSettingsCommand(), Body(new Dictionary<string, object>())) })
             {
                 var refused = JsonConvert.DeserializeObject<Dictionary<string, object>>(answer);
                 Assert.Equal(false, refused[AssetInfoChineseX.HashKeyAssetMessage]);
