@@ -118,11 +118,6 @@ namespace TestCentre.Tests
         }
     }
 
-    /// <summary>
-    /// The device API (ApiRequest's handlers), played as an exam client over HTTP and over the
-    /// local remoting channel. The handlers' method names and keys are the StringTable's, the same
-    /// getters the client would be built with.
-    /// </summary>
     /// <summary>The program's local request channel, on a free port, closed again after the class.</summary>
     public class RemotingFixture : IDisposable
     {
@@ -141,6 +136,11 @@ namespace TestCentre.Tests
         }
     }
 
+    /// <summary>
+    /// The device API (ApiRequest's handlers), played as an exam client over HTTP and over the
+    /// local remoting channel. The handlers' method names and keys are the StringTable's, the same
+    /// getters the client would be built with.
+    /// </summary>
     [Collection("Database")]
     public class DeviceApiTests : IClassFixture<RemotingFixture>
     {
