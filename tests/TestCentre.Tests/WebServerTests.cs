@@ -278,9 +278,15 @@ namespace TestCentre.Tests
         public void HeartbeatLecturesDeviceStatusAndLectureUpdates()
         {
             string regno = Unique("R"), code = Schedule(regno, TestTable.PENDING_STATUS);
-            var heartbeat = Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = new Dictionary<string, object> { [StringTable.GetTestCodeKey()] = code } });
+            var snapshot = new MemoryStream();
+            using (var image = new System.Drawing.Bitmap(2, 2))
+                image.Save(snapshot, System.Drawing.Imaging.ImageFormat.Png);
+            var progress = new Dictionary<string, object> { [StringTable.GetTestCodeKey()] = code, [StringTable.GetRegnoKey()] = regno, [StringTable.GetSnapshotKey()] = Convert.ToBase64String(snapshot.ToArray()) };
+            var heartbeat = Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = progress });
             Assert.Equal(true, heartbeat[StringTable.GetSuccessKey()]);
             Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+            // The webcam snapshot is kept for the Devices page.
+            Assert.Single(ImageStore.ListFiles(regno, code));
 
             var lectures = Call("lecture", StringTable.GetLectureCommand(), new Dictionary<string, object> { [StringTable.GetRegnoKey()] = regno });
             Assert.Equal(StringTable.GetNoLecturesMessage(), lectures[StringTable.GetString50()]);
