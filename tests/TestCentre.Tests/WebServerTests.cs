@@ -48,13 +48,60 @@ namespace TestCentre.Tests
             probe.Stop();
             return port;
         }
+    }
+
+    /// <summary>
+    /// One ServerHost and the program's local request channel for the classes that play a browser
+    /// or a device. One host a test run: Web API scans every loaded assembly's types when a host
+    /// starts, and under Mono a second scan aborts the process once PuppeteerSharp has pulled in
+    /// WebDriverBiDi.
+    /// </summary>
+    public class ServerFixture : IDisposable
+    {
+        internal readonly string Site;
+        internal readonly RequestRemoteObject Remote;
+        private readonly Svg.Elements.ServerHost host;
+
+        public ServerFixture()
+        {
+            int port = WebServerTests.FreePort();
+            host = new Svg.Elements.ServerHost(port);
+            host.Start();
+            Site = "http://127.0.0.1:" + port + "/";
+            port = WebServerTests.FreePort();
+            RemotingHost.RegisterRequestChannel(port);
+            Remote = RemotingHost.ConnectRequest(port);
+        }
+
+        public void Dispose()
+        {
+            host.Stop();
+            ChannelServices.UnregisterChannel(ChannelServices.GetChannel(RemotingHost.TestCentreRequest));
+        }
+    }
+
+    /// <summary>
+    /// ServerHost played as a browser, and the device API (ApiRequest's handlers) played as an exam
+    /// client over HTTP and over the local remoting channel. The handlers' method names and keys
+    /// are the StringTable's, the same getters the client would be built with.
+    /// </summary>
+    [Collection("Database")]
+    public class ServerHostTests : IClassFixture<ServerFixture>
+    {
+        private readonly ServerFixture server;
+        private readonly RequestRemoteObject remote;
+
+        public ServerHostTests(ServerFixture fixture)
+        {
+            server = fixture;
+            remote = fixture.Remote;
+        }
 
         [Fact]
         public void ServerHostServesAFileFromEachMountAndRefusesAnUnknownRestfulLocation()
         {
-            int port = FreePort();
-            string site = "http://127.0.0.1:" + port + "/";
-            TestCentre.ServerSettings settings = TestCentre.ServerSettings.GetInstance();
+            string site = server.Site;
+            ServerSettings settings = TestCentre.ServerSettings.GetInstance();
             // Each mount: its request path, the folder it serves, a file there and its type.
             var mounts = new[]
             {
@@ -70,8 +117,6 @@ namespace TestCentre.Tests
             }
             string fontMount = site + StringTable.GetFontRequestPath().TrimStart('/') + "/";
 
-            var host = new Svg.Elements.ServerHost(port);
-            host.Start();
             try
             {
                 using (var client = new HttpClient(new HttpClientHandler { UseCookies = false }))
@@ -104,7 +149,6 @@ namespace TestCentre.Tests
             }
             finally
             {
-                host.Stop();
                 foreach (string[] mount in mounts)
                     File.Delete(Path.Combine(mount[1], mount[2]));
             }
@@ -115,40 +159,6 @@ namespace TestCentre.Tests
             var request = new HttpRequestMessage(HttpMethod.Get, url);
             request.Headers.Add("Cookie", cookie);
             return client.SendAsync(request).Result;
-        }
-    }
-
-    /// <summary>The program's local request channel, on a free port, closed again after the class.</summary>
-    public class RemotingFixture : IDisposable
-    {
-        internal readonly RequestRemoteObject Remote;
-
-        public RemotingFixture()
-        {
-            int port = WebServerTests.FreePort();
-            RemotingHost.RegisterRequestChannel(port);
-            Remote = RemotingHost.ConnectRequest(port);
-        }
-
-        public void Dispose()
-        {
-            ChannelServices.UnregisterChannel(ChannelServices.GetChannel(RemotingHost.TestCentreRequest));
-        }
-    }
-
-    /// <summary>
-    /// The device API (ApiRequest's handlers), played as an exam client over HTTP and over the
-    /// local remoting channel. The handlers' method names and keys are the StringTable's, the same
-    /// getters the client would be built with.
-    /// </summary>
-    [Collection("Database")]
-    public class DeviceApiTests : IClassFixture<RemotingFixture>
-    {
-        private readonly RequestRemoteObject remote;
-
-        public DeviceApiTests(RemotingFixture fixture)
-        {
-            remote = fixture.Remote;
         }
 
         /// <summary>The device map every request carries; the program registers the device from it.</summary>
@@ -185,31 +195,21 @@ namespace TestCentre.Tests
         public void ADevicesRequestOverHttpRunsItsHandler()
         {
             string code = Schedule(Unique("R"), TestTable.PENDING_STATUS);
-            int port = WebServerTests.FreePort();
-            var host = new Svg.Elements.ServerHost(port);
-            host.Start();
-            try
+            using (var client = new HttpClient())
             {
-                using (var client = new HttpClient())
+                string url = server.Site + "client/test/" + StringTable.StartExamRequest();
+                var start = new HttpRequestMessage(HttpMethod.Post, url)
                 {
-                    string url = "http://127.0.0.1:" + port + "/client/test/" + StringTable.StartExamRequest();
-                    var start = new HttpRequestMessage(HttpMethod.Post, url)
-                    {
-                        Content = new StringContent(CryptoHelper.EncryptAes(Body(new Dictionary<string, object> { [StringTable.TestCodeKey()] = code }), Key("DEV1")))
-                    };
-                    start.Headers.Authorization = new AuthenticationHeaderValue("Bearer", "DEV1");
-                    // The answer is sent only when the handler's content type (qdn) is the HTML
-                    // type; both are hidden, so only the handler's work is checked here.
-                    client.SendAsync(start).Wait();
-                    Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+                    Content = new StringContent(CryptoHelper.EncryptAes(Body(new Dictionary<string, object> { [StringTable.TestCodeKey()] = code }), Key("DEV1")))
+                };
+                start.Headers.Authorization = new AuthenticationHeaderValue("Bearer", "DEV1");
+                // The answer is sent only when the handler's content type (qdn) is the HTML
+                // type; both are hidden, so only the handler's work is checked here.
+                client.SendAsync(start).Wait();
+                Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
 
-                    // A request without the device's Authorization header fails in the handler.
-                    Assert.Equal(HttpStatusCode.InternalServerError, client.PostAsync(url, new StringContent("x")).Result.StatusCode);
-                }
-            }
-            finally
-            {
-                host.Stop();
+                // A request without the device's Authorization header fails in the handler.
+                Assert.Equal(HttpStatusCode.InternalServerError, client.PostAsync(url, new StringContent("x")).Result.StatusCode);
             }
         }
 
