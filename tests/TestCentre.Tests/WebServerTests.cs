@@ -61,6 +61,8 @@ namespace TestCentre.Tests
         internal readonly string Site;
         internal readonly RequestRemoteObject Remote;
         private readonly Svg.Elements.ServerHost host;
+        private readonly RequestRemoteObject served;
+        private readonly IChannel channel;
 
         public ServerFixture()
         {
@@ -68,15 +70,28 @@ namespace TestCentre.Tests
             host = new Svg.Elements.ServerHost(port);
             host.Start();
             Site = "http://127.0.0.1:" + port + "/";
+            if (ChannelServices.GetChannel(RemotingHost.TestCentreRequest) != null)
+            {
+                // The main window (StartupTests) registered the program's channel for good.
+                Remote = RemotingHost.ConnectRequest(RemotingHost.GetDefaultPort());
+                return;
+            }
+            // The object the program registers as a well-known service, served on a free port and
+            // disconnected afterwards, so that the main window can register its own later.
             port = WebServerTests.FreePort();
-            RemotingHost.RegisterRequestChannel(port);
+            channel = new System.Runtime.Remoting.Channels.Tcp.TcpChannel(port);
+            ChannelServices.RegisterChannel(channel, false);
+            served = new RequestRemoteObject();
+            System.Runtime.Remoting.RemotingServices.Marshal(served, "default_call");
             Remote = RemotingHost.ConnectRequest(port);
         }
 
         public void Dispose()
         {
             host.Stop();
-            ChannelServices.UnregisterChannel(ChannelServices.GetChannel(RemotingHost.TestCentreRequest));
+            if (served == null) return;
+            System.Runtime.Remoting.RemotingServices.Disconnect(served);
+            ChannelServices.UnregisterChannel(channel);
         }
     }
 

@@ -22,6 +22,9 @@ namespace App.Services
     {
         public static string AppRoot = Application.StartupPath;
         public static string DataRoot = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "TestCentre");
+        /// <summary>
+        /// A file: the device requests' error log (ApiRequest appends to it), which the menu opens.
+        /// </summary>
         public static string PersonalFolder = Path.Combine(DataRoot, "Personal");
         public static string ConfigFolder = Path.Combine(DataRoot, "Files");
         public static string CacheFolder = Path.Combine(DataRoot, "Cache");
@@ -93,7 +96,7 @@ namespace App.Services
 
         public static void Initialize()
         {
-            foreach (string folder in new[] { DataRoot, PersonalFolder, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()) })
+            foreach (string folder in new[] { DataRoot, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()) })
                 Directory.CreateDirectory(folder);
             // The first start on this machine is the one that finds no marker; the flag holds for
             // the whole of that run.

@@ -40,7 +40,8 @@ namespace App.Services
             [StringTable.pkw()] = () => BackupManager.ShowDeleteDialog(Form1.FormInstance),
             [StringTable.pkx()] = () =>
             {
-                if (!System.IO.Directory.Exists(AppConfig.PersonalFolder))
+                // This checks File.Exists on the folder path, which is false for a directory.
+                if (!System.IO.File.Exists(AppConfig.PersonalFolder))
                 {
                     ControlFactory.ShowMessageDialog(StringTable.qry(), StringTable.pym(), StringTable.GetString11(), null, null);
                     return;
