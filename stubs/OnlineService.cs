@@ -1,8 +1,8 @@
 // Stands in for the maker's online service (the server that App.Services.ServerApi posts to),
 // which can't be had. A small HTTP service on this machine (HttpListener) at the address of the
 // program's setting. It does for real what is not sign-in, billing or licensing: it records the
-// SMS and e-mails it is asked to send and answers with what it recorded, keeps the notifications
-// published to it and lists them in the sync answer, and answers the update check with the
+// SMS and e-mails it is asked to send and answers with what it recorded, hands each notification
+// published to it on once, in the next sync answer, and answers the update check with the
 // versions it is configured with. Sign-in and accounts are not rebuilt (refused), a purchase or
 // credit transfer answers unpaid, and a licence request is always refused.
 using System;
@@ -40,6 +40,7 @@ namespace Stubs
         /// <summary>Each SMS or e-mail it was asked to send, with the fields it was posted with.</summary>
         public List<Dictionary<string, string>> Sent { get; } = new List<Dictionary<string, string>>();
 
+        /// <summary>The notifications published and not yet handed on by a sync.</summary>
         public List<Dictionary<string, string>> Notifications { get; } = new List<Dictionary<string, string>>();
 
         /// <summary>Everything else posted: the path and the body.</summary>
@@ -121,6 +122,7 @@ namespace Stubs
                 case "PostEmpty":
                     JObject sync = Reply(true, "", ResultKey, JObject.FromObject(Versions));
                     sync[dataKey] = JArray.FromObject(Notifications);
+                    Notifications.Clear(); // handed on
                     return sync;
                 case "PostNotification":
                 case "PostStringsPaired":

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -7,6 +9,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Services;
 using Support;
+using Svg.Elements;
 using Xunit;
 
 namespace TestCentre.Tests
@@ -143,6 +146,110 @@ namespace TestCentre.Tests
             }
             Assert.False(unreachable.IsSuccess());
             Assert.False(unreachable.IsPersistent());
+        }
+    }
+
+    /// <summary>
+    /// The jobs from their screens through ServerApi to the stand-in and back. A timer answers the
+    /// dialogs; the answers come back on this thread's message loop.
+    /// </summary>
+    [Collection("Database")]
+    public class OnlineJobsTests : IClassFixture<OnlineServiceFixture>
+    {
+        private readonly Stubs.OnlineService service;
+
+        public OnlineJobsTests(OnlineServiceFixture fixture)
+        {
+            service = fixture.Service;
+        }
+
+        static IEnumerable<Control> All(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+        }
+
+        static void Press(Control dialog, string text)
+        {
+            All(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        static void Fill(Alerts.ModalForm dialog, string name, string value)
+        {
+            ((Alerts.BaseInputPanel)dialog.GetControl(name)).Input.Text = value;
+        }
+
+        /// <summary>
+        /// Starts the job and runs the message loop until done holds. Each dialog that opens is
+        /// given once to answer (it fills the dialog and presses a button, or returns false to
+        /// have it closed). Gives each dialog's title and texts.
+        /// </summary>
+        static List<string> Run(Action start, Func<Alerts.ModalForm, bool> answer, Func<List<string>, bool> done)
+        {
+            var seen = new List<string>();
+            var answered = new Dictionary<Form, Stopwatch>();
+            SynchronizationContext previous = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Alerts.ModalForm open in Application.OpenForms.OfType<Alerts.ModalForm>().Where(f => f.Visible).ToList())
+                {
+                    if (answered.ContainsKey(open))
+                    {
+                        // A dialog its answer left open (an input it refused) ends the job.
+                        if (answered[open].ElapsedMilliseconds > 10000) open.Close();
+                        continue;
+                    }
+                    answered[open] = Stopwatch.StartNew();
+                    seen.Add(open.Title + ": " + string.Join(" ", All(open).OfType<Label>().Select(l => l.Text)));
+                    if (!answer(open)) open.Close();
+                }
+            };
+            timer.Start();
+            try
+            {
+                start();
+                for (var clock = Stopwatch.StartNew(); !done(seen) && clock.ElapsedMilliseconds < 30000; Thread.Sleep(20))
+                    Application.DoEvents();
+            }
+            finally
+            {
+                timer.Dispose();
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+            return seen;
+        }
+
+        [Fact]
+        public void UpdateCheckTellsTheLatestVersionThenOffersANewerOne()
+        {
+            service.Versions.Clear();
+            Func<List<string>> check = () => Run(() => new UpdateChecker(null).CheckForUpdates(false), d => false, seen => seen.Count > 0);
+            Assert.Equal(new[] { "Check_For_Updates: You_Have_The_Latest_Version" }, check());
+
+            service.Versions["CLIENT_PLATFORM_MIN"] = "zz9";
+            service.Versions["SERVER_PLATFORM_DOWNLOAD"] = "http://127.0.0.1:1/setup.exe";
+            Assert.Equal(new[] { "Check_For_Updates: Update_Client_Available_2_zz9_3" }, check());
+        }
+
+        /// <summary>
+        /// The create's second step posts the name, e-mail and the code (its first step's name
+        /// and e-mail checks rest on hidden patterns).
+        /// </summary>
+        [Fact]
+        public void AccountCreateThatTheServiceRefusesIsShownAsAnErrorAndNoAccountIsSaved()
+        {
+            string code = new TestCentre.ServerSettings(true).AccountCode;
+            var data = new Dictionary<string, string> { { StringTable.GetString659(), "Ada Centre" }, { StringTable.GetString1695(), "ada@example.com" } };
+            List<string> seen = Run(() => new AccountDialogs().ShowAccountDetailsDialog(data), dialog =>
+            {
+                if (dialog.Title != StringTable.GetString1700()) return false;
+                Fill(dialog, StringTable.GetString1699(), "C0DE42");
+                Press(dialog, StringTable.GetString1423());
+                return true;
+            }, s => s.Count > 1);
+            Assert.Equal(StringTable.GetString1700() + ": Refused: this service keeps no accounts and gives no licences.", seen.Last());
+            Assert.Equal(code, new TestCentre.ServerSettings(true).AccountCode);
         }
     }
 }

@@ -51,11 +51,17 @@ namespace App.Services
         }
 
         /// <summary>
-        /// The sync: its answer holds the versions of the update check and the notifications.
+        /// The sync: its answer holds the versions of the update check and the notifications
+        /// pushed to the centre, which are handed to PushNotification.ShowBatch (saved, the
+        /// bell and the message centre follow) before the callback runs.
         /// </summary>
         public void PostEmpty(Action<ApiResponse> callback)
         {
-            Post(nameof(PostEmpty), null, null, callback);
+            Post(nameof(PostEmpty), null, null, response =>
+            {
+                if (response.HasKey(StringTable.GetDataKey())) Charting.PushNotification.ShowBatch(response.GetValue<List<Dictionary<string, string>>>(StringTable.GetDataKey()));
+                callback?.Invoke(response);
+            });
         }
 
         public void PostQuery(Action<ApiResponse> callback)
