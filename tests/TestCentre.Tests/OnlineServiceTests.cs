@@ -8,7 +8,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App.Services;
+using Newtonsoft.Json;
 using Support;
+using TestCentre;
 using Svg.Elements;
 using Xunit;
 
@@ -178,15 +180,32 @@ namespace TestCentre.Tests
             ((Alerts.BaseInputPanel)dialog.GetControl(name)).Input.Text = value;
         }
 
+        static OperationResult Await(Action<Action<OperationResult>> call)
+        {
+            var done = new TaskCompletionSource<OperationResult>();
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            call(result => done.TrySetResult(result));
+            SynchronizationContext.SetSynchronizationContext(context);
+            Assert.True(done.Task.Wait(30000));
+            return done.Task.Result;
+        }
+
+        static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
         /// <summary>
-        /// Starts the job and runs the message loop until done holds. Each dialog that opens is
-        /// given once to answer (it fills the dialog and presses a button, or returns false to
-        /// have it closed). Gives each dialog's title and texts.
+        /// Starts the job and runs the message loop until a dialog is answered false (and closed)
+        /// or done holds. Each dialog that opens is given once to answer, which fills it and
+        /// presses a button, or returns false. Gives each dialog's title and texts.
         /// </summary>
-        static List<string> Run(Action start, Func<Alerts.ModalForm, bool> answer, Func<List<string>, bool> done)
+        static List<string> Run(Action start, Func<Alerts.ModalForm, bool> answer, Func<bool> done = null)
         {
             var seen = new List<string>();
             var answered = new Dictionary<Form, Stopwatch>();
+            bool finished = false;
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -197,19 +216,35 @@ namespace TestCentre.Tests
                     if (answered.ContainsKey(open))
                     {
                         // A dialog its answer left open (an input it refused) ends the job.
-                        if (answered[open].ElapsedMilliseconds > 10000) open.Close();
+                        if (answered[open].ElapsedMilliseconds > 5000) open.Close();
                         continue;
                     }
                     answered[open] = Stopwatch.StartNew();
                     seen.Add(open.Title + ": " + string.Join(" ", All(open).OfType<Label>().Select(l => l.Text)));
-                    if (!answer(open)) open.Close();
+                    bool goOn = false;
+                    try
+                    {
+                        goOn = answer(open);
+                    }
+                    catch (Exception e)
+                    {
+                        seen.Add("! " + e.Message);
+                    }
+                    finally
+                    {
+                        if (!goOn)
+                        {
+                            finished = true;
+                            open.Close();
+                        }
+                    }
                 }
             };
             timer.Start();
             try
             {
                 start();
-                for (var clock = Stopwatch.StartNew(); !done(seen) && clock.ElapsedMilliseconds < 30000; Thread.Sleep(20))
+                for (var clock = Stopwatch.StartNew(); !finished && done?.Invoke() != true && clock.ElapsedMilliseconds < 30000; Thread.Sleep(20))
                     Application.DoEvents();
             }
             finally
@@ -224,7 +259,7 @@ namespace TestCentre.Tests
         public void UpdateCheckTellsTheLatestVersionThenOffersANewerOne()
         {
             service.Versions.Clear();
-            Func<List<string>> check = () => Run(() => new UpdateChecker(null).CheckForUpdates(false), d => false, seen => seen.Count > 0);
+            Func<List<string>> check = () => Run(() => new UpdateChecker(null).CheckForUpdates(false), d => false);
             Assert.Equal(new[] { "Check_For_Updates: You_Have_The_Latest_Version" }, check());
 
             service.Versions["CLIENT_PLATFORM_MIN"] = "zz9";
@@ -239,17 +274,70 @@ namespace TestCentre.Tests
         [Fact]
         public void AccountCreateThatTheServiceRefusesIsShownAsAnErrorAndNoAccountIsSaved()
         {
-            string code = new TestCentre.ServerSettings(true).AccountCode;
+            string code = new ServerSettings(true).AccountCode;
             var data = new Dictionary<string, string> { { StringTable.GetString659(), "Ada Centre" }, { StringTable.GetString1695(), "ada@example.com" } };
             List<string> seen = Run(() => new AccountDialogs().ShowAccountDetailsDialog(data), dialog =>
             {
-                if (dialog.Title != StringTable.GetString1700()) return false;
+                if (dialog.GetControl(StringTable.GetString1699()) == null) return false;
                 Fill(dialog, StringTable.GetString1699(), "C0DE42");
                 Press(dialog, StringTable.GetString1423());
                 return true;
-            }, s => s.Count > 1);
+            });
             Assert.Equal(StringTable.GetString1700() + ": Refused: this service keeps no accounts and gives no licences.", seen.Last());
-            Assert.Equal(code, new TestCentre.ServerSettings(true).AccountCode);
+            Assert.Equal(code, new ServerSettings(true).AccountCode);
+        }
+
+        /// <summary>
+        /// The account check stays in force: without a signed-in account nothing is posted. (With
+        /// the texts as placeholders no stored account loads back, so the buy never gets further.)
+        /// </summary>
+        [Fact]
+        public void BuyingCreditsWithoutAnAccountIsRefusedBeforeAnythingIsPosted()
+        {
+            Assert.Equal(new[] { StringTable.UnableToListedField() + ": " + StringTable.UnableToBuy() + "SMS" + StringTable.PostFix() },
+                Run(() => new TransferDialogs().OpenBuy("SMS"), dialog => false));
+        }
+
+        [Fact]
+        public void PushedNotificationIsListedInTheMessageCentreMarkedReadAndTheBellCountFollows()
+        {
+            string hash = Unique("n");
+            service.Publish(new Dictionary<string, string> { { StringTable.ovm(), JsonConvert.SerializeObject(new { Hash = hash, Title = "Exam day", Body = "Doors open at 8" }) }, { StringTable.ovn(), "false" } });
+            var counts = new List<int>();
+            ProgressHub.SubscribeLocal(StringTable.GetNotificationChannel(), () => ProgressHub.AddNotificationCountListener(counts.Add));
+            Func<NotifyTable> stored = () =>
+            {
+                NotifyTable found = null;
+                NotifyService.LoadNotifications(list => found = list.SingleOrDefault(n => n.Hash == hash));
+                return found;
+            };
+            Run(() => NotificationDialogs.ShowNotifications(null), dialog => dialog.Title == StringTable.GetNotificationsTitle(), () => stored()?.IsRead() == true);
+            Application.OpenForms.OfType<Alerts.ModalForm>().Single(f => f.Title == StringTable.GetNotificationsTitle()).Close();
+            Assert.True(stored().IsRead());
+            Assert.True(counts.Max() > 0);
+            Assert.Equal(0, counts.Last());
+        }
+
+        [Fact]
+        public void LicenceRequestsAreRefusedAndTheTestStaysUnlicensed()
+        {
+            var test = new TestTable { Code = Unique("T"), Regno = Unique("L-"), Subjects = "Maths" };
+            Assert.True(Await(done => TestTableRepository.AddTests(new List<TestTable> { test }, done)).IsSuccess());
+            List<string> seen = Run(() => new TestScheduleEditor(null, null).ConfirmLicensing(new List<TestTable> { test }), dialog =>
+            {
+                if (dialog.GetControl(StringTable.GetString1433()) == null) return false;
+                Fill(dialog, StringTable.GetString1433(), "key-1");
+                Press(dialog, StringTable.GetString1679());
+                return true;
+            });
+            const string refused = "Refused: this service keeps no accounts and gives no licences.";
+            Assert.Equal(StringTable.GetString2149() + ": " + refused, seen.Last());
+            Assert.False(TestTableRepository.FindTestByCode(test.Code).IsLicensed());
+
+            var scorecard = new ScorecardTable { Regno = test.Regno, Code = Unique("S") };
+            Assert.Equal(refused, Await(done => ScorecardService.GetInstance().UploadScorecards(new List<ScorecardTable> { scorecard }, "B1", done)).GetMessage());
+            var lecture = new LectureTable { Regno = test.Regno, Code = Unique("L"), Subject = "Maths" };
+            Assert.Equal(refused, Await(done => LectureImporter.GetInstance().SaveToServer(new List<LectureTable> { lecture }, "E1", done)).GetMessage());
         }
     }
 }
