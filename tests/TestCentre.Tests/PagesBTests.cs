@@ -56,16 +56,22 @@ namespace TestCentre.Tests
 
         static void Click(Control root, string text) => All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
 
-        /// <summary>While the action runs, a timer hands each modal window that has opened (faded in) to answer, once.</summary>
+        /// <summary>
+        /// While the action runs, a timer hands each modal window that has opened (faded in) to answer,
+        /// once; one still open 10 seconds later is closed and fails the test.
+        /// </summary>
         static void Answering(Action action, Action<Form> answer)
         {
-            var seen = new HashSet<Form>();
+            var seen = new Dictionary<Form, int>();
             Exception failed = null;
             var timer = new System.Windows.Forms.Timer { Interval = 200 };
             timer.Tick += (s, e) =>
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1 && seen.Add(f)).ToList())
-                    try { answer(open); } catch (Exception ex) { failed = ex; open.Close(); }
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1).ToList())
+                {
+                    if (!seen.ContainsKey(open)) { seen[open] = 0; try { answer(open); } catch (Exception ex) { failed = ex; open.Close(); } }
+                    else if (++seen[open] == 50) { failed = new InvalidOperationException(open.Text + " stayed open"); open.Close(); }
+                }
             };
             timer.Start();
             try { action(); } finally { timer.Stop(); }
@@ -116,6 +122,94 @@ namespace TestCentre.Tests
             Assert.Equal(nameof(CommandRemoteObject.ShutdownDevice), command.TaskName);
             Assert.True(command.ExpiryDate > now);
             view.OnDeactivated();
+        }
+
+        /// <summary>Answers a file dialog with the given path.</summary>
+        static void ChooseFile(Form dialog, string path)
+        {
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            dialog.AcceptButton.PerformClick();
+        }
+
+        // The Licence page shows the centre as it stands here: no account linked, so not licensed.
+        [Fact]
+        public void LicencePageShowsTheCentreUnlicensed()
+        {
+            Control account = new LicensePage().CreateItemControl(0);
+            var labels = All(account).OfType<Label>().Select(l => l.Text).ToList();
+            Assert.Contains(StringTable.GetString1424(), labels);
+            Assert.DoesNotContain(StringTable.GetString2594(), labels);
+        }
+
+        // The Settings page's logo button stores the chosen picture as the centre's logo.
+        [Fact]
+        public void SettingsPageChangesTheLogo()
+        {
+            string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("logo") + ".png");
+            using (var image = new System.Drawing.Bitmap(1000, 500)) image.Save(picture);
+            // The centre's logo as installed, that the new one replaces.
+            using (var installed = new System.Drawing.Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
+            Control server = new SettingsPage2().CreateItemControl(0);
+            // The logo goes to the status bar too; its monitor lives in the main window, so one made
+            // here goes when the test ends (else its server listener acts on a window never shown).
+            FieldInfo monitor = typeof(ServerStatusMonitor).GetField("ModelInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            bool own = monitor.GetValue(null) == null;
+            try
+            {
+                Answering(() => Click(server, StringTable.ChangeLogoText()), dialog => ChooseFile(dialog, picture));
+            }
+            finally
+            {
+                if (own) { ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().Dispose(); monitor.SetValue(null, null); }
+            }
+            using (var logo = System.Drawing.Image.FromFile(new ServerSettings().GetLogoFullPath()))
+                Assert.Equal(new System.Drawing.Size(800, 400), logo.Size);
+        }
+
+        // The Settings page's download button copies the client installer to where the user chooses.
+        [Fact]
+        public void SettingsPageSavesTheClientInstallerWhereChosen()
+        {
+            string client = new ServerSettings().GetClientFullPath();
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(client));
+            System.IO.File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
+            string target = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("client"));
+            Control server = new SettingsPage2().CreateItemControl(0);
+            Answering(() => Click(server, StringTable.DownloadClientText()), dialog => ChooseFile(dialog, target));
+            string saved = target + System.IO.Path.GetExtension(client);
+            Pump(() => System.IO.File.Exists(saved));
+            Assert.Equal(System.IO.File.ReadAllBytes(client), System.IO.File.ReadAllBytes(saved));
+        }
+
+        // The Settings page's SMS tab lists the stored templates and removes the selected one. (Its add
+        // and edit dialogs rest on hidden texts: the name check's pattern and the fields' keys.)
+        [Fact]
+        public void SmsTabListsTheTemplatesAndRemovesTheSelectedOne()
+        {
+            string name = Unique("Welcome");
+            OperationResult added = null;
+            SmsManager.AddSms(name, "Centre", "Hello {name}", result => added = result);
+            Pump(() => added != null);
+            Assert.True(added.IsSuccess());
+
+            Control sms = new SettingsPage2().CreateItemControl(1);
+            ComboBox templates = All(sms).OfType<ComboBox>().First();
+            Pump(() => templates.Items.Contains(name));
+            templates.SelectedItem = name;
+            Assert.Contains(All(sms).OfType<Label>(), l => l.Text == "Hello {name}");
+
+            Answering(() => Click(sms, StringTable.GetDeleteText()), dialog => Click(dialog, StringTable.GetDeleteText()));
+            Pump(() => !templates.Items.Contains(name));
+            Assert.False(SmsManager.SmsByName.ContainsKey(name));
+        }
+
+        // The Settings page's help tab shows the about text, once the start has loaded the product info.
+        [Fact]
+        public void HelpTabShowsTheAboutText()
+        {
+            new SplashForm().Dispose();
+            Control help = new SettingsPage2().CreateItemControl(2);
+            Assert.Equal(TestCentre.Properties.Resources.about_info, All(help).OfType<LinkLabel>().Single().Text);
         }
     }
 }

@@ -208,6 +208,7 @@ namespace TestCentre
             InitializeComponent();
 
             AppConfig.Initialize();
+            ServerSetup.LoadProductInfo();
 
             Width = width;
             Height = height;
