@@ -1,5 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Alerts;
 using App.Services;
+using App.Views;
+using Support;
+using Svg.Elements;
 using Xunit;
 
 namespace TestCentre.Tests
@@ -25,21 +36,11 @@ namespace TestCentre.Tests
             Assert.Throws<KeyNotFoundException>(() => prices.GetDiscountedPrice("U", 1));
         }
     }
-}
 
-namespace TestCentre.Tests
-{
-    using System;
-    using System.Linq;
-    using System.Reflection;
-    using System.Threading;
-    using System.Windows.Forms;
-    using Alerts;
-    using Svg.Elements;
-    using App.Services;
-    using App.Views;
-    using Support;
-
+    /// <summary>
+    /// The Devices, Licence and Settings pages' jobs, through the pages' own controls on the database
+    /// of the collection (the Home page's counts and tiles rest on hidden texts).
+    /// </summary>
     [Collection("Database")]
     public class PagesBJobsTests
     {
@@ -145,10 +146,10 @@ namespace TestCentre.Tests
         [Fact]
         public void SettingsPageChangesTheLogo()
         {
-            string picture = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("logo") + ".png");
-            using (var image = new System.Drawing.Bitmap(1000, 500)) image.Save(picture);
+            string picture = Path.Combine(Path.GetTempPath(), Unique("logo") + ".png");
+            using (var image = new Bitmap(1000, 500)) image.Save(picture);
             // The centre's logo as installed, that the new one replaces.
-            using (var installed = new System.Drawing.Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
+            using (var installed = new Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
             Control server = new SettingsPage2().CreateItemControl(0);
             // The logo goes to the status bar too; its monitor lives in the main window, so one made
             // here goes when the test ends (else its server listener acts on a window never shown).
@@ -162,8 +163,8 @@ namespace TestCentre.Tests
             {
                 if (own) { ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().Dispose(); monitor.SetValue(null, null); }
             }
-            using (var logo = System.Drawing.Image.FromFile(new ServerSettings().GetLogoFullPath()))
-                Assert.Equal(new System.Drawing.Size(800, 400), logo.Size);
+            using (var logo = Image.FromFile(new ServerSettings().GetLogoFullPath()))
+                Assert.Equal(new Size(800, 400), logo.Size);
         }
 
         // The Settings page's download button copies the client installer to where the user chooses.
@@ -171,14 +172,14 @@ namespace TestCentre.Tests
         public void SettingsPageSavesTheClientInstallerWhereChosen()
         {
             string client = new ServerSettings().GetClientFullPath();
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(client));
-            System.IO.File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
-            string target = System.IO.Path.Combine(System.IO.Path.GetTempPath(), Unique("client"));
+            Directory.CreateDirectory(Path.GetDirectoryName(client));
+            File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
+            string target = Path.Combine(Path.GetTempPath(), Unique("client"));
             Control server = new SettingsPage2().CreateItemControl(0);
             Answering(() => Click(server, StringTable.DownloadClientText()), dialog => ChooseFile(dialog, target));
-            string saved = target + System.IO.Path.GetExtension(client);
-            Pump(() => System.IO.File.Exists(saved));
-            Assert.Equal(System.IO.File.ReadAllBytes(client), System.IO.File.ReadAllBytes(saved));
+            string saved = target + Path.GetExtension(client);
+            Pump(() => File.Exists(saved));
+            Assert.Equal(File.ReadAllBytes(client), File.ReadAllBytes(saved));
         }
 
         // The Settings page's SMS tab lists the stored templates and removes the selected one. (Its add
