@@ -1,5 +1,16 @@
+using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Alerts;
 using App.Services;
+using App.Views;
+using Support;
+using Svg.Elements;
 using Xunit;
 
 namespace TestCentre.Tests
@@ -23,6 +34,183 @@ namespace TestCentre.Tests
             Assert.Equal(81, prices.GetSavings("T", 49));
             Assert.Equal(10, prices.GetDiscountPercent("T", 50));
             Assert.Throws<KeyNotFoundException>(() => prices.GetDiscountedPrice("U", 1));
+        }
+    }
+
+    /// <summary>
+    /// The Devices, Licence and Settings pages' jobs, through the pages' own controls on the database
+    /// of the collection (the Home page's counts and tiles rest on hidden texts).
+    /// </summary>
+    [Collection("Database")]
+    public class PagesBJobsTests
+    {
+        static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        static void Pump(Func<bool> done)
+        {
+            DateTime until = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
+            Assert.True(done());
+        }
+
+        static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
+
+        static void Click(Control root, string text) => All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
+
+        /// <summary>
+        /// While the action runs, a timer hands each modal window that has opened (faded in) to answer,
+        /// once; one still open 10 seconds later is closed and fails the test.
+        /// </summary>
+        static void Answering(Action action, Action<Form> answer)
+        {
+            var seen = new Dictionary<Form, int>();
+            Exception failed = null;
+            var timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1).ToList())
+                {
+                    if (!seen.ContainsKey(open)) { seen[open] = 0; try { answer(open); } catch (Exception ex) { failed = ex; open.Close(); } }
+                    else if (++seen[open] == 50) { failed = new InvalidOperationException(open.Text + " stayed open"); open.Close(); }
+                }
+            };
+            timer.Start();
+            try { action(); } finally { timer.Stop(); }
+            if (failed != null) throw failed;
+        }
+
+        static ToolStripItem MenuItem(object page, string field, string text)
+        {
+            object menu = page.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+            ContextMenuBuilder builder = menu as ContextMenuBuilder ?? ((DropdownPanel)menu).MenuBuilder();
+            return builder.ContextMenu().Items.Cast<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        // The Devices page lists the devices that have called in, narrows them by the dropdown's filters
+        // and queues the chosen command for each listed device, for it to take on its next call.
+        [Fact]
+        public void DevicesPageListsFiltersAndQueuesACommandForTheListedDevices()
+        {
+            int now = (int)TimeConverter.PhpNowTimestamp();
+            string tag = Unique("pc");
+            var testing = new DeviceTable { Code = tag + "a", Name = tag + "-A", OngoingExam = 1, UpdateDate = now, EntryDate = now };
+            var silent = new DeviceTable { Code = tag + "b", Name = tag + "-B", UpdateDate = now - 3600, EntryDate = now - 3600 };
+            Assert.True(DeviceRepository.UpsertDevice(testing));
+            Assert.True(DeviceRepository.UpsertDevice(silent));
+
+            var view = new ManageView(StringTable.qhc(), null);
+            view.OnActivated();
+            var list = (DeviceListPanel)view.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+            Pump(() => list.GetDevices().Any(d => d.Code == silent.Code));
+            Assert.Contains(list.GetDevices(), d => d.Code == testing.Code);
+
+            Answering(() => MenuItem(view, "dropdown", StringTable.SearchFilterText()).PerformClick(), dialog =>
+            {
+                All(dialog).OfType<TextBox>().First().Text = tag.ToUpper();
+                Click(dialog, StringTable.ApplyText());
+            });
+            Assert.Equal(new[] { testing.Code, silent.Code }, list.GetDevices().Select(d => d.Code));
+
+            MenuItem(view, "dropdown", StringTable.ConnectedFilterText()).PerformClick();
+            Assert.Contains(list.GetDevices(), d => d.Code == testing.Code);
+            Assert.DoesNotContain(list.GetDevices(), d => d.Code == silent.Code);
+
+            Answering(() => MenuItem(view, "commandMenu", StringTable.ShutdownText()).PerformClick(), dialog => Click(dialog, StringTable.ShutdownText()));
+            Func<List<CommandTable>> queued = () => { using (var db = new TestCentreContext()) return db.CommandTable.Where(c => c.DeviceId == testing.Id || c.DeviceId == silent.Id).ToList(); };
+            Pump(() => queued().Count > 0);
+            CommandTable command = queued().Single();
+            Assert.Equal(testing.Id, command.DeviceId);
+            Assert.Equal(nameof(CommandRemoteObject.ShutdownDevice), command.TaskName);
+            Assert.True(command.ExpiryDate > now);
+            view.OnDeactivated();
+        }
+
+        /// <summary>Answers a file dialog with the given path.</summary>
+        static void ChooseFile(Form dialog, string path)
+        {
+            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            dialog.AcceptButton.PerformClick();
+        }
+
+        // The Licence page shows the centre as it stands here: no account linked, so not licensed.
+        [Fact]
+        public void LicencePageShowsTheCentreUnlicensed()
+        {
+            Control account = new LicensePage().CreateItemControl(0);
+            var labels = All(account).OfType<Label>().Select(l => l.Text).ToList();
+            Assert.Contains(StringTable.GetString1424(), labels);
+            Assert.DoesNotContain(StringTable.GetString2594(), labels);
+        }
+
+        // The Settings page's logo button stores the chosen picture as the centre's logo.
+        [Fact]
+        public void SettingsPageChangesTheLogo()
+        {
+            string picture = Path.Combine(Path.GetTempPath(), Unique("logo") + ".png");
+            using (var image = new Bitmap(1000, 500)) image.Save(picture);
+            // The centre's logo as installed, that the new one replaces.
+            using (var installed = new Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
+            Control server = new SettingsPage2().CreateItemControl(0);
+            // The logo goes to the status bar too; its monitor lives in the main window, so one made
+            // here goes when the test ends (else its server listener acts on a window never shown).
+            FieldInfo monitor = typeof(ServerStatusMonitor).GetField("ModelInstance", BindingFlags.Static | BindingFlags.NonPublic);
+            bool own = monitor.GetValue(null) == null;
+            try
+            {
+                Answering(() => Click(server, StringTable.ChangeLogoText()), dialog => ChooseFile(dialog, picture));
+            }
+            finally
+            {
+                if (own) { ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().Dispose(); monitor.SetValue(null, null); }
+            }
+            using (var logo = Image.FromFile(new ServerSettings().GetLogoFullPath()))
+                Assert.Equal(new Size(800, 400), logo.Size);
+        }
+
+        // The Settings page's download button copies the client installer to where the user chooses.
+        [Fact]
+        public void SettingsPageSavesTheClientInstallerWhereChosen()
+        {
+            string client = new ServerSettings().GetClientFullPath();
+            Directory.CreateDirectory(Path.GetDirectoryName(client));
+            File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
+            string target = Path.Combine(Path.GetTempPath(), Unique("client"));
+            Control server = new SettingsPage2().CreateItemControl(0);
+            Answering(() => Click(server, StringTable.DownloadClientText()), dialog => ChooseFile(dialog, target));
+            string saved = target + Path.GetExtension(client);
+            Pump(() => File.Exists(saved));
+            Assert.Equal(File.ReadAllBytes(client), File.ReadAllBytes(saved));
+        }
+
+        // The Settings page's SMS tab lists the stored templates and removes the selected one. (Its add
+        // and edit dialogs rest on hidden texts: the name check's pattern and the fields' keys.)
+        [Fact]
+        public void SmsTabListsTheTemplatesAndRemovesTheSelectedOne()
+        {
+            string name = Unique("Welcome");
+            OperationResult added = null;
+            SmsManager.AddSms(name, "Centre", "Hello {name}", result => added = result);
+            Pump(() => added != null);
+            Assert.True(added.IsSuccess());
+
+            Control sms = new SettingsPage2().CreateItemControl(1);
+            ComboBox templates = All(sms).OfType<ComboBox>().First();
+            Pump(() => templates.Items.Contains(name));
+            templates.SelectedItem = name;
+            Assert.Contains(All(sms).OfType<Label>(), l => l.Text == "Hello {name}");
+
+            Answering(() => Click(sms, StringTable.GetDeleteText()), dialog => Click(dialog, StringTable.GetDeleteText()));
+            Pump(() => !templates.Items.Contains(name));
+            Assert.False(SmsManager.SmsByName.ContainsKey(name));
+        }
+
+        // The Settings page's help tab shows the about text, once the start has loaded the product info.
+        [Fact]
+        public void HelpTabShowsTheAboutText()
+        {
+            new SplashForm().Dispose();
+            Control help = new SettingsPage2().CreateItemControl(2);
+            Assert.Equal(TestCentre.Properties.Resources.about_info, All(help).OfType<LinkLabel>().Single().Text);
         }
     }
 }
