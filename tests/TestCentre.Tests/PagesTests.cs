@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using Alerts;
+using Charting;
+using App.Services;
+using Support;
+using Xunit;
+
+namespace TestCentre.Tests
+{
+    /// <summary>
+    /// The Candidates, Tests, Scorecards and Lectures pages' jobs on the database. The pages load
+    /// their lists through a filter written under other keys than their services read (a hidden
+    /// text), so the lists are driven through the services the pages call.
+    /// </summary>
+    [Collection("Database")]
+    public class PagesTests
+    {
+        private static OperationResult Await(Action<Action<OperationResult>> call)
+        {
+            var done = new TaskCompletionSource<OperationResult>();
+            call(result => done.SetResult(result));
+            Assert.True(done.Task.Wait(30000));
+            return done.Task.Result;
+        }
+
+        private static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        }
+
+        // The add form (regno, name, e-mail, phone, class) refuses an empty required name and a
+        // regno under four characters, and lets the optional e-mail stay empty.
+        [Fact]
+        public void TheCandidateFormRefusesEmptyOrShortRequiredFields()
+        {
+            using (ModalForm form = CandidateDialogs.CreateCandidateDialog(null, null))
+            {
+                Func<string, BaseInputPanel> field = key => (BaseInputPanel)form.GetControl(key);
+                field(StringTable.GetString1403()).Input.Text = "AB1";
+                Assert.False(form.ValidateInputs());
+                Assert.True(field(StringTable.GetString1403()).HasError());
+                Assert.True(field(StringTable.GetString336()).HasError());
+                Assert.False(field(StringTable.GetString1404()).HasError());
+            }
+        }
+
+        // Import: rows are checked (a repeated regno is refused with its rows), their photos are
+        // copied into the photo folder, then they are saved; the list is filtered by class and
+        // exported to a workbook.
+        [Fact]
+        public void ImportedCandidatesAreCheckedSavedFilteredAndExported()
+        {
+            var repository = ServiceLocator.GetSyncService();
+            string dir = Path.Combine(AppConfig.DataRoot, Unique("import"));
+            Directory.CreateDirectory(dir);
+            Directory.CreateDirectory(repository.GetPhotoFolder());
+            using (var photo = new Bitmap(4, 4)) photo.Save(Path.Combine(dir, "a.png"));
+            string cls = Unique("C"), a = Unique("A"), b = Unique("B");
+
+            var twice = new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada" }, new CandidateTable { Regno = a.ToLower(), Name = "Bo" } };
+            Assert.False(repository.ImportCandidates(twice, dir).IsSuccess());
+            Assert.False(repository.ImportCandidates(new List<CandidateTable>(), dir).IsSuccess());
+
+            var rows = new List<CandidateTable>
+            {
+                new CandidateTable { Regno = a, Name = "Ada", ClassName = cls, Photo = "a.png" },
+                new CandidateTable { Regno = b, Name = "Bo", ClassName = cls },
+            };
+            OperationResult checkedRows = repository.ImportCandidates(rows, dir);
+            Assert.True(checkedRows.IsSuccess());
+            Assert.True(File.Exists(repository.GetPhotoPath(rows[0])));
+            Assert.Equal("", rows[1].Email);
+            Assert.True(Await(cb => App.Services.CandidateRepository.AddCandidatesAsync((List<CandidateTable>)checkedRows.GetPayload(), cb)).IsSuccess());
+
+            var filter = new Dictionary<string, object>
+            {
+                [StringTable.GetString1159()] = "", [StringTable.GetString1395()] = cls.ToLower(),
+                [StringTable.GetString1396()] = 0, [StringTable.GetString1397()] = 0,
+            };
+            List<CandidateTable> inClass = repository.FindCandidates(filter);
+            Assert.Equal(new[] { a, b }, inClass.Select(c => c.Regno).OrderBy(r => r));
+            filter[StringTable.GetString1159()] = b + StringTable.GetString33();
+            Assert.Equal(b, repository.FindCandidates(filter).Single().Regno);
+
+            string book = Path.Combine(dir, "list.xlsx");
+            Assert.True(ExcelExporter.SaveTables(book, inClass.ToArray(), "Sheet1"));
+            var saved = MiniExcelLibs.MiniExcel.Query<CandidateTable>(book).ToList();
+            Assert.Equal(inClass.Select(c => c.Name), saved.Select(c => c.Name));
+            Assert.Equal(2, ExcelExporter.ToDataTable(inClass.ToArray()).Rows.Count);
+        }
+
+        // Scorecards are edited by code, searched by batch and deleted.
+        [Fact]
+        public void ScorecardsAreEditedSearchedAndDeleted()
+        {
+            string batch = Unique("SB");
+            var cards = new List<ScorecardTable>
+            {
+                new ScorecardTable { Code = Unique("SC"), Regno = "R1", BatchNo = batch, ContentCode = "MATH", Subject = "Algebra", Status = "" },
+                new ScorecardTable { Code = Unique("SC"), Regno = "R2", BatchNo = batch, ContentCode = "MATH", Subject = "Algebra", Status = "" },
+            };
+            Assert.True(Await(cb => ScorecardService2.AddScorecards(cards, cb)).IsSuccess());
+
+            Assert.True(Await(cb => ScorecardService2.RunUpdateScorecard(new ScorecardTable { Code = cards[1].Code, Regno = "R2", BatchNo = batch, ContentCode = "MATH", Subject = "Geometry", Status = "" }, cb)).IsSuccess());
+            Assert.False(Await(cb => ScorecardService2.RunUpdateScorecard(new ScorecardTable { Code = Unique("NONE") }, cb)).IsSuccess());
+            var found = (List<ScorecardTable>)Await(cb => ScorecardService2.RunSearch(new List<string>(), null, batch.ToLower(), null, null, 0, 0, cb)).GetPayload();
+            Assert.Equal(new[] { "Algebra", "Geometry" }, found.Select(s => s.Subject).OrderBy(s => s));
+
+            Assert.True(Await(cb => ScorecardService2.RunDeleteScorecards(found, cb)).IsSuccess());
+            Assert.Null(ScorecardService2.FindByCode(cards[0].Code));
+            Assert.False(Await(cb => ScorecardService2.RunSearch(new List<string>(), null, batch, null, null, 0, 0, cb)).IsSuccess());
+        }
+
+        // The Lectures page deletes a candidate's course group: its unlicensed lectures go.
+        [Fact]
+        public void ACourseGroupsUnlicensedLecturesAreDeleted()
+        {
+            string regno = Unique("L");
+            Assert.True(Await(cb => LectureRepository.ProcessCandidates(new List<LectureTable>
+            {
+                new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Cells" },
+                new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Genes" },
+            }, cb)).IsSuccess());
+            var group = new CourseGroup(regno, "bio", "JSS1") { Lectures = LectureRepository.FindLecturesByRegno(regno) };
+
+            List<LectureTable> locked = group.GetLockedLectures();
+            Assert.Equal(2, locked.Count);
+            Assert.True(Await(cb => LectureRepository.DeleteLectures(locked, cb)).IsSuccess());
+            Assert.Empty(LectureRepository.FindLecturesByRegno(regno));
+        }
+    }
+}
