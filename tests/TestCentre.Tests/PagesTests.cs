@@ -134,5 +134,21 @@ namespace TestCentre.Tests
             Assert.True(Await(cb => LectureRepository.DeleteLectures(locked, cb)).IsSuccess());
             Assert.Empty(LectureRepository.FindLecturesByRegno(regno));
         }
+    
+        // Results are exported as PDF by a headless browser found under the data folder (this
+        // machine's Chromium linked in where the program's browser download would put it).
+        [Fact]
+        public void AResultPageIsExportedAsPdf()
+        {
+            string chrome = Path.Combine(AppConfig.DataRoot, "Chrome", "Linux-1.0.0.0", "chrome-linux64");
+            Directory.CreateDirectory(chrome);
+            if (!File.Exists(Path.Combine(chrome, "chrome")))
+                System.Diagnostics.Process.Start("ln", "-s /usr/bin/chromium " + Path.Combine(chrome, "chrome")).WaitForExit();
+            Assert.True(Svg.Elements.PdfExportJob.IsBrowserInstalled());
+
+            string pdf = Path.Combine(AppConfig.DataRoot, Unique("result") + ".pdf");
+            Assert.True(Svg.Elements.PdfExportJob.ExportPdfAsync("<html><body><h1>Ada: 40/50</h1></body></html>", pdf).Result);
+            Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 8));
+        }
     }
 }
