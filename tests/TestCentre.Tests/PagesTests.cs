@@ -150,5 +150,34 @@ namespace TestCentre.Tests
             Assert.True(Svg.Elements.PdfExportJob.ExportPdfAsync("<html><body><h1>Ada: 40/50</h1></body></html>", pdf).Result);
             Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 8));
         }
+    
+        // The Tests page's settings tab refuses an obtainable mark out of its range and saves one
+        // in range to the settings the devices are given. (Reading them back rests on hidden
+        // texts: the separators ServerSettings strips from each stored key.)
+        [Fact]
+        public void TheTestSettingsTabSavesAMarkInRange()
+        {
+            string key = new ServerSettings(false) { TestObtainableMark = 4242 }.ToArray().Single(kv => Equals(kv.Value, 4242)).Key;
+            Func<string> stored = () => SettingsCache.CachedSettings.Where(s => s.Key == key).Select(s => s.Value).SingleOrDefault();
+            Control tab = new App.Views.TestsTab().CreateItemControl(2);
+            using (var host = new Form())
+            {
+                host.Controls.Add(tab);
+                host.Show();
+                var mark = tab.Controls[0].Controls.OfType<Svg.Elements.TextInputPanel>().First();
+                var save = tab.Controls[0].Controls.OfType<NiceViews.RoundButton>().Single();
+                mark.Input.Text = "20000";
+                save.PerformClick();
+                Assert.True(mark.HasError());
+                mark.Input.Text = "80";
+                save.PerformClick();
+                for (int i = 0; i < 100 && stored() != "80"; i++)
+                {
+                    Application.DoEvents();
+                    System.Threading.Thread.Sleep(100);
+                }
+            }
+            Assert.Equal("80", stored());
+        }
     }
 }
