@@ -19,12 +19,15 @@ namespace TestCentre.Tests
     /// text), so the lists are driven through the services the pages call.
     /// </summary>
     [Collection("Database")]
-    public class PagesTests
+    public class PagesTests : IClassFixture<OnlineServiceFixture>
     {
         private static OperationResult Await(Action<Action<OperationResult>> call)
         {
             var done = new TaskCompletionSource<OperationResult>();
-            call(result => done.SetResult(result));
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try { call(result => done.TrySetResult(result)); }
+            finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
             Assert.True(done.Task.Wait(30000));
             return done.Task.Result;
         }
@@ -178,6 +181,22 @@ namespace TestCentre.Tests
                 }
             }
             Assert.Equal("80", stored());
+        }
+    
+        // Licences come from the online service, which refuses them here: the scorecards and
+        // lectures sent for licensing stay unlicensed.
+        [Fact]
+        public void RefusedLicenceRequestsLeaveScorecardsAndLecturesUnlicensed()
+        {
+            var card = new ScorecardTable { Code = Unique("SC"), Regno = "R1", BatchNo = "B1", ContentCode = "MATH", Subject = "Algebra", Status = "" };
+            var lecture = new LectureTable { Code = Unique("LC"), Regno = "R1", ContentCode = "bio", Subject = "Cells" };
+            Assert.True(ScorecardService2.InsertScorecard(card).IsSuccess());
+            Assert.True(LectureRepository.AddLectures(new List<LectureTable> { lecture }).IsSuccess());
+
+            Assert.False(Await(cb => ScorecardService.GetInstance().UploadScorecards(new List<ScorecardTable> { card }, "B1", cb)).IsSuccess());
+            Assert.False(Await(cb => new LectureImporter().SaveToServer(new List<LectureTable> { lecture }, "JSS1", cb)).IsSuccess());
+            Assert.True(string.IsNullOrEmpty(ScorecardService2.FindByCode(card.Code).License));
+            Assert.False(LectureRepository.IsLicenseValid(LectureRepository.FindLectureByCode(lecture.Code)));
         }
     }
 }
