@@ -32,6 +32,29 @@ namespace TestCentre.Tests
             return done.Task.Result;
         }
 
+        /// <summary>
+        /// Runs the action while a timer answers each modal dialog, once it has faded in, with its
+        /// button of the given text, or closes it.
+        /// </summary>
+        private static void Answering(Action action, string button)
+        {
+            Func<Control, IEnumerable<Control>> all = null;
+            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1).ToList())
+                {
+                    Button choice = all(open).OfType<Button>().FirstOrDefault(b => b.Text == button);
+                    if (choice != null) choice.PerformClick();
+                    else open.Close();
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); }
+        }
+
         private static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
@@ -197,6 +220,30 @@ namespace TestCentre.Tests
             Assert.False(Await(cb => new LectureImporter().SaveToServer(new List<LectureTable> { lecture }, "JSS1", cb)).IsSuccess());
             Assert.True(string.IsNullOrEmpty(ScorecardService2.FindByCode(card.Code).License));
             Assert.False(LectureRepository.IsLicenseValid(LectureRepository.FindLectureByCode(lecture.Code)));
+        }
+    
+        // The Tests page's editor deletes the chosen tests that have not been taken; a submitted
+        // one stays.
+        [Fact]
+        public void TheTestEditorDeletesOnlyTestsNotTaken()
+        {
+            var tests = new List<TestTable>
+            {
+                new TestTable { Code = Unique("T"), Regno = "R1", BatchNo = "B1", ContentCode = "c1", Status = TestTable.PENDING_STATUS },
+                new TestTable { Code = Unique("T"), Regno = "R2", BatchNo = "B1", ContentCode = "c1", Status = TestTable.SUBMITTED_STATUS },
+            };
+            Assert.True(Await(cb => TestTableRepository.AddTests(tests, cb)).IsSuccess());
+            bool refreshed = false;
+
+            using (var page = new Form())
+                Answering(() => new Svg.Elements.TestScheduleEditor(page, () => refreshed = true).ConfirmDelete(tests), StringTable.GetString1840());
+            for (int i = 0; i < 100 && !refreshed; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(100);
+            }
+            Assert.Null(TestTableRepository.FindTestByCode(tests[0].Code));
+            Assert.NotNull(TestTableRepository.FindTestByCode(tests[1].Code));
         }
     }
 }
