@@ -245,5 +245,29 @@ namespace TestCentre.Tests
             Assert.Null(TestTableRepository.FindTestByCode(tests[0].Code));
             Assert.NotNull(TestTableRepository.FindTestByCode(tests[1].Code));
         }
+    
+        // A candidate's photo is saved under the regno's file name; handed out shrunk, a photo
+        // over 256 pixels is scaled down on disk, keeping its shape.
+        [Fact]
+        public void ACandidatesPhotoIsSavedAndShrunkWhenHandedOut()
+        {
+            var repository = ServiceLocator.GetSyncService();
+            Directory.CreateDirectory(repository.GetPhotoFolder());
+            var candidate = new CandidateTable { Regno = Unique("P") };
+            using (var photo = new Bitmap(600, 300))
+            using (var stream = new MemoryStream())
+            {
+                photo.Save(stream, System.Drawing.Imaging.ImageFormat.Png);
+                stream.Position = 0;
+                repository.SavePhotoFromStream(candidate, stream);
+            }
+            Assert.Equal(repository.GetPhotoFileName(candidate.Regno), candidate.Photo);
+
+            string sent = repository.GetPhotoBase64(candidate, false, true);
+            using (var image = Image.FromStream(new MemoryStream(Convert.FromBase64String(sent))))
+                Assert.Equal(new Size(256, 128), image.Size);
+            using (var stored = Image.FromFile(repository.GetPhotoPath(candidate)))
+                Assert.Equal(new Size(256, 128), stored.Size);
+        }
     }
 }
