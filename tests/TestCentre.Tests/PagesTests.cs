@@ -214,7 +214,7 @@ namespace TestCentre.Tests
             var card = new ScorecardTable { Code = Unique("SC"), Regno = "R1", BatchNo = "B1", ContentCode = "MATH", Subject = "Algebra", Status = "" };
             var lecture = new LectureTable { Code = Unique("LC"), Regno = "R1", ContentCode = "bio", Subject = "Cells" };
             Assert.True(ScorecardService2.InsertScorecard(card).IsSuccess());
-            Assert.True(LectureRepository.AddLectures(new List<LectureTable> { lecture }).IsSuccess());
+            Assert.True(Await(cb => LectureRepository.ProcessCandidates(new List<LectureTable> { lecture }, cb)).IsSuccess());
 
             Assert.False(Await(cb => ScorecardService.GetInstance().UploadScorecards(new List<ScorecardTable> { card }, "B1", cb)).IsSuccess());
             Assert.False(Await(cb => new LectureImporter().SaveToServer(new List<LectureTable> { lecture }, "JSS1", cb)).IsSuccess());
