@@ -269,5 +269,36 @@ namespace TestCentre.Tests
             using (var stored = Image.FromFile(repository.GetPhotoPath(candidate)))
                 Assert.Equal(new Size(256, 128), stored.Size);
         }
+    
+        // The scorecard results are sorted by score, highest first, and exported with each
+        // candidate's name and score read from the encrypted result the device sent.
+        [Fact]
+        public void ScorecardResultsAreSortedByScoreAndExported()
+        {
+            Func<string, double, ScorecardTable> card = (regno, score) =>
+            {
+                string code = Unique("SCORECARD");
+                string result = Newtonsoft.Json.JsonConvert.SerializeObject(new Dictionary<string, object>
+                {
+                    [StringTable.TitleKey()] = "Maths", [StringTable.NameKey()] = "Term 1", [StringTable.TagKey()] = "",
+                    [StringTable.SummaryOwnerKey()] = "Algebra", [StringTable.SummaryTimestampKey()] = 0, [StringTable.ValueKey()] = 50,
+                    [StringTable.SummaryScoreKey()] = score, [StringTable.ItemCountKey()] = 20, [StringTable.GroupsKey()] = new Dictionary<string, object>(),
+                });
+                return new ScorecardTable { Code = code, Regno = regno, BatchNo = "B1", Status = TestTable.SUBMITTED_STATUS, Result = CryptoHelper.EncryptAes(result, SubmissionStore.DeriveKey(code)) };
+            };
+            string a = Unique("SA"), b = Unique("SB");
+            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada" }, new CandidateTable { Regno = b, Name = "Bo" } }).IsSuccess());
+            var cards = new List<ScorecardTable> { card(a, 31.5), card(b, 44) };
+
+            var service = ScorecardService.GetInstance();
+            List<ScorecardTable> sorted = service.SortScorecards(cards, StringTable.GetObliviousOrder());
+            Assert.Equal(new[] { b, a }, sorted.Select(c => c.Regno));
+            List<Dictionary<string, object>> rows = service.BuildExportRows(sorted);
+            Assert.Equal(new object[] { "Bo", "Ada" }, rows.Select(r => r[StringTable.GetString336()]));
+            Assert.Equal(new object[] { 44, 31 }, rows.Select(r => r[StringTable.GetObservableScore()]));
+            string book = Path.Combine(AppConfig.DataRoot, Unique("scores") + ".xlsx");
+            Assert.True(ExcelExporter.SaveRecords(book, rows, "Sheet1"));
+            Assert.Equal(2, MiniExcelLibs.MiniExcel.Query(book, true).Count());
+        }
     }
 }
