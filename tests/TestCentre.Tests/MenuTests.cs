@@ -4,7 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using App.Services;
-using Charting;
+using CandidateRepository = App.Services.CandidateRepository;
 using Support;
 using Svg.Elements;
 using Xunit;
@@ -19,11 +19,10 @@ namespace TestCentre.Tests
     public class MenuTests : IDisposable
     {
         readonly string dir = Path.Combine(Path.GetTempPath(), "tc-menus-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        readonly string[] saved = { AppConfig.ServerConfigPath, AppConfig.CacheFolder, AppConfig.ConfigFolder, AppConfig.TempFolder, AppConfig.LogFolder };
+        readonly string[] saved = { AppConfig.CacheFolder, AppConfig.ConfigFolder, AppConfig.TempFolder, AppConfig.LogFolder };
 
         public MenuTests()
         {
-            AppConfig.ServerConfigPath = Folder("server");
             AppConfig.CacheFolder = Folder("cache");
             AppConfig.ConfigFolder = Folder("files");
             AppConfig.TempFolder = Folder("temp");
@@ -32,11 +31,10 @@ namespace TestCentre.Tests
 
         public void Dispose()
         {
-            AppConfig.ServerConfigPath = saved[0];
-            AppConfig.CacheFolder = saved[1];
-            AppConfig.ConfigFolder = saved[2];
-            AppConfig.TempFolder = saved[3];
-            AppConfig.LogFolder = saved[4];
+            AppConfig.CacheFolder = saved[0];
+            AppConfig.ConfigFolder = saved[1];
+            AppConfig.TempFolder = saved[2];
+            AppConfig.LogFolder = saved[3];
             Directory.Delete(dir, true);
         }
 
@@ -65,7 +63,7 @@ namespace TestCentre.Tests
             int next = 0;
             timer.Tick += delegate
             {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && !answered.Contains(f)).ToList())
+                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1 && !answered.Contains(f)).ToList())
                 {
                     answered.Add(open);
                     if (next < steps.Length) steps[next++](open);
@@ -121,14 +119,25 @@ namespace TestCentre.Tests
         [Fact]
         public void SaveClientCopiesTheInstallerAtItsConfiguredPathAndReportsAMissingOne()
         {
-            string installer = new ServerSettings(true).GetClientFullPath();
-            string target = Path.Combine(dir, "client");
-            Answering(ClientFileSaver.SaveClient, () => Shown(StringTable.qrv()), FileAnswer(target));
-            Assert.False(File.Exists(target + Path.GetExtension(installer)));
+            string serverConfigPath = AppConfig.ServerConfigPath;
+            AppConfig.ServerConfigPath = Folder("server");
+            try
+            {
+                string installer = new ServerSettings(true).GetClientFullPath();
+                string target = Path.Combine(dir, "client");
+                // The notifier shows no more than three toasts at once: earlier ones are let go first.
+                Answering(() => { }, () => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
+                Answering(ClientFileSaver.SaveClient, () => Shown(StringTable.qrv()), FileAnswer(target));
+                Assert.False(File.Exists(target + Path.GetExtension(installer)));
 
-            File.WriteAllText(installer, "installer");
-            Answering(ClientFileSaver.SaveClient, () => File.Exists(target + Path.GetExtension(installer)), FileAnswer(target));
-            Assert.Equal("installer", File.ReadAllText(target + Path.GetExtension(installer)));
+                File.WriteAllText(installer, "installer");
+                Answering(ClientFileSaver.SaveClient, () => File.Exists(target + Path.GetExtension(installer)), FileAnswer(target));
+                Assert.Equal("installer", File.ReadAllText(target + Path.GetExtension(installer)));
+            }
+            finally
+            {
+                AppConfig.ServerConfigPath = serverConfigPath;
+            }
         }
 
         [Fact]
@@ -137,6 +146,60 @@ namespace TestCentre.Tests
             string target = Path.Combine(dir, "tests");
             Answering(TemplateExporter.SaveTestCsvTemplate, () => File.Exists(target + StringTable.CsvExtension()), FileAnswer(target));
             Assert.Equal(TestCentre.Properties.Resources.test_csv_template, File.ReadAllText(target + StringTable.CsvExtension()));
+        }
+    
+
+        [Fact]
+        public void BackupThenRestoreBringsBackDeletedCandidatesAndTests()
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            string[] regnos = { "BK1" + key, "BK2" + key };
+            foreach (string regno in regnos)
+                Assert.True(CandidateRepository.AddCandidate(new CandidateTable { Regno = regno, Name = "N" + regno }).IsSuccess());
+            var added = new System.Threading.Tasks.TaskCompletionSource<OperationResult>();
+            TestTableRepository.AddTests(new List<TestTable> { new TestTable { Code = "T" + key, Regno = regnos[0], ContentCode = "c1" } }, added.SetResult);
+            Assert.True(added.Task.Wait(30000));
+            var parent = new Form();
+            IntPtr handle = parent.Handle;
+            string zip = Path.Combine(dir, "backup");
+
+            Answering(() => BackupManager.ShowBackupDialog(parent), () => File.Exists(zip + StringTable.orq()), FileAnswer(zip), Press(StringTable.oyb()));
+            using (var db = new TestCentreContext())
+            {
+                db.CandidateTable.RemoveRange(db.CandidateTable.Where(c => regnos.Contains(c.Regno)));
+                db.TestTable.RemoveRange(db.TestTable.Where(t => t.Code == "T" + key));
+                db.SaveChanges();
+            }
+            Assert.False(CandidateRepository.FindCandidate(regnos[0]).IsSuccess());
+
+            // The restore dialog's file filter is a hidden text that the placeholder can't stand
+            // in for, so the backup is unzipped here as ShowRestoreDialog does, then restored.
+            string folder = Folder("restore");
+            using (var zipFile = new Ionic.Zip.ZipFile(zip + StringTable.orq()))
+                zipFile.ExtractAll(folder);
+            Answering(() => BackupManager.RestoreFromFolder(parent, folder), () => !Directory.Exists(folder));
+            Assert.Equal("N" + regnos[1], ((CandidateTable)CandidateRepository.FindCandidate(regnos[1]).GetPayload()).Name);
+            Assert.Equal(regnos[0], TestTableRepository.FindTestByCode("T" + key).Regno);
+            parent.Dispose();
+        }
+    
+
+        [Fact]
+        public void ClearImagesEmptiesTheImageCacheOnlyWhenConfirmed()
+        {
+            File.WriteAllText(Path.Combine(Folder("cache/abc"), "shot.png"), "png");
+            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), () => true, d => d.Close());
+            Assert.True(File.Exists(Path.Combine(AppConfig.CacheFolder, "abc", "shot.png")));
+            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), () => Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any(), Press(StringTable.oyb()));
+        }
+
+        [Fact]
+        public void DeleteDataEmptiesThePhotoFolderWhenPhotosAreTicked()
+        {
+            File.WriteAllText(Path.Combine(Folder("files/Photo"), "a.jpg"), "jpg");
+            var parent = new Form();
+            Answering(() => BackupManager.ShowDeleteDialog(parent), () => !Directory.EnumerateFileSystemEntries(AppConfig.ConfigFolder).Any(), Press(StringTable.oyb(), StringTable.qaw()));
+            parent.Dispose();
         }
     }
 }
