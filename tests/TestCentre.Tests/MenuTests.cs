@@ -201,5 +201,22 @@ namespace TestCentre.Tests
             Answering(() => BackupManager.ShowDeleteDialog(parent), () => !Directory.EnumerateFileSystemEntries(AppConfig.ConfigFolder).Any(), Press(StringTable.oyb(), StringTable.qaw()));
             parent.Dispose();
         }
+    
+
+        [Fact]
+        public void ScheduleAndNoticeFindNoPendingOrOngoingTestWithoutAValidLicence()
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+            var added = new System.Threading.Tasks.TaskCompletionSource<OperationResult>();
+            TestTableRepository.AddTests(new List<TestTable>
+            {
+                new TestTable { Code = "P" + key, Regno = "LT" + key, Status = TestTable.PENDING_STATUS, License = "not-issued", Accreditation = TestTable.NONE_ACCREDITATION, Subjects = "Maths" },
+                new TestTable { Code = "O" + key, Regno = "LT" + key, Status = TestTable.ONGOING_STATUS, LastDeviceCode = "D1", Subjects = "Maths" },
+            }, added.SetResult);
+            Assert.True(added.Task.Wait(30000) && added.Task.Result.IsSuccess());
+            // Schedule loads with true, Notice with false.
+            Assert.Empty(new SubmissionStore().LoadTests("LT" + key, true));
+            Assert.Empty(new SubmissionStore().LoadTests("LT" + key, false));
+        }
     }
 }
