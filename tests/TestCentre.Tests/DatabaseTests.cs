@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading.Tasks;
 using App.Services;
 using TestCentre;
@@ -32,6 +33,17 @@ namespace TestCentre.Tests
         {
             ServerManager.GetInstance().Shutdown();
             Directory.Delete(AppConfig.DataRoot, true);
+        }
+
+        /// <summary>
+        /// Clears the hub's local channels (Form1 does so when it closes; a test's own listener
+        /// can't be taken off alone) and lets NotifyService hook its listeners again on its next
+        /// Subscribe: the clear drops its hook while its flag stays set.
+        /// </summary>
+        public static void DisconnectLocal()
+        {
+            ProgressHub.DisconnectLocal();
+            typeof(NotifyService).GetField("hooked", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
         }
     }
 
@@ -216,23 +228,30 @@ namespace TestCentre.Tests
         [Fact]
         public void NotificationsAreMarkedReadAndCleared()
         {
+            // Starts from an empty store: the collection's other tests leave their notifications.
+            Assert.True(Await(cb => NotifyService.ClearNotifications(cb)).IsSuccess());
             Assert.True(Await(cb => ProgressHub.hhn(new NotifyTable { Hash = Unique("h"), Title = "Update", Body = "b", Category = "OTHER", Action = "[]" }, cb)).IsSuccess());
             var counts = new List<int>();
             ProgressHub.SubscribeLocal(Support.StringTable.GetNotificationChannel(), () => ProgressHub.AddNotificationCountListener(counts.Add));
-
-            var loaded = new TaskCompletionSource<List<NotifyTable>>();
-            NotifyService.LoadNotifications(loaded.SetResult);
-            Assert.True(loaded.Task.Wait(30000));
-            NotifyTable first = loaded.Task.Result.First(n => n.Read == 0);
-            first.Read = 1;
-            Assert.True(Await(cb => NotifyService.SaveNotifications(new List<NotifyTable> { first }, cb)).IsSuccess());
-            Assert.Equal(new[] { 0 }, counts);
-            Assert.True(Await(cb => NotifyService.ClearNotifications(cb)).IsSuccess());
-            loaded = new TaskCompletionSource<List<NotifyTable>>();
-            NotifyService.LoadNotifications(loaded.SetResult);
-            Assert.True(loaded.Task.Wait(30000));
-            Assert.Empty(loaded.Task.Result);
-            ProgressHub.DisconnectLocal();
+            try
+            {
+                var loaded = new TaskCompletionSource<List<NotifyTable>>();
+                NotifyService.LoadNotifications(loaded.SetResult);
+                Assert.True(loaded.Task.Wait(30000));
+                NotifyTable first = loaded.Task.Result.First(n => n.Read == 0);
+                first.Read = 1;
+                Assert.True(Await(cb => NotifyService.SaveNotifications(new List<NotifyTable> { first }, cb)).IsSuccess());
+                Assert.Equal(new[] { 0 }, counts);
+                Assert.True(Await(cb => NotifyService.ClearNotifications(cb)).IsSuccess());
+                loaded = new TaskCompletionSource<List<NotifyTable>>();
+                NotifyService.LoadNotifications(loaded.SetResult);
+                Assert.True(loaded.Task.Wait(30000));
+                Assert.Empty(loaded.Task.Result);
+            }
+            finally
+            {
+                DatabaseFixture.DisconnectLocal();
+            }
         }
 
         [Fact]

@@ -20,6 +20,7 @@ namespace TestCentre.Tests
     public class OnlineServiceFixture : IDisposable
     {
         public readonly Stubs.OnlineService Service;
+        private readonly string previousUrl;
 
         public OnlineServiceFixture()
         {
@@ -27,6 +28,7 @@ namespace TestCentre.Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
+            previousUrl = Environment.GetEnvironmentVariable("TESTCENTRE_ONLINE_URL");
             Environment.SetEnvironmentVariable("TESTCENTRE_ONLINE_URL", "http://127.0.0.1:" + port + "/");
             Service = new Stubs.OnlineService(ServerApi.ServiceUrl, StringTable.GetSuccessKey(), StringTable.GetString50(), StringTable.GetDataKey());
             Service.Start();
@@ -35,6 +37,7 @@ namespace TestCentre.Tests
         public void Dispose()
         {
             Service.Stop();
+            Environment.SetEnvironmentVariable("TESTCENTRE_ONLINE_URL", previousUrl);
         }
     }
 
@@ -311,11 +314,18 @@ namespace TestCentre.Tests
                 NotifyService.LoadNotifications(list => found = list.SingleOrDefault(n => n.Hash == hash));
                 return found;
             };
-            Run(() => NotificationDialogs.ShowNotifications(null), dialog => dialog.Title == StringTable.GetNotificationsTitle(), () => stored()?.IsRead() == true);
-            Application.OpenForms.OfType<Alerts.ModalForm>().Single(f => f.Title == StringTable.GetNotificationsTitle()).Close();
-            Assert.True(stored().IsRead());
-            Assert.True(counts.Max() > 0);
-            Assert.Equal(0, counts.Last());
+            try
+            {
+                Run(() => NotificationDialogs.ShowNotifications(null), dialog => dialog.Title == StringTable.GetNotificationsTitle(), () => stored()?.IsRead() == true);
+                Application.OpenForms.OfType<Alerts.ModalForm>().Single(f => f.Title == StringTable.GetNotificationsTitle()).Close();
+                Assert.True(stored().IsRead());
+                Assert.True(counts.Max() > 0);
+                Assert.Equal(0, counts.Last());
+            }
+            finally
+            {
+                DatabaseFixture.DisconnectLocal();
+            }
         }
 
         [Fact]

@@ -143,6 +143,7 @@ namespace TestCentre.Tests
             finally
             {
                 form.Close();
+                DatabaseFixture.DisconnectLocal();
                 host.SetValue(null, null);
                 marker.SetValue(null, markerPath);
                 // Closing stopped the database; the collection's other tests need it.
