@@ -26,6 +26,8 @@ namespace TestCentre.Tests
             AppConfig.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             AppConfig.Initialize();
+            // The marker of a first run stays where AppConfig fixed it at load, in the user's data root.
+            if (AppConfig.FirstRun) File.Delete((string)typeof(AppConfig).GetField("FirstRunMarker", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
             ServerManager.GetInstance().Running = true;
         }
 

@@ -297,23 +297,32 @@ namespace TestCentre.Tests
             using (var image = new System.Drawing.Bitmap(2, 2))
                 image.Save(snapshot, System.Drawing.Imaging.ImageFormat.Png);
             var progress = new Dictionary<string, object> { [StringTable.GetTestCodeKey()] = code, [StringTable.GetRegnoKey()] = regno, [StringTable.GetSnapshotKey()] = Convert.ToBase64String(snapshot.ToArray()) };
-            var heartbeat = Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = progress });
-            Assert.Equal(true, heartbeat[StringTable.GetSuccessKey()]);
-            Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
-            // The webcam snapshot is kept for the Devices page.
-            Assert.Single(ImageStore.ListFiles(regno, code));
+            try
+            {
+                var heartbeat = Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = progress });
+                Assert.Equal(true, heartbeat[StringTable.GetSuccessKey()]);
+                Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
+                // The webcam snapshot is kept for the Devices page.
+                Assert.Single(ImageStore.ListFiles(regno, code));
 
-            var lectures = Call("lecture", StringTable.GetLectureCommand(), new Dictionary<string, object> { [StringTable.GetRegnoKey()] = regno });
-            Assert.Equal(StringTable.GetNoLecturesMessage(), lectures[StringTable.GetString50()]);
-            var status = Call("lecture", StringTable.GetDeviceStatusCommand(), new Dictionary<string, object> { [StringTable.GetDeviceCodeKey()] = Unique("D") });
-            Assert.Equal(false, status[StringTable.GetSuccessKey()]);
+                var lectures = Call("lecture", StringTable.GetLectureCommand(), new Dictionary<string, object> { [StringTable.GetRegnoKey()] = regno });
+                Assert.Equal(StringTable.GetNoLecturesMessage(), lectures[StringTable.GetString50()]);
+                var status = Call("lecture", StringTable.GetDeviceStatusCommand(), new Dictionary<string, object> { [StringTable.GetDeviceCodeKey()] = Unique("D") });
+                Assert.Equal(false, status[StringTable.GetSuccessKey()]);
 
-            var activity = new LectureActivityTable { Regno = regno, LectureCode = Unique("L"), MaterialCode = "M1", ContentCode = "c1" };
-            var updates = new Dictionary<string, object> { [StringTable.ContentCodeKey()] = "c1", [StringTable.RegnoKey()] = regno, [StringTable.ActivitiesKey()] = new[] { activity } };
-            Assert.Equal(true, Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetSuccessKey()]);
-            Assert.Equal("M1", LectureActivityRepository.GetByRegno(regno).Single().MaterialCode);
-            updates[StringTable.RegnoKey()] = Unique("N");
-            Assert.Equal(StringTable.UnknownCandidateMessage(), Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetString50()]);
+                var activity = new LectureActivityTable { Regno = regno, LectureCode = Unique("L"), MaterialCode = "M1", ContentCode = "c1" };
+                var updates = new Dictionary<string, object> { [StringTable.ContentCodeKey()] = "c1", [StringTable.RegnoKey()] = regno, [StringTable.ActivitiesKey()] = new[] { activity } };
+                Assert.Equal(true, Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetSuccessKey()]);
+                Assert.Equal("M1", LectureActivityRepository.GetByRegno(regno).Single().MaterialCode);
+                updates[StringTable.RegnoKey()] = Unique("N");
+                Assert.Equal(StringTable.UnknownCandidateMessage(), Call("lecture", StringTable.GetExaminerStatusCommand(), updates)[StringTable.GetString50()]);
+            }
+            finally
+            {
+                // The snapshot and the progress the heartbeat kept under the data root.
+                ImageStore.ListFiles(regno, code).ForEach(File.Delete);
+                ServiceLocator.CreateSecondaryStorage().Remove(code);
+            }
         }
 
         [Fact]
