@@ -9,6 +9,10 @@ using System.Threading.Tasks;
 using App.Services;
 using TestCentre;
 using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
+
+[assembly: TestFramework("TestCentre.Tests.PrivateDataRoot", "TestCentre.Tests")]
 
 namespace TestCentre.Tests
 {
@@ -26,8 +30,6 @@ namespace TestCentre.Tests
             AppConfig.ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
             AppConfig.Initialize();
-            // The marker of a first run stays where AppConfig fixed it at load, in the user's data root.
-            if (AppConfig.FirstRun) File.Delete((string)typeof(AppConfig).GetField("FirstRunMarker", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null));
             ServerManager.GetInstance().Running = true;
         }
 
@@ -46,6 +48,21 @@ namespace TestCentre.Tests
         {
             ProgressHub.DisconnectLocal();
             typeof(NotifyService).GetField("hooked", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, false);
+        }
+    }
+
+    /// <summary>
+    /// AppConfig fixes its data root under the user's application data when it loads: the tests
+    /// get a fresh one of their own for each run (set before any test runs, removed when the
+    /// run ends), so no file of another run, or of the user's own data, is read or left.
+    /// </summary>
+    public class PrivateDataRoot : XunitTestFramework
+    {
+        public PrivateDataRoot(IMessageSink sink) : base(sink)
+        {
+            string root = Path.Combine(Path.GetTempPath(), "tc-run-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", root);
+            AppDomain.CurrentDomain.DomainUnload += delegate { if (Directory.Exists(root)) Directory.Delete(root, true); };
         }
     }
 
