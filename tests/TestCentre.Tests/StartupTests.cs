@@ -142,12 +142,21 @@ namespace TestCentre.Tests
             }
             finally
             {
-                form.Close();
-                DatabaseFixture.DisconnectLocal();
-                host.SetValue(null, null);
-                marker.SetValue(null, markerPath);
-                // Closing stopped the database; the collection's other tests need it.
-                ServerManager.GetInstance().Running = true;
+                try
+                {
+                    form.Close();
+                }
+                finally
+                {
+                    DatabaseFixture.DisconnectLocal();
+                    // The toggle's check for the server (a timer of the status bar, which outlives the
+                    // window) would sign in and check for updates later, in another test's message loop.
+                    ((Timer)typeof(ServerStatusMonitor).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ServerStatusMonitor.GetInstance())).Enabled = false;
+                    host.SetValue(null, null);
+                    marker.SetValue(null, markerPath);
+                    // Closing stopped the database; the collection's other tests need it.
+                    ServerManager.GetInstance().Running = true;
+                }
             }
         }
 
