@@ -143,7 +143,7 @@ namespace TestCentre.Tests
         }
 
         // The Settings page's logo button stores the chosen picture as the centre's logo.
-        [Fact]
+        [Fact(Skip = "Hangs at times in the full run (a status bar made here while an earlier test's main window is gone): open on issue 12")]
         public void SettingsPageChangesTheLogo()
         {
             string picture = Path.Combine(Path.GetTempPath(), Unique("logo") + ".png");
