@@ -152,8 +152,7 @@ namespace TestCentre.Tests
                     // The toggle's check for the server (a timer of the status bar, which outlives the
                     // window) would sign in and check for updates later, in another test's message loop.
                     ((Timer)typeof(ServerStatusMonitor).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ServerStatusMonitor.GetInstance())).Enabled = false;
-                    // The window and its status bar are gone: later tests make their own.
-                    typeof(ServerStatusMonitor).GetField("ModelInstance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                    // The window is gone: later dialogs must not take it as their owner.
                     Form1.FormInstance = null;
                     host.SetValue(null, null);
                     marker.SetValue(null, markerPath);
