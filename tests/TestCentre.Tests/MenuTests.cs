@@ -8,6 +8,7 @@ using CandidateRepository = App.Services.CandidateRepository;
 using Support;
 using Svg.Elements;
 using Xunit;
+using static TestCentre.Tests.Dialogs;
 
 namespace TestCentre.Tests
 {
@@ -43,80 +44,13 @@ namespace TestCentre.Tests
             return Directory.CreateDirectory(Path.Combine(dir, name)).FullName;
         }
 
-        static IEnumerable<Control> All(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                yield return c;
-                foreach (Control d in All(c)) yield return d;
-            }
-        }
-
-        /// <summary>
-        /// While the action runs, each modal window that opens is answered by the next step (a
-        /// window left without a step is closed); then the message loop runs until done holds.
-        /// </summary>
-        static void Answering(Action action, Func<bool> done, params Action<Form>[] steps)
-        {
-            var answered = new HashSet<Form>();
-            var timer = new Timer { Interval = 200 };
-            int next = 0;
-            timer.Tick += delegate
-            {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1 && !answered.Contains(f)).ToList())
-                {
-                    answered.Add(open);
-                    if (next < steps.Length) steps[next++](open);
-                    else open.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-                DateTime end = DateTime.Now.AddSeconds(30);
-                while (!done() && DateTime.Now < end)
-                {
-                    Application.DoEvents();
-                    System.Threading.Thread.Sleep(20);
-                }
-                Assert.True(done());
-            }
-            finally
-            {
-                timer.Dispose();
-            }
-        }
-
-        /// <summary>Answers Mono's file dialog with a path, as a user types it and presses OK.</summary>
-        static Action<Form> FileAnswer(string path)
-        {
-            return dialog =>
-            {
-                ComboBox box = All(dialog).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown);
-                box.Text = path;
-                dialog.AcceptButton.PerformClick();
-            };
-        }
-
-        /// <summary>Ticks the check boxes of the given texts and presses the button of the given text.</summary>
-        static Action<Form> Press(string button, params string[] ticks)
-        {
-            return dialog =>
-            {
-                foreach (CheckBox box in All(dialog).OfType<CheckBox>().Where(b => ticks.Contains(b.Text)))
-                    box.Checked = true;
-                All(dialog).OfType<Button>().First(b => b.Text == button).PerformClick();
-            };
-        }
-
         /// <summary>A toast or a dialog that shows the text.</summary>
         static bool Shown(string text)
         {
             return Application.OpenForms.Cast<Form>().Any(f => All(f).Any(c => c.Text == text));
         }
 
-        [Fact(Skip = "Mono's file dialog, answered by a timer, hangs at times in the full run: open on issue 9")]
+        [Fact]
         public void SaveClientCopiesTheInstallerAtItsConfiguredPathAndReportsAMissingOne()
         {
             string serverConfigPath = AppConfig.ServerConfigPath;
@@ -126,12 +60,12 @@ namespace TestCentre.Tests
                 string installer = new ServerSettings(true).GetClientFullPath();
                 string target = Path.Combine(dir, "client");
                 // The notifier shows no more than three toasts at once: earlier ones are let go first.
-                Answering(() => { }, () => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
-                Answering(ClientFileSaver.SaveClient, () => Shown(StringTable.qrv()), FileAnswer(target));
+                Pump(() => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
+                Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => Shown(StringTable.qrv()));
                 Assert.False(File.Exists(target + Path.GetExtension(installer)));
 
                 File.WriteAllText(installer, "installer");
-                Answering(ClientFileSaver.SaveClient, () => File.Exists(target + Path.GetExtension(installer)), FileAnswer(target));
+                Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => File.Exists(target + Path.GetExtension(installer)));
                 Assert.Equal("installer", File.ReadAllText(target + Path.GetExtension(installer)));
             }
             finally
@@ -140,16 +74,16 @@ namespace TestCentre.Tests
             }
         }
 
-        [Fact(Skip = "Mono's file dialog, answered by a timer, hangs at times in the full run: open on issue 9")]
+        [Fact]
         public void CsvTemplateIsSavedUnderTheChosenName()
         {
             string target = Path.Combine(dir, "tests");
-            Answering(TemplateExporter.SaveTestCsvTemplate, () => File.Exists(target + StringTable.CsvExtension()), FileAnswer(target));
+            Answering(TemplateExporter.SaveTestCsvTemplate, Steps(FileAnswer(target)), () => File.Exists(target + StringTable.CsvExtension()));
             Assert.Equal(TestCentre.Properties.Resources.test_csv_template, File.ReadAllText(target + StringTable.CsvExtension()));
         }
     
 
-        [Fact(Skip = "Mono's file dialog, answered by a timer, hangs at times in the full run: open on issue 9")]
+        [Fact]
         public void BackupThenRestoreBringsBackDeletedCandidatesAndTests()
         {
             string key = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
@@ -163,7 +97,7 @@ namespace TestCentre.Tests
             IntPtr handle = parent.Handle;
             string zip = Path.Combine(dir, "backup");
 
-            Answering(() => BackupManager.ShowBackupDialog(parent), () => File.Exists(zip + StringTable.orq()), FileAnswer(zip), Press(StringTable.oyb()));
+            Answering(() => BackupManager.ShowBackupDialog(parent), Steps(FileAnswer(zip), Press(StringTable.oyb())), () => File.Exists(zip + StringTable.orq()));
             using (var db = new TestCentreContext())
             {
                 db.CandidateTable.RemoveRange(db.CandidateTable.Where(c => regnos.Contains(c.Regno)));
@@ -177,7 +111,7 @@ namespace TestCentre.Tests
             string folder = Folder("restore");
             using (var zipFile = new Ionic.Zip.ZipFile(zip + StringTable.orq()))
                 zipFile.ExtractAll(folder);
-            Answering(() => BackupManager.RestoreFromFolder(parent, folder), () => !Directory.Exists(folder));
+            Answering(() => BackupManager.RestoreFromFolder(parent, folder), d => false, () => !Directory.Exists(folder));
             Assert.Equal("N" + regnos[1], ((CandidateTable)CandidateRepository.FindCandidate(regnos[1]).GetPayload()).Name);
             Assert.Equal(regnos[0], TestTableRepository.FindTestByCode("T" + key).Regno);
             parent.Dispose();
@@ -188,9 +122,9 @@ namespace TestCentre.Tests
         public void ClearImagesEmptiesTheImageCacheOnlyWhenConfirmed()
         {
             File.WriteAllText(Path.Combine(Folder("cache/abc"), "shot.png"), "png");
-            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), () => true, d => d.Close());
+            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), d => false, () => true);
             Assert.True(File.Exists(Path.Combine(AppConfig.CacheFolder, "abc", "shot.png")));
-            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), () => Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any(), Press(StringTable.oyb()));
+            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), Press(StringTable.oyb()), () => Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any());
         }
 
         [Fact]
@@ -198,7 +132,7 @@ namespace TestCentre.Tests
         {
             File.WriteAllText(Path.Combine(Folder("files/Photo"), "a.jpg"), "jpg");
             var parent = new Form();
-            Answering(() => BackupManager.ShowDeleteDialog(parent), () => !Directory.EnumerateFileSystemEntries(AppConfig.ConfigFolder).Any(), Press(StringTable.oyb(), StringTable.qaw()));
+            Answering(() => BackupManager.ShowDeleteDialog(parent), Press(StringTable.oyb(), StringTable.qaw()), () => !Directory.EnumerateFileSystemEntries(AppConfig.ConfigFolder).Any());
             parent.Dispose();
         }
     

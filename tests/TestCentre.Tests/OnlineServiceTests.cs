@@ -168,16 +168,6 @@ namespace TestCentre.Tests
             service = fixture.Service;
         }
 
-        static IEnumerable<Control> All(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-        }
-
-        static void Press(Control dialog, string text)
-        {
-            All(dialog).OfType<Button>().First(b => b.Text == text).PerformClick();
-        }
-
         static void Fill(Alerts.ModalForm dialog, string name, string value)
         {
             ((Alerts.BaseInputPanel)dialog.GetControl(name)).Input.Text = value;
@@ -200,62 +190,29 @@ namespace TestCentre.Tests
         }
 
         /// <summary>
-        /// Starts the job and runs the message loop until a dialog is answered false (and closed)
-        /// or done holds. Each dialog that opens is given once to answer, which fills it and
-        /// presses a button, or returns false. Gives each dialog's title and texts.
+        /// Starts the job and runs the message loop (on the UI thread's context, where ServerApi
+        /// answers) until a dialog is answered false (and closed) or done holds. Each dialog that
+        /// opens is given once to answer, which fills it and presses a button, or returns false.
+        /// Gives each dialog's title and texts.
         /// </summary>
         static List<string> Run(Action start, Func<Alerts.ModalForm, bool> answer, Func<bool> done = null)
         {
-            var seen = new List<string>();
-            var answered = new Dictionary<Form, Stopwatch>();
             bool finished = false;
             SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += delegate
-            {
-                foreach (Alerts.ModalForm open in Application.OpenForms.OfType<Alerts.ModalForm>().Where(f => f.Visible).ToList())
-                {
-                    if (answered.ContainsKey(open))
-                    {
-                        // A dialog its answer left open (an input it refused) ends the job.
-                        if (answered[open].ElapsedMilliseconds > 5000) open.Close();
-                        continue;
-                    }
-                    answered[open] = Stopwatch.StartNew();
-                    seen.Add(open.Title + ": " + string.Join(" ", All(open).OfType<Label>().Select(l => l.Text)));
-                    bool goOn = false;
-                    try
-                    {
-                        goOn = answer(open);
-                    }
-                    catch (Exception e)
-                    {
-                        seen.Add("! " + e.Message);
-                    }
-                    finally
-                    {
-                        if (!goOn)
-                        {
-                            finished = true;
-                            open.Close();
-                        }
-                    }
-                }
-            };
-            timer.Start();
             try
             {
-                start();
-                for (var clock = Stopwatch.StartNew(); !finished && done?.Invoke() != true && clock.ElapsedMilliseconds < 30000; Thread.Sleep(20))
-                    Application.DoEvents();
+                return Dialogs.Answering(start, dialog =>
+                {
+                    if (dialog is Alerts.ModalForm modal && answer(modal)) return true;
+                    finished = true;
+                    return false;
+                }, () => finished || done?.Invoke() == true);
             }
             finally
             {
-                timer.Dispose();
                 SynchronizationContext.SetSynchronizationContext(previous);
             }
-            return seen;
         }
 
         [Fact]
@@ -283,7 +240,7 @@ namespace TestCentre.Tests
             {
                 if (dialog.GetControl(StringTable.GetString1699()) == null) return false;
                 Fill(dialog, StringTable.GetString1699(), "C0DE42");
-                Press(dialog, StringTable.GetString1423());
+                Dialogs.Click(dialog, StringTable.GetString1423());
                 return true;
             });
             Assert.Equal(StringTable.GetString1700() + ": Refused: this service keeps no accounts and gives no licences.", seen.Last());
@@ -337,7 +294,7 @@ namespace TestCentre.Tests
             {
                 if (dialog.GetControl(StringTable.GetString1433()) == null) return false;
                 Fill(dialog, StringTable.GetString1433(), "key-1");
-                Press(dialog, StringTable.GetString1679());
+                Dialogs.Click(dialog, StringTable.GetString1679());
                 return true;
             });
             const string refused = "Refused: this service keeps no accounts and gives no licences.";

@@ -12,6 +12,7 @@ using App.Views;
 using Support;
 using Svg.Elements;
 using Xunit;
+using static TestCentre.Tests.Dialogs;
 
 namespace TestCentre.Tests
 {
@@ -46,39 +47,6 @@ namespace TestCentre.Tests
     {
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static void Pump(Func<bool> done)
-        {
-            DateTime until = DateTime.Now.AddSeconds(30);
-            while (!done() && DateTime.Now < until) { Application.DoEvents(); Thread.Sleep(10); }
-            Assert.True(done());
-        }
-
-        static IEnumerable<Control> All(Control root) => root.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
-
-        static void Click(Control root, string text) => All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
-
-        /// <summary>
-        /// While the action runs, a timer hands each modal window that has opened (faded in) to answer,
-        /// once; one still open 10 seconds later is closed and fails the test.
-        /// </summary>
-        static void Answering(Action action, Action<Form> answer)
-        {
-            var seen = new Dictionary<Form, int>();
-            Exception failed = null;
-            var timer = new System.Windows.Forms.Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1).ToList())
-                {
-                    if (!seen.ContainsKey(open)) { seen[open] = 0; try { answer(open); } catch (Exception ex) { failed = ex; open.Close(); } }
-                    else if (++seen[open] == 50) { failed = new InvalidOperationException(open.Text + " stayed open"); open.Close(); }
-                }
-            };
-            timer.Start();
-            try { action(); } finally { timer.Stop(); }
-            if (failed != null) throw failed;
-        }
-
         static ToolStripItem MenuItem(object page, string field, string text)
         {
             object menu = page.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
@@ -108,6 +76,7 @@ namespace TestCentre.Tests
             {
                 All(dialog).OfType<TextBox>().First().Text = tag.ToUpper();
                 Click(dialog, StringTable.ApplyText());
+                return true;
             });
             Assert.Equal(new[] { testing.Code, silent.Code }, list.GetDevices().Select(d => d.Code));
 
@@ -115,7 +84,7 @@ namespace TestCentre.Tests
             Assert.Contains(list.GetDevices(), d => d.Code == testing.Code);
             Assert.DoesNotContain(list.GetDevices(), d => d.Code == silent.Code);
 
-            Answering(() => MenuItem(view, "commandMenu", StringTable.ShutdownText()).PerformClick(), dialog => Click(dialog, StringTable.ShutdownText()));
+            Answering(() => MenuItem(view, "commandMenu", StringTable.ShutdownText()).PerformClick(), Press(StringTable.ShutdownText()));
             Func<List<CommandTable>> queued = () => { using (var db = new TestCentreContext()) return db.CommandTable.Where(c => c.DeviceId == testing.Id || c.DeviceId == silent.Id).ToList(); };
             Pump(() => queued().Count > 0);
             CommandTable command = queued().Single();
@@ -123,13 +92,6 @@ namespace TestCentre.Tests
             Assert.Equal(nameof(CommandRemoteObject.ShutdownDevice), command.TaskName);
             Assert.True(command.ExpiryDate > now);
             view.OnDeactivated();
-        }
-
-        /// <summary>Answers a file dialog with the given path.</summary>
-        static void ChooseFile(Form dialog, string path)
-        {
-            All(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-            dialog.AcceptButton.PerformClick();
         }
 
         // The Licence page shows the centre as it stands here: no account linked, so not licensed.
@@ -143,43 +105,47 @@ namespace TestCentre.Tests
         }
 
         // The Settings page's logo button stores the chosen picture as the centre's logo.
-        [Fact(Skip = "Hangs at times in the full run (a status bar made here while an earlier test's main window is gone): open on issue 12")]
+        [Fact]
         public void SettingsPageChangesTheLogo()
         {
-            string picture = Path.Combine(Path.GetTempPath(), Unique("logo") + ".png");
+            string picture = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unique("logo"))).FullName, "logo.png");
             using (var image = new Bitmap(1000, 500)) image.Save(picture);
             // The centre's logo as installed, that the new one replaces.
             using (var installed = new Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
             Control server = new SettingsPage2().CreateItemControl(0);
             // The logo goes to the status bar too; its monitor lives in the main window, so one made
-            // here goes when the test ends (else its server listener acts on a window never shown).
+            // here (with none, or that of a main window closed before) goes when the test ends (else
+            // its server listener acts on a window never shown).
             FieldInfo monitor = typeof(ServerStatusMonitor).GetField("ModelInstance", BindingFlags.Static | BindingFlags.NonPublic);
-            bool own = monitor.GetValue(null) == null;
+            bool own = monitor.GetValue(null) == null || ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().IsDisposed;
+            if (own) monitor.SetValue(null, null);
             try
             {
-                Answering(() => Click(server, StringTable.ChangeLogoText()), dialog => ChooseFile(dialog, picture));
+                Answering(() => Click(server, StringTable.ChangeLogoText()), FileAnswer(picture));
             }
             finally
             {
                 if (own) { ServerStatusMonitor.GetInstance().GetPanel().GetOuterPanel().Dispose(); monitor.SetValue(null, null); }
+                Directory.Delete(Path.GetDirectoryName(picture), true);
             }
             using (var logo = Image.FromFile(new ServerSettings().GetLogoFullPath()))
                 Assert.Equal(new Size(800, 400), logo.Size);
         }
 
         // The Settings page's download button copies the client installer to where the user chooses.
-        [Fact(Skip = "Mono's save dialog, answered by a timer, hangs at times in the full run: open on issue 12")]
+        [Fact]
         public void SettingsPageSavesTheClientInstallerWhereChosen()
         {
             string client = new ServerSettings().GetClientFullPath();
             Directory.CreateDirectory(Path.GetDirectoryName(client));
             File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
-            string target = Path.Combine(Path.GetTempPath(), Unique("client"));
+            string target = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unique("client"))).FullName, "client");
             Control server = new SettingsPage2().CreateItemControl(0);
-            Answering(() => Click(server, StringTable.DownloadClientText()), dialog => ChooseFile(dialog, target));
+            Answering(() => Click(server, StringTable.DownloadClientText()), FileAnswer(target));
             string saved = target + Path.GetExtension(client);
             Pump(() => File.Exists(saved));
             Assert.Equal(File.ReadAllBytes(client), File.ReadAllBytes(saved));
+            Directory.Delete(Path.GetDirectoryName(target), true);
         }
 
         // The Settings page's SMS tab lists the stored templates and removes the selected one. (Its add
@@ -199,7 +165,7 @@ namespace TestCentre.Tests
             templates.SelectedItem = name;
             Assert.Contains(All(sms).OfType<Label>(), l => l.Text == "Hello {name}");
 
-            Answering(() => Click(sms, StringTable.GetDeleteText()), dialog => Click(dialog, StringTable.GetDeleteText()));
+            Answering(() => Click(sms, StringTable.GetDeleteText()), Press(StringTable.GetDeleteText()));
             Pump(() => !templates.Items.Contains(name));
             Assert.False(SmsManager.SmsByName.ContainsKey(name));
         }

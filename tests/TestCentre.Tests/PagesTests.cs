@@ -10,6 +10,7 @@ using Charting;
 using App.Services;
 using Support;
 using Xunit;
+using static TestCentre.Tests.Dialogs;
 
 namespace TestCentre.Tests
 {
@@ -30,29 +31,6 @@ namespace TestCentre.Tests
             finally { System.Threading.SynchronizationContext.SetSynchronizationContext(context); }
             Assert.True(done.Task.Wait(30000));
             return done.Task.Result;
-        }
-
-        /// <summary>
-        /// Runs the action while a timer answers each modal dialog, once it has faded in, with its
-        /// button of the given text, or closes it.
-        /// </summary>
-        private static void Answering(Action action, string button)
-        {
-            Func<Control, IEnumerable<Control>> all = null;
-            all = c => c.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(all(child)));
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible && f.Opacity == 1).ToList())
-                {
-                    Button choice = all(open).OfType<Button>().FirstOrDefault(b => b.Text == button);
-                    if (choice != null) choice.PerformClick();
-                    else open.Close();
-                }
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Stop(); }
         }
 
         private static string Unique(string prefix)
@@ -258,7 +236,7 @@ namespace TestCentre.Tests
             bool refreshed = false;
 
             using (var page = new Form())
-                Answering(() => new Svg.Elements.TestScheduleEditor(page, () => refreshed = true).ConfirmDelete(tests), StringTable.GetString1840());
+                Answering(() => new Svg.Elements.TestScheduleEditor(page, () => refreshed = true).ConfirmDelete(tests), Press(StringTable.GetString1840()));
             for (int i = 0; i < 100 && !refreshed; i++)
             {
                 Application.DoEvents();

@@ -11,6 +11,7 @@ using App.Services;
 using Support;
 using Svg.Elements;
 using Xunit;
+using static TestCentre.Tests.Dialogs;
 
 namespace TestCentre.Tests
 {
@@ -22,36 +23,6 @@ namespace TestCentre.Tests
     [Collection("Database")]
     public class StartupTests
     {
-        /// <summary>
-        /// While the action runs, a timer answers every modal window that opens (dialogs, message
-        /// boxes) with its button of the given index, or closes it, and returns their titles.
-        /// </summary>
-        static List<string> Answering(Action action, int button)
-        {
-            var titles = new List<string>();
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form open in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
-                {
-                    titles.Add(open is Alerts.ModalForm ? ((Alerts.ModalForm)open).Title : open.Text);
-                    Button choice = open.Controls.OfType<Button>().ElementAtOrDefault(button);
-                    if (choice != null) choice.PerformClick();
-                    else open.Close();
-                }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-            }
-            return titles;
-        }
-
         static bool Listening(int port)
         {
             try
@@ -76,9 +47,9 @@ namespace TestCentre.Tests
                 Directory.CreateDirectory(AppConfig.DataRoot);
                 object[] args = { new[] { StringTable.GetResetArgument() } };
                 // The message box's buttons: Yes, No.
-                Assert.Single(Answering(() => main.Invoke(null, args), 1));
+                Assert.Single(Answering(() => main.Invoke(null, args), d => { d.Controls.OfType<Button>().ElementAt(1).PerformClick(); return true; }));
                 Assert.True(Directory.Exists(AppConfig.DataRoot));
-                Assert.Single(Answering(() => main.Invoke(null, args), 0));
+                Assert.Single(Answering(() => main.Invoke(null, args), d => { d.Controls.OfType<Button>().ElementAt(0).PerformClick(); return true; }));
                 Assert.False(Directory.Exists(AppConfig.DataRoot));
             }
             finally
@@ -107,8 +78,7 @@ namespace TestCentre.Tests
             {
                 // Load selects the home page, switches the servers on and shows the settings
                 // dialog of a first run.
-                List<string> dialogs = Answering(form.Show, -1);
-                Assert.Equal(new[] { StringTable.GetString2015() }, dialogs);
+                Assert.StartsWith(StringTable.GetString2015() + ":", Assert.Single(Answering(form.Show, d => false)));
                 PageNavigator navigator = PageNavigator.GetInstance();
                 var pages = (List<PageDefinition>)typeof(PageNavigator).GetField("pages", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigator);
                 FieldInfo items = typeof(PageDefinition).GetField("items", BindingFlags.Instance | BindingFlags.NonPublic);
