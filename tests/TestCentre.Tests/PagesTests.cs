@@ -177,6 +177,27 @@ namespace TestCentre.Tests
             Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 8));
         }
 
+        // A result grid is printed (here to a file, through this machine's CUPS printer).
+        [Fact]
+        public void AResultGridIsPrintedToAFile()
+        {
+            string target = Path.Combine(AppConfig.DataRoot, Unique("print"), "results");
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            using (var grid = new DataGridView())
+            using (var host = new Form())
+            {
+                host.Controls.Add(grid);
+                grid.Columns.Add("Name", "Name");
+                grid.Columns.Add("Score", "Score");
+                grid.Rows.Add("Ada", "40");
+                // Mono's print dialog, then its save dialog for the file.
+                Answering(() => ExcelExporter.PrintGrid(grid, "Results"), Steps(Press("OK", "Print to fil&e"), FileAnswer(target)), () => File.Exists(target));
+            }
+            string printed = File.ReadAllText(target);
+            Assert.StartsWith("%!PS", printed);
+            Assert.Contains("%%Pages: 1", printed);
+        }
+
         // The Tests page's settings tab refuses an obtainable mark out of its range and saves one
         // in range to the settings the devices are given. (Reading them back rests on hidden
         // texts: the separators ServerSettings strips from each stored key.)
