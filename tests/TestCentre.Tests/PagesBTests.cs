@@ -55,7 +55,7 @@ namespace TestCentre.Tests
         }
 
         // The Devices page lists the devices that have called in, narrows them by the dropdown's filters
-        // and queues the chosen command for each listed device, for it to take on its next call.
+        // and queues the chosen command for each listed device, that the device takes on its next call.
         [Fact]
         public void DevicesPageListsFiltersAndQueuesACommandForTheListedDevices()
         {
@@ -92,6 +92,11 @@ namespace TestCentre.Tests
             Assert.Equal(nameof(CommandRemoteObject.ShutdownDevice), command.TaskName);
             Assert.True(command.ExpiryDate > now);
             view.OnDeactivated();
+
+            // The device takes it with the answer to its next status call, once.
+            Func<object> status = () => ((Dictionary<string, object>)new LectureRequestHandler(testing).GetDeviceStatus(new Dictionary<string, object> { [StringTable.GetDeviceCodeKey()] = testing.Code })[StringTable.GetDataKey()])[RequestKeys.Command];
+            Assert.Equal(new[] { command.TaskName }, status());
+            Assert.Empty((IEnumerable<string>)status());
         }
 
         // The Licence page shows the centre as it stands here: no account linked, so not licensed.

@@ -155,12 +155,24 @@ namespace App.Services
         }
 
         /// <summary>
-        /// Whether a device with this code is registered; the device is the payload when it is.
+        /// Whether a device with this code is registered. When it is, the payload is the device with
+        /// the commands that the Devices page queued for it (DeviceManager) and that have not
+        /// expired, under RequestKeys.Command: each is handed on once.
         /// </summary>
         public OperationResult CheckDevice(string code)
         {
             var device = DeviceRepository.FindDeviceByCode(code);
-            return new OperationResult(device != null, device == null ? Support.StringTable.GetDeviceResultMessage() : Support.StringTable.GetString53(), device);
+            if (device == null) return new OperationResult(false, Support.StringTable.GetDeviceResultMessage(), null);
+            Dictionary<string, object> status = device.ToArray();
+            using (TestCentreContext db = new TestCentreContext())
+            {
+                int now = (int)TimeConverter.PhpNowTimestamp();
+                List<TestCentre.CommandTable> queued = db.CommandTable.Where(c => c.DeviceId == device.Id).ToList();
+                status[RequestKeys.Command] = queued.Where(c => c.ExpiryDate > now).Select(c => c.TaskName).ToList();
+                db.CommandTable.RemoveRange(queued);
+                db.SaveChanges();
+            }
+            return new OperationResult(true, Support.StringTable.GetString53(), status);
         }
 
         public Dictionary<string, Charting.Subject> GetEntriesWithParts()
