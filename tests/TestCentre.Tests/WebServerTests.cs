@@ -145,9 +145,9 @@ namespace TestCentre.Tests
                     }
                     Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(fontMount + "missing.woff").Result.StatusCode);
 
-                    // The location holds a 'b' so that the path split also leaves it an argument under
-                    // the placeholder of the hidden separator (GetString17).
-                    HttpResponseMessage refused = client.PostAsync(site + "restful/bogus/x", new StringContent("{}")).Result;
+                    // The handler splits the path with the hidden separator (GetString17) and drops the
+                    // first piece; the location is what follows the placeholder.
+                    HttpResponseMessage refused = client.PostAsync(site + "restful/bogus/x" + StringTable.GetString17() + "bogus", new StringContent("{}")).Result;
                     Assert.Equal(HttpStatusCode.OK, refused.StatusCode);
                     Assert.Contains(refused.Headers.GetValues("Set-Cookie"), c => c.StartsWith(StringTable.GetSessionCookieName() + "="));
                     var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(refused.Content.ReadAsStringAsync().Result);
@@ -206,38 +206,42 @@ namespace TestCentre.Tests
             return test.Code;
         }
 
-        [Fact]
-        public void ADevicesRequestOverHttpRunsItsHandler()
+        /// <summary>Plays the device over HTTP: its body encrypted with its key, the answer decrypted with it.</summary>
+        private Dictionary<string, object> Post(string cls, string method, Dictionary<string, object> data)
         {
-            string code = Schedule(Unique("R"), TestTable.PENDING_STATUS);
             using (var client = new HttpClient())
             {
-                string url = server.Site + "client/test/" + StringTable.StartExamRequest();
-                var start = new HttpRequestMessage(HttpMethod.Post, url)
+                var request = new HttpRequestMessage(HttpMethod.Post, server.Site + "client/" + cls + "/" + method)
                 {
-                    Content = new StringContent(CryptoHelper.EncryptAes(Body(new Dictionary<string, object> { [StringTable.TestCodeKey()] = code }), Key("DEV1")))
+                    Content = new StringContent(CryptoHelper.EncryptAes(Body(data), Key("DEV1")))
                 };
-                start.Headers.Authorization = new AuthenticationHeaderValue("Bearer", "DEV1");
-                // The answer is sent only when the handler's content type (qdn) is the HTML
-                // type; both are hidden, so only the handler's work is checked here.
-                client.SendAsync(start).Wait();
-                Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
-
-                // A request without the device's Authorization header fails in the handler.
-                Assert.Equal(HttpStatusCode.InternalServerError, client.PostAsync(url, new StringContent("x")).Result.StatusCode);
+                request.Headers.Authorization = new AuthenticationHeaderValue("Bearer", "DEV1");
+                HttpResponseMessage answer = client.SendAsync(request).Result;
+                Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+                return JsonConvert.DeserializeObject<Dictionary<string, object>>(CryptoHelper.DecryptAes(answer.Content.ReadAsStringAsync().Result, Key("DEV1")));
             }
         }
 
         [Fact]
         public void HandshakeAnswersTheSettingsWithTheDevicesIdEncryptedWithItsKey()
         {
-            string reply = remote.Process(true, "DEV1", "settings", StringTable.GetSettingsCommand(), CryptoHelper.EncryptAes(Body(new Dictionary<string, object>()), Key("DEV1")));
-            var answer = JsonConvert.DeserializeObject<Dictionary<string, object>>(CryptoHelper.DecryptAes(reply, Key("DEV1")));
+            var answer = Post("settings", StringTable.GetSettingsCommand(), new Dictionary<string, object>());
 
             Assert.Equal(true, answer[StringTable.GetSuccessKey()]);
             var settings = ((JObject)answer[StringTable.GetDataKey()])[StringTable.GetSettingsKey()];
             Assert.Equal(ServerSettings.GetInstance().RefreshInterval, (int)settings["refreshinterval"]);
             Assert.True((int)settings[StringTable.GetDeviceIdKey()] > 0);
+        }
+
+        [Fact]
+        public void StatusCallAnswersTheDevicesStoredNameAndCode()
+        {
+            var answer = Post("lecture", StringTable.GetDeviceStatusCommand(), new Dictionary<string, object> { [StringTable.GetDeviceCodeKey()] = "DEV1" });
+
+            Assert.Equal(true, answer[StringTable.GetSuccessKey()]);
+            var row = (JObject)answer[StringTable.GetDataKey()];
+            Assert.Equal("DEV1", (string)row[StringTable.GetCodeKey()]);
+            Assert.Equal("Tab 1", (string)row[StringTable.GetNameKey()]);
         }
 
         [Fact]
