@@ -115,8 +115,7 @@ namespace TestCentre.Tests
         {
             string picture = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unique("logo"))).FullName, "logo.png");
             using (var image = new Bitmap(1000, 500)) image.Save(picture);
-            // The centre's logo as installed, that the new one replaces.
-            using (var installed = new Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
+            // It replaces the logo that the start put in place (AppConfig.Initialize, in the fixture).
             Control server = new SettingsPage2().CreateItemControl(0);
             // The logo goes to the status bar too; its monitor lives in the main window, so one made
             // here (with none, or that of a main window closed before) goes when the test ends (else

@@ -105,6 +105,8 @@ namespace App.Services
             TestCentreContext.DefaultConnection = ConnectionString();
             ThemeColors.InitializeColors();
             LogoImage = TestCentre.Properties.Resources.logo;
+            string logoPath = new TestCentre.ServerSettings(false).GetLogoFullPath();
+            if (!File.Exists(logoPath)) LogoImage.Save(logoPath, System.Drawing.Imaging.ImageFormat.Png);
             LogoIcon = TestCentre.Properties.Resources.logo1;
             GetLocalIpAddress();
         }
