@@ -96,6 +96,9 @@ namespace TestCentre.Tests
             var parent = new Form();
             IntPtr handle = parent.Handle;
             string zip = Path.Combine(dir, "backup");
+            // On a fresh data folder the candidates' photo folder is the one the start makes.
+            Directory.Delete(ServiceLocator.GetSyncService().GetPhotoFolder(), true);
+            AppConfig.Initialize();
 
             Answering(() => BackupManager.ShowBackupDialog(parent), Steps(FileAnswer(zip), Press(StringTable.oyb())), () => File.Exists(zip + StringTable.orq()));
             using (var db = new TestCentreContext())

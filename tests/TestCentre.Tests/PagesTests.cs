@@ -63,7 +63,6 @@ namespace TestCentre.Tests
             var repository = ServiceLocator.GetSyncService();
             string dir = Path.Combine(AppConfig.DataRoot, Unique("import"));
             Directory.CreateDirectory(dir);
-            Directory.CreateDirectory(repository.GetPhotoFolder());
             using (var photo = new Bitmap(4, 4)) photo.Save(Path.Combine(dir, "a.png"));
             string cls = Unique("C"), a = Unique("A"), b = Unique("B");
 
@@ -273,7 +272,6 @@ namespace TestCentre.Tests
         public void ACandidatesPhotoIsSavedAndShrunkWhenHandedOut()
         {
             var repository = ServiceLocator.GetSyncService();
-            Directory.CreateDirectory(repository.GetPhotoFolder());
             var candidate = new CandidateTable { Regno = Unique("P") };
             using (var photo = new Bitmap(600, 300))
             using (var stream = new MemoryStream())

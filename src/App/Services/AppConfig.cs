@@ -96,7 +96,7 @@ namespace App.Services
 
         public static void Initialize()
         {
-            foreach (string folder in new[] { DataRoot, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()) })
+            foreach (string folder in new[] { DataRoot, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()), Path.Combine(ServerConfigPath, Support.StringTable.GetString1393()) })
                 Directory.CreateDirectory(folder);
             // The first start on this machine is the one that finds no marker; the flag holds for
             // the whole of that run.
