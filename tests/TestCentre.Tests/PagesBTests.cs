@@ -109,6 +109,18 @@ namespace TestCentre.Tests
             Assert.DoesNotContain(StringTable.GetString2594(), labels);
         }
 
+        // The Licence page's Buy menu lists the credits on sale; a purchase stops at the account check
+        // (no account is linked here).
+        [Fact]
+        public void LicencePageBuyMenuListsTheCreditsAndAPurchaseStopsAtTheAccountCheck()
+        {
+            var wallet = new WalletPage(StringTable.qrt(), null);
+            wallet.OnActivated();
+            string credits = "TestCentre" + StringTable.PostFix();
+            Assert.Equal(StringTable.UnableToListedField() + ": " + StringTable.UnableToBuy() + credits,
+                Assert.Single(Answering(MenuItem(wallet, "buyServerButtons", credits).PerformClick, d => false)));
+        }
+
         // The Settings page's logo button stores the chosen picture as the centre's logo.
         [Fact]
         public void SettingsPageChangesTheLogo()
