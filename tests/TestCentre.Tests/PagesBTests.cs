@@ -109,14 +109,25 @@ namespace TestCentre.Tests
             Assert.DoesNotContain(StringTable.GetString2594(), labels);
         }
 
+        // The Licence page's Buy menu lists the credits on sale; a purchase stops at the account check
+        // (no account is linked here).
+        [Fact]
+        public void LicencePageBuyMenuListsTheCreditsAndAPurchaseStopsAtTheAccountCheck()
+        {
+            var wallet = new WalletPage(StringTable.qrt(), null);
+            wallet.OnActivated();
+            string credits = "TestCentre" + StringTable.PostFix();
+            Assert.Equal(StringTable.UnableToListedField() + ": " + StringTable.UnableToBuy() + credits,
+                Assert.Single(Answering(MenuItem(wallet, "buyServerButtons", credits).PerformClick, d => false)));
+        }
+
         // The Settings page's logo button stores the chosen picture as the centre's logo.
         [Fact]
         public void SettingsPageChangesTheLogo()
         {
             string picture = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unique("logo"))).FullName, "logo.png");
             using (var image = new Bitmap(1000, 500)) image.Save(picture);
-            // The centre's logo as installed, that the new one replaces.
-            using (var installed = new Bitmap(10, 10)) installed.Save(new ServerSettings().GetLogoFullPath());
+            // It replaces the logo that the start put in place (AppConfig.Initialize, in the fixture).
             Control server = new SettingsPage2().CreateItemControl(0);
             // The logo goes to the status bar too; its monitor lives in the main window, so one made
             // here (with none, or that of a main window closed before) goes when the test ends (else

@@ -96,7 +96,7 @@ namespace App.Services
 
         public static void Initialize()
         {
-            foreach (string folder in new[] { DataRoot, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()) })
+            foreach (string folder in new[] { DataRoot, ConfigFolder, CacheFolder, TempFolder, LogFolder, ServerConfigPath, Path.Combine(ServerConfigPath, Support.StringTable.ozs()), Path.Combine(ServerConfigPath, Support.StringTable.GetString1393()) })
                 Directory.CreateDirectory(folder);
             // The first start on this machine is the one that finds no marker; the flag holds for
             // the whole of that run.
@@ -105,6 +105,8 @@ namespace App.Services
             TestCentreContext.DefaultConnection = ConnectionString();
             ThemeColors.InitializeColors();
             LogoImage = TestCentre.Properties.Resources.logo;
+            string logoPath = new TestCentre.ServerSettings(false).GetLogoFullPath();
+            if (!File.Exists(logoPath)) LogoImage.Save(logoPath, System.Drawing.Imaging.ImageFormat.Png);
             LogoIcon = TestCentre.Properties.Resources.logo1;
             GetLocalIpAddress();
         }
