@@ -40,7 +40,7 @@ namespace TestCentre.Tests
 
     /// <summary>
     /// The Devices, Licence and Settings pages' jobs, through the pages' own controls on the database
-    /// of the collection (the Home page's counts and tiles rest on hidden texts).
+    /// of the collection (the Home page's counts rest on hidden texts).
     /// </summary>
     [Collection("Database")]
     public class PagesBJobsTests

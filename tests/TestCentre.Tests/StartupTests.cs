@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using App.Services;
+using App.Views;
 using Support;
 using Svg.Elements;
 using Xunit;
@@ -17,8 +18,8 @@ namespace TestCentre.Tests
 {
     /// <summary>
     /// The start: the reset argument; the main window over the database that DatabaseFixture runs
-    /// (Form1 switches the servers on at load and stops them when it closes), its pages and its
-    /// server toggle; the centre's settings; the message centre of its notification bell.
+    /// (Form1 switches the servers on at load and stops them when it closes), its pages, Home's tiles
+    /// and its server toggle; the centre's settings; the message centre of its notification bell.
     /// </summary>
     [Collection("Database")]
     public class StartupTests
@@ -99,6 +100,18 @@ namespace TestCentre.Tests
                     Assert.NotNull(((List<PageItemBase>)items.GetValue(pages[i]))[0].ItemControl());
                 }
 
+                // Home's tiles open the first item of their pages (the account tile the Licence page's;
+                // the tiles of pages 2 to 5 are left out as above).
+                var tiles = (Dictionary<string, InfoCard>)typeof(DashboardPage).GetField("tiles", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((List<PageItemBase>)items.GetValue(pages[0]))[0]);
+                MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
+                int[] target = { 8, 1, 2, 3, 4, 5, 6, 7 };
+                for (int i = 0; i < target.Length; i++)
+                {
+                    if (target[i] >= 2 && target[i] <= 5) continue;
+                    click.Invoke(tiles.Values.ElementAt(i).CardPanel, new object[] { EventArgs.Empty });
+                    Assert.Equal(pages[target[i]].Title + ": " + pages[target[i]].GetItemTitle(0), ServerStatusMonitor.GetInstance().StatusLabel.Text);
+                }
+
                 // The toggle in the status bar takes the database and the web server down and up.
                 ToggleSwitch toggle = ServerStatusMonitor.GetInstance().ServerToggle();
                 foreach (bool on in new[] { true, false, true })
@@ -133,19 +146,25 @@ namespace TestCentre.Tests
         }
 
         [Fact]
-        public void TheCentresCountryIsSavedAndReadBack()
+        public void RefreshIntervalPickedOnTheSettingsPageIsSavedAndTheSettingsReadBackAfterARestart()
         {
-            // What the first-run dialog's save does with what is entered (the dialog can't get
-            // there: its name field's check and case rest on hidden texts). Only the country
-            // reads back: the stored keys lose the hidden separators' placeholder letters.
-            var settings = new ServerSettings { Country = "Ghana" };
+            // The centre's settings as stored before (the first-run dialog can't save them: its name
+            // field's check and case rest on hidden texts).
             bool? saved = null;
-            settings.SaveAsync(ok => saved = ok);
-            for (var watch = Stopwatch.StartNew(); saved == null && watch.ElapsedMilliseconds < 30000; System.Threading.Thread.Sleep(20))
-                Application.DoEvents();
-            Assert.True(saved);
+            new ServerSettings { BusinessName = "Centre", Country = "Ghana" }.SaveAsync(ok => saved = ok);
+            Pump(() => saved != null);
+            ComboBox interval = All(new SettingsPage2().CreateItemControl(0)).OfType<ComboBox>().Single();
+            interval.SelectedIndex = 0;
+            Pump(() => new ServerSettings().RefreshInterval.ToString() == interval.Text);
+
+            // A restart reads the settings afresh from the database.
+            SettingsCache.CachedSettings.Clear();
             Assert.True(SettingsCache.LoadSettings());
-            Assert.Equal("Ghana", new ServerSettings().Country);
+            var settings = new ServerSettings();
+            Assert.Equal(interval.Text, settings.RefreshInterval.ToString());
+            Assert.Equal("Centre", settings.BusinessName);
+            Assert.Equal("Ghana", settings.Country);
+            Assert.Equal(interval.Text, All(new SettingsPage2().CreateItemControl(0)).OfType<ComboBox>().Single().Text);
         }
 
         [Fact]
