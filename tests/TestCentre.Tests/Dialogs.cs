@@ -22,12 +22,13 @@ namespace TestCentre.Tests
             All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
         }
 
-        /// <summary>Runs the message loop until done holds (30 seconds at most).</summary>
+        /// <summary>Runs the message loop until done holds (30 seconds at most); what a later task does after that doesn't count.</summary>
         public static void Pump(Func<bool> done)
         {
-            for (var clock = Stopwatch.StartNew(); !done() && clock.ElapsedMilliseconds < 30000; Thread.Sleep(10))
+            bool held = false;
+            for (var clock = Stopwatch.StartNew(); !(held = done()) && clock.ElapsedMilliseconds < 30000; Thread.Sleep(10))
                 Application.DoEvents();
-            Assert.True(done());
+            Assert.True(held);
         }
 
         /// <summary>
