@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -20,6 +21,14 @@ namespace TestCentre.Tests
         public static void Click(Control root, string text)
         {
             All(root).OfType<Button>().First(b => b.Text == text).PerformClick();
+        }
+
+        /// <summary>The item of the given text in a page's menu or dropdown, kept in the page's field of the given name.</summary>
+        public static ToolStripItem MenuItem(object page, string field, string text)
+        {
+            object menu = page.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+            Svg.Elements.ContextMenuBuilder builder = menu as Svg.Elements.ContextMenuBuilder ?? ((Svg.Elements.DropdownPanel)menu).MenuBuilder();
+            return builder.ContextMenu().Items.Cast<ToolStripItem>().First(i => i.Text == text);
         }
 
         /// <summary>Runs the message loop until done holds (30 seconds at most).</summary>

@@ -47,13 +47,6 @@ namespace TestCentre.Tests
     {
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static ToolStripItem MenuItem(object page, string field, string text)
-        {
-            object menu = page.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
-            ContextMenuBuilder builder = menu as ContextMenuBuilder ?? ((DropdownPanel)menu).MenuBuilder();
-            return builder.ContextMenu().Items.Cast<ToolStripItem>().First(i => i.Text == text);
-        }
-
         // The Devices page lists the devices that have called in, narrows them by the dropdown's filters
         // and queues the chosen command for each listed device, that the device takes on its next call.
         [Fact]
