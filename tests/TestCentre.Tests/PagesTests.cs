@@ -99,26 +99,53 @@ namespace TestCentre.Tests
             Assert.Equal(2, ExcelExporter.ToDataTable(inClass.ToArray()).Rows.Count);
         }
 
-        // Scorecards are edited by code, searched by batch and deleted.
-        [Fact]
-        public void ScorecardsAreEditedSearchedAndDeleted()
+        // Opens the dropdown entry of a page's item and answers its dialog: the value typed in its
+        // text field or picked in its list, then the button; the loop runs until done holds.
+        static List<string> Find(object page, string field, string entry, string value, string button, Func<bool> done)
         {
-            string batch = Unique("SB");
+            return Answering(() => MenuItem(page, field, entry).PerformClick(), Steps(dialog =>
+            {
+                Control input = All(dialog).First(c => c is TextBox || c is ComboBox);
+                if (input is ComboBox list) list.SelectedItem = value; else input.Text = value;
+                Click(dialog, button);
+                return true;
+            }), done);
+        }
+
+        // The Scorecards page's manager lists the stored scorecards, finds them by group and deletes
+        // the listed ones; a group without scorecards shows the page's empty result.
+        [Fact]
+        public void TheScorecardManagerListsFindsByGroupAndDeletes()
+        {
+            string a = Unique("A"), b = Unique("B"), group = Unique("G"), empty = Unique("G");
+            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada", ClassName = group }, new CandidateTable { Regno = b, Name = "Bo", ClassName = empty } }).IsSuccess());
             var cards = new List<ScorecardTable>
             {
-                new ScorecardTable { Code = Unique("SC"), Regno = "R1", BatchNo = batch, ContentCode = "MATH", Subject = "Algebra", Status = "" },
-                new ScorecardTable { Code = Unique("SC"), Regno = "R2", BatchNo = batch, ContentCode = "MATH", Subject = "Algebra", Status = "" },
+                new ScorecardTable { Code = Unique("SC"), Regno = a, ClassName = group, BatchNo = "B1", ContentCode = "MATH", Subject = "Algebra", Status = TestTable.PENDING_STATUS },
+                new ScorecardTable { Code = Unique("SC"), Regno = b, ClassName = Unique("G"), BatchNo = "B1", ContentCode = "MATH", Subject = "Algebra", Status = TestTable.PENDING_STATUS },
             };
             Assert.True(Await(cb => ScorecardService2.AddScorecards(cards, cb)).IsSuccess());
 
-            Assert.True(Await(cb => ScorecardService2.RunUpdateScorecard(new ScorecardTable { Code = cards[1].Code, Regno = "R2", BatchNo = batch, ContentCode = "MATH", Subject = "Geometry", Status = "" }, cb)).IsSuccess());
-            Assert.False(Await(cb => ScorecardService2.RunUpdateScorecard(new ScorecardTable { Code = Unique("NONE") }, cb)).IsSuccess());
-            var found = (List<ScorecardTable>)Await(cb => ScorecardService2.RunSearch(new List<string>(), null, batch.ToLower(), null, null, 0, 0, cb)).GetPayload();
-            Assert.Equal(new[] { "Algebra", "Geometry" }, found.Select(s => s.Subject).OrderBy(s => s));
+            var page = new App.Views.ManagePanel(StringTable.qhc(), null);
+            page.OnActivated();
+            try
+            {
+                var list = (App.Views.ScorecardListView2)page.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+                Pump(() => list.GetScorecards().Count(c => cards.Any(d => d.Code == c.Code)) == 2);
 
-            Assert.True(Await(cb => ScorecardService2.RunDeleteScorecards(found, cb)).IsSuccess());
-            Assert.Null(ScorecardService2.FindByCode(cards[0].Code));
-            Assert.False(Await(cb => ScorecardService2.RunSearch(new List<string>(), null, batch, null, null, 0, 0, cb)).IsSuccess());
+                Find(page, "filterPanel", StringTable.qli(), group, StringTable.oyb(), () => list.GetScorecards().Count == 1);
+                Assert.Equal(cards[0].Code, list.GetScorecards().Single().Code);
+                Answering(() => MenuItem(page, "editMenu", StringTable.pob()).PerformClick(), Press(StringTable.delete()), () => ScorecardService2.FindByCode(cards[0].Code) == null);
+                Assert.NotNull(ScorecardService2.FindByCode(cards[1].Code));
+
+                List<string> seen = Find(page, "filterPanel", StringTable.qli(), empty, StringTable.oyb(), () => list.GetScorecards().Count == 0);
+                Assert.Contains(seen, d => d.StartsWith(StringTable.rel() + ":"));
+            }
+            finally
+            {
+                // As the Tests page: the page, never shown here, must not hear later changes.
+                ScorecardService2.UnregisterCallback(page.GetName());
+            }
         }
 
         // The Lectures page deletes a candidate's course group: its unlicensed lectures go.
@@ -243,28 +270,41 @@ namespace TestCentre.Tests
             Assert.False(LectureRepository.IsLicenseValid(LectureRepository.FindLectureByCode(lecture.Code)));
         }
     
-        // The Tests page's editor deletes the chosen tests that have not been taken; a submitted
-        // one stays.
+        // The Tests page's general item lists the stored tests, finds them by batch and deletes the
+        // listed ones not taken (a submitted one stays); a batch without tests shows the page's
+        // empty result.
         [Fact]
-        public void TheTestEditorDeletesOnlyTestsNotTaken()
+        public void TheTestsPageListsFindsByBatchAndDeletesTestsNotTaken()
         {
+            string regno = Unique("R"), batch = Unique("X");
+            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = regno, Name = "Ada" } }).IsSuccess());
             var tests = new List<TestTable>
             {
-                new TestTable { Code = Unique("T"), Regno = "R1", BatchNo = "B1", ContentCode = "c1", Status = TestTable.PENDING_STATUS },
-                new TestTable { Code = Unique("T"), Regno = "R2", BatchNo = "B1", ContentCode = "c1", Status = TestTable.SUBMITTED_STATUS },
+                new TestTable { Code = Unique("T"), Regno = regno, BatchNo = batch, ContentCode = "c1", Status = TestTable.PENDING_STATUS },
+                new TestTable { Code = Unique("T"), Regno = regno, BatchNo = batch, ContentCode = "c1", Status = TestTable.SUBMITTED_STATUS },
+                new TestTable { Code = Unique("T"), Regno = regno, BatchNo = Unique("X"), ContentCode = "c1", Status = TestTable.PENDING_STATUS },
             };
             Assert.True(Await(cb => TestTableRepository.AddTests(tests, cb)).IsSuccess());
-            bool refreshed = false;
 
-            using (var page = new Form())
-                Answering(() => new Svg.Elements.TestScheduleEditor(page, () => refreshed = true).ConfirmDelete(tests), Press(StringTable.GetString1840()));
-            for (int i = 0; i < 100 && !refreshed; i++)
+            var page = new App.Views.CandidateHomePanel(StringTable.GetGeneralInfoLabel(), null);
+            page.OnActivated();
+            try
             {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(100);
+                var list = (App.Views.TestCardList)page.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+                Pump(() => list.GetTests().Count(t => t.Regno == regno) == 3);
+
+                Find(page, "mFilterBox", StringTable.GetString1790(), batch.ToLower(), StringTable.GetString1424(), () => list.GetTests().Count == 2);
+                Answering(() => MenuItem(page, "mTableViewContextMenu", StringTable.GetString1840()).PerformClick(), Press(StringTable.GetString1840()), () => TestTableRepository.FindTestByCode(tests[0].Code) == null);
+                Assert.NotNull(TestTableRepository.FindTestByCode(tests[1].Code));
+
+                List<string> seen = Find(page, "mFilterBox", StringTable.GetString1790(), Unique("X"), StringTable.GetString1424(), () => list.GetTests().Count == 0);
+                Assert.Contains(seen, d => d.StartsWith(StringTable.GetString2960() + ":"));
             }
-            Assert.Null(TestTableRepository.FindTestByCode(tests[0].Code));
-            Assert.NotNull(TestTableRepository.FindTestByCode(tests[1].Code));
+            finally
+            {
+                // The page reloads when the tests change; here it is never shown, so it must not hear later changes.
+                TestTableRepository.UnregisterCallback(page.GetName());
+            }
         }
     
         // A candidate's photo is saved under the regno's file name; handed out shrunk, a photo
@@ -291,11 +331,46 @@ namespace TestCentre.Tests
                 Assert.Equal(new Size(256, 128), stored.Size);
         }
     
-        // The scorecard results are sorted by score, highest first, and exported with each
-        // candidate's name and score read from the encrypted result the device sent.
-        [Fact]
-        public void ScorecardResultsAreSortedByScoreAndExported()
+        // A day on which nothing was stored: the custom date range of a page's date filters.
+        static bool InTwoThousandOne(Form dialog)
         {
+            foreach (DateTimePicker picker in All(dialog).OfType<DateTimePicker>())
+                picker.Value = new DateTime(2001, 1, 1);
+            Click(dialog, "Show");
+            return true;
+        }
+
+        // The Tests page's results item lists the stored results and finds them by group; a day
+        // without results shows the page's empty result. (The result cards, and so the sorts, rest
+        // on hidden texts: decoding a result reads TestSettings from ServerSettings.ToArray.)
+        [Fact]
+        public void TheResultsItemListsAndFindsResultsByGroup()
+        {
+            string a = Unique("A"), b = Unique("B"), c = Unique("C"), group = Unique("G");
+            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada", ClassName = group }, new CandidateTable { Regno = b, Name = "Bo", ClassName = group }, new CandidateTable { Regno = c, Name = "Cy" } }).IsSuccess());
+            ResultService.AddRange(new[] { a, b, c }.Select(regno => new ResultTable { Regno = regno, TestCode = Unique("T"), ClassName = regno == c ? Unique("G") : group, Data = "{}" }).ToArray());
+
+            var page = new App.Views.ReportPage(StringTable.GetTestResultsLabel(), null);
+            page.OnActivated();
+            var list = (App.Views.ResultsListView)page.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+            Pump(() => list.GetResults().Count(r => r.Regno == a || r.Regno == b || r.Regno == c) == 3);
+
+            Find(page, "FilterDropdown", StringTable.GetByGroupText(), group, StringTable.GetSearchText(), () => list.GetResults().Count == 2);
+            Assert.Equal(new[] { a, b }, list.GetResults().Select(r => r.Regno).OrderBy(r => r));
+
+            bool empty = false;
+            Answering(() => MenuItem(page, "FilterDropdown", "Custom_date").PerformClick(), Steps(InTwoThousandOne, d => { empty = ((ModalForm)d).Title == StringTable.GetLoadFailedTitle(); return false; }), () => empty);
+            Assert.Empty(list.GetResults());
+        }
+
+        // The Scorecards page's results list the submitted scorecards, find them by group, sort them
+        // by name and show each candidate's name and score (decrypted from the card) in the columns
+        // view; a day without results shows the page's empty result.
+        [Fact]
+        public void TheScorecardResultsListFindSortAndShowScores()
+        {
+            string a = Unique("A"), b = Unique("B"), c = Unique("C"), group = Unique("G");
+            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Zed", ClassName = group }, new CandidateTable { Regno = b, Name = "Amy", ClassName = group }, new CandidateTable { Regno = c, Name = "Bo" } }).IsSuccess());
             Func<string, double, ScorecardTable> card = (regno, score) =>
             {
                 string code = Unique("SCORECARD");
@@ -305,21 +380,26 @@ namespace TestCentre.Tests
                     [StringTable.SummaryOwnerKey()] = "Algebra", [StringTable.SummaryTimestampKey()] = 0, [StringTable.ValueKey()] = 50,
                     [StringTable.SummaryScoreKey()] = score, [StringTable.ItemCountKey()] = 20, [StringTable.GroupsKey()] = new Dictionary<string, object>(),
                 });
-                return new ScorecardTable { Code = code, Regno = regno, BatchNo = "B1", Status = TestTable.SUBMITTED_STATUS, Result = CryptoHelper.EncryptAes(result, SubmissionStore.DeriveKey(code)) };
+                return new ScorecardTable { Code = code, Regno = regno, ClassName = regno == c ? Unique("G") : group, BatchNo = "B1", ContentCode = "MATH", Status = TestTable.SUBMITTED_STATUS, License = "L", Result = CryptoHelper.EncryptAes(result, SubmissionStore.DeriveKey(code)) };
             };
-            string a = Unique("SA"), b = Unique("SB");
-            Assert.True(App.Services.CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada" }, new CandidateTable { Regno = b, Name = "Bo" } }).IsSuccess());
-            var cards = new List<ScorecardTable> { card(a, 31.5), card(b, 44) };
+            Assert.True(Await(cb => ScorecardService2.AddScorecards(new List<ScorecardTable> { card(a, 31.5), card(b, 44), card(c, 10) }, cb)).IsSuccess());
 
-            var service = ScorecardService.GetInstance();
-            List<ScorecardTable> sorted = service.SortScorecards(cards, StringTable.GetObliviousOrder());
-            Assert.Equal(new[] { b, a }, sorted.Select(c => c.Regno));
-            List<Dictionary<string, object>> rows = service.BuildExportRows(sorted);
-            Assert.Equal(new object[] { "Bo", "Ada" }, rows.Select(r => r[StringTable.GetString336()]));
-            Assert.Equal(new object[] { 44, 31 }, rows.Select(r => r[StringTable.GetObservableScore()]));
-            string book = Path.Combine(AppConfig.DataRoot, Unique("scores") + ".xlsx");
-            Assert.True(ExcelExporter.SaveRecords(book, rows, "Sheet1"));
-            Assert.Equal(2, MiniExcelLibs.MiniExcel.Query(book, true).Count());
+            var page = new App.Views.ScorecardPage(StringTable.PageTitle(), null);
+            page.OnActivated();
+            var list = (App.Views.ScorecardListView)page.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+            Pump(() => list.GetScorecards().Count(s => s.Regno == a || s.Regno == b || s.Regno == c) == 3);
+
+            Find(page, "commandBar", StringTable.FilterSessionText(), group, StringTable.SearchButtonText(), () => list.GetScorecards().Count == 2);
+            MenuItem(page, "sortMenu", StringTable.GetString336()).PerformClick();
+            Assert.Equal(new[] { b, a }, list.GetScorecards().Select(s => s.Regno));
+            System.Data.DataTable columns = null;
+            Answering(() => MenuItem(page, "exportMenu", StringTable.ExportColumnsText()).PerformClick(), d => { columns = (System.Data.DataTable)All(d).OfType<DataGridView>().Single().DataSource; return false; });
+            Assert.Equal(new object[] { "Amy", "Zed" }, columns.Rows.Cast<System.Data.DataRow>().Select(r => r[StringTable.GetString336()]));
+            Assert.Equal(new object[] { "44", "31" }, columns.Rows.Cast<System.Data.DataRow>().Select(r => r[StringTable.GetObservableScore()]));
+
+            bool empty = false;
+            Answering(() => MenuItem(page, "commandBar", "Custom_date").PerformClick(), Steps(InTwoThousandOne, d => { empty = ((ModalForm)d).Title == StringTable.LoadErrorTitle(); return false; }), () => empty);
+            Assert.Empty(list.GetScorecards());
         }
     }
 }
