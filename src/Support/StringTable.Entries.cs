@@ -4127,7 +4127,7 @@ namespace Support
 
 		public static string GetString974()
 		{
-			return StringTable.CachedStrings[551] ?? StringTable.Decode(551, 8718, 12);
+			return StringTable.SettingsTitle();
 		}
 
 		public static string GetString988()
@@ -4232,7 +4232,7 @@ namespace Support
 
 		public static string GetString1160()
 		{
-			return StringTable.CachedStrings[572] ?? StringTable.Decode(572, 8988, 13);
+			return StringTable.onx();
 		}
 
 		public static string GetString1201()
@@ -4302,7 +4302,7 @@ namespace Support
 
 		public static string GetString1255()
 		{
-			return StringTable.CachedStrings[586] ?? StringTable.Decode(586, 9170, 13);
+			return StringTable.oro();
 		}
 
 		public static string GetString1256()
@@ -4382,12 +4382,12 @@ namespace Support
 
 		public static string GetString1398()
 		{
-			return StringTable.CachedStrings[602] ?? StringTable.Decode(602, 9378, 13);
+			return StringTable.oxb();
 		}
 
 		public static string GetString1399()
 		{
-			return StringTable.CachedStrings[603] ?? StringTable.Decode(603, 9391, 13);
+			return StringTable.oxc();
 		}
 
 		public static string GetString1400()
@@ -4617,7 +4617,7 @@ namespace Support
 
 		public static string GetString1619()
 		{
-			return StringTable.CachedStrings[649] ?? StringTable.Decode(649, 9989, 13);
+			return StringTable.pfo();
 		}
 
 		public static string GetString1627()
@@ -4667,7 +4667,7 @@ namespace Support
 
 		public static string GetString1678()
 		{
-			return StringTable.CachedStrings[659] ?? StringTable.Decode(659, 10119, 13);
+			return StringTable.phw();
 		}
 
 		public static string GetString1679()
@@ -4677,7 +4677,7 @@ namespace Support
 
 		public static string GetString1692()
 		{
-			return StringTable.CachedStrings[661] ?? StringTable.Decode(661, 10145, 13);
+			return StringTable.pij();
 		}
 
 		public static string GetString1695()
@@ -4797,7 +4797,7 @@ namespace Support
 
 		public static string GetString1788()
 		{
-			return StringTable.CachedStrings[685] ?? StringTable.Decode(685, 10457, 13);
+			return StringTable.pmb();
 		}
 
 		public static string GetString1789()
@@ -5547,7 +5547,7 @@ namespace Support
 
 		public static string GetString2334()
 		{
-			return StringTable.CachedStrings[835] ?? StringTable.Decode(835, 12407, 13);
+			return StringTable.GetSmsPageName();
 		}
 
 		public static string GetString2335()
@@ -5712,12 +5712,12 @@ namespace Support
 
 		public static string GetString2625()
 		{
-			return StringTable.CachedStrings[868] ?? StringTable.Decode(868, 12836, 13);
+			return StringTable.SourceKey();
 		}
 
 		public static string GetString2626()
 		{
-			return StringTable.CachedStrings[869] ?? StringTable.Decode(869, 12849, 13);
+			return StringTable.OutputKey();
 		}
 
 		public static string GetString2641()
@@ -6112,7 +6112,7 @@ namespace Support
 
 		public static string BatchKey()
 		{
-			return StringTable.CachedStrings[948] ?? StringTable.Decode(948, 13893, 8);
+			return StringTable.pmb();
 		}
 
 		public static string BatchLabel()
@@ -6582,7 +6582,7 @@ namespace Support
 
 		public static string CsvExtension()
 		{
-			return StringTable.CachedStrings[1042] ?? StringTable.Decode(1042, 15407, 12);
+			return StringTable.oro();
 		}
 
 		public static string CsvFilter()
@@ -6972,7 +6972,7 @@ namespace Support
 
 		public static string EndTimeKey()
 		{
-			return StringTable.CachedStrings[1120] ?? StringTable.Decode(1120, 16522, 10);
+			return StringTable.oxc();
 		}
 
 		public static string EndTimestamp()
@@ -7402,7 +7402,7 @@ namespace Support
 
 		public static string GetBatchKey()
 		{
-			return StringTable.CachedStrings[1206] ?? StringTable.Decode(1206, 17806, 11);
+			return StringTable.pmb();
 		}
 
 		public static string GetBatchNo()
@@ -7422,7 +7422,7 @@ namespace Support
 
 		public static string GetBnKey()
 		{
-			return StringTable.CachedStrings[1210] ?? StringTable.Decode(1210, 17852, 8);
+			return StringTable.pmb();
 		}
 
 		public static string GetBrowserDownloadFailedMessage()
@@ -7592,7 +7592,7 @@ namespace Support
 
 		public static string GetClassNameKey()
 		{
-			return StringTable.CachedStrings[1244] ?? StringTable.Decode(1244, 18434, 15);
+			return StringTable.oxa();
 		}
 
 		public static string GetCleanupCommand()
@@ -7652,7 +7652,7 @@ namespace Support
 
 		public static string GetCodeKey()
 		{
-			return StringTable.CachedStrings[1256] ?? StringTable.Decode(1256, 18645, 10);
+			return StringTable.GetAccessCodeKey();
 		}
 
 		public static string GetCodeMismatchMessage()
@@ -7822,7 +7822,7 @@ namespace Support
 
 		public static string GetCreatedKey()
 		{
-			return StringTable.CachedStrings[1290] ?? StringTable.Decode(1290, 19221, 13);
+			return StringTable.oxb();
 		}
 
 		public static string GetCsvButtonText()
@@ -7837,7 +7837,7 @@ namespace Support
 
 		public static string GetCsvExtension()
 		{
-			return StringTable.CachedStrings[1293] ?? StringTable.Decode(1293, 19266, 15);
+			return StringTable.oro();
 		}
 
 		public static string GetCsvText()
@@ -8077,7 +8077,7 @@ namespace Support
 
 		public static string GetEndTimeKey()
 		{
-			return StringTable.CachedStrings[1341] ?? StringTable.Decode(1341, 20137, 13);
+			return StringTable.oxc();
 		}
 
 		public static string GetEntryDateKey()
@@ -8277,7 +8277,7 @@ namespace Support
 
 		public static string GetGroupKey()
 		{
-			return StringTable.CachedStrings[1381] ?? StringTable.Decode(1381, 20767, 11);
+			return StringTable.oxa();
 		}
 
 		public static string GetGroupTagName()
@@ -8862,7 +8862,7 @@ namespace Support
 
 		public static string GetOutputFileKey()
 		{
-			return StringTable.CachedStrings[1498] ?? StringTable.Decode(1498, 22706, 16);
+			return StringTable.OutputKey();
 		}
 
 		public static string GetOverallAnalysisText()
@@ -9092,7 +9092,7 @@ namespace Support
 
 		public static string GetRegnoKey()
 		{
-			return StringTable.CachedStrings[1544] ?? StringTable.Decode(1544, 23463, 11);
+			return StringTable.onx();
 		}
 
 		public static string GetRegnoMissing()
@@ -9342,7 +9342,7 @@ namespace Support
 
 		public static string GetScoreGoKey()
 		{
-			return StringTable.CachedStrings[1594] ?? StringTable.Decode(1594, 24363, 13);
+			return StringTable.pfo();
 		}
 
 		public static string GetScorecardAccessKey()
@@ -9562,7 +9562,7 @@ namespace Support
 
 		public static string GetSortOption4Key()
 		{
-			return StringTable.CachedStrings[1638] ?? StringTable.Decode(1638, 25088, 17);
+			return StringTable.nur();
 		}
 
 		public static string GetSortText()
@@ -9572,7 +9572,7 @@ namespace Support
 
 		public static string GetSourceFileKey()
 		{
-			return StringTable.CachedStrings[1640] ?? StringTable.Decode(1640, 25116, 16);
+			return StringTable.SourceKey();
 		}
 
 		public static string GetStartCell()
@@ -9592,12 +9592,12 @@ namespace Support
 
 		public static string GetStartTimeKey()
 		{
-			return StringTable.CachedStrings[1644] ?? StringTable.Decode(1644, 25175, 15);
+			return StringTable.oxb();
 		}
 
 		public static string GetStatusKey()
 		{
-			return StringTable.CachedStrings[1645] ?? StringTable.Decode(1645, 25190, 12);
+			return StringTable.pij();
 		}
 
 		public static string GetStopOnErrorLabel()
@@ -9887,7 +9887,7 @@ namespace Support
 
 		public static string GetUpdatedKey()
 		{
-			return StringTable.CachedStrings[1703] ?? StringTable.Decode(1703, 26106, 13);
+			return StringTable.oxc();
 		}
 
 		public static string GetUploadFailedMessage()
@@ -11192,7 +11192,7 @@ namespace Support
 
 		public static string RegnoKey()
 		{
-			return StringTable.CachedStrings[1964] ?? StringTable.Decode(1964, 29746, 8);
+			return StringTable.onx();
 		}
 
 		public static string RegnoLabel()
@@ -11582,7 +11582,7 @@ namespace Support
 
 		public static string SessionKey()
 		{
-			return StringTable.CachedStrings[2042] ?? StringTable.Decode(2042, 30980, 10);
+			return StringTable.oxa();
 		}
 
 		public static string SessionLabel()
@@ -11827,7 +11827,7 @@ namespace Support
 
 		public static string SortKey4()
 		{
-			return StringTable.CachedStrings[2091] ?? StringTable.Decode(2091, 31657, 8);
+			return StringTable.GetNameOrder();
 		}
 
 		public static string SortNameText()
@@ -11887,7 +11887,7 @@ namespace Support
 
 		public static string StartTimeKey()
 		{
-			return StringTable.CachedStrings[2103] ?? StringTable.Decode(2103, 31799, 12);
+			return StringTable.oxb();
 		}
 
 		public static string StartTimestamp()
