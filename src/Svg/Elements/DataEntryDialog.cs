@@ -47,6 +47,9 @@ namespace Svg.Elements
             this.gridView.AllowUserToAddRows = true;
             this.gridView.AllowUserToDeleteRows = true;
             this.gridView.AllowUserToOrderColumns = false;
+            // Mono's grid throws while it binds the columns when it sizes them by the cells of the
+            // new row (AllCells): the entry grid's columns are sized by their headers.
+            this.gridView.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.ColumnHeader;
             this.ResetGrid();
 
             this.inputFileDialog = ControlFactory.CreateModal(ModalSize.LARGE, ModalSize.LARGE);
@@ -94,6 +97,8 @@ namespace Svg.Elements
             {
                 this.Initialise();
                 this.inputFileDialog.ShowDialog(owner);
+                // Mono leaves the owner disabled when the dialog ends by being hidden (UploadToServer).
+                if (owner != null) owner.Enabled = true;
             }
             else
             {
