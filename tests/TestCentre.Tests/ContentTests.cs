@@ -29,7 +29,7 @@ namespace TestCentre.Tests
         }
 
         /// <summary>Writes one subject folder under root and returns its catalogue entry.</summary>
-        private string WriteSubject(bool withParts)
+        internal static string WriteSubject(string root, bool withParts)
         {
             string folder = "s1";
             string subjectPath = Path.Combine(root, folder);
@@ -77,7 +77,7 @@ namespace TestCentre.Tests
         [Fact]
         public void InstalledSubjectListsItsQuestionSetsAndFiles()
         {
-            var subject = new Subject(WriteSubject(false), root);
+            var subject = new Subject(WriteSubject(root, false), root);
 
             Assert.Equal("Mathematics", subject.Name);
             Assert.True(subject.HasObjective());
@@ -93,7 +93,7 @@ namespace TestCentre.Tests
         [Fact]
         public void SubjectWithPartsReadsItsFoldersFromTheVault()
         {
-            var subject = new Subject(WriteSubject(true), root);
+            var subject = new Subject(WriteSubject(root, true), root);
 
             Assert.Equal(new[] { "Week1" }, subject.ProtectedStore.GetFolderNames());
             TestFolder folder = subject.ProtectedStore.FindFolder("WEEK1");

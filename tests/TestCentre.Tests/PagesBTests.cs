@@ -47,7 +47,7 @@ namespace TestCentre.Tests
     {
         static string Unique(string prefix) => prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static ToolStripItem MenuItem(object page, string field, string text)
+        internal static ToolStripItem MenuItem(object page, string field, string text)
         {
             object menu = page.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
             ContextMenuBuilder builder = menu as ContextMenuBuilder ?? ((DropdownPanel)menu).MenuBuilder();

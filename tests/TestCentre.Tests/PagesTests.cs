@@ -15,9 +15,8 @@ using static TestCentre.Tests.Dialogs;
 namespace TestCentre.Tests
 {
     /// <summary>
-    /// The Candidates, Tests, Scorecards and Lectures pages' jobs on the database. The pages load
-    /// their lists through a filter written under other keys than their services read (a hidden
-    /// text), so the lists are driven through the services the pages call.
+    /// The Candidates, Tests, Scorecards and Lectures pages' jobs on the database; the Candidates
+    /// and Lectures pages' through the pages' own controls, shown in a window.
     /// </summary>
     [Collection("Database")]
     public class PagesTests : IClassFixture<OnlineServiceFixture>
@@ -54,49 +53,169 @@ namespace TestCentre.Tests
             }
         }
 
-        // Import: rows are checked (a repeated regno is refused with its rows), their photos are
-        // copied into the photo folder, then they are saved; the list is filtered by class and
-        // exported to a workbook.
-        [Fact]
-        public void ImportedCandidatesAreCheckedSavedFilteredAndExported()
+        /// <summary>
+        /// Shows a page item in a window, as its page does; its list's refresh hooks go with it.
+        /// </summary>
+        private static void OnScreen(Svg.Elements.PageItemBase item, Action test)
         {
-            var repository = ServiceLocator.GetSyncService();
-            string dir = Path.Combine(AppConfig.DataRoot, Unique("import"));
-            Directory.CreateDirectory(dir);
-            Directory.CreateDirectory(repository.GetPhotoFolder());
-            using (var photo = new Bitmap(4, 4)) photo.Save(Path.Combine(dir, "a.png"));
-            string cls = Unique("C"), a = Unique("A"), b = Unique("B");
+            item.OnActivated();
+            using (var window = new Form())
+            {
+                window.Controls.Add(item.ItemControl());
+                window.Show();
+                try { test(); }
+                finally
+                {
+                    App.Services.CandidateRepository.RemoveCallback(StringTable.qhc());
+                    LectureRepository.Unsubscribe(StringTable.ModuleKey());
+                }
+            }
+        }
 
-            var twice = new List<CandidateTable> { new CandidateTable { Regno = a, Name = "Ada" }, new CandidateTable { Regno = a.ToLower(), Name = "Bo" } };
-            Assert.False(repository.ImportCandidates(twice, dir).IsSuccess());
-            Assert.False(repository.ImportCandidates(new List<CandidateTable>(), dir).IsSuccess());
+        private static T Listed<T>(Svg.Elements.PageItemBase item) where T : PageSource
+        {
+            return (T)item.ItemControl().Controls.OfType<Alerts.PageNavigator>().Single().Source;
+        }
 
+        // The Candidates page saves the rows typed in its import table and lists them.
+        [Fact]
+        public void CandidatesPageSavesTheRowsTypedInItsImportTableAndListsThem()
+        {
+            var page = new App.Views.CandidatePanel(StringTable.qhc(), null);
+            string[] regnos = { Unique("A"), Unique("B") };
+            OnScreen(page, () =>
+            {
+                Answering(() => PagesBJobsTests.MenuItem(page, "importMenu", StringTable.qlf()).PerformClick(), dialog =>
+                {
+                    var table = (System.Data.DataTable)All(dialog).OfType<DataGridView>().Single().DataSource;
+                    table.Rows.Clear();
+                    foreach (string regno in regnos)
+                    {
+                        System.Data.DataRow row = table.NewRow();
+                        row["Id"] = row["EntryDate"] = "0";
+                        row["Regno"] = row["Name"] = regno;
+                        table.Rows.Add(row);
+                    }
+                    Click(dialog, StringTable.oyb());
+                    return true;
+                });
+                Pump(() => Listed<App.Views.CandidateListPanel>(page).GetCandidates().Count(c => regnos.Contains(c.Regno)) == 2);
+            });
+            Assert.True(App.Services.CandidateRepository.FindCandidate(regnos[1]).IsSuccess());
+        }
+
+        // The Candidates page narrows its list by class, by the regno typed, by the name found and
+        // by entry date; a regno that no candidate has shows none.
+        [Fact]
+        public void CandidatesPageFiltersItsListByClassRegnoNameAndDate()
+        {
+            string cls = Unique("C");
             var rows = new List<CandidateTable>
             {
-                new CandidateTable { Regno = a, Name = "Ada", ClassName = cls, Photo = "a.png" },
-                new CandidateTable { Regno = b, Name = "Bo", ClassName = cls },
+                new CandidateTable { Regno = Unique("A"), Name = Unique("N"), ClassName = cls },
+                new CandidateTable { Regno = Unique("B"), Name = Unique("N"), ClassName = cls },
+                new CandidateTable { Regno = Unique("D"), Name = Unique("N") },
             };
-            OperationResult checkedRows = repository.ImportCandidates(rows, dir);
-            Assert.True(checkedRows.IsSuccess());
-            Assert.True(File.Exists(repository.GetPhotoPath(rows[0])));
-            Assert.Equal("", rows[1].Email);
-            Assert.True(Await(cb => App.Services.CandidateRepository.AddCandidatesAsync((List<CandidateTable>)checkedRows.GetPayload(), cb)).IsSuccess());
-
-            var filter = new Dictionary<string, object>
+            Assert.True(App.Services.CandidateRepository.AddCandidates(rows).IsSuccess());
+            var page = new App.Views.CandidatePanel(StringTable.qhc(), null);
+            Func<IEnumerable<string>> listed = () => Listed<App.Views.CandidateListPanel>(page).GetCandidates().Select(c => c.Regno).OrderBy(r => r);
+            Action<string, Action<Form>> filter = (item, answer) =>
+                Answering(() => PagesBJobsTests.MenuItem(page, "groupView", item).PerformClick(), dialog => { answer(dialog); return true; });
+            OnScreen(page, () =>
             {
-                [StringTable.GetString1159()] = "", [StringTable.GetString1395()] = cls.ToLower(),
-                [StringTable.GetString1396()] = 0, [StringTable.GetString1397()] = 0,
-            };
-            List<CandidateTable> inClass = repository.FindCandidates(filter);
-            Assert.Equal(new[] { a, b }, inClass.Select(c => c.Regno).OrderBy(r => r));
-            filter[StringTable.GetString1159()] = b + StringTable.GetString33();
-            Assert.Equal(b, repository.FindCandidates(filter).Single().Regno);
+                Assert.Subset(new HashSet<string>(listed()), new HashSet<string>(rows.Select(r => r.Regno)));
+                filter(StringTable.qli(), dialog => { All(dialog).OfType<ComboBox>().Single().SelectedItem = cls; Click(dialog, StringTable.oyb()); });
+                Assert.Equal(rows.Take(2).Select(r => r.Regno).OrderBy(r => r), listed());
+                filter(StringTable.qil(), dialog => { All(dialog).OfType<TextBox>().Single().Text = rows[2].Regno; Click(dialog, StringTable.oyb()); });
+                Assert.Equal(new[] { rows[2].Regno }, listed());
+                filter(StringTable.qlh(), dialog => { All(dialog).OfType<TextBox>().Single().Text = rows[1].Name.ToLower(); Click(dialog, StringTable.qlp()); });
+                Assert.Equal(new[] { rows[1].Regno }, listed());
+                PagesBJobsTests.MenuItem(page, "groupView", "Yesterday").PerformClick();
+                Assert.Empty(listed().Intersect(rows.Select(r => r.Regno)));
+                PagesBJobsTests.MenuItem(page, "groupView", "Today").PerformClick();
+                Assert.Subset(new HashSet<string>(listed()), new HashSet<string>(rows.Select(r => r.Regno)));
+                filter(StringTable.qil(), dialog => { All(dialog).OfType<TextBox>().Single().Text = Unique("Z"); Click(dialog, StringTable.oyb()); });
+                Assert.Empty(listed());
+            });
+        }
 
-            string book = Path.Combine(dir, "list.xlsx");
-            Assert.True(ExcelExporter.SaveTables(book, inClass.ToArray(), "Sheet1"));
-            var saved = MiniExcelLibs.MiniExcel.Query<CandidateTable>(book).ToList();
-            Assert.Equal(inClass.Select(c => c.Name), saved.Select(c => c.Name));
-            Assert.Equal(2, ExcelExporter.ToDataTable(inClass.ToArray()).Rows.Count);
+        /// <summary>
+        /// Runs a Lectures page test on two candidates of one class with three lectures of a
+        /// content package installed for it: the package's subject is written as ContentTests
+        /// writes one and put in the content store as its catalogue would (the catalogue itself
+        /// rests on a hidden text).
+        /// </summary>
+        private static void OnLecturesPage(Action<App.Views.CandidateListPanel2, List<LectureTable>, Func<IEnumerable<string>>> test)
+        {
+            string content = Unique("BIO"), root = Path.Combine(AppConfig.DataRoot, Unique("content"));
+            ServiceLocator.GetApiService().Entries()[content] = new Subject(ContentTests.WriteSubject(root, true), root);
+            var candidates = new List<CandidateTable> { new CandidateTable { Regno = Unique("L"), Name = "Ada" }, new CandidateTable { Regno = Unique("L"), Name = "Bo" } };
+            Assert.True(App.Services.CandidateRepository.AddCandidates(candidates).IsSuccess());
+            var lectures = new List<LectureTable>
+            {
+                new LectureTable { Code = Unique("LC"), Regno = candidates[0].Regno, ContentCode = content, Subject = "Week1" },
+                new LectureTable { Code = Unique("LC"), Regno = candidates[0].Regno, ContentCode = content, Subject = "Week2" },
+                new LectureTable { Code = Unique("LC"), Regno = candidates[1].Regno, ContentCode = content, Subject = "Week1" },
+            };
+            Assert.True(Await(cb => LectureRepository.ProcessCandidates(lectures, cb)).IsSuccess());
+            var page = new App.Views.CandidateListPanel2(StringTable.CandidateListTitle(), null);
+            try
+            {
+                OnScreen(page, () => test(page, lectures, () => Listed<App.Views.CandidateListView>(page).GetCandidates().Where(g => g.ContentCode == content).Select(g => g.Regno).OrderBy(r => r)));
+            }
+            finally
+            {
+                ServiceLocator.GetApiService().Entries().Remove(content);
+            }
+        }
+
+        // The Lectures page lists the candidates' course groups and narrows them by regno, by
+        // content, by licence status and by entry date; a regno without lectures shows none.
+        [Fact]
+        public void LecturesPageListsCourseGroupsAndFiltersThemByRegnoContentStatusAndDate()
+        {
+            OnLecturesPage((page, lectures, listed) =>
+            {
+                string[] both = lectures.Select(l => l.Regno).Distinct().OrderBy(r => r).ToArray();
+                // A load that finds nothing says so in a message, which is closed.
+                Action<string, Action<Form>, Func<bool>> filter = (item, answer, done) =>
+                    Answering(() => PagesBJobsTests.MenuItem(page, "filterPanel", item).PerformClick(), Steps(dialog => { answer(dialog); return true; }), done);
+                Pump(() => listed().SequenceEqual(both));
+                filter(StringTable.RegnoFilterText(), dialog => { All(dialog).OfType<TextBox>().Single().Text = both[1].ToLower(); Click(dialog, StringTable.ConfirmText()); }, () => listed().SequenceEqual(new[] { both[1] }));
+                filter(StringTable.CodeFilterText(), dialog => { All(dialog).OfType<ComboBox>().Single().SelectedItem = lectures[0].ContentCode; Click(dialog, StringTable.ConfirmText()); }, () => listed().SequenceEqual(both));
+                filter(StringTable.RegnoFilterText(), dialog => { All(dialog).OfType<TextBox>().Single().Text = Unique("N"); Click(dialog, StringTable.ConfirmText()); }, () => Listed<App.Views.CandidateListView>(page).ItemCount() == 0);
+                filter(StringTable.StatusFilterText(), dialog => { All(dialog).OfType<ComboBox>().Single().SelectedItem = StringTable.StatusNoText(); Click(dialog, StringTable.ConfirmText()); }, () => listed().SequenceEqual(both));
+                Answering(() => PagesBJobsTests.MenuItem(page, "filterPanel", "Yesterday").PerformClick(), Steps(), () => !listed().Any());
+            });
+        }
+
+        // The Lectures page's edit menu deletes the unlicensed lectures of the listed course groups.
+        [Fact]
+        public void LecturesPageDeletesTheListedGroupsUnlicensedLectures()
+        {
+            OnLecturesPage((page, lectures, listed) =>
+            {
+                Pump(() => listed().Count() == 2);
+                Answering(() => PagesBJobsTests.MenuItem(page, "editMenu", StringTable.DeleteText()).PerformClick(), Press(StringTable.DeleteText()), () => !listed().Any());
+                Assert.All(lectures, lecture => Assert.Null(LectureRepository.FindLectureByCode(lecture.Code)));
+            });
+        }
+
+        // The Lectures page's edit menu asks the online service to licence the listed groups'
+        // lectures under the name given; the service refuses, the page says so and the lectures
+        // stay unlicensed.
+        [Fact]
+        public void LecturesPageSaysTheLicenceRequestWasRefusedAndTheLecturesStayUnlicensed()
+        {
+            OnLecturesPage((page, lectures, listed) =>
+            {
+                Pump(() => listed().Count() == 2);
+                bool refused = false;
+                Answering(() => PagesBJobsTests.MenuItem(page, "editMenu", StringTable.LicenseText()).PerformClick(), Steps(
+                    dialog => { All(dialog).OfType<TextBox>().Single().Text = "JSS1"; Click(dialog, StringTable.ExportText()); return true; },
+                    message => { refused = ((ModalForm)message).Title == StringTable.ExportLecturesTitle(); return false; }), () => refused);
+                Assert.All(lectures, lecture => Assert.False(LectureRepository.IsLicenseValid(LectureRepository.FindLectureByCode(lecture.Code))));
+            });
         }
 
         // Scorecards are edited by code, searched by batch and deleted.
@@ -121,24 +240,6 @@ namespace TestCentre.Tests
             Assert.False(Await(cb => ScorecardService2.RunSearch(new List<string>(), null, batch, null, null, 0, 0, cb)).IsSuccess());
         }
 
-        // The Lectures page deletes a candidate's course group: its unlicensed lectures go.
-        [Fact]
-        public void ACourseGroupsUnlicensedLecturesAreDeleted()
-        {
-            string regno = Unique("L");
-            Assert.True(Await(cb => LectureRepository.ProcessCandidates(new List<LectureTable>
-            {
-                new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Cells" },
-                new LectureTable { Code = Unique("LC"), Regno = regno, ContentCode = "bio", Subject = "Genes" },
-            }, cb)).IsSuccess());
-            var group = new CourseGroup(regno, "bio", "JSS1") { Lectures = LectureRepository.FindLecturesByRegno(regno) };
-
-            List<LectureTable> locked = group.GetLockedLectures();
-            Assert.Equal(2, locked.Count);
-            Assert.True(Await(cb => LectureRepository.DeleteLectures(locked, cb)).IsSuccess());
-            Assert.Empty(LectureRepository.FindLecturesByRegno(regno));
-        }
-    
         /// <summary>
         /// Exports in a domain of its own: the browser library brings an assembly (WebDriverBiDi)
         /// whose types Mono can't list, and the web server's controller search lists the types of
@@ -227,20 +328,16 @@ namespace TestCentre.Tests
             Assert.Equal("80", stored());
         }
     
-        // Licences come from the online service, which refuses them here: the scorecards and
-        // lectures sent for licensing stay unlicensed.
+        // Licences come from the online service, which refuses them here: the scorecards sent
+        // for licensing stay unlicensed.
         [Fact]
-        public void RefusedLicenceRequestsLeaveScorecardsAndLecturesUnlicensed()
+        public void RefusedLicenceRequestsLeaveScorecardsUnlicensed()
         {
             var card = new ScorecardTable { Code = Unique("SC"), Regno = "R1", BatchNo = "B1", ContentCode = "MATH", Subject = "Algebra", Status = "" };
-            var lecture = new LectureTable { Code = Unique("LC"), Regno = "R1", ContentCode = "bio", Subject = "Cells" };
             Assert.True(ScorecardService2.InsertScorecard(card).IsSuccess());
-            Assert.True(Await(cb => LectureRepository.ProcessCandidates(new List<LectureTable> { lecture }, cb)).IsSuccess());
 
             Assert.False(Await(cb => ScorecardService.GetInstance().UploadScorecards(new List<ScorecardTable> { card }, "B1", cb)).IsSuccess());
-            Assert.False(Await(cb => new LectureImporter().SaveToServer(new List<LectureTable> { lecture }, "JSS1", cb)).IsSuccess());
             Assert.True(string.IsNullOrEmpty(ScorecardService2.FindByCode(card.Code).License));
-            Assert.False(LectureRepository.IsLicenseValid(LectureRepository.FindLectureByCode(lecture.Code)));
         }
     
         // The Tests page's editor deletes the chosen tests that have not been taken; a submitted
