@@ -4227,7 +4227,7 @@ namespace Support
 
 		public static string GetString1159()
 		{
-			return StringTable.CachedStrings[571] ?? StringTable.Decode(571, 8975, 13);
+			return StringTable.onx();
 		}
 
 		public static string GetString1160()
@@ -4367,17 +4367,17 @@ namespace Support
 
 		public static string GetString1395()
 		{
-			return StringTable.CachedStrings[599] ?? StringTable.Decode(599, 9339, 13);
+			return StringTable.oxa();
 		}
 
 		public static string GetString1396()
 		{
-			return StringTable.CachedStrings[600] ?? StringTable.Decode(600, 9352, 13);
+			return StringTable.oxb();
 		}
 
 		public static string GetString1397()
 		{
-			return StringTable.CachedStrings[601] ?? StringTable.Decode(601, 9365, 13);
+			return StringTable.oxc();
 		}
 
 		public static string GetString1398()
@@ -6437,7 +6437,7 @@ namespace Support
 
 		public static string ContentCodeKey()
 		{
-			return StringTable.CachedStrings[1013] ?? StringTable.Decode(1013, 14934, 14);
+			return StringTable.CodeKey();
 		}
 
 		public static string ContentFieldCaption()
@@ -6662,7 +6662,7 @@ namespace Support
 
 		public static string DateKey()
 		{
-			return StringTable.CachedStrings[1058] ?? StringTable.Decode(1058, 15610, 7);
+			return StringTable.StatusKey();
 		}
 
 		public static string DateLabel()
@@ -6982,7 +6982,7 @@ namespace Support
 
 		public static string EntranceKey()
 		{
-			return StringTable.CachedStrings[1122] ?? StringTable.Decode(1122, 16544, 11);
+			return StringTable.FromDateKey();
 		}
 
 		public static string EntriesKey()
@@ -10037,7 +10037,7 @@ namespace Support
 
 		public static string HeadcountKey()
 		{
-			return StringTable.CachedStrings[1733] ?? StringTable.Decode(1733, 26569, 12);
+			return StringTable.ToDateKey();
 		}
 
 		public static string HeaderLine01()
@@ -11217,7 +11217,7 @@ namespace Support
 
 		public static string RegnosKey()
 		{
-			return StringTable.CachedStrings[1969] ?? StringTable.Decode(1969, 29821, 9);
+			return StringTable.RegnoKey();
 		}
 
 		public static string RegnosLabel()
