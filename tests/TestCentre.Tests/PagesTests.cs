@@ -138,20 +138,6 @@ namespace TestCentre.Tests
             Assert.True(Await(cb => LectureRepository.DeleteLectures(locked, cb)).IsSuccess());
             Assert.Empty(LectureRepository.FindLecturesByRegno(regno));
         }
-    
-        /// <summary>
-        /// Exports in a domain of its own: the browser library brings an assembly (WebDriverBiDi)
-        /// whose types Mono can't list, and the web server's controller search lists the types of
-        /// every assembly in its domain.
-        /// </summary>
-        public class PdfExport : MarshalByRefObject
-        {
-            public bool Run(string dataRoot, string html, string pdf)
-            {
-                AppConfig.DataRoot = dataRoot;
-                return Svg.Elements.PdfExportJob.IsBrowserInstalled() && Svg.Elements.PdfExportJob.ExportPdfAsync(html, pdf).Result;
-            }
-        }
 
         // Results are exported as PDF by a headless browser found under the data folder (this
         // machine's Chromium linked in where the program's browser download would put it).
@@ -164,16 +150,8 @@ namespace TestCentre.Tests
                 System.Diagnostics.Process.Start("ln", "-s /usr/bin/chromium " + Path.Combine(chrome, "chrome")).WaitForExit();
 
             string pdf = Path.Combine(AppConfig.DataRoot, Unique("result") + ".pdf");
-            AppDomain domain = AppDomain.CreateDomain("pdf", null, AppDomain.CurrentDomain.SetupInformation);
-            try
-            {
-                var export = (PdfExport)domain.CreateInstanceAndUnwrap(typeof(PdfExport).Assembly.FullName, typeof(PdfExport).FullName);
-                Assert.True(export.Run(AppConfig.DataRoot, "<html><body><h1>Ada: 40/50</h1></body></html>", pdf));
-            }
-            finally
-            {
-                AppDomain.Unload(domain);
-            }
+            Assert.True(Svg.Elements.PdfExportJob.IsBrowserInstalled());
+            Assert.True(Task.Run(() => Svg.Elements.PdfExportJob.ExportPdfAsync("<html><body><h1>Ada: 40/50</h1></body></html>", pdf)).Result);
             Assert.StartsWith("%PDF", File.ReadAllText(pdf).Substring(0, 8));
         }
 

@@ -23,16 +23,17 @@ namespace TestCentre.Tests
     [Collection("Database")]
     public class StartupTests
     {
-        static bool Listening(int port)
+        /// <summary>True when the web server answers a request (any status).</summary>
+        static bool Answers(int port)
         {
             try
             {
-                using (var client = new TcpClient()) client.Connect("127.0.0.1", port);
+                using (var client = new WebClient()) client.DownloadString("http://127.0.0.1:" + port + "/");
                 return true;
             }
-            catch (SocketException)
+            catch (WebException e)
             {
-                return false;
+                return e.Response != null;
             }
         }
 
@@ -99,13 +100,14 @@ namespace TestCentre.Tests
                     Assert.NotNull(((List<PageItemBase>)items.GetValue(pages[i]))[0].ItemControl());
                 }
 
-                // The toggle in the status bar takes the database and the web server down and up.
+                // The toggle in the status bar takes the database and the web server down and up,
+                // and the web server answers each time it is up.
                 ToggleSwitch toggle = ServerStatusMonitor.GetInstance().ServerToggle();
-                foreach (bool on in new[] { true, false, true })
+                foreach (bool on in new[] { true, false, true, false, true, false, true })
                 {
                     if (toggle.Checked != on) toggle.Toggle();
                     Assert.Equal(on, ServerManager.GetInstance().AreServersRunning());
-                    Assert.Equal(on, Listening(webPort));
+                    Assert.Equal(on, Answers(webPort));
                 }
                 Application.DoEvents();
                 Assert.False(form.IsDisposed);

@@ -52,9 +52,7 @@ namespace TestCentre.Tests
 
     /// <summary>
     /// One ServerHost and the program's local request channel for the classes that play a browser
-    /// or a device. One host a test run: Web API scans every loaded assembly's types when a host
-    /// starts, and under Mono a second scan aborts the process once PuppeteerSharp has pulled in
-    /// WebDriverBiDi.
+    /// or a device.
     /// </summary>
     public class ServerFixture : IDisposable
     {

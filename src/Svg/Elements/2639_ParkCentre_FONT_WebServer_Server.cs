@@ -104,6 +104,9 @@ namespace TestCentre.Web
             appBuilder.Use<SimpleSessionMiddleware>();
 
             HttpConfiguration config = new HttpConfiguration();
+            // Controllers are looked for in this assembly only: Mono aborts when it lists the types
+            // of some loaded assemblies (PuppeteerSharp's WebDriverBiDi).
+            config.Services.Replace(typeof(System.Web.Http.Dispatcher.IAssembliesResolver), new ProgramAssembliesResolver());
             config.MapHttpAttributeRoutes();
 
             Microsoft.Owin.FileSystems.PhysicalFileSystem fsFont = new Microsoft.Owin.FileSystems.PhysicalFileSystem(Support.StringTable.GetFontFolder());
@@ -223,6 +226,14 @@ namespace TestCentre.Web
             }
 
             return new Dictionary<string, object>();
+        }
+    }
+
+    class ProgramAssembliesResolver : System.Web.Http.Dispatcher.IAssembliesResolver
+    {
+        public ICollection<System.Reflection.Assembly> GetAssemblies()
+        {
+            return new[] { typeof(WebStartup).Assembly };
         }
     }
 
