@@ -80,5 +80,13 @@ namespace Alerts
             ConfigureField(b,a, width, height, margin);
             return b;
         }
+        /// <summary>
+        /// Mono sizes an auto-sized flow panel as one row when it is asked without a width, so
+        /// the height of the wrapped rows within the maximum width is kept as its minimum.
+        /// </summary>
+        public static void KeepWrappedHeight(FlowLayoutPanel panel)
+        {
+            panel.MinimumSize = new Size(0, panel.GetPreferredSize(panel.MaximumSize).Height);
+        }
     }
 }

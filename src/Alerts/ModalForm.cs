@@ -516,9 +516,7 @@ namespace Alerts
             {
                 flowbuttonContainer.Controls.Add(c);
             }
-            // Mono sizes an auto-sized flow panel as one row when it is asked without a width, so
-            // the height of the wrapped rows within the maximum width is kept as its minimum.
-            flowbuttonContainer.MinimumSize = new Size(0, flowbuttonContainer.GetPreferredSize(flowbuttonContainer.MaximumSize).Height);
+            ControlFactory.KeepWrappedHeight(flowbuttonContainer);
 
             // The footer containers are rebuilt from addedAlignControls on each resize.
             CreateHorizontal();

@@ -176,21 +176,28 @@ namespace TestCentre.Tests
             Assert.Contains("%%Pages: 1", printed);
         }
 
-        // The Tests page's settings tab refuses an obtainable mark out of its range and saves one
-        // in range to the settings the devices are given. (Reading them back rests on hidden
-        // texts: the separators ServerSettings strips from each stored key.)
+        // The Tests page's settings tab shows every field and Save, refuses an obtainable mark out
+        // of its range and saves one in range to the settings the devices are given. (Reading them
+        // back rests on hidden texts: the separators ServerSettings strips from each stored key.)
         [Fact]
         public void TheTestSettingsTabSavesAMarkInRange()
         {
             string key = new ServerSettings(false) { TestObtainableMark = 4242 }.ToArray().Single(kv => Equals(kv.Value, 4242)).Key;
             Func<string> stored = () => SettingsCache.CachedSettings.Where(s => s.Key == key).Select(s => s.Value).SingleOrDefault();
             Control tab = new App.Views.TestsTab().CreateItemControl(2);
-            using (var host = new Form())
+            // Sized, then put in the shown window, as the navigator does.
+            tab.Size = new Size(800, 600);
+            using (var host = new Form { ClientSize = tab.Size })
             {
-                host.Controls.Add(tab);
                 host.Show();
-                var mark = tab.Controls[0].Controls.OfType<Svg.Elements.TextInputPanel>().First();
-                var save = tab.Controls[0].Controls.OfType<NiceViews.RoundButton>().Single();
+                host.Controls.Add(tab);
+                Application.DoEvents();
+                // Every field and Save lie within the page's panel, and the page scrolls to them.
+                Control fields = tab.Controls[0];
+                Assert.All(fields.Controls.Cast<Control>(), c => Assert.True(fields.ClientRectangle.Contains(c.Bounds)));
+                Assert.True(((ScrollableControl)tab).VerticalScroll.Visible);
+                var mark = fields.Controls.OfType<Svg.Elements.TextInputPanel>().First();
+                var save = fields.Controls.OfType<NiceViews.RoundButton>().Single();
                 mark.Input.Text = "20000";
                 save.PerformClick();
                 Assert.True(mark.HasError());

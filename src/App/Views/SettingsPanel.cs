@@ -204,7 +204,11 @@ namespace App.Views
                 // Example: a width of 800 with a 100 px button and 8 px margins gives a right
                 // margin of 800 - 200 - 16 = 584.
                 SaveBtn.Margin = new Padding(margin.Left, margin.Top, itemControl.Width - SaveBtn.Width * 2 - margin.Left * 2, margin.Bottom);
+                Alerts.ControlFactory.KeepWrappedHeight(P1);
             };
+            // Mono sets up the scroll bars only for a panel that has its window (the page is sized
+            // before it is shown), and draws them only over fields whose windows came first.
+            itemControl.HandleCreated += delegate { itemControl.BeginInvoke((Action)itemControl.PerformLayout); };
         }
 
         /// <summary>
