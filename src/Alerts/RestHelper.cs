@@ -264,9 +264,12 @@ namespace Alerts
             {
                 widget.Section = this;
             }
+            // Neither panel wraps: Mono sizes an auto-sized top-down flow panel that may wrap as
+            // one row, and the navigator then lays the sections out in columns.
             container = new FlowLayoutPanel()
             {
                 FlowDirection = FlowDirection.TopDown,
+                WrapContents = false,
                 AutoSize = true,
                 AutoSizeMode = AutoSizeMode.GrowAndShrink,
                 Margin = new Padding(0),
@@ -275,6 +278,7 @@ namespace Alerts
             itemsPanel = new FlowLayoutPanel()
             {
                 FlowDirection = FlowDirection.TopDown,
+                WrapContents = false,
                 AutoSize = true,
                 AutoSizeMode = AutoSizeMode.GrowAndShrink,
                 Margin = new Padding(0),

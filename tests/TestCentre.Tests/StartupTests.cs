@@ -99,6 +99,11 @@ namespace TestCentre.Tests
                     Application.DoEvents();
                     Assert.NotNull(((List<PageItemBase>)items.GetValue(pages[i]))[0].ItemControl());
                 }
+                // The navigator's sections, expanded ones too, stand in one column: it scrolls up and
+                // down only.
+                var sections = (ScrollableControl)typeof(PageNavigator).GetField("headerHost", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(navigator);
+                Assert.All(sections.Controls[0].Controls.Cast<Control>(), section => Assert.Equal(0, section.Left));
+                Assert.False(sections.HorizontalScroll.Visible);
 
                 // The toggle in the status bar takes the database and the web server down and up,
                 // and the web server answers each time it is up.
