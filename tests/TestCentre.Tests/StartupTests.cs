@@ -92,10 +92,6 @@ namespace TestCentre.Tests
                 Assert.Equal(9, pages.Count);
                 for (int i = 0; i < pages.Count; i++)
                 {
-                    // The Candidates, Tests, Scorecards and Lectures pages (2 to 5) rest on hidden
-                    // texts: each writes its list filter under one getter and its service reads
-                    // it under another, so with placeholders they throw KeyNotFoundException.
-                    if (i >= 2 && i <= 5) continue;
                     navigator.SelectItem(i, 0, true);
                     Application.DoEvents();
                     Assert.NotNull(((List<PageItemBase>)items.GetValue(pages[i]))[0].ItemControl());
@@ -106,14 +102,14 @@ namespace TestCentre.Tests
                 Assert.All(sections.Controls[0].Controls.Cast<Control>(), section => Assert.Equal(0, section.Left));
                 Assert.False(sections.HorizontalScroll.Visible);
 
-                // Home's tiles open the first item of their pages (the account tile the Licence page's;
-                // the tiles of pages 2 to 5 are left out as above).
+                // Home's tiles open the first item of their pages (the account tile the Licence page's).
                 var tiles = (Dictionary<string, InfoCard>)typeof(DashboardPage).GetField("tiles", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(((List<PageItemBase>)items.GetValue(pages[0]))[0]);
+                // Every tile is laid out within the tiles' panel (Mono sizes an auto-sized flow as one row).
+                Assert.All(tiles.Values, tile => Assert.True(tile.CardPanel.Bottom <= tile.CardPanel.Parent.Height));
                 MethodInfo click = typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic);
                 int[] target = { 8, 1, 2, 3, 4, 5, 6, 7 };
                 for (int i = 0; i < target.Length; i++)
                 {
-                    if (target[i] >= 2 && target[i] <= 5) continue;
                     click.Invoke(tiles.Values.ElementAt(i).CardPanel, new object[] { EventArgs.Empty });
                     Assert.Equal(pages[target[i]].Title + ": " + pages[target[i]].GetItemTitle(0), ServerStatusMonitor.GetInstance().StatusLabel.Text);
                 }
@@ -139,6 +135,11 @@ namespace TestCentre.Tests
                 finally
                 {
                     DatabaseFixture.DisconnectLocal();
+                    // The lists' refresh hooks outlive the window.
+                    App.Services.CandidateRepository.RemoveCallback(StringTable.qhc());
+                    TestTableRepository.UnregisterCallback(StringTable.GetString2335());
+                    ScorecardService2.UnregisterCallback(StringTable.qhc());
+                    LectureRepository.Unsubscribe(StringTable.ModuleKey());
                     // The toggle's check for the server (a timer of the status bar, which outlives the
                     // window) would sign in and check for updates later, in another test's message loop.
                     ((Timer)typeof(ServerStatusMonitor).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ServerStatusMonitor.GetInstance())).Enabled = false;

@@ -84,6 +84,7 @@ namespace App.Views
             {
                 flp.MaximumSize = new Size((int)tile_padding, 0);
                 flp.MaximumSize = new Size(itemControl.Width - tile_padding * 2, 0);
+                Alerts.ControlFactory.KeepWrappedHeight(flp);
             };
             // Registered after the tiles exist, because UpdatePanel indexes into tiles.
             DashboardStats.Register(StringTable.DashboardName(), UpdatePanel);
