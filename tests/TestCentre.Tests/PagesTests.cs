@@ -64,12 +64,17 @@ namespace TestCentre.Tests
                 window.Controls.Add(item.ItemControl());
                 window.Show();
                 try { test(); }
-                finally
-                {
-                    App.Services.CandidateRepository.RemoveCallback(StringTable.qhc());
-                    LectureRepository.Unsubscribe(StringTable.ModuleKey());
-                }
+                finally { DropListHooks(); }
             }
+        }
+
+        /// <summary>The list pages' refresh hooks, that outlive their controls.</summary>
+        internal static void DropListHooks()
+        {
+            App.Services.CandidateRepository.RemoveCallback(StringTable.qhc());
+            TestTableRepository.UnregisterCallback(StringTable.GetString2335());
+            ScorecardService2.UnregisterCallback(StringTable.qhc());
+            LectureRepository.Unsubscribe(StringTable.ModuleKey());
         }
 
         private static T Listed<T>(Svg.Elements.PageItemBase item) where T : PageSource
@@ -262,8 +267,8 @@ namespace TestCentre.Tests
             }
             finally
             {
-                // As the Tests page: the page, never shown here, must not hear later changes.
-                ScorecardService2.UnregisterCallback(page.GetName());
+                // The page, never shown here, must not hear later changes.
+                DropListHooks();
             }
         }
 
@@ -384,8 +389,8 @@ namespace TestCentre.Tests
             }
             finally
             {
-                // The page reloads when the tests change; here it is never shown, so it must not hear later changes.
-                TestTableRepository.UnregisterCallback(page.GetName());
+                // The page, never shown here, must not hear later changes.
+                DropListHooks();
             }
         }
     

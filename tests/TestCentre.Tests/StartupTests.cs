@@ -136,10 +136,7 @@ namespace TestCentre.Tests
                 {
                     DatabaseFixture.DisconnectLocal();
                     // The lists' refresh hooks outlive the window.
-                    App.Services.CandidateRepository.RemoveCallback(StringTable.qhc());
-                    TestTableRepository.UnregisterCallback(StringTable.GetString2335());
-                    ScorecardService2.UnregisterCallback(StringTable.qhc());
-                    LectureRepository.Unsubscribe(StringTable.ModuleKey());
+                    PagesTests.DropListHooks();
                     // The toggle's check for the server (a timer of the status bar, which outlives the
                     // window) would sign in and check for updates later, in another test's message loop.
                     ((Timer)typeof(ServerStatusMonitor).GetField("timer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(ServerStatusMonitor.GetInstance())).Enabled = false;
