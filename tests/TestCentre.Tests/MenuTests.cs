@@ -109,12 +109,7 @@ namespace TestCentre.Tests
             }
             Assert.False(CandidateRepository.FindCandidate(regnos[0]).IsSuccess());
 
-            // The restore dialog's file filter is a hidden text that the placeholder can't stand
-            // in for, so the backup is unzipped here as ShowRestoreDialog does, then restored.
-            string folder = Folder("restore");
-            using (var zipFile = new Ionic.Zip.ZipFile(zip + StringTable.orq()))
-                zipFile.ExtractAll(folder);
-            Answering(() => BackupManager.RestoreFromFolder(parent, folder), d => false, () => !Directory.Exists(folder));
+            Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(zip + StringTable.orq())), () => TestTableRepository.FindTestByCode("T" + key) != null);
             Assert.Equal("N" + regnos[1], ((CandidateTable)CandidateRepository.FindCandidate(regnos[1]).GetPayload()).Name);
             Assert.Equal(regnos[0], TestTableRepository.FindTestByCode("T" + key).Regno);
             parent.Dispose();
