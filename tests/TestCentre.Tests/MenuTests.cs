@@ -65,7 +65,7 @@ namespace TestCentre.Tests
                 Assert.False(File.Exists(target + Path.GetExtension(installer)));
 
                 File.WriteAllText(installer, "installer");
-                Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => File.Exists(target + Path.GetExtension(installer)));
+                Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => Shown(StringTable.qru()));
                 Assert.Equal("installer", File.ReadAllText(target + Path.GetExtension(installer)));
             }
             finally
@@ -107,9 +107,11 @@ namespace TestCentre.Tests
                 db.TestTable.RemoveRange(db.TestTable.Where(t => t.Code == "T" + key));
                 db.SaveChanges();
             }
-            Assert.False(CandidateRepository.FindCandidate(regnos[0]).IsSuccess());
+            CandidateRepository.GetAllCandidates();
+            Assert.False(CandidateRepository.CandidatesByRegno.ContainsKey(regnos[0]));
 
-            Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(zip + StringTable.orq())), () => TestTableRepository.FindTestByCode("T" + key) != null);
+            // The Candidates page lists what the repository holds: the restored candidate is listed again.
+            Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(zip + StringTable.orq())), () => CandidateRepository.CandidatesByRegno.ContainsKey(regnos[0]));
             Assert.Equal("N" + regnos[1], ((CandidateTable)CandidateRepository.FindCandidate(regnos[1]).GetPayload()).Name);
             Assert.Equal(regnos[0], TestTableRepository.FindTestByCode("T" + key).Regno);
             parent.Dispose();

@@ -358,6 +358,7 @@ namespace Svg.Elements
                 busy = false;
                 if (result.IsSuccess())
                 {
+                    App.Services.CandidateRepository.LoadAllAsync(null);
                     Notifier.ShowNotification(title, result.GetMessage(), null);
                     return;
                 }
