@@ -302,7 +302,7 @@ namespace Alerts
         /// <returns>Self instance of <see cref="ViewAnimator"/> to chain calls</returns>
         public ViewAnimator AddRotate(float angleInDegrees)
         {
-            return AddRotate(angleInDegrees, 0, framesLength, SKPoint.Empty, GetDefaultEasing());
+            return AddRotate(angleInDegrees, 0, framesLength, UnsetPivot, GetDefaultEasing());
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace Alerts
         /// <returns>Self instance of <see cref="ViewAnimator"/> to chain calls</returns>
         public ViewAnimator AddRotate(float angleInDegrees, int endFrame)
         {
-            return AddRotate(angleInDegrees, 0, endFrame, SKPoint.Empty, GetDefaultEasing());
+            return AddRotate(angleInDegrees, 0, endFrame, UnsetPivot, GetDefaultEasing());
         }
 
         /// <summary>
@@ -411,8 +411,8 @@ namespace Alerts
         public void ApplyProgress(int number)
         {
             // Frames past the end are ignored only once the animator has settled. An unsettled
-            // animator still applies them.
-            if (number > framesLength && isSettled)
+            // animator still applies them. A settled animator with no tweens applies no frame.
+            if (isSettled && (number > framesLength || IsIdle()))
             {
                 return;
             }
@@ -706,6 +706,10 @@ namespace Alerts
             // maximum, including the default, is discarded.
             maxAnimationLength = 0;
             currentAnimationLength = 0;
+            foreach (ViewAnimator anim in new List<ViewAnimator>(animations.Keys))
+            {
+                animations[anim] = 0;
+            }
             isHoldingAnimation = false;
             foreach (ViewAnimator anim in animations.Keys)
             {
