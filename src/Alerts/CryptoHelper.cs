@@ -498,6 +498,7 @@ namespace Alerts
                     {
                         MemoryStream memoryStream = new MemoryStream();
                         cryptoStream.CopyTo(memoryStream);
+                        memoryStream.Position = 0;
                         return memoryStream;
                     }
                 }
