@@ -303,13 +303,13 @@ namespace Alerts
             }
             /// <summary>
             /// func is applied both to the input and to the sorted absolute deviations, so it must
-            /// expect a sorted array. A single value returns that value itself.
+            /// expect a sorted array. A single value returns 0.
             /// </summary>
             public static double AbsoluteDeviationFrom(double[] values, Func<double[], double> func)
             {
                 if (values.Length == 1)
                 {
-                    return values[0];
+                    return 0;
                 }
 
                 double ave = func(values);
