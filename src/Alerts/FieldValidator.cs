@@ -109,6 +109,11 @@ namespace Alerts
                 validator.AddRule(item);
             }
 
+            foreach (ValueTransform item in transforms)
+            {
+                validator.AddTransform(item);
+            }
+
             return validator;
         }
 
