@@ -301,7 +301,7 @@ namespace Alerts
             {
                 // Spreads the animation over flashInterval ticks: 150 ms / 30 = a 5 ms interval,
                 // so a full fade takes about 30 ticks.
-                flashTimer.Interval = slideinTime / flashInterval;
+                flashTimer.Interval = Math.Max(1, slideinTime / flashInterval);
                 // A negative step makes the timer fade towards 0 and then call Close from the tick
                 // handler.
                 flashValue = -1;
@@ -446,7 +446,7 @@ namespace Alerts
             // positive step.
             if (fadeIn)
             {
-                flashTimer.Interval = slideinTime / flashInterval;
+                flashTimer.Interval = Math.Max(1, slideinTime / flashInterval);
                 this.Opacity = 0;
                 flashValue = 1;
                 flashTimer.Enabled = true;
