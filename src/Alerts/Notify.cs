@@ -148,7 +148,7 @@ namespace Alerts
             // Height comes from the wrapped message height, clamped to minHeight..maxHeight; the
             // message area then takes the clamped remainder, so long text is cut off with an
             // ellipsis.
-            messageHeight = CustomGraphics.TextSize(options.GetMessage(), font, new Size(width, 0)).Height;
+            messageHeight = CustomGraphics.TextSize(options.GetMessage(), font, new Size(width - 3 * padding - imageSize, 0)).Height;
             int preferredHeight = messageHeight + titleHeight + padding * 2;
             height = Math.Max(minHeight, Math.Min(maxHeight, preferredHeight));
             messageHeight = height - titleHeight - padding * 2;
