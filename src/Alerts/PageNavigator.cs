@@ -34,7 +34,7 @@ namespace Alerts
             }
         }
         // Related PageSource
-        public PageSource Source { get { return pageSource; } set { pageSource = value; if (pageSource != null) { pageSource.AddChanged(Source_Changed); } } }
+        public PageSource Source { get { return pageSource; } set { pageSource = value; if (pageSource != null) { pageSource.AddChanged(Source_Changed); } SwitchPageFromButton(); } }
         // Current page
         private int CurrentPage
         {
