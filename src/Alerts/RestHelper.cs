@@ -364,6 +364,11 @@ namespace Alerts
             line.Invalidate();
 
             container.Controls.Add(itemsPanel);
+            if (isExpanded)
+            {
+                isExpanded = false;
+                Expand();
+            }
 
             return container;
         }
@@ -381,8 +386,8 @@ namespace Alerts
         }
         public void SelectItem(SectionItem widget)
         {
-            hasSelectedItem = true;
             group.ActiveItem = widget;
+            hasSelectedItem = true;
         }
 
         public int IndexOf(SectionItem widget) // Returns index of widget
@@ -519,7 +524,7 @@ namespace Alerts
             {
                 // Selecting a new item deselects the previous one, which also clears its section's
                 // HasSelectedItem.
-                if(activeItem != null && !activeItem.Equals(value)) activeItem.OnDeselect();
+                if(activeItem != null && !activeItem.Equals(value)) activeItem.IsSelected = false;
                 activeItem = value;
             }
         }
