@@ -88,9 +88,9 @@ namespace Alerts
             // Example: 100x40 client with border 2 gives 38; a ratio of 0.5 gives a radius of 19.
             float smallestSize = Math.Min(this.ClientSize.Width, this.ClientSize.Height) - 2 * borderOffset;
             float radius = borderRadius * smallestSize;
-            // The path starts at 0,0 but is shrunk by a full border width, so the right and bottom
-            // edges are inset and the left and top edges are not.
-            System.Drawing.Drawing2D.GraphicsPath path = CustomGraphics.RoundRectangle(0, 0, this.ClientSize.Width - 2 * borderOffset, this.ClientSize.Height - 2 * borderOffset, radius, radius);
+            // The path starts half a border width in and is shrunk by a full border width, so all
+            // four edges are inset equally.
+            System.Drawing.Drawing2D.GraphicsPath path = CustomGraphics.RoundRectangle(borderOffset, borderOffset, this.ClientSize.Width - 2 * borderOffset, this.ClientSize.Height - 2 * borderOffset, radius, radius);
             // Draw bg using inner rect color
             if (!innerRectColor.Equals(Color.Empty))
             {
