@@ -6,6 +6,7 @@ using Svg.Elements;
 using System.Xml.Linq;
 using System;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace Alerts
 {
@@ -106,7 +107,8 @@ namespace Alerts
         {
             foreach (XAttribute attribute in xElement.Attributes())
             {
-                string attributeName = attribute.Name.ToString(), attributeValue = attribute.Value;
+                string prefix = attribute.Name.Namespace == XNamespace.None ? null : xElement.GetPrefixOfNamespace(attribute.Name.Namespace);
+                string attributeName = prefix == null ? attribute.Name.LocalName : prefix + ":" + attribute.Name.LocalName, attributeValue = attribute.Value;
 
                 if (attributeName.Equals(StringTable.ntx()))
                     ParseStyle(attributeValue);
@@ -278,7 +280,7 @@ namespace Alerts
 
                         case 'p':
                             if (Attribute_Name == StringTable.nux())
-                                Points = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s)).ToArray();
+                                Points = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s, CultureInfo.InvariantCulture)).ToArray();
                             return;
 
                         case 'q':
@@ -286,7 +288,7 @@ namespace Alerts
 
                         case 'r':
                             if (Attribute_Name == StringTable.nuy())
-                                RotateValues = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s)).ToArray();
+                                RotateValues = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s, CultureInfo.InvariantCulture)).ToArray();
                             return;
 
                         case 's':
@@ -445,7 +447,7 @@ namespace Alerts
                     {
                         case 'd':
                             if (Attribute_Name == StringTable.nvp())
-                                Values = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s)).ToArray();
+                                Values = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s, CultureInfo.InvariantCulture)).ToArray();
                             return;
 
                         case 'm':
@@ -482,7 +484,7 @@ namespace Alerts
                     return;
                 case 16:
                     if (Attribute_Name == StringTable.nvr())
-                        DashArray = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s)).ToArray();
+                        DashArray = Attribute_Value.Trim().Split(new char[] { ',', ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(s => Convert.ToSingle(s, CultureInfo.InvariantCulture)).ToArray();
                     return;
 
                 case 13:
@@ -511,12 +513,12 @@ namespace Alerts
             // from the value. The stripped text is stored as a suffix in AttributeValues under the
             // attribute name, and IsInherited and IsNone read it from there.
             string s = Regex.Replace(Attribute_Value, StringTable.nvz(), StringTable.GetString11(), RegexOptions.IgnoreCase);
-            string suffix = Attribute_Value.Replace(s, StringTable.GetString11()).Trim();
+            string suffix = s.Length == 0 ? Attribute_Value.Trim() : Attribute_Value.Replace(s, StringTable.GetString11()).Trim();
             AttributeValues[Attribute_Name] = suffix;
-            // Convert.ToSingle uses the current culture and throws on text it cannot read, so a
+            // Convert.ToSingle uses the invariant culture and throws on text it cannot read, so a
             // malformed number aborts SetAttribute and, through it, the constructor or
             // ApplyAttributes.
-            return Convert.ToSingle(s);
+            return string.IsNullOrWhiteSpace(s) ? 0f : Convert.ToSingle(s, CultureInfo.InvariantCulture);
         }
         
         public void CopyTo(SvgElement Shape)
@@ -569,12 +571,21 @@ namespace Alerts
             Shape.TextDecoration = TextDecoration;
             Shape.GradientUnits = GradientUnits;
             Shape.SpreadMethod = SpreadMethod;
-            // AttributeValues gets its own dictionary, but RawAttributes, Points, DashArray,
+            // AttributeValues and RawAttributes get their own dictionaries, but Points, DashArray,
             // Values and RotateValues are shared with the source. Writing into one of these in the
             // clone also changes the original.
             Shape.AttributeValues = new Dictionary<string, string>(AttributeValues);
             Shape.ClipPathReference = ClipPathReference;
-            Shape.RawAttributes = RawAttributes;
+            Shape.RawAttributes = new Dictionary<string, string>(RawAttributes);
+            Shape.PathData = PathData;
+            Shape.Id = Id;
+            Shape.Name = Name;
+            Shape.Display = Display;
+            Shape.ClassNames = ClassNames;
+            Shape.ViewBox = ViewBox;
+            Shape.PreserveAspectRatio = PreserveAspectRatio;
+            Shape.ClipSource = ClipSource;
+            Shape.Rotate = Rotate;
         }
         
         public bool HasId()
@@ -904,8 +915,8 @@ namespace Alerts
                 return SKShaderTileMode.Mirror;
             if (value == StringTable.nwq())
                 return SKShaderTileMode.Repeat;
-            // An unknown or missing value falls back to mirror rather than clamp.
-            return SKShaderTileMode.Mirror;
+            // An unknown or missing value falls back to clamp.
+            return SKShaderTileMode.Clamp;
         }
 
     }
