@@ -712,9 +712,9 @@ namespace Alerts
                 paint.StrokeMiter = this.ComputedStyle.MiterLimit;
             }
 
-            // A single dash value is doubled (for example [4] becomes [4, 4]), because the dash
-            // effect needs an even number of intervals. The doubled array is written back into
-            // ComputedStyle, so the change persists until the style is recomputed.
+            // An odd-length dash array is repeated (for example [4] becomes [4, 4]), because the
+            // dash effect needs an even number of intervals. The repeated array is written back
+            // into ComputedStyle, so the change persists until the style is recomputed.
             if (this.ComputedStyle.DashArray != null && this.ComputedStyle.DashArray.Length > 0)
             {
                 float phase = 0f;
@@ -725,13 +725,11 @@ namespace Alerts
                     phase = this.ComputedStyle.Values[0];
                 }
 
-                if (this.ComputedStyle.DashArray.Length == 1)
+                if (this.ComputedStyle.DashArray.Length % 2 == 1)
                 {
-                    this.ComputedStyle.DashArray = new[]
-                    {
-                        this.ComputedStyle.DashArray[0],
-                        this.ComputedStyle.DashArray[0]
-                    };
+                    this.ComputedStyle.DashArray = this.ComputedStyle.DashArray
+                        .Concat(this.ComputedStyle.DashArray)
+                        .ToArray();
                 }
 
                 paint.PathEffect = SKPathEffect.CreateDash(
@@ -836,7 +834,7 @@ namespace Alerts
         {
             foreach (SvgElement2 child in this.Children)
             {
-                if (child.Id != null)
+                if (child != null && child.Id != null)
                 {
                     this.Document.RemoveElement(
                         child.Id);
@@ -1007,7 +1005,7 @@ namespace Alerts
             var list = new List<SvgElement2>();
             foreach (SvgElement2 child in this.Children)
             {
-                if (child.Style.GetClassNames().Contains(className))
+                if (child != null && child.Style.GetClassNames().Contains(className))
                 {
                     list.Add(child);
                 }
@@ -1025,6 +1023,11 @@ namespace Alerts
             var list = new List<SvgElement2>();
             foreach (SvgElement2 child in this.Children)
             {
+                if (child == null)
+                {
+                    continue;
+                }
+
                 if (child.ElementName.Equals(elementName))
                 {
                     list.Add(child);
@@ -1115,6 +1118,11 @@ namespace Alerts
 
             foreach (SvgElement2 child in this.Children)
             {
+                if (child == null)
+                {
+                    continue;
+                }
+
                 child.SetAttribute(
                     name,
                     value,
@@ -1581,6 +1589,11 @@ namespace Alerts
                 this.Children);
             foreach (SvgElement2 child in this.Children)
             {
+                if (child == null)
+                {
+                    continue;
+                }
+
                 list.AddRange(
                     child.GetDescendants());
             }
