@@ -275,7 +275,7 @@ namespace Alerts
             float scaleY = fitted.Height / source.Height;
             // The translation cancels the source origin after scaling, so source.Left lands on
             // target.Left.
-            return MatrixHelper.PreTranslate(SKMatrix.CreateScale(scaleX, scaleY, 0, 0), target.Left - source.Left * scaleX, target.Top - source.Top * scaleY);
+            return SKMatrix.CreateScaleTranslation(scaleX, scaleY, target.Left - source.Left * scaleX, target.Top - source.Top * scaleY);
         }
         /// <summary>
         /// The size comes from the glyph bounds that MeasureText fills, not from the advance width,
