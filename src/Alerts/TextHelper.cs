@@ -479,7 +479,7 @@ namespace Alerts
             IEnumerable<string> matches =
                 from Match m
                 in Regex.Matches(text, "(?:^|\\W)([^\\s\\p{C}]+)(?=$|\\W)")
-                select m.Value.ToLowerInvariant();
+                select m.Groups[1].Value.ToLowerInvariant();
 
             if (useMorphologicalAnalysis)
             {
