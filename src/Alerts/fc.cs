@@ -70,25 +70,25 @@ order.Sort((left,right)=>left.Value.CompareTo(right.Value));
 // A matrix form takes priority: its six values fill the matrix directly, and the separate fields
 // stay at zero.
 if(transform.Contains(Support.StringTable.GetString752())){System.Text.RegularExpressions.Regex matrixRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString753(),System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-float[]values=matrixRegex.Match(transform).Groups[1].Value.Split(new char[]{' ',','},StringSplitOptions.RemoveEmptyEntries).Select(value=>Convert.ToSingle(value)).ToArray();
+float[]values=matrixRegex.Match(transform).Groups[1].Value.Split(new char[]{' ',','},StringSplitOptions.RemoveEmptyEntries).Select(value=>Convert.ToSingle(value,System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 // The six values a,b,c,d,e,f are placed row-major as [a c e; b d f; 0 0 1], so e and f become the
 // translation.
 Matrix=new SkiaSharp.SKMatrix(new float[]{values[0],values[2],values[4],values[1],values[3],values[5],0f,0f,1f});}
 else{if(transform.Contains(Support.StringTable.GetString746())){System.Text.RegularExpressions.Regex translateRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString754());System.Text.RegularExpressions.Match
-match=translateRegex.Match(transform);TranslateX=Convert.ToSingle(match.Groups[1].Value);TranslateY=Convert.ToSingle(match.Groups[2].Value);}
+match=translateRegex.Match(transform);TranslateX=Convert.ToSingle(match.Groups[1].Value,System.Globalization.CultureInfo.InvariantCulture);TranslateY=Convert.ToSingle(match.Groups[2].Value,System.Globalization.CultureInfo.InvariantCulture);}
 if(transform.Contains(Support.StringTable.GetString666())){System.Text.RegularExpressions.Regex rotateRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString755());
 string[]rotateValues=rotateRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);
 // The centre is read only when more than one value is given, and then the third value must exist
 // too, or indexing throws.
-RotateAngle=Convert.ToSingle(rotateValues[0]);if(rotateValues.Length>1){RotateCenterX=Convert.ToSingle(rotateValues[1]);RotateCenterY=Convert.ToSingle(rotateValues[2]);}}
+RotateAngle=Convert.ToSingle(rotateValues[0],System.Globalization.CultureInfo.InvariantCulture);if(rotateValues.Length>1){RotateCenterX=Convert.ToSingle(rotateValues[1],System.Globalization.CultureInfo.InvariantCulture);RotateCenterY=Convert.ToSingle(rotateValues[2],System.Globalization.CultureInfo.InvariantCulture);}}
 if(transform.Contains(Support.StringTable.GetString747())){System.Text.RegularExpressions.Regex scaleRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString756());
 string[]scaleValues=scaleRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);
 // A single scale value applies to both axes, so scale(2) gives 2 by 2.
-ScaleX=Convert.ToSingle(scaleValues[0]);ScaleY=ScaleX;if(scaleValues.Length>1){ScaleY=Convert.ToSingle(scaleValues[1]);}}
+ScaleX=Convert.ToSingle(scaleValues[0],System.Globalization.CultureInfo.InvariantCulture);ScaleY=ScaleX;if(scaleValues.Length>1){ScaleY=Convert.ToSingle(scaleValues[1],System.Globalization.CultureInfo.InvariantCulture);}}
 if(transform.Contains(Support.StringTable.GetString749())){System.Text.RegularExpressions.Regex skewXRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString757());
-string[]skewXValues=skewXRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);SkewX=Convert.ToSingle(skewXValues[0]);}
+string[]skewXValues=skewXRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);SkewX=Convert.ToSingle(skewXValues[0],System.Globalization.CultureInfo.InvariantCulture);}
 if(transform.Contains(Support.StringTable.GetString751())){System.Text.RegularExpressions.Regex skewYRegex=new System.Text.RegularExpressions.Regex(Support.StringTable.GetString758());
-string[]skewYValues=skewYRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);SkewY=Convert.ToSingle(skewYValues[0]);}Matrix=BuildMatrix();}}
+string[]skewYValues=skewYRegex.Match(transform).Groups[1].Value.ToString().Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);SkewY=Convert.ToSingle(skewYValues[0],System.Globalization.CultureInfo.InvariantCulture);}Matrix=BuildMatrix();}}
 /// <summary>
 /// Walks the kinds in the order they appeared and pre-multiplies each one. Both skew kinds map to
 /// one PreSkew call using SkewX and SkewY together, guarded so it is applied only once.
@@ -112,7 +112,7 @@ public float[] ToAffineArray(){float[] values=new float[9];Matrix.GetValues(valu
 /// An empty string leaves all four fields at zero; otherwise at least four numbers are required.
 /// </summary>
 class ViewBoxTransform {public float MinX,MinY,Width,Height;public ViewBoxTransform(string viewBox){if(viewBox.Length==0){return;}var parts=viewBox.Split(new char[]{',',' '},StringSplitOptions.RemoveEmptyEntries);
-MinX=Convert.ToSingle(parts[0]);MinY=Convert.ToSingle(parts[1]);Width=Convert.ToSingle(parts[2]);Height=Convert.ToSingle(parts[3]);}
+MinX=Convert.ToSingle(parts[0],System.Globalization.CultureInfo.InvariantCulture);MinY=Convert.ToSingle(parts[1],System.Globalization.CultureInfo.InvariantCulture);Width=Convert.ToSingle(parts[2],System.Globalization.CultureInfo.InvariantCulture);Height=Convert.ToSingle(parts[3],System.Globalization.CultureInfo.InvariantCulture);}
 /// <summary>
 /// When the target size differs, the offset -MinX,-MinY is applied first and then the scale. For
 /// example, viewBox 10 10 50 25 into 100 by 100 moves by -10,-10 and then scales by 2 and 4.
