@@ -121,11 +121,16 @@ namespace Animation
             elaspedTime = 0;
             lastIteration = 0;
 
-            // The temporary frame is disposed, but the field still holds it, so subclasses must
-            // not dispose it a second time.
+            // The temporary frame is taken off the canvas, disposed and the field cleared, so
+            // subclasses start from a fresh frame.
             if (tempImage != null)
             {
+                if (canvas.Image == tempImage)
+                {
+                    canvas.Image = null;
+                }
                 tempImage.Dispose();
+                tempImage = null;
             }
         }
 
