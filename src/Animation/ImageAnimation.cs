@@ -116,6 +116,7 @@ namespace Animation
             if (clearContainer && canvas.BackgroundImage != null)
             {
                 canvas.BackgroundImage.Dispose();
+                canvas.BackgroundImage = null;
             }
             firstPage.Dispose();
 
