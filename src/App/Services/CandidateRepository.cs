@@ -8,7 +8,7 @@ using Alerts;
 namespace App.Services
 {
     /// <summary>
-    /// All state is static and shared by every caller on every thread, with no locking.
+    /// All state is static and shared by every caller on every thread.
     /// </summary>
     internal class CandidateRepository
     {
@@ -23,18 +23,23 @@ namespace App.Services
         {
             // Adding under an existing key replaces the earlier callback instead of adding a
             // second one.
-            callbacks[key] = callback;
+            lock (callbacks)
+                callbacks[key] = callback;
         }
 
         public static void RemoveCallback(string key)
         {
-            if (callbacks.ContainsKey(key))
-                callbacks.Remove(key);
+            lock (callbacks)
+            {
+                if (callbacks.ContainsKey(key))
+                    callbacks.Remove(key);
+            }
         }
 
         public static void ClearCallbacks()
         {
-            callbacks.Clear();
+            lock (callbacks)
+                callbacks.Clear();
         }
 
         /// <summary>
@@ -42,23 +47,27 @@ namespace App.Services
         /// </summary>
         public static void InvokeCallbacks()
         {
-            foreach (Action action in callbacks.Values)
+            List<Action> snapshot;
+            lock (callbacks)
+                snapshot = new List<Action>(callbacks.Values);
+            foreach (Action action in snapshot)
                 action?.Invoke();
         }
 
         private static void RefreshCache(List<CandidateTable> candidates)
         {
-            CandidatesByRegno.Clear();
+            Dictionary<string, CandidateTable> cache = new Dictionary<string, CandidateTable>();
             List<CandidateTable> list = new List<CandidateTable>(candidates);
             // Sorts newest first. Dictionaries do not promise enumeration order, but with only
-            // inserts after Clear the order stays newest first.
+            // inserts into a fresh dictionary the order stays newest first.
             list.Sort((first, second) => -first.EntryDate.CompareTo(second.EntryDate));
             foreach (CandidateTable candidateTable in list)
             {
                 // When regnos repeat, a later assignment overwrites an earlier one, so the oldest
                 // entry wins: entry dates 300 then 100 leave the 100 record.
-                CandidatesByRegno[candidateTable.Regno] = candidateTable;
+                cache[candidateTable.Regno] = candidateTable;
             }
+            CandidatesByRegno = cache;
         }
 
         public static OperationResult FindCandidate(string regno)
@@ -139,7 +148,8 @@ namespace App.Services
                 foreach (CandidateTable candidateTable in candidates)
                 {
                     // SingleOrDefault throws when a regno already appears twice in the table.
-                    CandidateTable existing = dbContext.CandidateTable.SingleOrDefault(candidate => candidate.Regno.Equals(candidateTable.Regno));
+                    CandidateTable existing = dbContext.CandidateTable.Local.FirstOrDefault(candidate => string.Equals(candidate.Regno, candidateTable.Regno, StringComparison.OrdinalIgnoreCase))
+                        ?? dbContext.CandidateTable.SingleOrDefault(candidate => candidate.Regno.Equals(candidateTable.Regno));
                     if (existing == null)
                     {
                         // Only new rows get an entry date; updated rows keep their original date.
