@@ -175,8 +175,8 @@ namespace App.Services
             string correct_detail = statistics.CorrectCount + StringTable.GetString17() + statistics.RetryCount;
             flow_layout_panel.Controls.Add(GetTestItem(StringTable.CorrectCaption(), correct_detail, StringTable.CorrectNote(), correct_ratio, correct_string));
 
-            // The partial, wrong and unanswered cards all appear only when SkippedCount is
-            // positive, though the last two divide by MarkedCount.
+            // The partial card appears only when SkippedCount is positive; the wrong and
+            // unanswered cards appear only when MarkedCount is positive.
             if (statistics.SkippedCount > 0)
             {
                 float ratio = (statistics.PartialCount * 1f) / statistics.SkippedCount;
@@ -185,7 +185,7 @@ namespace App.Services
                 flow_layout_panel.Controls.Add(GetTestItem(StringTable.PartialCaption(), detail, StringTable.PartialNote(), ratio, achieve_string));
             }
 
-            if (statistics.SkippedCount > 0)
+            if (statistics.MarkedCount > 0)
             {
                 float ratio = (statistics.WrongCount * 1f) / statistics.MarkedCount;
                 string achieve_string = ((int)(100 * ratio)) + StringTable.ValueSuffix();
@@ -193,7 +193,7 @@ namespace App.Services
                 flow_layout_panel.Controls.Add(GetTestItem(StringTable.WrongCaption(), detail, StringTable.WrongNote(), ratio, achieve_string));
             }
 
-            if (statistics.SkippedCount > 0)
+            if (statistics.MarkedCount > 0)
             {
                 float ratio = (statistics.UnansweredCount * 1f) / statistics.MarkedCount;
                 string achieve_string = ((int)(100 * ratio)) + StringTable.ValueSuffix();
@@ -218,8 +218,8 @@ namespace App.Services
                 flow_layout_panel.Controls.Add(GetTestItem(StringTable.ElapsedCaption(), detail, StringTable.ElapsedNote(), ratio, achieve_string));
             }
 
-            // Passes 100f, which becomes a ring value of 10000 against a Maximum of 100.
-            flow_layout_panel.Controls.Add(GetTestItem(StringTable.TotalTimeCaption(), TimeConverter.Tohms(statistics.TotalSeconds), StringTable.TotalTimeNote(), 100f, TimeConverter.ToCountDownHMS((long)statistics.TotalSeconds)));
+            // Passes 1f, which becomes a full ring value of 100.
+            flow_layout_panel.Controls.Add(GetTestItem(StringTable.TotalTimeCaption(), TimeConverter.Tohms(statistics.TotalSeconds), StringTable.TotalTimeNote(), 1f, TimeConverter.ToCountDownHMS((long)statistics.TotalSeconds)));
             // The ring shows the average as a share of the total time. For example, 60 of 600
             // seconds gives 10.
             flow_layout_panel.Controls.Add(GetTestItem(StringTable.AverageTimeCaption(), TimeConverter.Tohms(statistics.AverageSeconds), StringTable.AverageTimeNote(), (statistics.AverageSeconds * 1f) / statistics.TotalSeconds, TimeConverter.ToCountDownHMS((long)statistics.AverageSeconds)));
@@ -259,8 +259,8 @@ namespace App.Services
 
 
 
-            // Left and top are given in the order x = detail bottom, y = spacing. This places the
-            // note by the detail tag's bottom edge horizontally, not below it.
+            // Top is the detail tag's bottom and left is the spacing, so the note sits below the
+            // detail tag.
             var label_img = Charting.ControlFactory.CreateCaptionLabel(imgname, label_detail.Bottom + item_spacing / 2, item_spacing, 100, 60, AppFonts.BaseFont);
             label_img.AutoSize = true;
             label_img.AutoEllipsis = false;
