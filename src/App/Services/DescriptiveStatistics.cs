@@ -292,7 +292,7 @@ namespace App.Services
             {
                 [StringTable.nys()] = mean,
                 [StringTable.nyt()] = median,
-                [StringTable.nyu()] = Modes()[0],
+                [StringTable.nyu()] = Modes().Count == 0 ? double.NaN : Modes()[0],
                 [StringTable.nyv()] = variance,
                 [StringTable.nyw()] = skewness,
                 [StringTable.nyx()] = excessKurtosis
