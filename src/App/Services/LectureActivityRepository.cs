@@ -24,7 +24,7 @@ namespace App.Services
         {
             using (var db_ = new TestCentreContext())
             {
-                return db_.LectureActivityTable.Where(c => c.LectureCode.Equals(regno, StringComparison.OrdinalIgnoreCase) && materialCodes.Contains(c.MaterialCode)).ToList();
+                return db_.LectureActivityTable.Where(c => c.Regno.Equals(regno, StringComparison.OrdinalIgnoreCase) && materialCodes.Contains(c.MaterialCode)).ToList();
             }
         }
 
