@@ -107,9 +107,9 @@ namespace App.Services
 
                 using (TestCentreContext db = new TestCentreContext())
                 {
-                    // Matches on material code alone, so a material used by more than one lecture
-                    // makes SingleOrDefault throw; no match hands null to the callback.
-                    return db.LectureTestTable.Where(m => m.MaterialCode.Equals(materialCode)).SingleOrDefault();
+                    // Matches on material code alone, so for a material used by more than one lecture
+                    // the first match is returned; no match hands null to the callback.
+                    return db.LectureTestTable.Where(m => m.MaterialCode.Equals(materialCode)).FirstOrDefault();
                 }
             }, callback);
         }
