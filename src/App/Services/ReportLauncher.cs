@@ -105,12 +105,21 @@ namespace App.Services
         {
             ContentStore resultStore = ServiceLocator.GetApiService();
             string statusHandle = StatusPanel.GetInstance().AddItem(this.title, TestCentre.Properties.Resources.content, Lib.ItemAlignment.Center, null);
-            await Task.Run(delegate ()
+            try
             {
-                // If ExportContent throws, the await rethrows, the status item is never removed
-                // and no notice is shown.
-                resultStore.ExportContent(moduleCode, sessionKey, columns, parameters);
-            });
+                await Task.Run(delegate ()
+                {
+                    // If ExportContent throws, the await rethrows and the catch below removes
+                    // the status item and shows the error.
+                    resultStore.ExportContent(moduleCode, sessionKey, columns, parameters);
+                });
+            }
+            catch (Exception ex)
+            {
+                StatusPanel.GetInstance().RemoveItem(statusHandle);
+                ControlFactory.ShowMessageDialog(ex.Message, this.title, StringTable.GetString11(), null, null);
+                return;
+            }
             StatusPanel.GetInstance().RemoveItem(statusHandle);
             Notifier.ShowNotification(this.title, StringTable.GetExportDoneMessage(), null);
         }
