@@ -83,9 +83,9 @@ namespace App.Services
             ContentStore instance = ServiceLocator.GetApiService();
             Dictionary<string, Subject> modulesByCode = instance.GetEntriesWithParts();
             // The selector is disabled while loading so a second change cannot start another load
-            // that clears and refills the same rows list.
+            // at the same time. Rows are built in a separate list and swapped in when done.
             this.subjectSelector.Enabled = false;
-            this.rows.Clear();
+            List<Dictionary<string, object>> loaded = new List<Dictionary<string, object>>();
             await Task.Run(delegate ()
             {
                 foreach (CourseGroup group in this.groups)
@@ -111,13 +111,14 @@ namespace App.Services
                             {
                                 dictionary[text] = summary[text];
                             }
-                            this.rows.Add(dictionary);
+                            loaded.Add(dictionary);
                         }
                     }
                 }
             });
             // Back on the UI context after the await. The grid is rebuilt from rows, and an empty
             // subject gives an empty table.
+            this.rows = loaded;
             this.grid.DataSource = ExcelExporter.ToDataTable(this.rows);
             this.subjectSelector.Enabled = true;
         }
@@ -163,11 +164,20 @@ namespace App.Services
             this.ExportToFile(StringTable.GetCsvExtension());
         }
 
-        private void OnSubjectChanged(object sender, EventArgs e)
+        private async void OnSubjectChanged(object sender, EventArgs e)
         {
-            // Not awaited. Any exception from the load is dropped, and the selector stays disabled
-            // if it fails after being disabled.
-            this.LoadResultsAsync();
+            // A failed load re-enables the selector, empties the grid and shows the error.
+            try
+            {
+                await this.LoadResultsAsync();
+            }
+            catch (Exception ex)
+            {
+                this.subjectSelector.Enabled = true;
+                this.rows = new List<Dictionary<string, object>>();
+                this.grid.DataSource = ExcelExporter.ToDataTable(this.rows);
+                ControlFactory.ShowMessageDialog(ex.Message, StringTable.GetResultsTitle(), StringTable.GetString11(), null, null);
+            }
         }
     }
 }
