@@ -409,8 +409,9 @@ namespace App.Services
                 ScorecardTable exam = exams[reiu];
 
                 // A scorecard whose code has no stored record makes LoadRecord return null, and
-                // BuildReport then throws for that item.
-                string content = grouper.LoadRecord(exam.Code).BuildReport();
+                // that item then uses the report decrypted from the scorecard.
+                ReportSession record = grouper.LoadRecord(exam.Code);
+                string content = record != null ? record.BuildReport() : grouper.DecryptReport(exam).BuildReport();
 
                 var cand = CandidateRepository.CandidatesByRegno[exam.Regno];
                 string file = Path.Combine(path ,string.Format(StringTable.GetString2624(), cand.Name, reiu + 1));
