@@ -376,6 +376,11 @@ namespace App.Services
         {
             var lst = ScorecardService2.FindByCode(code);
 
+            if (lst == null)
+            {
+                return null;
+            }
+
             return BuildRecord(lst);       
         }
 
