@@ -170,8 +170,9 @@ namespace App.Services
             int minBuy = Math.Max(1, Convert.ToInt32(Math.Ceiling(500d / multiplier)));
             int maxBuy = Math.Max(100, Convert.ToInt32(Math.Ceiling(10000000d / multiplier)));
             filter = new RangeValidator(minBuy, maxBuy, StringTable.GetString11());
-            // AddRule adds to buyDialog, which is shared by this instance, so calling this twice
-            // on one instance stacks the range rules.
+            // buyDialog is replaced on each call, so only this server's range rule applies to the
+            // amount field added after this call.
+            buyDialog = new FieldValidator(StringTable.CommandOffersList(), false, true);
             buyDialog.AddRule(filter);
         }
 
@@ -192,6 +193,9 @@ namespace App.Services
             ModalForm k = ControlFactory.CreateModal(NiceViews.ModalSize.SMALL, NiceViews.ModalSize.MEDIUM);
             k.Title = title;
 
+            // This must run before any typing so the TextChanged handler's HasError check uses
+            // this server's range.
+            SetPriceFilter(serverName);
             TextInputPanel priceInputs = k.AddTextField(StringTable.CommandOffersList(), 1f, StringTable.GetString11(), false,
                          StringTable.AmountKey(), buyDialog);
 
@@ -203,9 +207,6 @@ namespace App.Services
             costPanel.Text = StringTable.GetString11();
 
             PriceTemplate tipJar = ServiceLocator.GetPriceTemplate();
-            // This must run before any typing so the TextChanged handler's HasError check uses
-            // this server's range.
-            SetPriceFilter(serverName);
 
             // Clears the price first, so an invalid or unparsable entry leaves nothing stale on
             // screen.
@@ -293,8 +294,8 @@ namespace App.Services
             }
 
             ModalForm k = ControlFactory.CreateModal(NiceViews.ModalSize.SMALL, NiceViews.ModalSize.MEDIUM);
-            // Here the filter is set before the amount field is added, unlike OpenBuy; either
-            // order applies the rule before validation.
+            // As in OpenBuy, the filter is set before the amount field is added, so the field
+            // gets this server's validator.
             SetPriceFilter(serverName);
             k.Title = title;
             k.AddTextField(StringTable.CommandOffersList(), 1f, StringTable.GetString11(), false,
