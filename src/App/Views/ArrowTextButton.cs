@@ -48,19 +48,20 @@ namespace App.Views
             control.MouseLeave += OnMouseLeave;
             Graphics graphics = control.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
             return control;
         }
 
         private void OnMouseLeave(object sender, EventArgs e)
         {
             CurrentColor = NormalColor;
-            Draw(((Control)sender).CreateGraphics());
+            using (Graphics graphics = ((Control)sender).CreateGraphics()) { Draw(graphics); }
         }
 
         private void OnMouseEnter(object sender, EventArgs e)
         {
             CurrentColor = HoverColor;
-            Draw(((Control)sender).CreateGraphics());
+            using (Graphics graphics = ((Control)sender).CreateGraphics()) { Draw(graphics); }
         }
 
         private void OnClick(object sender, EventArgs e)
@@ -80,7 +81,6 @@ namespace App.Views
             graphics.DrawImage(Icon2, new PointF(IconLeft, (collapsedHeight - Icon2.Height) / 2));
             solidBrush.Dispose();
             graphics.DrawImage(ArrowIcon, new PointF(expandedHeight - ArrowIcon.Width - IconLeft, (collapsedHeight - ArrowIcon.Height) / 2));
-            graphics.Dispose();
         }
 
         public override void ApplyState(bool expanded)
@@ -99,6 +99,7 @@ namespace App.Views
             control.Invalidate();
             Graphics graphics = control.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
         }
 
         static ArrowTextButton()
