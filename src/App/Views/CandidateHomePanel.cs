@@ -291,7 +291,7 @@ namespace App.Views
             // of tests.
             TestTableRepository.AddTests((List<TestTable>)validation.GetPayload(), (result) =>
             {
-                Notifier.ShowNotification(title, validation.GetMessage(), null);
+                Notifier.ShowNotification(title, result.GetMessage(), null);
                 if (!result.IsSuccess())
                 {
                     mImportFromDialog.Show(itemControl.FindForm());
