@@ -178,8 +178,6 @@ namespace App.Views
                         ItemAlignment.Center,
                         null
                     );
-                    ServiceLocator.GetApiService().ImportContent(sourcePath, contentCode);
-
                     Alerts.BackgroundRunner.RunInBackground(() => { ServiceLocator.GetApiService().ImportContent(sourcePath, contentCode); }, () =>
                     {
                         String titleCaption = Support.StringTable.qkz();
