@@ -473,9 +473,8 @@ namespace App.Views
             else
             {
                 double value = GetConstantValue();
-                // A value outside the Int32 range makes Convert.ToInt32 throw rather than return
-                // false.
-                return Convert.ToInt32(value) == value;
+                // A value outside the Int32 range, or NaN, returns false.
+                return value >= int.MinValue && value <= int.MaxValue && Convert.ToInt32(value) == value;
             }
         }
 
