@@ -205,8 +205,8 @@ namespace App.Views
             {
                 return new SKPoint(MinValue, 0f);
             }
-            // The Y extent runs from the smallest bin count to the largest, not from zero.
-            float minHeight = Bins.Min() * HeightScale;
+            // The Y extent starts at zero, where the bars grow from, and covers the smallest bin count.
+            float minHeight = Math.Min(0f, Bins.Min() * HeightScale);
             return new SKPoint(MinValue, minHeight);
         }
 
@@ -226,7 +226,7 @@ namespace App.Views
             {
                 return new SKRect(MinValue, 0f, MaxValue, 0f);
             }
-            float minHeight = Bins.Min() * HeightScale;
+            float minHeight = Math.Min(0f, Bins.Min() * HeightScale);
             float maxHeight = Bins.Max() * HeightScale;
             return new SKRect(MinValue, minHeight, MaxValue, maxHeight);
         }
