@@ -79,7 +79,8 @@ namespace App.Views
 
 		public void SetItems(List<Transaction> outletList)
 		{
-			OutletList.Clear();
+			if (!ReferenceEquals(OutletList, outletList))
+				OutletList.Clear();
 			// The caller's list is kept by reference, not copied; later changes to it show up here
 			// after the next NotifyChanged.
 			OutletList = outletList;
