@@ -96,14 +96,17 @@ namespace App.Views
         drawingArea.Origin.X,
         drawingArea.Origin.Y
       );
-      // Transform changes the path in place, so the stored points stay in screen space after this
-      // call and are transformed again on the next draw.
-      Path.Transform(scaleTranslationMatrix);
-      // The fill is drawn before the outline so the outline stays visible over the filled area.
-      canvas.DrawPath(Path, fillPaint);
-      if (outlinePaint != null)
+      // Transform changes a path in place, so a copy is transformed and the stored points stay in
+      // data space for the next draw.
+      using (SKPath screenPath = new SKPath(Path))
       {
-        canvas.DrawPath(Path, outlinePaint);
+        screenPath.Transform(scaleTranslationMatrix);
+        // The fill is drawn before the outline so the outline stays visible over the filled area.
+        canvas.DrawPath(screenPath, fillPaint);
+        if (outlinePaint != null)
+        {
+          canvas.DrawPath(screenPath, outlinePaint);
+        }
       }
     }
 
