@@ -176,9 +176,12 @@ namespace App.Views
         /// </summary>
         public void SetResults(List<ResultTable> T)
         {
-            // This empties the old list object before it is replaced, so anyone still holding it
-            // from GetResults sees it become empty.
-            TestResults.Clear();
+            // This empties the old list object before it is replaced (unless the same list is passed
+            // back), so anyone still holding it from GetResults sees it become empty.
+            if (!ReferenceEquals(TestResults, T))
+            {
+                TestResults.Clear();
+            }
 
             TestResults = T;
 
