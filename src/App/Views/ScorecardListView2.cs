@@ -271,9 +271,12 @@ namespace App.Views
         {
             tooltip.RemoveAll();
 
-            // Clear empties the old list object, so a caller still holding the previous list sees
-            // it emptied.
-            this.scList.Clear();
+            // Clear empties the old list object when a different list is passed, so a caller still
+            // holding the previous list sees it emptied.
+            if (!ReferenceEquals(this.scList, scList))
+            {
+                this.scList.Clear();
+            }
             this.scList = scList;
             NotifyChanged();
         }
