@@ -25,7 +25,7 @@ namespace App.Views {
         protected bool showPoints = true;
         protected bool showLines = true;
         protected bool smoothLines;
-        private bool breakOnInvalidPoints;
+        private bool breakOnInvalidPoints = true;
         /// <summary>
         /// Null or empty means a solid line. One value means equal dash and gap. Otherwise the
         /// values are passed as given to the dash effect.
@@ -164,6 +164,8 @@ namespace App.Views {
                 if (dashPattern.Length == 1) intervals[1] = dashPattern[0] * scale;
 
                 paint.PathEffect = SKPathEffect.CreateDash(intervals, 0);
+            } else {
+                paint.PathEffect = null;
             }
             paint.StrokeCap = strokeCap;
             return paint;
@@ -187,10 +189,11 @@ namespace App.Views {
                     float y = point.Y;
 
                     if (float.IsInfinity(x) || float.IsNaN(x) || float.IsInfinity(y) || float.IsNaN(y)) {
-                        // A non-finite point never joins its neighbours in one run. This only
+                        // With BreakOnInvalidPoints set, a non-finite point never joins its
+                        // neighbours in one run. This only
                         // opens a new run if the current run already holds points, which avoids
                         // empty runs.
-                        if (!BreakOnInvalidPoints && screenSegments[screenSegments.Count - 1].Count > 0) screenSegments.Add(new List<SKPoint>());
+                        if (BreakOnInvalidPoints && screenSegments[screenSegments.Count - 1].Count > 0) screenSegments.Add(new List<SKPoint>());
                         continue;
                     }
                     // Screen Y runs downward, so data Y is subtracted from the origin. Example:
