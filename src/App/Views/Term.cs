@@ -384,8 +384,8 @@ namespace App.Views
             double value = this.ConstantValue();
 
             // Convert.ToInt32 rounds to even, so this is true only for whole values. Values
-            // outside the int range throw OverflowException.
-            return Convert.ToInt32(value) == value;
+            // outside the int range are not counted as integers.
+            return value >= int.MinValue && value <= int.MaxValue && Convert.ToInt32(value) == value;
         }
 
         public bool HasOnlyIntegerFactors()
@@ -460,8 +460,7 @@ namespace App.Views
 
         /// <summary>
         /// Sign of a product: ± wins over everything, equal signs give +, and differing signs give
-        /// −. An empty sign counts as different from "+", so the pair "" and "-" gives "+" only
-        /// through the minus branch.
+        /// −. An empty sign counts as "+".
         /// </summary>
         public string CombineSign(string sign)
         {
@@ -470,7 +469,7 @@ namespace App.Views
                 return Constant.NEGATIVE_OR;
             }
 
-            if (sign.Equals(this.Sign()))
+            if ((sign.Length == 0 ? Constant.NEGATIVE : sign).Equals(this.EffectiveSign()))
             {
                 return Constant.NEGATIVE;
             }
