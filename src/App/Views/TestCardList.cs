@@ -247,7 +247,10 @@ namespace App.Views
 			// Tooltips belong to the cards being replaced, so they are dropped before the new list
 			// is shown.
 			toolTip.RemoveAll();
-			tests.Clear();
+			if(!ReferenceEquals(tests, array))
+			{
+				tests.Clear();
+			}
 			// Keeps the caller's list itself, so later changes to it show up here after the next
 			// refresh.
 			tests = array;
