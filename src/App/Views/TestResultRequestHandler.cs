@@ -105,8 +105,11 @@ namespace App.Views
           LectureImporter.GetInstance().ApplyUpdates(updates);
         }
       }
-      catch
+      catch (Exception ex)
       {
+        response[StringTable.GetSuccessKey()] = false;
+        response[StringTable.GetString50()] = ex.Message;
+        return response;
       }
 
       response[StringTable.GetSuccessKey()] = true;
