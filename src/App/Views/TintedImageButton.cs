@@ -48,6 +48,7 @@ namespace App.Views
             control.MouseLeave += OnMouseLeave;
             Graphics graphics = control.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
             return control;
         }
 
@@ -55,14 +56,14 @@ namespace App.Views
         {
             if (isSelected) return;
             CurrentColor = NormalColor;
-            Draw(((Control)sender).CreateGraphics());
+            using (Graphics graphics = ((Control)sender).CreateGraphics()) Draw(graphics);
         }
 
         private void OnMouseEnter(object sender, EventArgs e)
         {
             if (isSelected) return;
             CurrentColor = HoverColor;
-            Draw(((Control)sender).CreateGraphics());
+            using (Graphics graphics = ((Control)sender).CreateGraphics()) Draw(graphics);
         }
 
         private void OnClick(object sender, EventArgs e)
@@ -89,7 +90,6 @@ namespace App.Views
             int x = IconLeft + image.Width + IconGap;
             Rectangle rectangle = new Rectangle(x, 0, expandedHeight - x, collapsedHeight);
             TextRenderer.DrawText(graphics, Label2, AppFonts.SmallFont, rectangle, TextColor, Color.Transparent, TextFormatFlags.VerticalCenter);
-            graphics.Dispose();
         }
 
         public override void UpdateLayout()
@@ -98,6 +98,7 @@ namespace App.Views
             control.Invalidate();
             Graphics graphics = control.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
         }
 
         public override void ApplyState(bool selected)
