@@ -260,7 +260,7 @@ namespace CandidateForms
                 // Disabled during the reload so repeated clicks don't start overlapping reloads;
                 // the callback enables it again in both outcomes.
                 checkButtons[0].Enabled = false;
-                CandidateCache.Reload(result =>
+                CandidateCache.Reload(result => checkDialog.Invoke(new MethodInvoker(() =>
                 {
                     checkButtons[0].Enabled = true;
                     if (!CandidateCache.Candidates.ContainsKey(candidateKey))
@@ -270,7 +270,7 @@ namespace CandidateForms
                         return;
                     }
                     onLoaded();
-                });
+                })));
             }, AppStrings.TextBlank(), AppStrings.TextBlank());
             checkDialog.AddBlankRow(AppStrings.TextCheckCandidate());
             checkDialog.ShowDialog(Widgets.AppContext.Instance().GetMainForm());
