@@ -99,6 +99,7 @@ namespace CandidateForms
             {
                 if (t.IsPending())
                 {
+                    pkg = null;
                     target = t;
                     break;
                 }
