@@ -84,7 +84,12 @@ namespace CandidateForms
                 }
          
             }
-            catch { }
+            catch (Exception ex)
+            {
+                retJson[AppStrings.Ret_Code] = false;
+                retJson[AppStrings.Ret_Msg] = ex.Message;
+                return retJson;
+            }
 
 
             retJson[AppStrings.Ret_Code] = true;
