@@ -158,7 +158,7 @@ namespace Charting
                 num = Convert.ToSingle(1.0 * Math.Pow(10.0, num2));
             }
             // Extends one step below the minimum; when avoidminus is set and the minimum is not
-            // negative, it is lowered to 0 or below only if at most two more steps get there, so a
+            // negative, it is lowered to 0 only if at most two more steps get there, so a
             // low positive range starts at zero without becoming far below it.
             float num4 = minvalue - num;
             if (avoidminus && num4 >= 0f)
@@ -167,8 +167,9 @@ namespace Charting
                 for (int i = 0; i < 2; i++)
                 {
                     num4 -= num;
-                    if (num4 < 0f)
+                    if (num4 <= 0f)
                     {
+                        num4 = 0f;
                         break;
                     }
                 }
