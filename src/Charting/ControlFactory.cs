@@ -401,9 +401,9 @@ namespace Charting
         public static void AttachInputValidator(TextInputPanel panel, string pattern, string errorText = "Invalid Input")
         {
             var regex = new Regex(pattern);
-            // The check runs on KeyPress, before the pressed key reaches the box, so it tests the
-            // text as it was before that key.
-            panel.InnerTextBox().KeyPress += (sender, args) =>
+            // The check runs on TextChanged, after the change reaches the box, so it tests the
+            // current text.
+            panel.InnerTextBox().TextChanged += (sender, args) =>
             {
                 var text = panel.InnerTextBox().Text;
                 if (!regex.IsMatch(text))
