@@ -56,9 +56,8 @@ namespace Charting
 
         public string Format(double amount)
         {
-            // The amount is converted to the base currency before formatting, so the printed value
-            // is in base units but carries this currency's code.
-            string value = string.Format(Support.StringTable.ouz(), ToBase(amount));
+            // The amount is formatted as given, in this currency's units, and carries this currency's code.
+            string value = string.Format(Support.StringTable.ouz(), amount);
             return (code + Support.StringTable.GetString27() + value);
         }
 
