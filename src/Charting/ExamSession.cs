@@ -222,6 +222,10 @@ namespace Charting
 			{
 				this.title = data[Support.StringTable.ojg()].ToString();
 			}
+			if (data.ContainsKey(Support.StringTable.ojw()))
+			{
+				this.submitted = (bool)data[Support.StringTable.ojw()];
+			}
 			this.activated = (bool)data[Support.StringTable.ojh()];
 			this.mode = data[Support.StringTable.oji()].ToString();
 			this.allowance = Convert.ToInt32(data[Support.StringTable.ojj()]);
@@ -530,6 +534,10 @@ namespace Charting
 
 		public void RestoreProgress(Dictionary<string, object> data)
 		{
+			if (data.ContainsKey(Support.StringTable.ojw()))
+			{
+				this.submitted = (bool)data[Support.StringTable.ojw()];
+			}
 			this.activated = (bool)data[Support.StringTable.ojh()];
 			this.used = Convert.ToInt32(data[Support.StringTable.ojk()]);
 			this.currentKey = data[Support.StringTable.ojl()].ToString();
