@@ -389,7 +389,7 @@ namespace Charting
             // nor any unknown name; otherwise adds a function series with no function set.
             List<string> list = equation.GetVariableNames();
             bool flag = true;
-            if (list.Count > 1)
+            if (list.Count > 0)
             {
                 if (list.Contains(label))
                 {
