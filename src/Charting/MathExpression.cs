@@ -481,11 +481,15 @@ namespace Charting
                 logProduct2 = logProduct2.Multiply(Exponent().GetPartOf(variable));
                 return new ExpressionWrapper(value2.Multiply(logProduct2));
             }
-            // With a variable-free exponent n, the power rule applies: n times the base derivative
-            // raised to n-1, e.g. x^3 becomes 3·x^2.
-            MathExpression derivative = Differentiate(variable);
-            derivative.Exponent(Exponent().Clone().Subtract(new Expression2(1.0)));
+            // With a variable-free exponent n, the power rule applies: n times the base raised to
+            // n-1 times the derivative of the base without its exponent, e.g. x^3 becomes 3·x^2.
+            MathExpression bare = Clone();
+            bare.Exponent(null);
+            MathExpression derivative = bare.Differentiate(variable);
+            MathExpression power = Clone();
+            power.Exponent(Exponent().Clone().Subtract(new Expression2(1.0)));
             Term derivativeTerm = new Term(derivative);
+            derivativeTerm.Factors().Add(power);
             return new ExpressionWrapper(Exponent().Clone().Multiply(new Expression2(derivativeTerm)));
         }
 
