@@ -592,7 +592,7 @@ namespace Charting
             if (!this.IsNotInteractive())
             {
                 // Converts the 1-based answer to a letter: 1 + 64 = 65 gives 'A'.
-                text = text + StringTable.olm() + char.ConvertFromUtf32(Convert.ToInt32(this.CorrectAnswer) + 64) + StringTable.okq();
+                text = text + StringTable.olm() + char.ConvertFromUtf32((this.IsSingleOption() ? 1 : Convert.ToInt32(this.CorrectAnswer)) + 64) + StringTable.okq();
             }
             text = text + StringTable.oln() + this.Explanation;
             if (!string.IsNullOrEmpty(this.Mode))
