@@ -203,9 +203,13 @@ namespace Charting
 
         public double GetTimePercent()
         {
-            // Integer division happens before the cast, so the fraction is dropped: 100*7/3 gives
-            // 233. An itemTotal of 0 throws.
-            return (double)(100 * this.GetTotalSeconds() / this.GetItemTotal());
+            // Floating-point division keeps the fraction: 100*7/3 gives 233.33. An itemTotal of 0
+            // gives 0, as SessionStats does for its rate.
+            if (this.GetItemTotal() == 0)
+            {
+                return 0;
+            }
+            return 100.0 * this.GetTotalSeconds() / this.GetItemTotal();
         }
 
         public int GetTimePercentInt()
