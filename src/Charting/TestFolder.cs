@@ -99,7 +99,7 @@ namespace Charting
         /// </summary>
         public string FolderPath()
         {
-            return this.Library.fjn();
+            return Path.Combine(this.Library.fjn(), this.SafeName());
         }
         public string ItemsDirectory(){
             return System.IO.Path.Combine(this.FolderPath(), StringTable.osn());
