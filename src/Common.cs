@@ -30,7 +30,7 @@ public static class Common
 
     public static bool IsUrl(string url)
     {
-        return Regex.IsMatch(url, @"(?!((ŰÔ´╝|ht)tp(s?)\:\/\/|~\/|\/|C\:\/|WWW/)?)(\w+:\w+@)?((\:[0-9]+)*?|(([a-zA-Z0-9\-\.])*?[a-zA-Z0-9\-]+\.[a-zA-Z]{2,7})|([0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}))+([Ë€/\w\d\.=!#\?\&amp;-][-]*)+\.([a-zA-Z]{2,4})?$");
+        return Regex.IsMatch(url, @"^(?:((ŰÔ´╝|ht)tp(s?)\:\/\/|~\/|\/|C\:\/|WWW/)?)(\w+:\w+@)?((\:[0-9]+)*?|(([a-zA-Z0-9\-\.])*?[a-zA-Z0-9\-]+\.[a-zA-Z]{2,7})|([0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}))+([Ë€/\w\d\.=!#\?\&amp;-][-]*)+\.([a-zA-Z]{2,4})?$");
     }
 
     /// <summary>
@@ -115,9 +115,9 @@ public static class Common
         using (MD5 md5 = MD5.Create())
         using (FileStream fs = File.OpenRead(filename))
         {
-            // The digest bytes are turned into text with the system code page, so the result
-            // depends on the machine's locale and is not hex.
-            return Encoding.Default.GetString(md5.ComputeHash(fs));
+            // The digest bytes are turned into lowercase hex, so the result does not depend on
+            // the machine's locale.
+            return BitConverter.ToString(md5.ComputeHash(fs)).Replace("-", "").ToLowerInvariant();
         }
     }
 
@@ -155,9 +155,9 @@ public static class Common
 
     public static long PhPToCSharpTime(long phpTimestamp)
     {
-        // The epoch has an unspecified Kind; ToFileTime treats it as local time and converts it to
-        // UTC, so the result moves with the machine's time zone.
-        DateTime time = new DateTime(1970, 1, 1);
+        // The epoch is marked as UTC, so ToFileTime applies no time-zone shift and the result
+        // does not move with the machine's time zone.
+        DateTime time = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         time = time.AddSeconds(phpTimestamp);
         return time.ToFileTime();
     }
