@@ -186,13 +186,16 @@ namespace Dashboard {
                 if (dialog.bqm()) {
                     var text = candidateField.__nf4e48e664a603543865edc77();
                     // Keys are split on the separator, and empty pieces are dropped. Each
-                    // remaining key is looked up in the candidate cache by indexer, so a key not
-                    // in the cache throws.
+                    // remaining key is trimmed and looked up in the candidate cache, and a key not
+                    // in the cache is skipped.
                     var keys = text.Split(new string[] { AppStrings.lnu() }, StringSplitOptions.RemoveEmptyEntries);
                     dialog.bpz();
                     var candidates = new List<CandidateTable>();
                     foreach (var key in keys) {
-                        candidates.Add(CandidateCache.fql[key]);
+                        CandidateTable candidate;
+                        if (CandidateCache.fql.TryGetValue(key.Trim(), out candidate)) {
+                            candidates.Add(candidate);
+                        }
                     }
                     // Candidates open 500 ms later, after bpz has run on the dialog. The actions
                     // get a callback that schedules a refresh.
@@ -505,11 +508,11 @@ namespace Dashboard {
             var repository = new adu();
             var result = repository.knn(tests);
             if (result.fte()) {
-                // Only the tests the check returns are saved. The message shows the check's text,
-                // not the save's. After a save the grid is reset, and after a failed save it is
+                // Only the tests the check returns are saved. The message shows the check's text
+                // after a save, and the save's text after a failed save. After a save the grid is reset, and after a failed save it is
                 // reopened for correction.
                 TestRepository.ggu((List<TestTable>)result.ftg(), saved => {
-                    MessageService.les(title, result.ftf());
+                    MessageService.les(title, saved.fte() ? result.ftf() : saved.ftf());
                     if (saved.fte()) {
                         jza.lgb();
                     } else {
