@@ -74,10 +74,10 @@ public static class GeneralUtility {
     /// <param name="controlToClear">The control.</param>
     public static void ClearChildren(this Control controlToClear)
     {
-        // Disposing a child removes it from its parent, so this loop can skip children as the
-        // collection shrinks. The Clear call removes whatever is left without disposing it.
-        foreach (Control control in controlToClear.Controls) {
-            control.Dispose();
+        // Disposing a child removes it from its parent, so this loop walks the collection from
+        // the end. The Clear call then makes sure the collection is empty.
+        for (int i = controlToClear.Controls.Count - 1; i >= 0; i--) {
+            controlToClear.Controls[i].Dispose();
         }
         controlToClear.Controls.Clear();
     }
