@@ -390,6 +390,8 @@ public class MathChart
     {
         chartObject = new Chart();
         var serie = Series(xdata, ydata, chartType, legendTitle, addMarker, enableLegend, null, chartStyle);
+        lastTickMin = lastTickMax = 0;
+        lastAxisXInterval = 0;
         var chartArea = ChartArea1(xdata.Count(), xlabel, ylabel, addMinorTick, true, xdata.Min(), xdata.Max());
         var titel = Legend1();
 
@@ -413,6 +415,8 @@ public class MathChart
     {
         chartObject = new Chart();
         var serie = Series(xdata, ydata, chartType, legendTitle, addMarker, enableLegend, null, chartStyle);
+        lastTickMin = lastTickMax = 0;
+        lastAxisXInterval = 0;
         var chartArea = ChartArea1(xdata.Count(), xlabel, ylabel, addMinorTick);
         var titel = Legend1();
 
@@ -548,7 +552,7 @@ public class MathChart
         }
 
         // The interval can only grow across calls. A later series with a finer spacing keeps the
-        // coarser step already in use, so labels never get denser after the first plot.
+        // coarser step already in use, so labels never get denser within one chart.
         interval_calc = Math.Max(interval_calc, lastAxisXInterval);
         lastAxisXInterval = interval_calc;
 
