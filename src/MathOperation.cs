@@ -260,14 +260,14 @@ public static class MathOperation {
         return values.LCM();
     }
     /// <summary>
-    /// Divides by the common factor of the whole list at every step, using integer division on each
-    /// step.
+    /// Divides by the common factor of the running product and each value, using integer division on
+    /// each step.
     /// </summary>
     public static int LCM(this List<double> nums) {
         int hcf = nums.HCF();
         int product = 1;
         foreach (double num in nums) {
-            product = Convert.ToInt32(num) * product / hcf;
+            product = Convert.ToInt32(num) * product / new List<double> { num, product }.HCF();
         }
         return product;
     }
@@ -377,7 +377,7 @@ public static class MathOperation {
         if (num == 0) return 0;
 
         double d = Math.Pow(10, Math.Floor(Math.Log10(Math.Abs(num)) + 1));
-        return Math.Sign(num) * d * Math.Round(num / d, sf, MidpointRounding.AwayFromZero);
+        return Math.Sign(num) * d * Math.Round(Math.Abs(num) / d, sf, MidpointRounding.AwayFromZero);
     }
 
     /// <summary>
@@ -394,7 +394,7 @@ public static class MathOperation {
         int logScale = LogScale(num);
         // Larger numbers keep extra places, while small ones never drop below dp. With 123.4 and
         // dp 10, it rounds to 13 places.
-        return Math.Round(num, Math.Max(dp, dp + logScale), MidpointRounding.AwayFromZero);
+        return Math.Round(num, Math.Min(15, Math.Max(dp, dp + logScale)), MidpointRounding.AwayFromZero);
     }
 
     public static double[] CorrectDecimalPlace(double[] nums, int dp) {
