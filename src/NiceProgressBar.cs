@@ -68,6 +68,7 @@ public class NiceProgressBar : Panel
         set
         {
             _Value = value;
+            this.Invalidate();
         }
     }
 
