@@ -132,8 +132,8 @@ namespace NiceViews
         {
             // Draws outside the paint cycle so colour changes show at once; the next OnPaint draws
             // the control again anyway.
-            Graphics g = CreateGraphics();
-            Repaint(g);
+            using (Graphics g = CreateGraphics())
+                Repaint(g);
         }
 
         private void Repaint(Graphics g)
