@@ -88,13 +88,13 @@ public class PieShape : Control
 
     private void CheckPieRectangle()
     {
-        // A zero width means not set. Location is in parent coordinates, so the fallback rectangle
-        // is offset inside the control by the control's own position.
+        // A zero width means not set. The fallback rectangle starts at the control's own top-left
+        // corner in client coordinates and covers its size.
         if (_PieRectangle.Width == 0)
         {
             // This is stored and not worked out again, so later resizes do not change it unless
             // PieRectangle is set.
-            _PieRectangle = new Rectangle(Location, Size);
+            _PieRectangle = new Rectangle(Point.Empty, Size);
         }
     }
 
