@@ -64,6 +64,7 @@ namespace Responders
       Graphics g = cm.CreateGraphics();
 
       draw(g);
+      g.Dispose();
       return cm;
     }
 
@@ -72,15 +73,15 @@ namespace Responders
       // Hover changes are ignored while the button is selected, so the selected colour stays.
       if (bfx) return;
       currentColor = normalColor;
-      // Draws at once on a new Graphics; draw disposes it.
-      draw(((Control)sender).CreateGraphics());
+      // Draws at once on a new Graphics, which is disposed after drawing.
+      using (Graphics g = ((Control)sender).CreateGraphics()) draw(g);
     }
 
     void handleMouseEnter(object sender, EventArgs e)
     {
       if (bfx) return;
       currentColor = hoverColor;
-      draw(((Control)sender).CreateGraphics());
+      using (Graphics g = ((Control)sender).CreateGraphics()) draw(g);
     }
 
     void handleClick(object sender, EventArgs e)
@@ -89,7 +90,7 @@ namespace Responders
     }
 
     /// <summary>
-    /// draw disposes the Graphics it receives, including the one from a Paint event.
+    /// draw does not dispose the Graphics it receives; the caller owns it.
     /// </summary>
     void draw(Graphics g)
     {
@@ -120,8 +121,6 @@ namespace Responders
       Rectangle rc = new Rectangle(leftAfterPicture, 0, bga - leftAfterPicture, bgb);
       TextRenderer.DrawText(g, this.buttonText, ButtonFonts.irc, rc, textColor, Color.Transparent,
           TextFormatFlags.VerticalCenter);
-
-      g.Dispose();
     }
 
     public override void RedrawButton()
@@ -131,6 +130,7 @@ namespace Responders
       Graphics g = bfw.CreateGraphics();
 
       draw(g);
+      g.Dispose();
     }
 
     /// <summary>
