@@ -52,18 +52,19 @@ namespace Responders
 
             Graphics graphics = control.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
 
             return control;
         }
 
         void OnMouseLeave(object a, EventArgs b) {
             currentBackColor = hoverBackColor;
-            Draw(((Control)a).CreateGraphics());
+            using (Graphics g = ((Control)a).CreateGraphics()) Draw(g);
         }
 
         void OnMouseEnter(object a, EventArgs b) {
             currentBackColor = normalBackColor;
-            Draw(((Control)a).CreateGraphics());
+            using (Graphics g = ((Control)a).CreateGraphics()) Draw(g);
         }
 
         void OnClick(object a, EventArgs b) {
@@ -85,7 +86,6 @@ namespace Responders
             b.Dispose();
             a.DrawImage(arrowImage,
                 new PointF(controlWidth - arrowImage.Width - padding, (controlHeight - arrowImage.Height) / 2));
-            a.Dispose();
         }
 
         public override void SetExpanded(bool isChecked)
@@ -101,6 +101,7 @@ namespace Responders
             panel.Invalidate();
             Graphics graphics = panel.CreateGraphics();
             Draw(graphics);
+            graphics.Dispose();
         }
 
         void OnPaint(object a, PaintEventArgs b) {
