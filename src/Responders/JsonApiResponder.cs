@@ -23,7 +23,7 @@ namespace Responders
             requestKey = AppStrings.EMPTYSTRING;
             requestName = title;
             requestKey = locale;
-            authToken = req.Headers.Authorization.Parameter;
+            authToken = req.Headers.Authorization?.Parameter;
             requestBody = req.Content.ReadAsStringAsync().Result;
         }
 
