@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 /// <summary>
 /// Extension helpers for sequences and numbers; every method is static and keeps no state between
@@ -40,9 +41,9 @@ public static class ShuffleClass
 
         foreach (var itm in InitAry)
         {
-            // Uses Equals on each element, so a null element throws before a match is found.
+            // Uses the default equality comparer on each element, so null elements compare safely.
             // Returns the first match, or -1 when none is found.
-            if (itm.Equals(anItem)) return idx;
+            if (EqualityComparer<T>.Default.Equals(itm, anItem)) return idx;
             idx += 1;
         }
 
@@ -58,13 +59,13 @@ public static class ShuffleClass
         // Count of values, e.g. start 2, end 10, step 3 gives 8/3+1 = 3 items: 2, 5, 8. A step of
         // 0 throws on the division.
         var counter = Math.Abs(endNum - startNum) / step + 1;
-        var signer = counter == 1 ? 1 : Math.Sign(endNum - startNum + 1);
+        var signer = counter == 1 ? 1 : Math.Sign(endNum - startNum);
 
         int[] retAry = new int[counter];
 
         int pos = 0;
-        // The loop stops at i <= endNum, so any slots not reached stay 0 in the returned array.
-        for (int i = startNum; i <= endNum; i += step * signer)
+        // The loop fills exactly counter slots, stepping up or down toward endNum.
+        for (int i = startNum; pos < counter; i += step * signer)
         {
             retAry[pos] = i;
             pos += 1;
@@ -85,9 +86,9 @@ public static class ShuffleClass
     /// </summary>
     public static double RoundOff(this double num, int dp)
     {
-        // Formatted with the current culture, while the scan below looks for '.' (code 46) as the
+        // Formatted with the invariant culture, so the scan below finds '.' (code 46) as the
         // decimal point.
-        var numStr = num.ToString();
+        var numStr = num.ToString(CultureInfo.InvariantCulture);
 
         int strLen = numStr.Length;
 
@@ -107,7 +108,7 @@ public static class ShuffleClass
             {
                 // 53 is the code of '5', so digits 0 to 4 truncate and 5 to 9 round up.
                 if (currChrNum < 53) break;
-                shifter = Math.Pow(10, -dp);
+                shifter = num < 0 ? -Math.Pow(10, -dp) : Math.Pow(10, -dp);
                 break;
             }
 
@@ -120,6 +121,6 @@ public static class ShuffleClass
 
         // Adding the shifter is a double sum, so the result can carry binary fraction error such
         // as 2.3499999.
-        return Convert.ToDouble(newStrNum) + shifter;
+        return Convert.ToDouble(newStrNum, CultureInfo.InvariantCulture) + shifter;
     }
 }
