@@ -314,7 +314,7 @@ namespace App.Views
 
             // Empty path pieces are dropped, so "/scorecard/" and "scorecard" give the same nav
             // trail.
-            string navItems = string.Join(Support.StringTable.GetNavSeparator(), GetLocalPath().Split(new string[] { Support.StringTable.GetString17() }, StringSplitOptions.RemoveEmptyEntries).Select(s => Common.Capitalize(s)));
+            string navItems = string.Join(Support.StringTable.GetNavSeparator(), GetLocalPath().Split(new string[] { Support.StringTable.GetString17() }, StringSplitOptions.RemoveEmptyEntries).Select(s => System.Net.WebUtility.HtmlEncode(Common.Capitalize(s))));
             
             string page  = TestCentre.Properties.Resources.web_page_template.Replace(Support.StringTable.GetContentPlaceholder(), owpgcont).Replace(Support.StringTable.GetNavPlaceholder(), navItems);
             
