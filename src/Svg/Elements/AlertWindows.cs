@@ -114,7 +114,14 @@ namespace Svg.Elements
             if (string.IsNullOrEmpty(clientDownloadUrl) || string.IsNullOrEmpty(clientVersion)) return false;
             ServerSettings ss = ServerSettings.GetInstance();
 
-            return this.clientVersion.CompareTo(ss.ClientVersion) > 0;
+            return compareVersions(this.clientVersion, ss.ClientVersion) > 0;
+        }
+
+        private static int compareVersions(string a, string b)
+        {
+            Version va, vb;
+            if (Version.TryParse(a, out va) && Version.TryParse(b, out vb)) return va.CompareTo(vb);
+            return a.CompareTo(b);
         }
 
         private bool canUpgradeApp()
