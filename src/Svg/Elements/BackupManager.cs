@@ -285,7 +285,10 @@ namespace Svg.Elements
                 using (TestCentreContext db = new TestCentreContext())
                 {
                     reportProgress(StringTable.qza());
-                    ImportCandidates(db, candidatesPath);
+                    if (ImportCandidates(db, candidatesPath) < 0)
+                    {
+                        return new OperationResult(false, StringTable.qyz(), null);
+                    }
                     if (hasCorrection)
                     {
                         reportProgress(StringTable.qzb());
@@ -304,7 +307,10 @@ namespace Svg.Elements
                     if (hasResults)
                     {
                         reportProgress(StringTable.qze());
-                        ImportResults(db, resultsPath);
+                        if (ImportResults(db, resultsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasScorecards)
                     {
@@ -375,7 +381,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -441,7 +447,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
