@@ -1,6 +1,7 @@
 namespace Svg.Elements
 {
     using System.Collections.Generic;
+    using System.Linq;
     using System.Xml.Linq;
     using SkiaSharp;
     using Support;
@@ -78,7 +79,7 @@ namespace Svg.Elements
             List<SvgElement2> ordered = new List<SvgElement2>(Children);
             // Children are drawn in order of their Rotate value, lowest first, so a higher value
             // is painted on top; the child list itself is left unchanged.
-            ordered.Sort((first, second) => first.Style.Rotate.CompareTo(second.Style.Rotate));
+            ordered = ordered.OrderBy(child => child == null ? 0 : child.Style.Rotate).ToList();
             foreach (SvgElement2 gp in ordered)
             {
                 gp.Render(canvas, paint);
