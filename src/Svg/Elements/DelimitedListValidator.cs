@@ -96,6 +96,7 @@ namespace Svg.Elements
             DelimitedListValidator clone = new DelimitedListValidator(label, AllowEmpty, trimInput);
             clone.CaseSensitive = caseSensitive;
             clone.Delimiter = Delimiter;
+            clone.EnforceUnique = EnforceUnique;
             foreach (ValidationRule item in rules)
             {
                 clone.AddRule(item);
