@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Xml.Linq;
 using SkiaSharp;
 using Alerts;
@@ -76,9 +77,9 @@ namespace Svg.Elements
         {
             List<SvgElement2> list = new List<SvgElement2>(this.Children);
            
-            // Children are drawn in ascending Rotate order. List.Sort is not stable, so children
-            // with equal values may change their relative order.
-            list.Sort((child, child1) => { return child.Style.Rotate.CompareTo(child1.Style.Rotate); });
+            // Children are drawn in ascending Rotate order. OrderBy is stable, so children
+            // with equal values keep their relative order.
+            list = list.OrderBy(child => child == null ? 0 : child.Style.Rotate).ToList();
             foreach (SvgElement2 currele in list)
             {
                 if (currele != null)
