@@ -76,6 +76,10 @@ namespace Svg.Elements
             }
             SKRect bounds = GetBounds4();
             SKBitmap m_map = GetBitmap();
+            if (m_map == null)
+            {
+                return;
+            }
             float m_ratioX = bounds.Width / m_map.Width;
             float m_ratioY = bounds.Height / m_map.Height;
             // The smaller ratio keeps the aspect ratio: a 100 by 50 box and a 200 by 200 image
