@@ -124,7 +124,6 @@ namespace Svg.Elements
             itemControl.Height = ht;
 
             bg.Dispose();
-            gr.Dispose();
         }
 
         public override void Draw()
@@ -135,8 +134,8 @@ namespace Svg.Elements
             itemControl.Invalidate();
             // Invalidate only queues a repaint; painting through CreateGraphics shows the change
             // at once.
-            Graphics g = itemControl.CreateGraphics();
-            _paint(g);
+            using (Graphics g = itemControl.CreateGraphics())
+                _paint(g);
         }
     }
 }
