@@ -118,8 +118,6 @@ namespace Svg.Elements
             // The control is resized to fit the content on every paint.
             itemControl.Width = width;
             itemControl.Height = ht;
-
-            gr.Dispose();
         }
 
         public override void Draw()
@@ -128,6 +126,7 @@ namespace Svg.Elements
             itemControl.Invalidate();
             Graphics g = itemControl.CreateGraphics();
             _paint(g);
+            g.Dispose();
         }
     }
 }
