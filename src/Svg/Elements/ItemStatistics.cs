@@ -161,7 +161,7 @@ namespace Svg.Elements
             List<KeyValuePair<int, int>> list = new List<KeyValuePair<int, int>>(AnswerCounts);
             // Orders by count, highest first. Ties are not put into key order here, so their order
             // is not guaranteed.
-            list.Sort((x, y) => (!(x.Value < y.Value)) ? y.Value.CompareTo(x.Value) : x.Key.CompareTo(y.Key));
+            list.Sort((x, y) => y.Value.CompareTo(x.Value));
             return string.Join(Support.StringTable.pbd(), list.Select(delegate (KeyValuePair<int, int> pair)
             {
                 string str = Support.StringTable.owf();
