@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Linq;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using SkiaSharp;
 using Alerts;
 using Support;
@@ -49,7 +50,7 @@ namespace Svg.Elements
                 this.SetAttribute(StringTable.PathDataAttribute(), _pathData);
             }
             //纠正参数值
-            this.Style.PathData = Regex.Replace(this.Style.PathData, StringTable.NumberPattern(), new MatchEvaluator((m)=> { return Convert.ToSingle(m.Value).ToString(StringTable.NumberFormat()); }), RegexOptions.IgnoreCase);
+            this.Style.PathData = Regex.Replace(this.Style.PathData, StringTable.NumberPattern(), new MatchEvaluator((m)=> { return Convert.ToSingle(m.Value, CultureInfo.InvariantCulture).ToString(StringTable.NumberFormat(), CultureInfo.InvariantCulture); }), RegexOptions.IgnoreCase);
             //提取命令和参数
             this.pathDataArr = new List<KeyValuePair<String, float[]>>();
             
@@ -71,7 +72,7 @@ namespace Svg.Elements
                 {
                     // Any token that does not convert to a float makes the whole parse throw, and
                     // pathDataArr is then left partly filled.
-                    ptls = this.ToPointArr(pntstr).Select((p)=> { return (float)Convert.ToSingle(p); }).ToList();
+                    ptls = this.ToPointArr(pntstr).Select((p)=> { return (float)Convert.ToSingle(p, CultureInfo.InvariantCulture); }).ToList();
                 }catch(Exception e)
                 {
                     throw new Exception(StringTable.InvalidPointListMessage());
@@ -194,6 +195,10 @@ namespace Svg.Elements
             foreach (KeyValuePair<String,float[]> pdata in this.pathDataArr)
             {
                 String thisCmd = pdata.Key;
+                if ((thisCmd.ToUpper().Equals("S") && !(cmd.ToUpper().Equals("C") || cmd.ToUpper().Equals("S"))) || (thisCmd.ToUpper().Equals("T") && !(cmd.ToUpper().Equals("Q") || cmd.ToUpper().Equals("T"))))
+                {
+                    controlX2 = nextX; controlY2 = nextY;
+                }
                 cmd = thisCmd;
                 float[] point = pdata.Value;
                 // Taken before the switch, so it records the point from before this segment.
@@ -255,13 +260,13 @@ namespace Svg.Elements
                         path.RLineTo(0, point[0]);
                         break;
                     case "Q":
-                        controlX1 = point[0]; controlY1 = point[1]; preX = point[2]; preY = point[3];
+                        controlX1 = point[0]; controlY1 = point[1]; controlX2 = controlX1; controlY2 = controlY1; preX = point[2]; preY = point[3];
                         nextX = preX;
                         nextY = preY;
                         path.QuadTo(point[0], point[1], point[2], point[3]);
                         break;
                     case "q":
-                        controlX1 = point[0] + nextX; controlY1 = point[1] + nextY; preX = point[2] + nextX; preY = point[3] + nextY;
+                        controlX1 = point[0] + nextX; controlY1 = point[1] + nextY; controlX2 = controlX1; controlY2 = controlY1; preX = point[2] + nextX; preY = point[3] + nextY;
                         nextX = preX;
                         nextY = preY;
                         path.RQuadTo(point[0], point[1], point[2], point[3]);
@@ -355,7 +360,7 @@ namespace Svg.Elements
                 path.ArcTo(rect, sA, eA, false);
                 SKMatrix matrix = SKMatrix.CreateRotationDegrees(angle, rect.Left + rect.Width / 2, rect.Top + rect.Height / 2);
                 path.Transform(matrix);
-                _path.AddPath(path);
+                _path.AddPath(path, SKPathAddMode.Extend);
             }
                 
         }
