@@ -47,10 +47,11 @@ namespace Svg.Elements
 
         public void ShowRunOptions()
         {
-            // A preset address starts a fetch straight away, before the options dialog opens.
+            // A preset address starts a fetch straight away, instead of opening the options dialog.
             if (!string.IsNullOrEmpty(url))
             {
                 DownloadDataFromServer();
+                return;
             }
 
             ModalForm modal = ControlFactory.CreateModal(ModalSize.MEDIUM, ModalSize.MEDIUM);
