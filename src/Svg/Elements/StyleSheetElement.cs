@@ -32,8 +32,8 @@ namespace Svg.Elements
         {
             SvgElement style = new SvgElement();
             style.ParseStyle(_body.Trim());
-            // A repeated selector makes Add throw.
-            this.rules.Add(_selector.Trim(), style);
+            // A repeated selector replaces the earlier rule.
+            this.rules[_selector.Trim()] = style;
         }
 
         /// <summary>
