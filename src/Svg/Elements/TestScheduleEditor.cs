@@ -366,7 +366,7 @@ namespace Svg.Elements
             // A template record carries the shared settings. UpdateWith copies them onto each real
             // test below.
             TestTable testForm = new TestTable();
-            testForm.ContentCode = dlgContentCode.Text;
+            testForm.ContentCode = speicalTestContentCode;
             testForm.ShuffleQuestion = dlgShuffleQuestion.Checked ? 1 : 0;
             testForm.ShuffleOption = dlgShuffleOption.Checked ? 1 : 0;
             testForm.Duration = (int)dlgDuration.Value.TimeOfDay.TotalSeconds;
