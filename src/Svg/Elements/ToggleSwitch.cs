@@ -269,9 +269,6 @@ namespace Svg.Elements
             DrawTrack(graphics, trackRect);
             backgroundPath.Dispose();
             backgroundBrush.Dispose();
-            // This also disposes the Graphics passed from a Paint event, so nothing may draw with
-            // e.Graphics after this call.
-            graphics.Dispose();
         }
 
         private void DrawTrack(Graphics graphics, Rectangle bounds)
@@ -317,10 +314,11 @@ namespace Svg.Elements
                 return;
             }
             // Invalidate queues a normal repaint, and the switch is also drawn at once on a new
-            // Graphics that DrawSwitch disposes.
+            // Graphics that is disposed afterwards.
             itemControl.Invalidate();
             Graphics graph = itemControl.CreateGraphics();
             DrawSwitch(graph);
+            graph.Dispose();
         }
     }
 }
