@@ -579,9 +579,9 @@ namespace TestCentre.Ui
             }
             dataService.ImportLectures((List<LectureTable>)check.GetData(), vm =>
             {
-                // This shows the message from the check, not the import result. On failure the
+                // This shows the message from the import result. On failure the
                 // grid is reopened; on success it is closed.
-                MessageService.ShowInfo(title, check.GetMessage(), null);
+                MessageService.ShowInfo(title, vm.GetMessage(), null);
                 if (!vm.IsSuccess())
                 {
                     lectureImporter.Open(contentPanel.FindForm());
