@@ -50,7 +50,6 @@ namespace Welnora.Mathsolver.Functions
             // Builds the term with the formatted expression as a reciprocal factor, then
             // multiplies it by the inner derivative.
             Term term = new Term();
-            term.SetSign(StringTable.GetString8());
             term.Factors().Add(new NumberConstant(1d));
             ExpressionWrapper denominator = new ExpressionWrapper(new Expression2(string.Format(StringTable.GetString2906(), Arguments[0])));
             denominator.IsReciprocal(true);
