@@ -61,7 +61,7 @@ namespace Welnora.Mathsolver.Functions
         public override MathExpression Differentiate(string projName)
         {
 
-            // The derivative is u'/u, times the coefficient when there is one.
+            // The derivative is u'/u, divided by the natural log of the coefficient when there is one.
             Expression2 mu = Arguments[0];
             // The derivative is 0 when the argument does not contain projName.
             if (!mu.GetVariableNames().Contains(projName))
@@ -77,7 +77,7 @@ namespace Welnora.Mathsolver.Functions
             up.Factors().Add(divi);
             if (HasCoefficient())
             {
-                var divi2 = new ExpressionWrapper(Coefficient());
+                var divi2 = new NumberConstant(1d / System.Math.Log(Coefficient().GetConstantValue()));
                 up.Factors().Add(divi2);
             }
             return new ExpressionWrapper(new Expression2(up));
