@@ -103,11 +103,23 @@ namespace Welnora.Mathsolver.Functions
         public override double EvaluateWith(Dictionary<string, double> kv)
         {
             Expression2 p = Arguments[0];
-            // A constant summand returns its value once and is not multiplied by the number of
-            // terms; the reciprocal flag is skipped too.
+            // A constant summand is multiplied by the number of terms when both bounds are given,
+            // and the reciprocal flag is applied.
             if (p.AllTermsSimple())
             {
-                return p.GetConstantValue();
+                double c = p.GetConstantValue();
+                if (HasCoefficient() && HasExponent())
+                {
+                    var cdic = Coefficient().ParseAssignments();
+                    if (cdic.Count == 0 && !Coefficient().AllTermsSimple())
+                    {
+                        return double.NaN;
+                    }
+                    int first = cdic.Count > 0 ? (int)cdic.Values.ElementAt(0).Evaluate(kv) : (int)Coefficient().Evaluate(kv);
+                    int last = System.Math.Min(1000_000, Exponent().ToInteger());
+                    c = c * System.Math.Max(0, last - first + 1);
+                }
+                return IsReciprocal() ? 1 / c : c;
             }
             var vars = p.GetVariableNames();
             var dic = Coefficient().ParseAssignments();
