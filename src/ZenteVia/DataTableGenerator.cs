@@ -95,9 +95,13 @@ namespace ZenteVia
                     buttonCell.Text = (String)defaultValues[i];
                     dataGrid.Columns.Add(buttonCell);
                 }
+                else
+                {
+                    dataGrid.ColumnCount += 1;
+                }
 
-                // Columns[i] lines up with the column just added only when every earlier type
-                // matched a branch; an unmatched type adds no column and shifts the indices.
+                // Columns[i] lines up with the column just added, since every type adds one
+                // column; any other type becomes a plain text column.
                 dataGrid.Columns[i].Name = column;
                 dataGrid.Columns[dataGrid.Columns.Count - 1].ReadOnly = !editable;
             }
@@ -151,9 +155,9 @@ namespace ZenteVia
 
             foreach (Dictionary<string, string> dataRow in data)
             {
-                dataGrid.Rows.Add(1);
-                // Tracks the index of the new row; with AllowUserToAddRows on, the placeholder new
-                // row comes last and this count no longer points at the added row.
+                rowCounts = dataGrid.Rows.Add(1);
+                // Tracks the index of the new row plus one, taken from Rows.Add so the placeholder
+                // new row is skipped when AllowUserToAddRows is on.
                 rowCounts++;
 
                 for (int i = 0; i < columnCounts; i++)
