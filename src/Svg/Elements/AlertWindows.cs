@@ -128,7 +128,7 @@ namespace Svg.Elements
         {
             if (string.IsNullOrEmpty(appDownloadUrl) || string.IsNullOrEmpty(appVersion)) return false;
             ServerSettings ss = ServerSettings.GetInstance();
-            return this.appVersion.CompareTo(ServerSetup.GetShortIdentity()) > 0;
+            return compareVersions(this.appVersion, ServerSetup.GetShortIdentity()) > 0;
         }
 
         private void download(Action act)
