@@ -1549,6 +1549,11 @@ namespace Alerts
 
             foreach (SvgElement2 child in this.Children)
             {
+                if (child == null)
+                {
+                    continue;
+                }
+
                 list.AddRange(
                     child.FindById(name));
             }
@@ -1575,6 +1580,11 @@ namespace Alerts
 
             foreach (SvgElement2 child in this.Children)
             {
+                if (child == null)
+                {
+                    continue;
+                }
+
                 list.AddRange(
                     child.FindByIds(names));
             }
