@@ -157,7 +157,10 @@ namespace App.Views
         public void SetCandidates(List<CourseGroup> inValue)
         {
             mToolTip.RemoveAll();
-            mLicenseData.Clear();
+            if (!ReferenceEquals(mLicenseData, inValue))
+            {
+                mLicenseData.Clear();
+            }
             mLicenseData = inValue;
             NotifyChanged();
         }

@@ -127,7 +127,10 @@ namespace App.Views
         /// </summary>
         public void SetScorecards(List<ScorecardTable> exm)
         {
-            markSheets.Clear();
+            if (!ReferenceEquals(markSheets, exm))
+            {
+                markSheets.Clear();
+            }
             markSheets = exm;
             NotifyChanged();
         }     

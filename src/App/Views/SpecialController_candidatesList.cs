@@ -114,10 +114,12 @@ namespace App.Views {
             // Tooltips registered on the old cards are dropped so they do not pile up across
             // reloads.
             toolTip.RemoveAll();
-            // The previous list object is emptied before being replaced. Passing the current list
-            // back in therefore clears it, and any caller still holding the old list sees it
-            // empty.
-            candidates.Clear();
+            // The previous list object is emptied before being replaced (unless the same list is
+            // passed back), and any caller still holding the old list sees it empty.
+            if (!ReferenceEquals(candidates, list))
+            {
+                candidates.Clear();
+            }
             candidates = list;
             NotifyChanged();
         }
