@@ -702,9 +702,9 @@ namespace App.Views
 			}
 			importer.SplitAndSave((List<TestCentre.LectureTable>)validation.GetPayload(), ( saveResult)=>
 			{
-				// The notification shows the validation message for both outcomes; the grid is
+				// The notification shows the save result's message; the grid is
 				// cleared only when the save succeeds.
-				Notifier.ShowNotification(title, validation.GetMessage(), null);
+				Notifier.ShowNotification(title, saveResult.GetMessage(), null);
 				if (!saveResult.IsSuccess())
 				{
 					entryDialog.Show(itemControl.FindForm());
