@@ -18,7 +18,7 @@ namespace App.Views
             Body = StringTable.GetString11();
             UserName = userName;
             Secret = secret;
-            AuthToken = request.Headers.Authorization.Parameter;
+            AuthToken = request.Headers.Authorization?.Parameter;
             Body = request.Content.ReadAsStringAsync().Result;
         }
 
