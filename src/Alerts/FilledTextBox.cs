@@ -60,8 +60,8 @@ namespace Alerts
         /// Draws outside a paint cycle; the result is lost on the next normal repaint.
         /// </summary>
         private void Redraw() { 
-            Graphics g = this.CreateGraphics();
-            PaintAll(g);
+            using (Graphics g = this.CreateGraphics())
+                PaintAll(g);
         }
         private void PaintAll(Graphics g) {
             PaintLabel(g);
