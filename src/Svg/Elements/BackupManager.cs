@@ -302,7 +302,10 @@ namespace Svg.Elements
                     if (hasTests)
                     {
                         reportProgress(StringTable.qzd());
-                        ImportTests(db, testsPath);
+                        if (ImportTests(db, testsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasResults)
                     {
@@ -315,22 +318,34 @@ namespace Svg.Elements
                     if (hasScorecards)
                     {
                         reportProgress(StringTable.qzf());
-                        ImportScorecards(db, scorecardsPath);
+                        if (ImportScorecards(db, scorecardsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasLectures)
                     {
                         reportProgress(StringTable.qzg());
-                        ImportLectures(db, lecturesPath);
+                        if (ImportLectures(db, lecturesPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasLectureActivities)
                     {
                         reportProgress(StringTable.qzh());
-                        ImportLectureActivities(db, lectureActivitiesPath);
+                        if (ImportLectureActivities(db, lectureActivitiesPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasLectureTests)
                     {
                         reportProgress(StringTable.qzi());
-                        ImportLectureTests(db, lectureTestsPath);
+                        if (ImportLectureTests(db, lectureTestsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasPhotos)
                     {
@@ -340,17 +355,26 @@ namespace Svg.Elements
                     if (hasDevices)
                     {
                         reportProgress(StringTable.qzk());
-                        ImportDevices(db, devicesPath);
+                        if (ImportDevices(db, devicesPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasDeviceTests)
                     {
                         reportProgress(StringTable.qzk());
-                        ImportDeviceTests(db, deviceTestsPath);
+                        if (ImportDeviceTests(db, deviceTestsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasSms)
                     {
                         reportProgress(StringTable.qzl());
-                        ImportSms(db, smsPath);
+                        if (ImportSms(db, smsPath) < 0)
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (Directory.Exists(folder))
                     {
@@ -414,7 +438,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -480,7 +504,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -513,7 +537,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -546,7 +570,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -579,7 +603,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -612,7 +636,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -645,7 +669,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
@@ -678,7 +702,7 @@ namespace Svg.Elements
             }
             catch
             {
-                return 0;
+                return -1;
             }
             if (ls == null || ls.Count == 0)
             {
