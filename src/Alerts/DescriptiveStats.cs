@@ -236,16 +236,13 @@ namespace Alerts
                 return lowerValue + (upperValue - lowerValue) * (position - lowerIndex);
 
             }
-            /// <summary>
-            /// Modes[0] throws when the sample was empty.
-            /// </summary>
             public Dictionary<string, double> ToSummary()
             {
                 return new Dictionary<string, double>()
                 {
                     [StringTable.MeanLabel()] = Mean,
                     [StringTable.MedianLabel()] = Median,
-                    [StringTable.ModeLabel()] = Modes[0],
+                    [StringTable.ModeLabel()] = Modes.Count == 0 ? double.NaN : Modes[0],
                     [StringTable.VarianceLabel()] = Variance,
                     [StringTable.SkewnessLabel()] = Skewness,
                     [StringTable.ExcessKurtosisLabel()] = ExcessKurtosis,
