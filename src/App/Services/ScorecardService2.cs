@@ -58,10 +58,9 @@ namespace App.Services
 		/// run all the actions, the codes are not cleared
 		/// </summary>
 		public static void InvokeCallbacks() {
-			// Runs listeners in dictionary order. A listener that registers or unregisters a code
-			// during this loop changes the collection being enumerated, and the enumeration
-			// throws.
-			foreach (Action a in codeActions.Values) {
+			// Runs listeners in dictionary order, over a copy, so a listener may register or
+			// unregister a code during this loop.
+			foreach (Action a in codeActions.Values.ToList()) {
 				if (a != null) {
 					a.Invoke();
 				}

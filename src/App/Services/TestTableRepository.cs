@@ -35,9 +35,9 @@ namespace App.Services
 
         public static void InvokeCallbacks()
         {
-            // Runs every registered callback in turn; a callback that registers or unregisters
-            // while this loop runs would break the enumeration.
-            foreach (var v in _onDataChated.Values)
+            // Runs every registered callback in turn, over a copy, so a callback may register or
+            // unregister while this loop runs.
+            foreach (var v in _onDataChated.Values.ToList())
             {
                 v?.Invoke();
             }
