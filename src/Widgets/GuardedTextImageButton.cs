@@ -110,7 +110,6 @@ namespace Widgets
             _controlicon.Width = width;
             _controlicon.Height = height;
 
-            g.Dispose();
         }
 
         //================================================================
@@ -122,6 +121,7 @@ namespace Widgets
 
             Graphics g = _controlicon.CreateGraphics();
             _control_Paint(g);
+            g.Dispose();
 
         }
     }

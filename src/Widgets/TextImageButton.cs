@@ -115,7 +115,6 @@ namespace Widgets
 
 
             brush.Dispose();
-            g.Dispose();
         }
 
 
@@ -129,6 +128,7 @@ namespace Widgets
 
             Graphics g = _controlicon.CreateGraphics();
             _control_Paint(g);
+            g.Dispose();
 
         }
 

@@ -205,7 +205,6 @@ namespace Widgets
 
             path.Dispose();
             brush.Dispose();
-            g.Dispose();
         }
         private void RenderSwitchOne(Graphics graph, Rectangle rect)
         {
@@ -255,6 +254,7 @@ namespace Widgets
 
             Graphics g = _controlicon.CreateGraphics();
             _control_Paint(g);
+            g.Dispose();
         }
 
 
