@@ -36,6 +36,13 @@ namespace TestCentre.Tests
             two.Exponent(Num(3));
             two.IsReciprocal(true);
             Assert.Equal(0.125, new Expression2(new Term(two)).GetConstantValue(), 12);
+
+            // a term with no sign is positive: 2 times +3 stays positive
+            var unsigned = new Term(new NumberConstant(2));
+            unsigned.SetSign("");
+            Assert.Equal(Term.PlusSign, unsigned.Multiply(new Term(new NumberConstant(3))).Sign());
+            // a constant past the int range is no whole number, and does not throw
+            Assert.False(Num(3e9).IsWholeNumber());
         }
 
         [Fact]
@@ -60,6 +67,14 @@ namespace TestCentre.Tests
             // dif(x^3) at x = 2 is 12
             var dif = new Expression2(new Term(new DifFuncValue(Args(X(3)))));
             Assert.Equal(12, dif.Evaluate(new Dictionary<string, double> { ["x"] = 2 }), 9);
+            // d/dx sin(x)^2 = 2 sin(x) cos(x), the base kept in the power rule
+            var sin2 = new SinFuncValue(Args(X()));
+            sin2.Exponent(Num(2));
+            Assert.Equal(2 * Math.Sin(4) * Math.Cos(4), sin2.DifferentiateChain("x").EvaluateWith(at4), 9);
+            // d/dx log_2(x) = 1/(x ln 2)
+            var log2 = new LogFuncValue(Args(X()));
+            log2.Coefficient(Num(2));
+            Assert.Equal(1 / (4 * Math.Log(2)), log2.DifferentiateChain("x").EvaluateWith(at4), 9);
         }
 
         [Fact]
@@ -70,6 +85,11 @@ namespace TestCentre.Tests
             integral.Exponent(Num(3));
             Assert.True(integral.IsCanonical());
             Assert.Equal(9, new Expression2(new Term(integral)).GetConstantValue(), 9);
+            // a constant summand counts once a term: 5 summed from 1 to 3
+            var sum = new SumFuncValue(Args(Num(5)));
+            sum.Coefficient(Num(1));
+            sum.Exponent(Num(3));
+            Assert.Equal(15, sum.GetValue(), 9);
         }
 
         [Fact]
