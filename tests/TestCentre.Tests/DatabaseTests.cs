@@ -125,6 +125,11 @@ namespace TestCentre.Tests
             Assert.True(Await(cb => CandidateRepository.UpdateCandidateAsync(new CandidateTable { Regno = regno, Name = "Ada L" }, cb)).IsSuccess());
             Assert.Equal("Ada L", ((CandidateTable)CandidateRepository.FindCandidate(regno).GetPayload()).Name);
             Assert.Contains(CandidateRepository.GetAllCandidates(), c => c.Regno == regno);
+
+            // A batch that names one new candidate twice, in either case, stores it once.
+            string twice = Unique("REG/");
+            Assert.True(CandidateRepository.AddCandidates(new List<CandidateTable> { new CandidateTable { Regno = twice, Name = "A" }, new CandidateTable { Regno = twice.ToLower(), Name = "B" } }).IsSuccess());
+            Assert.Single(CandidateRepository.GetAllCandidates(), c => c.Regno.Equals(twice, System.StringComparison.OrdinalIgnoreCase));
         }
 
         [Fact]

@@ -53,6 +53,23 @@ namespace TestCentre.Tests
             Assert.Equal(new SKRect(0, 0, 20, 20), root.Children[2].Children[0].GetBounds());
             Assert.Equal(new SKRect(60, 70, 80, 90), root.Children[2].GetTransformedBounds());
             Assert.Equal(new SKRect(0, 0, 100, 100), renderer.GetBounds());
+
+            // A smooth curve after a quadratic one reflects that curve's control point.
+            var path = (PathElement)root.Children[2].Children[0];
+            path.GetSegments().Clear();
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("M", new float[] { 0, 0 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("Q", new float[] { 10, 10, 20, 0 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("T", new float[] { 40, 0 }));
+            Assert.Equal(-5, path.GetBounds().Top, 3);
+        }
+
+        [Fact]
+        public void AnEmptyNumberOrAnUnknownTagDoesNotStopTheDocument()
+        {
+            string group = StringTable.GetGroup2TagName();
+            SvgElement2 root = new SvgRenderer($"<{group}><{StringTable.GetRectTagName()} x=\"\"/><unknown/></{group}>").GetRootElement();
+            Assert.Equal(0, root.Children[0].Style.X);
+            Assert.Empty(root.FindByName("none"));
         }
 
         [Fact]

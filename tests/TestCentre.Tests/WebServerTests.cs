@@ -306,6 +306,9 @@ namespace TestCentre.Tests
                 Assert.Equal(TestTable.ONGOING_STATUS, TestTableRepository.FindTestByCode(code).Status);
                 // The webcam snapshot is kept for the Devices page.
                 Assert.Single(ImageStore.ListFiles(regno, code));
+                // A heartbeat for a test the centre doesn't hold is not answered as saved.
+                var unknown = new Dictionary<string, object> { [StringTable.GetTestCodeKey()] = Unique("T"), [StringTable.GetRegnoKey()] = regno };
+                Assert.Equal(false, Call("refresh", StringTable.GetSubmitTestCommand(), new Dictionary<string, object> { [StringTable.GetTestKey()] = unknown })[StringTable.GetSuccessKey()]);
 
                 var lectures = Call("lecture", StringTable.GetLectureCommand(), new Dictionary<string, object> { [StringTable.GetRegnoKey()] = regno });
                 Assert.Equal(StringTable.GetNoLecturesMessage(), lectures[StringTable.GetString50()]);
