@@ -1,7 +1,7 @@
 // Stand-in for the OWIN hosting assemblies (Owin, Microsoft.Owin, Microsoft.Owin.Hosting,
 // Microsoft.Owin.FileSystems, Microsoft.Owin.StaticFiles, Microsoft.AspNet.WebApi.Owin), which are not
-// served here. Only the members the program calls (Svg/Elements/2639_ParkCentre_FONT_WebServer_Server.cs,
-// 226_TestCentre_FONT_SubSITE_RestClient.cs), in their namespaces. It serves over System.Net.HttpListener:
+// served here. Only the members the program calls (Svg/Elements/ServerHost.cs,
+// ResourceHandler.cs), in their namespaces. It serves over System.Net.HttpListener:
 // middleware run in the order they were added, the file servers answer GET/HEAD under their request path,
 // Web API requests go to System.Web.Http's HttpServer through an HttpMessageInvoker, anything else is 404.
 // WebApp.Start listens on the http(s) URLs of StartOptions; one that is no such URL is passed over, and with
