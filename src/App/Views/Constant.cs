@@ -11,11 +11,11 @@ namespace system.extra
     /// </summary>
     internal static class Constant
     {
-        public const string NEGATIVE = Term.PlusSign;
+        public const string POSITIVE = Term.PlusSign;
 
-        public const string NEGATIVE_2 = Term.MinusSign;
+        public const string NEGATIVE = Term.MinusSign;
 
-        public const string NEGATIVE_OR = Term.PlusMinusSign;
+        public const string PLUS_MINUS = Term.PlusMinusSign;
 
         public static readonly string EMPTY = StringTable.GetString11();
 

@@ -14,7 +14,7 @@ namespace App.Views
         public const string MinusSign = "-";
         public const string PlusMinusSign = "±";
 
-        private string _sign = Constant.NEGATIVE;
+        private string _sign = Constant.POSITIVE;
 
         public string Sign()
         {
@@ -58,34 +58,34 @@ namespace App.Views
         /// </summary>
         public bool IsPositive()
         {
-            return Sign().Length == 0 || Sign().Equals(Constant.NEGATIVE);
+            return Sign().Length == 0 || Sign().Equals(Constant.POSITIVE);
         }
 
         public bool IsNegative()
         {
-            return Sign().Equals(Constant.NEGATIVE_2);
+            return Sign().Equals(Constant.NEGATIVE);
         }
 
         public bool IsPlusMinus()
         {
-            return Sign().Equals(Constant.NEGATIVE_OR);
+            return Sign().Equals(Constant.PLUS_MINUS);
         }
 
         public void SetNegative()
         {
-            this.SetSign(Constant.NEGATIVE_2);
+            this.SetSign(Constant.NEGATIVE);
         }
 
         public void SetPositive()
         {
-            this.SetSign(Constant.NEGATIVE);
+            this.SetSign(Constant.POSITIVE);
         }
 
         public string EffectiveSign()
         {
             if (Sign().Length == 0)
             {
-                return Constant.NEGATIVE;
+                return Constant.POSITIVE;
             }
 
             return this.Sign();
@@ -464,17 +464,17 @@ namespace App.Views
         /// </summary>
         public string CombineSign(string sign)
         {
-            if (IsPlusMinus()|| sign.Equals(Constant.NEGATIVE_OR))
+            if (IsPlusMinus()|| sign.Equals(Constant.PLUS_MINUS))
             {
-                return Constant.NEGATIVE_OR;
+                return Constant.PLUS_MINUS;
             }
 
-            if ((sign.Length == 0 ? Constant.NEGATIVE : sign).Equals(this.EffectiveSign()))
+            if ((sign.Length == 0 ? Constant.POSITIVE : sign).Equals(this.EffectiveSign()))
             {
-                return Constant.NEGATIVE;
+                return Constant.POSITIVE;
             }
 
-            return Constant.NEGATIVE_2;
+            return Constant.NEGATIVE;
         }
 
         public Term Multiply(Term other, bool inPlace = false)
@@ -1147,7 +1147,7 @@ namespace App.Views
             Term second = new Term();
             // The second term carries the minus of the quotient rule; its factors are N and D' in
             // that order.
-            second.SetSign(Constant.NEGATIVE_2);
+            second.SetSign(Constant.NEGATIVE);
 
             second.Factors().AddRange(above.Clone().Factors());
 
@@ -1175,7 +1175,7 @@ namespace App.Views
             // giving −1·D'.
             Term first = new Term(new NumberConstant(1));
 
-            first.SetSign(Constant.NEGATIVE_2);
+            first.SetSign(Constant.NEGATIVE);
 
             first.Factors().Add(DifferentiateFactors(factors, variable));
 
