@@ -13,31 +13,31 @@ namespace App.Services
         /// Callbacks are keyed so a listener that registers again under the same key replaces its
         /// earlier action rather than adding a second one.
         /// </summary>
-        private static Dictionary<string, Action> _onDataChated = new Dictionary<string, Action>();
+        private static Dictionary<string, Action> _onDataChanged = new Dictionary<string, Action>();
 
         public static void RegisterCallback(string key, Action onChange)
         {
-            _onDataChated[key] = onChange;
+            _onDataChanged[key] = onChange;
         }
 
         public static void UnregisterCallback(string key)
         {
-            if (_onDataChated.ContainsKey(key))
+            if (_onDataChanged.ContainsKey(key))
             {
-                _onDataChated.Remove(key);
+                _onDataChanged.Remove(key);
             }
         }
 
         public static void ClearCallbacks()
         {
-            _onDataChated.Clear();
+            _onDataChanged.Clear();
         }
 
         public static void InvokeCallbacks()
         {
             // Runs every registered callback in turn, over a copy, so a callback may register or
             // unregister while this loop runs.
-            foreach (var v in _onDataChated.Values.ToList())
+            foreach (var v in _onDataChanged.Values.ToList())
             {
                 v?.Invoke();
             }
