@@ -30,7 +30,7 @@ namespace Charting
         private LectureTestAttribute test = new LectureTestAttribute();
 
         /// <summary>The item's tags.</summary>
-        public List<string> fkj = new List<string>();
+        public List<string> Tags = new List<string>();
 
         public LectureMaterial(string id, string title, string path, TestFolder folder)
         {
@@ -49,16 +49,16 @@ namespace Charting
         public LectureTestAttribute Test() { return test; }
 
         /// <summary>The item's name, its title.</summary>
-        public string fkx() { return title; }
+        public string Title() { return title; }
 
         /// <summary>Whether the item is done.</summary>
-        public bool fkz() { return completed; }
+        public bool IsCompleted() { return completed; }
 
         /// <summary>Marks the item not done again.</summary>
-        public void fla() { completed = false; }
+        public void ResetCompleted() { completed = false; }
 
         /// <summary>Whether the title or the code holds the query, case ignored.</summary>
-        public bool fks(string query)
+        public bool Matches(string query)
         {
             return title.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0 || id.IndexOf(query, StringComparison.OrdinalIgnoreCase) >= 0;
         }
@@ -67,10 +67,10 @@ namespace Charting
         /// Reads the item's type, tags, done flag and its lecture or test settings from its entry
         /// in the folder's data; a missing key keeps the default.
         /// </summary>
-        public void fkm(Dictionary<string, object> entry)
+        public void LoadEntry(Dictionary<string, object> entry)
         {
             materialType = JsonListHelper.GetValue<string>(entry, TypeKey) ?? materialType;
-            fkj = JsonListHelper.ParseList<string>(entry, TagsKey) ?? fkj;
+            Tags = JsonListHelper.ParseList<string>(entry, TagsKey) ?? Tags;
             completed = JsonListHelper.GetValue<bool>(entry, CompletedKey);
             lecture = JsonListHelper.GetValue<LectureAttribute>(entry, LectureKey) ?? lecture;
             test = JsonListHelper.GetValue<LectureTestAttribute>(entry, TestKey) ?? test;

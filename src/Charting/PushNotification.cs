@@ -58,7 +58,7 @@ namespace Charting
                 // The table entry is required; without it the lookup throws and the notification
                 // becomes invalid, so Deliver does nothing.
                 var tableValues = JsonConvert.DeserializeObject<Dictionary<string, object>>(values[Support.StringTable.ovm()]);
-                table = ProgressHub.hhn(tableValues);
+                table = ProgressHub.BuildNotification(tableValues);
 
                 if (values.ContainsKey(Support.StringTable.ovn()))
                 {
@@ -89,7 +89,7 @@ namespace Charting
         {
             if (!valid || !launchStats.IsEligible()) return;
 
-            ProgressHub.hhn(table, null);
+            ProgressHub.SaveNotification(table, null);
             syncFlags.Reset();
 
             if (enabled)
@@ -145,7 +145,7 @@ namespace Charting
                 notify.Action = JsonConvert.SerializeObject(actionList);
             }
 
-            ProgressHub.hhn(notify, null);
+            ProgressHub.SaveNotification(notify, null);
 
             if (!silent)
                 Notifier.ShowNotification(notify.Title, notify.Body, null);

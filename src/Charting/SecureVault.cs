@@ -19,7 +19,7 @@ namespace Charting
         private string path;
         private string key;
 
-        public List<TestFolder> fjh = new List<TestFolder>();
+        public List<TestFolder> Folders = new List<TestFolder>();
 
         /// <summary>
         /// A file that fails to decrypt or load is skipped.
@@ -35,14 +35,15 @@ namespace Charting
                 string name = Path.GetFileName(file);
                 TestFolder folder = new TestFolder(name.Substring(0, name.Length - StringTable.osg().Length), this);
                 if (folder.LoadFromData(JsonConvert.DeserializeObject<Dictionary<string, object>>(json)))
-                    fjh.Add(folder);
+                    Folders.Add(folder);
             }
         }
 
         /// <summary>
-        /// The directory the folders' files, items and attachments live in.
+        /// The directory the folders' files live in; each folder keeps its items and attachments
+        /// in its own directory under it.
         /// </summary>
-        public string fjn()
+        public string GetPath()
         {
             return path;
         }
@@ -50,9 +51,9 @@ namespace Charting
         /// <summary>
         /// Takes the folder out of the vault and removes its file.
         /// </summary>
-        public void fjk(TestFolder folder)
+        public void DeleteFolder(TestFolder folder)
         {
-            fjl(folder);
+            RemoveFolder(folder);
             string file = Path.Combine(path, folder.Name + StringTable.osg());
             if (File.Exists(file)) File.Delete(file);
         }
@@ -60,9 +61,9 @@ namespace Charting
         /// <summary>
         /// Takes the folder out of the vault only; its file stays.
         /// </summary>
-        public void fjl(TestFolder folder)
+        public void RemoveFolder(TestFolder folder)
         {
-            fjh.Remove(folder);
+            Folders.Remove(folder);
         }
 
         /// <summary>
@@ -70,12 +71,12 @@ namespace Charting
         /// </summary>
         public TestFolder FindFolder(string name)
         {
-            return fjh.FirstOrDefault(f => f.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
+            return Folders.FirstOrDefault(f => f.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
         }
 
         public List<string> GetFolderNames()
         {
-            return fjh.Select(f => f.Name).ToList();
+            return Folders.Select(f => f.Name).ToList();
         }
     }
 }

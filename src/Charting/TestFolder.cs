@@ -99,7 +99,7 @@ namespace Charting
         /// </summary>
         public string FolderPath()
         {
-            return Path.Combine(this.Library.fjn(), this.SafeName());
+            return Path.Combine(this.Library.GetPath(), this.SafeName());
         }
         public string ItemsDirectory(){
             return System.IO.Path.Combine(this.FolderPath(), StringTable.osn());
@@ -158,7 +158,7 @@ namespace Charting
         }
         public bool IsOrphaned()
         {
-            return !this.Library.fjh.Contains(this);
+            return !this.Library.Folders.Contains(this);
         }
         public bool TryAddItemFile(string sourcePath, string fileName)
         {
@@ -187,7 +187,7 @@ namespace Charting
         public LectureMaterial FindItem(string itemName)
         {
             foreach (LectureMaterial item in this.items) {
-                if (itemName.Equals(item.fkx(), StringComparison.OrdinalIgnoreCase)) { return item; }
+                if (itemName.Equals(item.Title(), StringComparison.OrdinalIgnoreCase)) { return item; }
             }
             return null;
         }
@@ -195,7 +195,7 @@ namespace Charting
         {
             List<LectureMaterial> found = new List<LectureMaterial>();
             foreach (LectureMaterial item in this.items) {
-                if (item.fks(query)) { found.Add(item); }
+                if (item.Matches(query)) { found.Add(item); }
             }
             return found;
         }
@@ -234,13 +234,13 @@ namespace Charting
         /// </summary>
         public void Delete()
         {
-            this.Library.fjk(this);
+            this.Library.DeleteFolder(this);
             string dir = this.FolderPath();
             if (Directory.Exists(dir)) { Directory.Delete(dir, true); }
         }
         public void ResetMatchingItems(string query)
         {
-            foreach (LectureMaterial item in this.FindItems(query)) { item.fla(); }
+            foreach (LectureMaterial item in this.FindItems(query)) { item.ResetCompleted(); }
         }
         public void SelectItem(LectureMaterial item)
         {
@@ -255,7 +255,7 @@ namespace Charting
             Dictionary<string, LectureMaterial> map = new Dictionary<string, LectureMaterial>();
             for (int i = 0; i < count; i++) {
                 LectureMaterial item = this.items[i];
-                map[item.fkx()] = item;
+                map[item.Title()] = item;
             }
             return map;
         }
@@ -279,7 +279,7 @@ namespace Charting
         public List<string> ItemNames()
         {
             List<string> names = new List<string>();
-            foreach (LectureMaterial item in this.items) { names.Add(item.fkx()); }
+            foreach (LectureMaterial item in this.items) { names.Add(item.Title()); }
             return names;
         }
         /// <summary>
@@ -334,7 +334,7 @@ namespace Charting
         {
             int count = 0;
             foreach (LectureMaterial item in this.items) {
-                if (item.fkz()) { count++; }
+                if (item.IsCompleted()) { count++; }
             }
             return count;
         }
@@ -342,7 +342,7 @@ namespace Charting
         {
             int count = 0;
             foreach (LectureMaterial item in this.items) {
-                if (!item.fkz()) { count++; }
+                if (!item.IsCompleted()) { count++; }
             }
             return count;
         }
@@ -362,7 +362,7 @@ namespace Charting
                         string title = entry[StringTable.ons()].ToString();
                         string path = entry[StringTable.osh()].ToString();
                         LectureMaterial item = new LectureMaterial(id, title, path, this);
-                        item.fkm(entry);
+                        item.LoadEntry(entry);
                         this.items.Add(item);
                     }
                 }
@@ -375,7 +375,7 @@ namespace Charting
         }
         public void Detach()
         {
-            this.Library.fjl(this);
+            this.Library.RemoveFolder(this);
         }
         /// <summary>
         /// Tags are merged across items with duplicates removed, in the order they are first seen.
@@ -383,7 +383,7 @@ namespace Charting
         public List<string> GetAllTags()
         {
             List<string> tags = new List<string>();
-            foreach (LectureMaterial item in this.items) { tags.AddRange(item.fkj); }
+            foreach (LectureMaterial item in this.items) { tags.AddRange(item.Tags); }
             tags = tags.Distinct().ToList();
             return tags;
         }
@@ -392,7 +392,7 @@ namespace Charting
             List<LectureMaterial> found = new List<LectureMaterial>();
             foreach (LectureMaterial item in this.items) {
                 // A null or empty tag matches every item.
-                if (string.IsNullOrEmpty(tag) || item.fkj.Contains(tag)) { found.Add(item); }
+                if (string.IsNullOrEmpty(tag) || item.Tags.Contains(tag)) { found.Add(item); }
             }
             return found;
         }

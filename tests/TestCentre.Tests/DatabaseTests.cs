@@ -254,7 +254,7 @@ namespace TestCentre.Tests
         {
             // Starts from an empty store: the collection's other tests leave their notifications.
             Assert.True(Await(cb => NotifyService.ClearNotifications(cb)).IsSuccess());
-            Assert.True(Await(cb => ProgressHub.hhn(new NotifyTable { Hash = Unique("h"), Title = "Update", Body = "b", Category = "OTHER", Action = "[]" }, cb)).IsSuccess());
+            Assert.True(Await(cb => ProgressHub.SaveNotification(new NotifyTable { Hash = Unique("h"), Title = "Update", Body = "b", Category = "OTHER", Action = "[]" }, cb)).IsSuccess());
             var counts = new List<int>();
             ProgressHub.SubscribeLocal(Support.StringTable.GetNotificationChannel(), () => ProgressHub.AddNotificationCountListener(counts.Add));
             try

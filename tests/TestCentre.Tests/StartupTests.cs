@@ -176,7 +176,7 @@ namespace TestCentre.Tests
         public void MessageCentreShowsStoredNotificationsMarksThemReadAndClears()
         {
             var pushed = new NotifyTable { Hash = Guid.NewGuid().ToString("N"), Title = "t", Body = "b" };
-            ProgressHub.hhn(pushed, null);
+            ProgressHub.SaveNotification(pushed, null);
             List<NotifyTable> stored = null;
             NotifyService.LoadNotifications(list => stored = list);
             Assert.False(stored.Single(n => n.Hash == pushed.Hash).IsRead());

@@ -182,7 +182,7 @@ namespace App.Services
             foreach (string prop in entries.Keys)
             {
                 var ld = entries[prop];
-                if (ld.ProtectedStore != null && ld.ProtectedStore.fjh.Count != 0)
+                if (ld.ProtectedStore != null && ld.ProtectedStore.Folders.Count != 0)
                     lst[prop] = ld;
             }
 
@@ -253,7 +253,7 @@ namespace App.Services
             string archivePath = targetPath;
             List<string> itemFiles = new List<string>();
 
-            foreach (Charting.TestFolder testFolder in cd.ProtectedStore.fjh)
+            foreach (Charting.TestFolder testFolder in cd.ProtectedStore.Folders)
     	        itemFiles.AddRange(testFolder.GetItemFiles());
             
             var skippedExtension = Support.StringTable.osg();

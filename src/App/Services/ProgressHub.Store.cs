@@ -15,7 +15,7 @@ namespace App.Services
         /// <summary>
         /// Builds a notification from its fields by name (a push's table entry); it is not saved.
         /// </summary>
-        public static NotifyTable hhn(Dictionary<string, object> values)
+        public static NotifyTable BuildNotification(Dictionary<string, object> values)
         {
             return JsonConvert.DeserializeObject<NotifyTable>(JsonConvert.SerializeObject(values));
         }
@@ -24,7 +24,7 @@ namespace App.Services
         /// Saves the notification as a new row, then publishes the unread count. The result goes to
         /// done when given.
         /// </summary>
-        public static void hhn(NotifyTable table, Action<OperationResult> done)
+        public static void SaveNotification(NotifyTable table, Action<OperationResult> done)
         {
             OperationResult result;
             int unread = 0;

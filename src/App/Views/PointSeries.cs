@@ -8,51 +8,51 @@ namespace App.Views
 {
     partial class PointSeries : SeriesRenderer
     {
-        protected List<SKPoint> ehs;
+        protected List<SKPoint> points;
 
         /// <summary>
         /// Returns the live list, so callers that change it change the series.
         /// </summary>
         public List<SKPoint> Points
         {
-            get { return ehs; }
+            get { return points; }
         }
 
         public PointSeries()
         {
-            ehs = new List<SKPoint>();
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
+            points = new List<SKPoint>();
         }
         public PointSeries(List<SKPoint> a)
         {
-            ehs = new List<SKPoint>();
-            ehs = a;
+            points = new List<SKPoint>();
+            points = a;
         }
         /// <summary>
         /// The count comes from the first sequence, and x and y are paired by index.
         /// </summary>
         public PointSeries(IEnumerable<float> a, IEnumerable<float> e)
         {
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             int g = a.Count();
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             float[] m = a.ToArray(); 
             float[] p = e.ToArray();
             for (int u = 0; u < g; u++)
             {
-                ehs.Add(new SKPoint(m[u], p[u]));
+                points.Add(new SKPoint(m[u], p[u]));
             }
         }
         public PointSeries(IEnumerable<double> a, IEnumerable<double> e)
         {
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             int g = a.Count();
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             double[] m = a.ToArray();
             double[] p = e.ToArray();
             for (int u = 0; u < g; u++)
             {
-                ehs.Add(new SKPoint((float)m[u], (float)p[u]));
+                points.Add(new SKPoint((float)m[u], (float)p[u]));
             }
         }
         /// <summary>
@@ -60,33 +60,33 @@ namespace App.Views
         /// </summary>
         public PointSeries(IEnumerable<float> a)
         {
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             int g = a.Count();
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             float[] m = a.ToArray();
             for (int u = 0; u < g; u++)
             {
-                ehs.Add(new SKPoint(u, m[u]));
+                points.Add(new SKPoint(u, m[u]));
             }
         }
         public PointSeries(Dictionary<double, int> a)
         {
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
             Add9(a);
         }
 
         public void Add5(float a, float e)
         {
-            ehs.Add(new SKPoint(a, e));
+            points.Add(new SKPoint(a, e));
 
         }
         public void Add7(SKPoint a)
         {
-            ehs.Add(a);
+            points.Add(a);
         }
         public void Add8(List<SKPoint> a)
         {
-            ehs.AddRange(a);
+            points.AddRange(a);
         }
         /// <summary>
         /// Keys are sorted so points are added in ascending x order.
@@ -114,13 +114,13 @@ namespace App.Views
         }
         public void Add6(SKPoint[] a)
         {
-            ehs.AddRange(a);
+            points.AddRange(a);
         }
 
         public List<float> GetXValues()
         {
             var fa = new List<float>();
-            foreach (var a in ehs)
+            foreach (var a in points)
             {
                 fa.Add(a.X);
             }
@@ -130,7 +130,7 @@ namespace App.Views
         public List<float> GetYValues()
         {
             var fa = new List<float>();
-            foreach (var a in ehs)
+            foreach (var a in points)
             {
                 fa.Add(a.Y);
             }
@@ -143,7 +143,7 @@ namespace App.Views
         protected override List<List<SKPoint>> BuildSegments(AxisRange a)
         {
             return new List<List<SKPoint>>()
-            { ehs };
+            { points };
         }
 
         /// <summary>
@@ -152,7 +152,7 @@ namespace App.Views
         /// </summary>
         public void ResetPoints()
         {
-            ehs = new List<SKPoint>();
+            points = new List<SKPoint>();
         }
     }
 

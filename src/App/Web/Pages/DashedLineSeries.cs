@@ -55,7 +55,7 @@ namespace App.Web.Pages
       LineColor = SKColor.Empty;
       UseStepping = true;
       StrokeCap = SKStrokeCap.Round;
-      ehs = new List<SKPoint>();
+      points = new List<SKPoint>();
     }
 
     /// <summary>
@@ -67,7 +67,7 @@ namespace App.Web.Pages
       LineColor = SKColor.Empty;
       UseStepping = true;
       StrokeCap = SKStrokeCap.Round;
-      ehs = coords;
+      points = coords;
     }
 
     /// <summary>
