@@ -114,6 +114,17 @@ namespace TestCentre.Tests
             Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(zip + StringTable.orq())), () => CandidateRepository.CandidatesByRegno.ContainsKey(regnos[0]));
             Assert.Equal("N" + regnos[1], ((CandidateTable)CandidateRepository.FindCandidate(regnos[1]).GetPayload()).Name);
             Assert.Equal(regnos[0], TestTableRepository.FindTestByCode("T" + key).Regno);
+
+            // A backup whose candidates don't decrypt is reported as not restored.
+            string broken = Path.Combine(dir, "broken" + StringTable.orq());
+            using (var zipFile = new Ionic.Zip.ZipFile())
+            {
+                zipFile.AddEntry(StringTable.qbd(), "garbage");
+                zipFile.Save(broken);
+            }
+            bool told = false;
+            var seen = Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(broken), d => { told = true; return false; }), () => told);
+            Assert.Contains(StringTable.qyz(), seen.Last());
             parent.Dispose();
         }
     
