@@ -155,5 +155,15 @@ namespace TestCentre.Tests
             store.RemoveContent("OLD");
             Assert.False(Directory.Exists(store.GetContentPath("OLD")));
         }
+    
+        // A finished session, stored and read back as a device's saved progress is, stays submitted.
+        [Fact]
+        public void ACompletedSessionReadsBackAsSubmitted()
+        {
+            var session = new ExamSession(new List<Quiz>(), 10);
+            Func<Dictionary<string, object>, Dictionary<string, object>> stored = d => JsonConvert.DeserializeObject<Dictionary<string, object>>(JsonConvert.SerializeObject(d));
+            Assert.True(session.TryComplete(stored(session.ToDictionary())));
+            Assert.True(new ExamSession(stored(session.ToDictionary())).Submitted);
+        }
     }
 }
