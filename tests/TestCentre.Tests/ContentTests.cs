@@ -165,5 +165,13 @@ namespace TestCentre.Tests
             Assert.True(session.TryComplete(stored(session.ToDictionary())));
             Assert.True(new ExamSession(stored(session.ToDictionary())).Submitted);
         }
+
+        // A web address of a content package is taken for download; a folder is no address.
+        [Fact]
+        public void APackagesWebAddressIsTakenForDownload()
+        {
+            Assert.True(new UrlDownloader("http://example.com/pack." + StringTable.orq(), null).IsPackageUrl());
+            Assert.False(Common.IsUrl("/root/content"));
+        }
     }
 }
