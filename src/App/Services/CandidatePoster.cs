@@ -42,10 +42,10 @@ namespace App.Services {
 
             void LoadResults(OperationResult result) {
                 if (result.IsSuccess()) {
-                    Notifier.ShowNotification(_.result_import, result.GetMessage(), null);
+                    Notifier.ShowNotification(ResultTexts.result_import, result.GetMessage(), null);
                     callback?.Invoke();
                 } else {
-                    ControlFactory.ShowMessageDialog(result.GetMessage(), _.result_import, _.empty, null, null);
+                    ControlFactory.ShowMessageDialog(result.GetMessage(), ResultTexts.result_import, ResultTexts.empty, null, null);
                 }
             }
         }
@@ -59,17 +59,17 @@ namespace App.Services {
         /// </summary>
         private async Task PostNextBatch(Action<OperationResult> callback) {
             if(!HasPending()) {
-                string message = _.empty;
+                string message = ResultTexts.empty;
                 bool success = false;
                 // The suffix is chosen from the total candidate count, not from the number
                 // uploaded.
-                string plural = candidates.Count > 1 ? _.s : _.empty;
+                string plural = candidates.Count > 1 ? ResultTexts.s : ResultTexts.empty;
                 // Success means at least one candidate was posted in any batch; a run where every
                 // batch is skipped reports failure.
                 if(uploaded.Count == 0) {
-                    message = _.no_new_result_uploaded + plural;
+                    message = ResultTexts.no_new_result_uploaded + plural;
                 } else {
-                    message = string.Format(_.results_uploaded_out_of_max, uploaded.Count, candidates.Count, plural);
+                    message = string.Format(ResultTexts.results_uploaded_out_of_max, uploaded.Count, candidates.Count, plural);
                     success = true;
                 }
                 callback?.Invoke(new OperationResult(success, message, null));
@@ -82,7 +82,7 @@ namespace App.Services {
                 index += count;
 
                 string progressId = StatusPanel.GetInstance().AddItem(
-                    string.Format(_.uploading_candidate_results_progress, index, this.candidates.Count),
+                    string.Format(ResultTexts.uploading_candidate_results_progress, index, this.candidates.Count),
                     TestCentre.Properties.Resources.upload,
                     ItemAlignment.Center,
                     null
@@ -117,7 +117,7 @@ namespace App.Services {
                             Code = test.Code,
                             CandidateName = candidate.Name,
                             Duration = test.Duration,
-                            ExamTitle = link.Parent.Name + (link.GetIsUnlocked() ? _.flag_as_waec : _.empty),
+                            ExamTitle = link.Parent.Name + (link.GetIsUnlocked() ? ResultTexts.flag_as_waec : ResultTexts.empty),
                             Regno = test.Regno,
                             ShuffleQuestion = test.IsShuffleQuestion(),
                             ShuffleOption = test.IsShuffleOption(),
@@ -135,13 +135,13 @@ namespace App.Services {
                             if (store.SaveSession(test.Code, result, false)) {
                                 info.SubjectQuestionMap = subjectQuestionMap;
                                 var data = new Dictionary<string, object>();
-                                data[_.field_regno] = test.Regno;
-                                data[_.field_test_info] = info;
-                                data[_.field_test] = test;
-                                data[_.field_key] = testSettings.ToDictionary();
-                                data[_._dat] = settings.ToArray();
+                                data[ResultTexts.field_regno] = test.Regno;
+                                data[ResultTexts.field_test_info] = info;
+                                data[ResultTexts.field_test] = test;
+                                data[ResultTexts.field_key] = testSettings.ToDictionary();
+                                data[ResultTexts._dat] = settings.ToArray();
                                 var imagePath = store.GetLocalValue(test.Code);
-                                data[_.field_photo_file] = Path.GetFileName(imagePath);
+                                data[ResultTexts.field_photo_file] = Path.GetFileName(imagePath);
                                 contents.Add(data);
                                 // Keyed by registration number, so a repeated number keeps only
                                 // the last image path.
@@ -152,12 +152,12 @@ namespace App.Services {
                         }
                     }
                     if (files.Count == 0) {
-                        return _.empty;
+                        return ResultTexts.empty;
                     }
                     // GetTempFileName creates an empty file. The archive is written to a sibling
                     // path with the zip extension, and that temp file itself is left in place.
                     string tempArchive = Path.GetTempFileName();
-                    string zip = Path.Combine(Path.GetDirectoryName(tempArchive), Path.GetFileNameWithoutExtension(tempArchive) + _.extension_zip);
+                    string zip = Path.Combine(Path.GetDirectoryName(tempArchive), Path.GetFileNameWithoutExtension(tempArchive) + ResultTexts.extension_zip);
                     using (System.IO.Compression.ZipArchive archive = System.IO.Compression.ZipFile.Open(zip, System.IO.Compression.ZipArchiveMode.Create)) {
                         foreach(var regno in files.Keys) {
                             var imagePath = files[regno];
@@ -173,15 +173,15 @@ namespace App.Services {
                     return;
                 }
                 Dictionary<string, object> parameters = new Dictionary<string, object>();
-                parameters[_.field_upload] = contents;
-                parameters[_.field_centre_id] = settings.GetCentreId();
+                parameters[ResultTexts.field_upload] = contents;
+                parameters[ResultTexts.field_centre_id] = settings.GetCentreId();
                 // The server receives the archive name without its extension, and the same base
                 // name is used for the file part.
-                parameters[_.field_photo_file] = Path.GetFileNameWithoutExtension(content);
+                parameters[ResultTexts.field_photo_file] = Path.GetFileNameWithoutExtension(content);
                 UploadFile file = new UploadFile();
                 file.FilePath = content;
                 file.Name = Path.GetFileNameWithoutExtension(content);
-                file.ContentType = _.attachment_scores_zip;
+                file.ContentType = ResultTexts.attachment_scores_zip;
                 new ServerApi().UploadBatch(new List<UploadFile>() { file }, parameters, OnBatchPosted);
 
                 // The archive is deleted whatever the outcome. Tests are marked as posted and
@@ -211,14 +211,14 @@ namespace App.Services {
         public void SubmitResults(Dictionary<CandidateTable, TestTable> results, Action callback) {
             List<CandidateTable> candidates = results.Keys.ToList();
             if (candidates.Count == 0) {
-                ControlFactory.ShowMessageDialog(_.no_candidate_selected, _.submit_results, _.empty, null, null);
+                ControlFactory.ShowMessageDialog(ResultTexts.no_candidate_selected, ResultTexts.submit_results, ResultTexts.empty, null, null);
                 return;
             }
             List<string> regnos = new List<string>();
             foreach (CandidateTable candidate in candidates) {
                 regnos.Add(candidate.Regno);
             }
-            string progressId = StatusPanel.GetInstance().AddItem(_.submitting_results, TestCentre.Properties.Resources.upload, ItemAlignment.Center, null);
+            string progressId = StatusPanel.GetInstance().AddItem(ResultTexts.submitting_results, TestCentre.Properties.Resources.upload, ItemAlignment.Center, null);
             // Registration numbers go in the first list; the image list is sent empty.
             new ServerApi().SubmitLists(regnos, new List<string>(), response => {
                 StatusPanel.GetInstance().RemoveItem(progressId);
@@ -228,11 +228,11 @@ namespace App.Services {
                     }
                     TestTableRepository.UpdateTests(results.Values.ToList(), saved => {
                         callback?.Invoke();
-                        Notifier.ShowNotification(_.submit_results, response.GetMessageText(), null);
+                        Notifier.ShowNotification(ResultTexts.submit_results, response.GetMessageText(), null);
                     });
                     return;
                 }
-                ControlFactory.ShowMessageDialog(response.GetMessageText(), _.submit_results, _.empty, null, null);
+                ControlFactory.ShowMessageDialog(response.GetMessageText(), ResultTexts.submit_results, ResultTexts.empty, null, null);
             });
         }
         /// <summary>
@@ -240,7 +240,7 @@ namespace App.Services {
         /// acknowledges to the server what was handled.
         /// </summary>
         public void DownloadSubmissions(Action callback) {
-            string progressId = StatusPanel.GetInstance().AddItem(_.downloading_submissions, TestCentre.Properties.Resources.upload, ItemAlignment.Center, null);
+            string progressId = StatusPanel.GetInstance().AddItem(ResultTexts.downloading_submissions, TestCentre.Properties.Resources.upload, ItemAlignment.Center, null);
             ServerApi api = new ServerApi();
             ImageTextHoverButton progressItem = StatusPanel.GetInstance().GetItem(progressId) as ImageTextHoverButton;
             api.SyncServer(OnSynced);
@@ -254,9 +254,9 @@ namespace App.Services {
                         counts => {
                             StatusPanel.GetInstance().RemoveItem(progressId);
                             if (counts.Sum() == 0) {
-                                ControlFactory.ShowMessageDialog(_.no_submission_downloaded, _.download_submissions, _.empty, null, null);
+                                ControlFactory.ShowMessageDialog(ResultTexts.no_submission_downloaded, ResultTexts.download_submissions, ResultTexts.empty, null, null);
                             } else {
-                                Notifier.ShowNotification(_.download_submissions, _.submissions_downloaded, null);
+                                Notifier.ShowNotification(ResultTexts.download_submissions, ResultTexts.submissions_downloaded, null);
                                 callback?.Invoke();
                             }
                             // The server is told about every item that was handled, including ones
@@ -269,7 +269,7 @@ namespace App.Services {
                     return;
                 }
                 StatusPanel.GetInstance().RemoveItem(progressId);
-                ControlFactory.ShowMessageDialog(response.GetMessageText(), _.download_submissions, _.empty, null, null);
+                ControlFactory.ShowMessageDialog(response.GetMessageText(), ResultTexts.download_submissions, ResultTexts.empty, null, null);
             }
         }
         /// <summary>
@@ -280,27 +280,27 @@ namespace App.Services {
             int sessionCount = 0;
             int imageCount = 0;
             SubmissionStore store = new SubmissionStore();
-            Dictionary<string, object> data = response.GetValue<Dictionary<string, object>>(_.field_data);
-            List<Dictionary<string, object>> submissions = JsonListHelper.ParseList<Dictionary<string, object>>(data, _.field_submissions);
-            List<string> imageUrls = JsonListHelper.ParseList<string>(data, _.field_images);
+            Dictionary<string, object> data = response.GetValue<Dictionary<string, object>>(ResultTexts.field_data);
+            List<Dictionary<string, object>> submissions = JsonListHelper.ParseList<Dictionary<string, object>>(data, ResultTexts.field_submissions);
+            List<string> imageUrls = JsonListHelper.ParseList<string>(data, ResultTexts.field_images);
             int position = 0;
             int total = submissions.Count;
             foreach (var submission in submissions) {
                 position += 1;
                 progressItem.GetControl().Invoke((Action)delegate () {
-                    progressItem.Text = string.Format(_.downloading_submissions_progress, position, total);
+                    progressItem.Text = string.Format(ResultTexts.downloading_submissions_progress, position, total);
                     progressItem.Draw();
                 });
                 try {
-                    string regno = submission[_.field_regno].ToString();
-                    string code = submission[_.field_test_code].ToString();
-                    string url = submission[_.field_url].ToString();
-                    string passphrase = submission[_.field_passphrase].ToString();
+                    string regno = submission[ResultTexts.field_regno].ToString();
+                    string code = submission[ResultTexts.field_test_code].ToString();
+                    string url = submission[ResultTexts.field_url].ToString();
+                    string passphrase = submission[ResultTexts.field_passphrase].ToString();
                     KeyFrequencyCounter counter = null;
                     // The key-frequency data is optional; a missing, null or empty value leaves
                     // counter null.
-                    if (submission.ContainsKey(_.field_key_frequency) && submission[_.field_key_frequency] != null && !string.IsNullOrEmpty(submission[_.field_key_frequency].ToString())) {
-                        counter = new KeyFrequencyCounter(submission[_.field_key_frequency].ToString());
+                    if (submission.ContainsKey(ResultTexts.field_key_frequency) && submission[ResultTexts.field_key_frequency] != null && !string.IsNullOrEmpty(submission[ResultTexts.field_key_frequency].ToString())) {
+                        counter = new KeyFrequencyCounter(submission[ResultTexts.field_key_frequency].ToString());
                     }
                     // Unknown candidates and tests that are ineligible (missing, already
                     // submitted, not posted or unlicensed) are acknowledged so the server stops
@@ -322,7 +322,7 @@ namespace App.Services {
                             var progress = JsonConvert.DeserializeObject<Dictionary<string, object>>(CryptoHelper.DecryptAes(reader.ReadToEnd(), passphrase));
                             // A mismatched, unsaved or unsubmitted payload is not acknowledged, so
                             // it can be offered again on the next sync.
-                            if (!progress.ContainsKey(_.field_test_code) || !code.Equals(progress[_.field_test_code].ToString())) {
+                            if (!progress.ContainsKey(ResultTexts.field_test_code) || !code.Equals(progress[ResultTexts.field_test_code].ToString())) {
                                 continue;
                             }
                             ExamSession session = store.LoadSession(code);
@@ -333,7 +333,7 @@ namespace App.Services {
                             if (!store.SaveSession(code, session, true)) {
                                 continue;
                             }
-                            if (!store.SubmitTestAnswers(test, session, _.submission_source, counter)) {
+                            if (!store.SubmitTestAnswers(test, session, ResultTexts.submission_source, counter)) {
                                 continue;
                             }
                             sessionCount += 1;
@@ -348,7 +348,7 @@ namespace App.Services {
             foreach (string imageUrl in imageUrls) {
                 position += 1;
                 progressItem.GetControl().Invoke((Action)delegate () {
-                    progressItem.Text = string.Format(_.downloading_submission_images_progress, position, total);
+                    progressItem.Text = string.Format(ResultTexts.downloading_submission_images_progress, position, total);
                     progressItem.Draw();
                 });
                 try {

@@ -36,10 +36,10 @@ namespace App.Services {
             // The empty check comes first because the dialog reads contentCodes[0], which would
             // throw on an empty list.
             if(results.Count == 0){
-                ControlFactory.ShowMessageDialog(_.no_results_to_analyze, _.analyze_results_title, _.empty, null, null);
+                ControlFactory.ShowMessageDialog(ResultTexts.no_results_to_analyze, ResultTexts.analyze_results_title, ResultTexts.empty, null, null);
                 return;
             }
-            string progressToken = StatusPanel.GetInstance().AddItem(_.analyze_results_title, TestCentre.Properties.Resources.analyze, ItemAlignment.Center, null);
+            string progressToken = StatusPanel.GetInstance().AddItem(ResultTexts.analyze_results_title, TestCentre.Properties.Resources.analyze, ItemAlignment.Center, null);
 
             var codes = new List<string>();
             contents.Clear();
@@ -51,7 +51,7 @@ namespace App.Services {
             void OnLoadTests(OperationResult result) {
                 StatusPanel.GetInstance().RemoveItem(progressToken);
                 if (!result.IsSuccess()) {
-                    ControlFactory.ShowMessageDialog(result.GetMessage(), _.analyze_results_title, _.empty, null, null);
+                    ControlFactory.ShowMessageDialog(result.GetMessage(), ResultTexts.analyze_results_title, ResultTexts.empty, null, null);
                     return;
                 }
                 List<TestTable> tests = (List<TestTable>)result.GetPayload();
@@ -90,13 +90,13 @@ namespace App.Services {
             contentCodes.Sort();
 
             ModalForm modal = ControlFactory.CreateModal(ModalSize.MEDIUM, ModalSize.LARGE);
-            modal.Title = _.analyze_results_title;
+            modal.Title = ResultTexts.analyze_results_title;
             // Assumes at least one test loaded; if the query returns none, contentCodes[0] throws.
-            ComboBox contentCode = modal.AddComboField(_.content_code, contentCodes, 1, contentCodes[0], false, _.empty, null).AsComboBox();
-            ComboBox subjectCode = modal.AddComboField(_.subject, new List<string>(), 1, _.empty, false, _.empty, null).AsComboBox();
-            ComboBox seasonCode = modal.AddComboField(_.season, new List<string>(), 1, _.empty, false, _.empty, null).AsComboBox();
-            List<string> groups = new List<string>() { _.summary_and_details, _.summary_only};
-            ComboBox group = modal.AddComboField(_.group_result_by, groups, 1, groups[0], false, _.empty, null).AsComboBox();
+            ComboBox contentCode = modal.AddComboField(ResultTexts.content_code, contentCodes, 1, contentCodes[0], false, ResultTexts.empty, null).AsComboBox();
+            ComboBox subjectCode = modal.AddComboField(ResultTexts.subject, new List<string>(), 1, ResultTexts.empty, false, ResultTexts.empty, null).AsComboBox();
+            ComboBox seasonCode = modal.AddComboField(ResultTexts.season, new List<string>(), 1, ResultTexts.empty, false, ResultTexts.empty, null).AsComboBox();
+            List<string> groups = new List<string>() { ResultTexts.summary_and_details, ResultTexts.summary_only};
+            ComboBox group = modal.AddComboField(ResultTexts.group_result_by, groups, 1, groups[0], false, ResultTexts.empty, null).AsComboBox();
 
 
             // Refills the subject list for the selected content code. Selecting index 0 raises
@@ -127,8 +127,8 @@ namespace App.Services {
             // SelectedIndexChanged.
             updateSubject();
             modal.AnimateOnClose = false;
-            modal.AddCancelButton(_.cancel);
-            modal.PrependButton(_.ok, null, (s,e) => {
+            modal.AddCancelButton(ResultTexts.cancel);
+            modal.PrependButton(ResultTexts.ok, null, (s,e) => {
                 string content = contentCode.Text;
                 string subject = subjectCode.Text;
                 string season = seasonCode.Text;
@@ -137,7 +137,7 @@ namespace App.Services {
                 modal.Dismiss();
                 // The first grouping option, summary and details, selects the streamed render.
                 Analyze(content, subject, season, group.SelectedIndex == 0);
-            }, _.empty, _.empty);
+            }, ResultTexts.empty, ResultTexts.empty);
             modal.ShowDialog(owner);
         }
 
@@ -154,24 +154,24 @@ namespace App.Services {
             }
 
             var analyzer = new ResultSummaryBuilder(subject, season, codes);
-            string progressToken = StatusPanel.GetInstance().AddItem(_.analyze_results_title, TestCentre.Properties.Resources.analyze, ItemAlignment.Center, null);
+            string progressToken = StatusPanel.GetInstance().AddItem(ResultTexts.analyze_results_title, TestCentre.Properties.Resources.analyze, ItemAlignment.Center, null);
             // Rendering runs off the UI thread. An empty result is treated as a failure to
             // generate the report.
             var html = await Task.Run(()=>analyzer.RenderSummary(streamed));
             StatusPanel.GetInstance().RemoveItem(progressToken);
 
             if (string.IsNullOrEmpty(html)) {
-                ControlFactory.ShowMessageDialog(_.unable_generate_report, _.analyze_results_title, _.empty, null, null);
+                ControlFactory.ShowMessageDialog(ResultTexts.unable_generate_report, ResultTexts.analyze_results_title, ResultTexts.empty, null, null);
                 return;
             }
             var modal = ControlFactory.CreateModal(ModalSize.LARGE, ModalSize.LARGE);
-            modal.Title = _.species_report + contentCode + _.table_divider + subject + _.table_divider + season;
+            modal.Title = ResultTexts.species_report + contentCode + ResultTexts.table_divider + subject + ResultTexts.table_divider + season;
             var browser = ControlFactory.CreateBrowser(0, 0, 100, 50);
             browser.ScrollBarsEnabled = true;
-            modal.AddControlSized(browser, 1, 1, false, _.empty);
+            modal.AddControlSized(browser, 1, 1, false, ResultTexts.empty);
             browser.DocumentText = html;
-            modal.AddCancelButton(_.close);
-            modal.PrependButton(_.print, null, (s, e) => browser.ShowPrintDialog(), _.empty, _.empty);
+            modal.AddCancelButton(ResultTexts.close);
+            modal.PrependButton(ResultTexts.print, null, (s, e) => browser.ShowPrintDialog(), ResultTexts.empty, ResultTexts.empty);
             modal.ShowDialog(owner);
         }
     }

@@ -1,10 +1,9 @@
 namespace App.Texts
 {
     /// <summary>
-    /// The texts of the result upload, submission download and result analysis jobs: messages, labels, field keys and file extensions. Hidden like the string table's: each holds its own name as a placeholder. In its own namespace, imported only by its callers,
-    /// so that the discard `_ = ...` keeps working elsewhere.
+    /// The texts of the result upload, submission download and result analysis jobs: messages, labels, field keys and file extensions. Hidden like the string table's: each holds its own name as a placeholder. In its own namespace, imported only by its callers.
     /// </summary>
-    internal static class _
+    internal static class ResultTexts
     {
         public const string _dat = "_dat";
         public const string analyze_results_title = "analyze_results_title";
