@@ -182,12 +182,14 @@ namespace Alerts
             list.Add("&lt;\\/syncfusion&gt;", "&lt;/fusion&gt;");
             list.Add("Syncfusion", "Fusion");
 
-            // Each key is used as a regex pattern, case-insensitive, so "and" also matches inside
-            // ordinary words and case variants of the same name collapse onto whichever entry runs
-            // first in enumeration order.
+            // An entity name (a key whose value is one character) is replaced only in its "&name;"
+            // form, matching case; the other keys are case-insensitive regex patterns.
             foreach (string str in list.Keys)
             {
-                tempStr = Regex.Replace(tempStr, str, list[str], RegexOptions.Multiline | RegexOptions.IgnoreCase);
+                if (list[str].Length == 1)
+                    tempStr = tempStr.Replace("&" + str + ";", list[str]);
+                else
+                    tempStr = Regex.Replace(tempStr, str, list[str], RegexOptions.Multiline | RegexOptions.IgnoreCase);
             }
 
             // Comment encoding runs before tag rewriting so that script and style bodies are
