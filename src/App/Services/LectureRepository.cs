@@ -486,7 +486,7 @@ CREATE TABLE `" + AppSettings.LectureTable + @"` (
     `" + AppSettings.LectureTable_License + @"` char(32) NOT NULL,
     `" + AppSettings.LectureTable_SoftLicense + @"` char(32) NOT NULL,
     `" + AppSettings.LectureTable_Subject + @"` char(30) NOT NULL,
-    `" + AppSettings.LectureTable_ExamOptions + @"` varchar(20) NOT NULL,
+    `" + AppSettings.LectureTable_ExamOptions + @"` varchar(255) NOT NULL,
     `" + AppSettings.LectureTable_ExamOpenOption + @"` tinyint(1) NOT NULL DEFAULT 0,
     `" + AppSettings.LectureTable_ExamFullscreenOption + @"` tinyint(1) NOT NULL DEFAULT 0,
     `" + AppSettings.LectureTable_ExamMaximumTimeLimit + @"` int(3) NOT NULL DEFAULT 0,
