@@ -164,7 +164,6 @@ namespace App.Views
                     }
                 }
             }
-            closed = true;
             var a = strokeColor.WithAlpha((byte)FillAlpha);
             var paint = new SKPaint()
             {
@@ -570,7 +569,9 @@ namespace App.Views
             }
 
             var visited = new HashSet<SKPoint>();
-            foreach (var p in graph.Keys)
+            // Chain ends (points with one neighbour) are tried first, so an open chain is walked
+            // from one end and its points come out in order along the line.
+            foreach (var p in graph.Keys.OrderBy(k => graph[k].Count != 1))
             {
                 if (!visited.Contains(p))
                 {
