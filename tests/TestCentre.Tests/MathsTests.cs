@@ -75,6 +75,11 @@ namespace TestCentre.Tests
             var log2 = new LogFuncValue(Args(X()));
             log2.Coefficient(Num(2));
             Assert.Equal(1 / (4 * Math.Log(2)), log2.DifferentiateChain("x").EvaluateWith(at4), 9);
+            // d/dx |-x| = -1 at x = -4 (sign of u times u'); d/dx floor(x^2) = 0
+            var minusX = X();
+            minusX.Terms[0].SetNegative();
+            Assert.Equal(-1, new AbsFuncValue(Args(minusX)).DifferentiateChain("x").EvaluateWith(new Dictionary<string, double> { ["x"] = -4 }), 9);
+            Assert.Equal(0, new FloorFuncValue(Args(X(2))).DifferentiateChain("x").EvaluateWith(at4), 9);
         }
 
         [Fact]

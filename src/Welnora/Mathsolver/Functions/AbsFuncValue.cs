@@ -58,12 +58,16 @@ namespace Welnora.Mathsolver.Functions
         }
 
         /// <summary>
-        /// This differentiates each argument and wraps the result in abs again, instead of applying
-        /// a sign rule.
+        /// The sign rule: d|u| = u/|u|·u'.
         /// </summary>
         public override MathExpression Differentiate(string variable)
         {
-            return new AbsFuncValue(SubstituteArguments(variable));
+            Expression2 mu = Arguments[0];
+            var up = new Term(new ExpressionWrapper(mu.Clone()));
+            var abs = new AbsFuncValue(new List<Expression2>() { mu.Clone() });
+            abs.IsReciprocal(true);
+            up.Factors().Add(abs);
+            return new ExpressionWrapper(new Expression2(up).Multiply(mu.GetPartOf(variable), false));
         }
     }
 }

@@ -32,7 +32,8 @@ namespace Welnora.Mathsolver.Functions
 
         public override MathExpression Differentiate(string variable)
         {
-            return new FloorFuncValue(SubstituteArguments(variable));
+            // A step function: its slope is 0 wherever it is differentiable.
+            return new NumberConstant(0d);
         }
     }
 }

@@ -43,8 +43,8 @@ namespace Welnora.Mathsolver.Functions
         }
         public override MathExpression Differentiate(string projName)
         {
-            // Rounding is kept symbolically and only SubstituteArguments applies to its arguments.
-            return new RoundFuncValue(SubstituteArguments(projName));
+            // A step function: its slope is 0 wherever it is differentiable.
+            return new NumberConstant(0d);
         }
     }
 }
