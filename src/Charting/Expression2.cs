@@ -57,6 +57,7 @@ namespace Charting
             Terms().Clear();
             Variables().Clear();
             Value(double.NaN);
+            lastTermText = StringTable.GetString11();
             int depth = 0;
             string current = StringTable.GetString11();
             for (int index = 0; index < normalized.Length; index++)
@@ -79,10 +80,10 @@ namespace Charting
             // Trailing text becomes a last term with no operator; an operator at the very end
             // leaves no such term.
             if (current.Length > 0) Terms().Add(new ExpressionTerm(new App.Views.Expression2(current), StringTable.GetString11()));
+            if (NeedsValueUpdate()) Value(LastValue());
             // Stored so that NeedsValueUpdate can tell whether the last term has changed since it
             // was parsed.
             lastTermText = LastTerm() == null ? StringTable.GetString11() : LastTerm().ToString();
-            if (NeedsValueUpdate()) Value(LastValue());
             RebuildVariables();
         }
         public ExpressionTerm LastTerm()
