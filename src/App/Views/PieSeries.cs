@@ -41,7 +41,7 @@ namespace App.Views
             set { eia = value; }
         }
         /// <summary>
-        /// Fill alpha on a 0-255 scale. The default of 1 makes slices almost transparent.
+        /// Fill alpha on a 0-255 scale. The default of 255 draws opaque slices.
         /// </summary>
         public byte Alpha
         {
@@ -55,7 +55,7 @@ namespace App.Views
             ehy = PaletteColors.LabelSet8;
             ehz = SKColors.Black;
             eia = 2.0f;
-            eib = 1;
+            eib = 255;
         }
         public PieSeries(List<float> a, List<string> b)
         {
@@ -64,7 +64,7 @@ namespace App.Views
             ehy = PaletteColors.LabelSet8;
             ehz = SKColors.Black;
             eia = 2.0f;
-            eib = 1;
+            eib = 255;
             Values = a;
             Labels = b;
         }
