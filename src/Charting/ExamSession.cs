@@ -478,8 +478,8 @@ namespace Charting
 		}
 
 		/// <summary>
-		/// PassPercent, note and startedAt are not written here, so a session rebuilt from this
-		/// data starts with zero or default values for them.
+		/// Note and startedAt are not written here, so a session rebuilt from this data starts with
+		/// default values for them.
 		/// </summary>
 		public Dictionary<string, object> ToDictionary(bool includeAnswersInfo = false)
 		{
@@ -507,6 +507,7 @@ namespace Charting
 			dictionary[Support.StringTable.ojm()] = this.code;
 			dictionary[Support.StringTable.ojn()] = this.reference;
 			dictionary[Support.StringTable.ojo()] = this.label;
+			dictionary[Support.StringTable.ojp()] = this.passPercent;
 			return dictionary;
 		}
 

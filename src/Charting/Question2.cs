@@ -693,12 +693,12 @@ namespace Charting
         }
 
         /// <summary>
-        /// Applies the saved counters only when the stored key differs from this question's key; it
-        /// returns false and leaves everything unchanged when the keys match.
+        /// Applies the saved counters only when the stored key is this question's key; it returns
+        /// false and leaves everything unchanged when the keys differ.
         /// </summary>
         public bool RestoreStateIfChanged(Dictionary<string, object> state)
         {
-            if (state[StringTable.nty()].ToString().Equals(this.Key))
+            if (!state[StringTable.nty()].ToString().Equals(this.Key))
             {
                 return false;
             }

@@ -156,14 +156,24 @@ namespace TestCentre.Tests
             Assert.False(Directory.Exists(store.GetContentPath("OLD")));
         }
     
-        // A finished session, stored and read back as a device's saved progress is, stays submitted.
+        // A finished session, stored and read back as a device's saved progress is, stays submitted
+        // with its answers and pass mark.
         [Fact]
         public void ACompletedSessionReadsBackAsSubmitted()
         {
-            var session = new ExamSession(new List<Quiz>(), 10);
             Func<Dictionary<string, object>, Dictionary<string, object>> stored = d => JsonConvert.DeserializeObject<Dictionary<string, object>>(JsonConvert.SerializeObject(d));
+            var question = new Dictionary<string, object>
+            {
+                [StringTable.okd()] = "1 + 1", [StringTable.oko()] = new List<string> { "1", "2" }, [StringTable.okf()] = "", [StringTable.okh()] = "", [StringTable.oke()] = "2",
+                [StringTable.nty()] = "Q1", [StringTable.oks()] = true, [StringTable.okt()] = 0, [StringTable.oku()] = "2", [StringTable.okv()] = 1, [StringTable.okw()] = 1,
+                [StringTable.okx()] = 0, [StringTable.oky()] = "", [StringTable.okz()] = 0, [StringTable.ola()] = "",
+            };
+            var section = new Quiz(stored(new Dictionary<string, object> { [StringTable.GetString659()] = "Maths", [StringTable.GetString640()] = "maths", [StringTable.GetString1237()] = 0, [StringTable.GetString1076()] = true, [StringTable.GetString1238()] = new List<Dictionary<string, object>> { question } }));
+            var session = new ExamSession(new List<Quiz> { section }, 10) { PassPercent = 50 };
             Assert.True(session.TryComplete(stored(session.ToDictionary())));
-            Assert.True(new ExamSession(stored(session.ToDictionary())).Submitted);
+            var restored = new ExamSession(stored(session.ToDictionary()));
+            Assert.True(restored.Submitted);
+            Assert.Equal(50, restored.PassPercent);
         }
 
         // A web address of a content package is taken for download; a folder is no address.
