@@ -494,10 +494,9 @@ public static class ResizeHandler // Apply to the Form OnResize and Panels OnRes
             int padding = arg.Padding.Left + arg.Padding.Right;
             int availableWidth = width - (int)padding;
             // Keeps the old ratio of width to (width + both side gaps). For example, width 100 at
-            // Left 50 in 400 free gives 400*100/200 = 200. Left = 0 with Width = 0 divides by
-            // zero.
+            // Left 50 in 400 free gives 400*100/200 = 200. Left = 0 with Width = 0 keeps width 0.
             int tmp = ctrl.Left; int tmp2 = ctrl.Width + 2 * tmp;
-            ctrl.Width = ((availableWidth - (ctrl.Margin.Left + ctrl.Margin.Right)) * ctrl.Width) / tmp2;
+            ctrl.Width = ((availableWidth - (ctrl.Margin.Left + ctrl.Margin.Right)) * ctrl.Width) / Math.Max(tmp2, 1);
             ctrl.Left = (availableWidth - (ctrl.Width + ctrl.Margin.Left + ctrl.Margin.Right)) / 2;
         }
     }
@@ -515,7 +514,7 @@ public static class ResizeHandler // Apply to the Form OnResize and Panels OnRes
                 int padding = arg.Padding.Left + arg.Padding.Right;
                 int availableWidth = width - (int)padding;
                 int tmp = ctrl.Left; int tmp2 = ctrl.Width + 2 * tmp;
-                ctrl.Width = ((availableWidth - (ctrl.Margin.Left + ctrl.Margin.Right)) * ctrl.Width) / tmp2;
+                ctrl.Width = ((availableWidth - (ctrl.Margin.Left + ctrl.Margin.Right)) * ctrl.Width) / Math.Max(tmp2, 1);
                 ctrl.Left = (availableWidth - (ctrl.Width + ctrl.Margin.Left + ctrl.Margin.Right)) / 2;
             }
         }
