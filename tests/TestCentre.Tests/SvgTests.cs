@@ -61,6 +61,16 @@ namespace TestCentre.Tests
             path.GetSegments().Add(new KeyValuePair<string, float[]>("Q", new float[] { 10, 10, 20, 0 }));
             path.GetSegments().Add(new KeyValuePair<string, float[]>("T", new float[] { 40, 0 }));
             Assert.Equal(-5, path.GetBounds().Top, 3);
+
+            // A relative moveto after a close starts from the closed subpath's start.
+            path.GetSegments().Clear();
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("M", new float[] { 0, 0 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("h", new float[] { 20 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("v", new float[] { 20 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("z", new float[0]));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("m", new float[] { 5, 30 }));
+            path.GetSegments().Add(new KeyValuePair<string, float[]>("h", new float[] { 1 }));
+            Assert.Equal(new SKRect(0, 0, 20, 30), path.GetBounds());
         }
 
         [Fact]

@@ -215,7 +215,8 @@ namespace Svg.Elements
                         MoveToXpre = point[0] + nextX; MoveToYpre = point[1] + nextY;
                         nextX = MoveToXpre;
                         nextY = MoveToYpre;
-                        path.RMoveTo(point[0], point[1]);
+                        // Absolute, since after a close the path's last point is not the current point.
+                        path.MoveTo(MoveToXpre, MoveToYpre);
                         break;
                     case "Z":
                         nextX = MoveToXpre;
