@@ -260,10 +260,10 @@ public static class Common
     }
 
     /// <summary>
-    /// Recursively copies files and folders, overwriting existing files. Every error is swallowed,
-    /// so a failure leaves a partial copy with no signal.
+    /// Recursively copies files and folders, overwriting existing files. An error stops the copy
+    /// and returns false, so a partial copy is reported to the caller.
     /// </summary>
-    public static void CopyAllTo(string sourceFolder, string destFolder)
+    public static bool CopyAllTo(string sourceFolder, string destFolder)
     {
         string[] endChar = { @"\", @"/" };
         // Substring throws on an empty path; that happens before the try block, so it reaches the
@@ -290,11 +290,13 @@ public static class Common
                 string folderName = System.IO.Path.GetFileName(fPath);
                 string destfolderpath = destFolder + folderName;
                 System.IO.Directory.CreateDirectory(destfolderpath);
-                CopyAllTo(fPath + @"\", destfolderpath + @"\");
+                if (!CopyAllTo(fPath + @"\", destfolderpath + @"\")) return false;
             }
+            return true;
         }
         catch (Exception)
         {
+            return false;
         }
     }
 

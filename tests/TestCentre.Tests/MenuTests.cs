@@ -99,6 +99,7 @@ namespace TestCentre.Tests
             // On a fresh data folder the candidates' photo folder is the one the start makes.
             Directory.Delete(ServiceLocator.GetSyncService().GetPhotoFolder(), true);
             AppConfig.Initialize();
+            File.WriteAllText(Path.Combine(ServiceLocator.GetSyncService().GetPhotoFolder(), "BK1" + key + ".jpg"), "jpg");
 
             Answering(() => BackupManager.ShowBackupDialog(parent), Steps(FileAnswer(zip), Press(StringTable.oyb())), () => File.Exists(zip + StringTable.orq()));
             using (var db = new TestCentreContext())
@@ -125,6 +126,13 @@ namespace TestCentre.Tests
             bool told = false;
             var seen = Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(broken), d => { told = true; return false; }), () => told);
             Assert.Contains(StringTable.qyz(), seen.Last());
+
+            // A backup whose photos can't be copied back (the photo folder is gone) is reported as not restored.
+            Directory.Delete(ServiceLocator.GetSyncService().GetPhotoFolder(), true);
+            told = false;
+            seen = Answering(() => BackupManager.ShowRestoreDialog(parent), Steps(FileAnswer(zip + StringTable.orq()), d => { told = true; return false; }), () => told);
+            Assert.Contains(StringTable.qyz(), seen.Last());
+            AppConfig.Initialize();
             parent.Dispose();
         }
     

@@ -292,12 +292,18 @@ namespace Svg.Elements
                     if (hasCorrection)
                     {
                         reportProgress(StringTable.qzb());
-                        Common.CopyAllTo(correctionPath, candidates.GetPhotoFolder());
+                        if (!Common.CopyAllTo(correctionPath, candidates.GetPhotoFolder()))
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasContents)
                     {
                         reportProgress(StringTable.qzc());
-                        Common.CopyAllTo(contentsPath, contents.ContentPath());
+                        if (!Common.CopyAllTo(contentsPath, contents.ContentPath()))
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasTests)
                     {
@@ -350,7 +356,10 @@ namespace Svg.Elements
                     if (hasPhotos)
                     {
                         reportProgress(StringTable.qzj());
-                        Common.CopyAllTo(photosPath, AppConfig.ConfigFolder);
+                        if (!Common.CopyAllTo(photosPath, AppConfig.ConfigFolder))
+                        {
+                            return new OperationResult(false, StringTable.qyz(), null);
+                        }
                     }
                     if (hasDevices)
                     {
