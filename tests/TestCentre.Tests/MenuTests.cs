@@ -143,7 +143,10 @@ namespace TestCentre.Tests
             File.WriteAllText(Path.Combine(Folder("cache/abc"), "shot.png"), "png");
             Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), d => false, () => true);
             Assert.True(File.Exists(Path.Combine(AppConfig.CacheFolder, "abc", "shot.png")));
-            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), Press(StringTable.oyb()), () => Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any());
+            // The clear's notification comes once the cache is deleted and made again.
+            Pump(() => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
+            Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), Press(StringTable.oyb()), () => Shown(StringTable.qrx()));
+            Assert.True(Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any());
         }
 
         [Fact]
