@@ -41,6 +41,21 @@ namespace TestCentre.Tests
         }
 
         /// <summary>
+        /// Waits until no toast is showing: the notifier drops a toast while three are showing, and a
+        /// test that waits for its own toast must not take an earlier test's for it.
+        /// </summary>
+        public static void NoToasts()
+        {
+            Pump(() => Alerts.ToastManager.GetInstance().GetActiveCount() == 0);
+        }
+
+        /// <summary>A toast or a dialog that shows the text.</summary>
+        public static bool Shown(string text)
+        {
+            return Application.OpenForms.Cast<Form>().Any(f => All(f).Any(c => c.Text == text));
+        }
+
+        /// <summary>
         /// While the action runs, a timer hands each modal window that has opened (faded in) to
         /// answer, once, after the tick, so that a window the answer opens in turn is answered too.
         /// A window answered false is closed, and so is one still open 10 seconds after its answer

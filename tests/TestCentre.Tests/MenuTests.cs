@@ -44,12 +44,6 @@ namespace TestCentre.Tests
             return Directory.CreateDirectory(Path.Combine(dir, name)).FullName;
         }
 
-        /// <summary>A toast or a dialog that shows the text.</summary>
-        static bool Shown(string text)
-        {
-            return Application.OpenForms.Cast<Form>().Any(f => All(f).Any(c => c.Text == text));
-        }
-
         [Fact]
         public void SaveClientCopiesTheInstallerAtItsConfiguredPathAndReportsAMissingOne()
         {
@@ -59,12 +53,12 @@ namespace TestCentre.Tests
             {
                 string installer = new ServerSettings(true).GetClientFullPath();
                 string target = Path.Combine(dir, "client");
-                // The notifier shows no more than three toasts at once: earlier ones are let go first.
-                Pump(() => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
+                NoToasts();
                 Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => Shown(StringTable.qrv()));
                 Assert.False(File.Exists(target + Path.GetExtension(installer)));
 
                 File.WriteAllText(installer, "installer");
+                NoToasts();
                 Answering(ClientFileSaver.SaveClient, Steps(FileAnswer(target)), () => Shown(StringTable.qru()));
                 Assert.Equal("installer", File.ReadAllText(target + Path.GetExtension(installer)));
             }
@@ -144,7 +138,7 @@ namespace TestCentre.Tests
             Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), d => false, () => true);
             Assert.True(File.Exists(Path.Combine(AppConfig.CacheFolder, "abc", "shot.png")));
             // The clear's notification comes once the cache is deleted and made again.
-            Pump(() => Alerts.ToastManager.GetInstance().GetActiveCount() < 3);
+            NoToasts();
             Answering(() => MenuCommandRouter.Dispatch(StringTable.pkv()), Press(StringTable.oyb()), () => Shown(StringTable.qrx()));
             Assert.True(Directory.Exists(AppConfig.CacheFolder) && !Directory.EnumerateFileSystemEntries(AppConfig.CacheFolder).Any());
         }

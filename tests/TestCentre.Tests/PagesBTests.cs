@@ -150,9 +150,10 @@ namespace TestCentre.Tests
             File.Copy(typeof(ServerSettings).Assembly.Location, client, true);
             string target = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Unique("client"))).FullName, "client");
             Control server = new SettingsPage2().CreateItemControl(0);
-            Answering(() => Click(server, StringTable.DownloadClientText()), FileAnswer(target));
+            // The copy's notification comes once the copy has let the file go.
+            NoToasts();
+            Answering(() => Click(server, StringTable.DownloadClientText()), FileAnswer(target), () => Shown(StringTable.qru()));
             string saved = target + Path.GetExtension(client);
-            Pump(() => File.Exists(saved));
             Assert.Equal(File.ReadAllBytes(client), File.ReadAllBytes(saved));
             Directory.Delete(Path.GetDirectoryName(target), true);
         }
